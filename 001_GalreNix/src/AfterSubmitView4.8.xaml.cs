@@ -1,0 +1,68 @@
+using Xamarin.Forms;
+using GalreNix.Services;
+using Xamarin.Forms.PlatformConfiguration;
+using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using Radius360X.Helpers;
+using Telerik.XamarinForms.Input;
+using GalreNix.CustomControls;
+using GalreNix;
+using Telerik.XamarinForms.Common;
+namespace GalreNix
+{
+    public partial class AfterSubmitView4 : ContentPage
+    {
+
+        /// <summary>
+        /// Builds the package-size cell for one order line, bound to the row's Package.
+        /// </summary>
+        object LoadDataTemplate()
+        {
+
+            var label = new Label
+            {
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.End,
+                FontSize = 12,
+            };
+
+            label.SetBinding(Label.TextProperty, new Binding("Package"));
+            // The page's own resources are checked first, then the application's; if neither
+            // defines "textMargin", the indexer throws and the cast fails.
+            label.Margin = (Thickness)(Resources.TryGetValue("textMargin", out var margin) ? margin : Application.Current.Resources["textMargin"]);
+            return label;
+
+
+        }
+        object LoadDataTemplate2()
+        {
+            var stackLayout = new StackLayout
+            {
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                Margin = new Thickness(4, 2, 4, 2)
+
+            };
+            var label = new CustomStepperNewOrderCase
+            {
+                VerticalOptions = LayoutOptions.Center
+            };
+            // " {0:F2}" adds a leading space and fixes two decimals, so a CaseQty of 3 shows as "
+            // 3.00".
+            label.SetBinding(CustomStepperNewOrderCase.TextProperty, new Binding("CaseQty", stringFormat: " {0:F2}"));
+            stackLayout.Children.Add(label);
+            return stackLayout;
+        }
+
+        object LoadDataTemplate3()
+        {
+            var customDecimalPrice = new CustomDecimalPrice
+            {
+                VerticalOptions = LayoutOptions.Center,
+                StyleId = "txtCustomPrice"
+            };
+            // Price uses the same format, so 12.5 shows as " 12.50".
+            customDecimalPrice.SetBinding(CustomDecimalPrice.TextProperty, new Binding("Price", stringFormat: " {0:F2}"));
+            customDecimalPrice.Margin = new Thickness(4);
+            return customDecimalPrice;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalreNix
+{
+    public interface ICloseApplication
+    {
+        void CloseApplication();
+    }
+}

@@ -1,0 +1,10 @@
+using System.IO;
+
+namespace GalreNix
+{
+    public interface IPrint
+    {
+        bool PrintImage(Stream img);
+        bool PrintPdfFile(Stream file);
+    }
+}

@@ -1,0 +1,19 @@
+using Xamarin.Forms;
+
+namespace GalreNix
+{
+	/// <summary>
+	/// Entry control without border or background
+	/// </summary>
+	public class WhiteBGEntry : Entry
+	{
+
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		public WhiteBGEntry()
+		{
+
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace X.PagedList
+{
+	/// <summary>
+	/// Options for rendering paged list navigation controls (links).
+	/// </summary>
+    public class PagedListRenderOptions : PagedListRenderOptionsBase
+	{
+        
+	}
+}
