@@ -1,11 +1,8 @@
-using Radius360X.Model;
-using Radius360X.Model.APIModel;
 using System.Linq;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static GalreNix.Model.DBmodelcs;
-using GroceryStore.Models;
 using static GalreNix.RadiusDTO.CustomerSummaryModel;
 using Newtonsoft.Json;
 namespace GalreNix

@@ -1,14 +1,11 @@
 using Newtonsoft.Json;
 using GalreNix.CustomControls;
 using GalreNix.CustomControls.Effects;
-using Radius360X.LogData;
-using Radius360XV2.Model;
 using System;
 using System.Net.Http;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Radius360XV2.Converters.CustomConverters;
 
 namespace GalreNix
 {

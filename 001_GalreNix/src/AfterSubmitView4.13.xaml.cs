@@ -8,7 +8,6 @@ using Newtonsoft.Json.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Telerik.XamarinForms.DataGrid;
-using Radius360X.ViewModels;
 using Telerik.XamarinForms.Common;
 
 using Telerik.XamarinForms.DataGrid.Commands;

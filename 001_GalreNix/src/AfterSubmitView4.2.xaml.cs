@@ -1,6 +1,5 @@
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
-using EltaRia.UWP;
 using GalreNix.Services.DataService;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using GalreNix.Services;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
-using Radius360X.Helpers;
 using Telerik.XamarinForms.Input;
 using GalreNix.CustomControls;
 using GalreNix;

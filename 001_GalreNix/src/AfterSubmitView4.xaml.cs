@@ -17,7 +17,6 @@ using static Xamarin.Essentials.Permissions;
 using Telerik.XamarinForms.DataControls;
 using Telerik.XamarinForms.Input.AutoCompleteView;
 
-using Radius360X.Model;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using Telerik.XamarinForms.PdfViewer;

@@ -1,4 +1,3 @@
-using Radius360X.ODataServices.Helper;
 using System;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;

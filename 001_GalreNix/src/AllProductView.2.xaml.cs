@@ -5,8 +5,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;
-using EltaRia.UWP.CustomControls;
-using Firebase.Storage;
 namespace GalreNix
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

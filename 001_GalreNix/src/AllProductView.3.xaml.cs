@@ -1,6 +1,5 @@
 using Plugin.Media;
 using Plugin.Media.Abstractions;
-using Radius360X.Common;
 using GalreNix.Models;
 using GalreNix.Services;
 using Telerik.XamarinForms.Input;

@@ -1,5 +1,4 @@
 using System;
-using Telerik.XamarinForms.Input;
 
 namespace GalreNix
 {

@@ -1114,17 +1114,6 @@ namespace GalreNix
 		public List<HistogramItemData> histogramList { get; set; }
 	}
 
-	public class Customer
-	{
-		public string Key { get; set; }
-		public string City { get; set; }
-		public string State { get; set; }
-		public string Address { get; set; }
-		public string Address2 { get; set; }
-		public string ZipCode { get; set; }
-		public string Name { get; set; }
-	}
-
 	public class Delivery
 	{
 		public string AutoDelRowPointer { get; set; }

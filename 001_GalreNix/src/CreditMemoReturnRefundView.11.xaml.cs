@@ -6,10 +6,8 @@ using Xamarin.Forms.Xaml;
 
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
-using Radius360X.DataGridExtensions;
 using Telerik.XamarinForms.DataControls.ListView;
 using Telerik.XamarinForms.DataControls;
-using EltaRia.UWP.CustomControls;
 using static GalreNix.InAppCameraView;
 
 namespace GalreNix

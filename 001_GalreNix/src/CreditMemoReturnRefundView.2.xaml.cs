@@ -1,8 +1,5 @@
-using Acr.UserDialogs;
-using DataLayer;
 using Plugin.Media;
 using GalreNix.Models;
-using Syncfusion.XlsIO;
 using System.Timers;
 using Telerik.XamarinForms.DataControls;
 using Telerik.XamarinForms.DataControls.ListView;

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using GalreNix.CustomControls;
-using Radius360X.LocalRepository;
 using Telerik.XamarinForms.DataControls.ListView;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

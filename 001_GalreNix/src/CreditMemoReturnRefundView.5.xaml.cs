@@ -9,7 +9,7 @@ namespace GalreNix
 	/// Compiled XAML catches markup errors at build time and loads faster.
 	/// </summary>
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	public class CreditMemoReturnRefundView : ContentView
+	public partial class CreditMemoReturnRefundView : ContentView
 	{
 	}
 }

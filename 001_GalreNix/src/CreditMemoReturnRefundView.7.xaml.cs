@@ -1,6 +1,4 @@
 using System.ComponentModel;
-using Radius.Models;
-using Radius360X.ViewModels;
 using Telerik.XamarinForms.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,7 +2,6 @@ using GalreNix.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Telerik.XamarinForms.DataGrid;
-using EltaRia.UWP.CustomControls;
 using static GalreNix.Utility.LocalDBMethods;
 
 namespace GalreNix

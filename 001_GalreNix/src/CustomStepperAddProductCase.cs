@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Radius360X.Mobile.Views.NewOrder;
 using System;
 using System.Linq;
 using Xamarin.Forms;

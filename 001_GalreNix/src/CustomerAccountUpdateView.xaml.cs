@@ -1,8 +1,6 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Radius360X.Controls;
-using Radius360X.Classes;
 
 namespace GalreNix
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Radius360X.Logfile;
 using Telerik.XamarinForms.DataControls;
 using Telerik.XamarinForms.PdfViewer;
 using Xamarin.Forms;

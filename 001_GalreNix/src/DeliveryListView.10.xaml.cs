@@ -3,7 +3,6 @@ using Telerik.XamarinForms.DataGrid;
 using GalreNix.CustomControls;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.Primitives;
-using Radius360X.Utils;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static GalreNix.Services.NotificationsService;

@@ -1,4 +1,3 @@
-using Radius360X.Cells;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.Primitives;
 using Xamarin.Essentials;

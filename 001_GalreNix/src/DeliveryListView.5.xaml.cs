@@ -1,7 +1,6 @@
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using GalreNix.Interfaces;
-using GalreNixDroid.ViewModel;
 using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -5,10 +5,7 @@ using Xamarin.Forms.Xaml;
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
 using Xamarin.Essentials;
-using Radius360X.Enums;
 using GalreNix.Models;
-using Radius360X.ViewModels;
-using Radius360X.Helpers;
 using Plugin.Media.Abstractions;
 using Plugin.Media;
 using Telerik.Windows.Documents.Spreadsheet.Formatting;
@@ -21,7 +18,6 @@ using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using System.Dynamic;
 using GalreNix.Models.FirebaseDataContracts;
-using Firebase.Storage;
 using Telerik.XamarinForms.DataControls.ListView;
 
 namespace GalreNix

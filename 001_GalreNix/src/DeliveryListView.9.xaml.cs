@@ -1,5 +1,3 @@
-using Radius360X.Data;
-using Radius360X.Service;
 using System;
 using System.Linq;
 using Telerik.XamarinForms.Input;

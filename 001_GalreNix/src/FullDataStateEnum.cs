@@ -4,14 +4,6 @@ namespace GalreNix
 {
     public partial class FullDataStateEnum
     {
-        public enum FULLR360DATA_STATE
-        {
-            FULLradius360state_UNKNOWN = -2,
-            FULLradius360state_OKAY = 0,
-            FULLradius360state_SQL_ERROR = 2,
-            FULLradius360state_GENERAL_ERROR = 999,
-        }
-
         /// <summary>
         /// Process-wide flag shared by every caller; it starts false.
         /// </summary>

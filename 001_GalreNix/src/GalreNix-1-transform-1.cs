@@ -9,7 +9,7 @@ using static GalreNix.UpdateServerStateEnum;
 using System.Runtime.CompilerServices;
 namespace GalreNix
 {
-	public class UpdateServerStateEnum
+	public partial class UpdateServerStateEnum
 	{
 		/// <summary>
 		/// The values are numbered from 1, and each table has four states in the order poll-send,

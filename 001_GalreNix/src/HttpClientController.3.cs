@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using Telerik.Windows.Controls;
-using Radius360X.CachingImage;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms;
 namespace GalreNix

@@ -1,7 +1,6 @@
 using System;
 
 
-using Radius360X.Model;
 
 namespace GalreNix
 {

@@ -1,4 +1,3 @@
-using Radius360X.Helper;
 using System.Net.Http;
 using Telerik.XamarinForms.ImageEditor;
 using Xamarin.Forms;

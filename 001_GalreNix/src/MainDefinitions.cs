@@ -1,27 +1,3 @@
-using Radius360X.BH.Fusion.Model.Account;
-using Radius360X.BH.Fusion.Model.Address;
-using Radius360X.BH.Fusion.Model.Allocation;
-using Radius360X.BH.Fusion.Model.Asset;
-using Radius360X.BH.Fusion.Model.Client;
-using Radius360X.BH.Fusion.Model.Collection;
-using Radius360X.BH.Fusion.Model.Customer;
-using Radius360X.BH.Fusion.Model.DeliveryOrder;
-using Radius360X.BH.Fusion.Model.Invoice;
-using Radius360X.BH.Fusion.Model.Loads;
-using Radius360X.BH.Fusion.Model.PickingOrders;
-using Radius360X.BH.Fusion.Model.Portfolio;
-using Radius360X.BH.Fusion.Model.Pricing;
-using Radius360X.BH.Fusion.Model.Product;
-using Radius360X.BH.Fusion.Model.Route;
-using Radius360X.BH.Fusion.Model.Sales;
-using Radius360X.BH.Fusion.Model.Settings;
-using Radius360X.BH.Fusion.Model.Stop;
-using Radius360X.BH.Fusion.Model.Territory;
-using Radius360X.BH.Fusion.Model.User;
-using Radius360X.BH.Fusion.Model.Warehouses;
-using Radius360X.Document;
-using Radius360X.Mobile;
-using Radius360X.Mobile.Settings;
 
 namespace GalreNix
 {

@@ -1,7 +1,6 @@
 using SignaturePad.Forms;
 using System.Net.NetworkInformation;
 using Telerik.XamarinForms.DataGrid;
-using Radius360X.ViewModels;
 using GalreNix.Models;
 using Telerik.XamarinForms.DataControls.ListView;
 using Newtonsoft.Json;

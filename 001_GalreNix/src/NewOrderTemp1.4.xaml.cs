@@ -10,9 +10,6 @@ using Plugin.Media;
 using Plugin.Media.Abstractions;
 using GalreNix.Views;
 using Xamarin.Essentials;
-using Firebase.Storage;
-using Radius360X.Data;
-using Radius360X.Classes;
 
 namespace GalreNix
 {	

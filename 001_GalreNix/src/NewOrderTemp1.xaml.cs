@@ -1,4 +1,3 @@
-using Radius360X.Dependency;
 using System;
 using System.Linq;
 using Xamarin.Forms;

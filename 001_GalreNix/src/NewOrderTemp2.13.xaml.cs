@@ -1,12 +1,9 @@
 using Plugin.Media;
-using Radius360X.Helpers;
 using GalreNix.Models;
 using System;
-using System.Offline.Radius360API1.V3;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
-using ImageEditor.Helpers;
 using Telerik.XamarinForms.ImageEditor;
 using Color = Xamarin.Forms.Color;
 using Image = SixLabors.ImageSharp.Image;

@@ -1,5 +1,3 @@
-using Radius360X.CoreServices;
-using Radius360X.ViewModels;
 using System;
 using System.Linq;
 using Telerik.XamarinForms.DataGrid;

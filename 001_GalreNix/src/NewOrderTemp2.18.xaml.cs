@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
-using Radius360X.CoreBusiness;
 using GalreNix.CustomControls;
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;

@@ -1,6 +1,4 @@
-using Radius360X.Data;
 using GalreNix.Models;
-using Radius360X.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using GalreNix.Models;
 using Newtonsoft.Json;
 using GalreNix.CustomControls;
-using Firebase.Storage;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 

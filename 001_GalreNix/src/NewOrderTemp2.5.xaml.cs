@@ -1,5 +1,4 @@
 using GalreNix.CustomControls;
-using EltaRia.SQLite;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Telerik.XamarinForms.Input;
@@ -7,12 +6,9 @@ using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Primitives;
 using GalreNix;
 using Xamarin.Essentials;
-using Firebase.Storage;
 using System.Net.Http;
-using EltaRia.SQLite.Model;
 using Telerik.XamarinForms.DataControls.ListView;
 using Newtonsoft.Json;
-using Radius360X.ViewModels;
 using static GalreNix.PodSelection;
 
 namespace GalreNix

@@ -8,7 +8,6 @@ using Telerik.XamarinForms.DataControls.ListView.Commands;
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.Primitives;
-using EltaRia.UWP.CustomControls;
 using GalreNix.CustomControls;
 using Telerik.XamarinForms.Input.Behaviors;
 

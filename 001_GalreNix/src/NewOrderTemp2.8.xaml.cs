@@ -1,7 +1,5 @@
 using GalreNix.CustomControls;
-using Radius360X.Resx;
 using GalreNix.Services;
-using Radius360X.Utilities;
 using System;
 using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;

@@ -1,19 +1,14 @@
-using CarouselView.FormsPlugin.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 
 using Telerik.XamarinForms.Primitives;
 using Telerik.XamarinForms.DataGrid;
-using Radius360X.ViewModel;
-using Radius360X.SqliteModel;
 using Telerik.XamarinForms.Common.Data;
-using Radius360X.DBHelper;
 using Telerik.XamarinForms.Input;
 using Xamarin.Forms.Internals;
 
 
-using Rg.Plugins.Popup.Extensions;
 using GalreNix.Views;
 
 using Xamarin.Essentials;
@@ -24,12 +19,10 @@ using Newtonsoft.Json;
 
 using Telerik.XamarinForms.ChartView;
 using Telerik.XamarinForms.DataVisualization.Commands;
-using Radius360X.CommonPopup;
 using Xamarin.Forms.Xaml.Diagnostics;
 using System.Net.Mail;
 using Telerik.XamarinForms.PdfViewer;
 using SixLabors.ImageSharp;
-using Radius360X.ModelClass;
 using SignaturePad.Forms;
 
 

@@ -1,6 +1,4 @@
-using Radius360X.Resources;
 using GalreNix.Services;
-using Radius360X.ViewModels.Models;
 using Telerik.XamarinForms.DataGrid.Commands;
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
@@ -8,9 +6,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Telerik.XamarinForms.Input.NumericInput;
 using static GalreNix.HelperClasses.CustomFields.CustomFieldContainerView;
-using Radius360X.Controls;
-using Radius360X.HelperClasses.CustomFields;
-using Radius360X.HelperClasses.Addresses;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Essentials;
 

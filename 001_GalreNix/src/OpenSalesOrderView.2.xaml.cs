@@ -2,12 +2,9 @@ namespace GalreNix
 {
     using Xamarin.Essentials;
     using Telerik.XamarinForms.DataGrid;
-    using Radius360X.ViewModels;
     using Xamarin.Forms.Xaml;
     using Xamarin.Forms;
-    using Radius360X.Resx;
     
-    using DataTransferObjects;
     using GalreNix.CustomControls;
     using System.Web;
 

@@ -1,4 +1,3 @@
-using Radius360X.Model;
 using SQLite;
 
 using Xamarin.Forms;

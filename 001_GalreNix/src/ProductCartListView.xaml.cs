@@ -1,10 +1,7 @@
 using Plugin.Media;
 using Plugin.Media.Abstractions;
-using Radius360X.CloudFunctionApi;
-using Radius360X.CloudFunctionApiHelpers;
 using GalreNix.CustomControls;
 using GalreNix.Models;
-using Radius360X.Utility;
 using SignaturePad.Forms;
 using System;
 using System.Linq;

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using GalreNix.BusinessManager;
 using GalreNix.DataInterface;
 using GalreNix.Model;
-using GalreNixRefresh.Models;
 using SignaturePad.Forms;
 using Telerik.Documents.Core.Fonts;
 using Telerik.Documents.Primitives;

@@ -31,6 +31,7 @@ namespace GalreNix
     /// </summary>
     public enum OrderOptions
     {
+      Empty = 0,
       Option1 = 0x1, // 1
       Option2 = 0x2, // 2
       Option3 = 0x4, // 4

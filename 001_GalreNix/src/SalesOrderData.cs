@@ -583,7 +583,7 @@ namespace GalreNix
                 m_dcDescriptionRow.CustomerId = "";
                 m_dcDescriptionRow.TerritoryId = "";
                 m_dcDescriptionRow.RepNotes = "";
-                m_dcDescriptionRow.Options = SalesOrder.OrderOptions.Emtpy;
+                m_dcDescriptionRow.Options = SalesOrder.OrderOptions.Empty;
                 m_dcDescriptionRow.ShipMethodId = "";
                 m_dcDescriptionRow.ShipDate = "";
                 m_dcDescriptionRow.TxnDate = "";

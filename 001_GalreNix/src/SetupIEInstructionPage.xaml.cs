@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using SQLite;
-using Firebase.Storage;
 using GalreNix;
 
 namespace GalreNix

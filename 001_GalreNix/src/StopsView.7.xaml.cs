@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using EltaRia.UWP.CustomControls;
-using Radius360X.Resources;
 
 namespace GalreNix
 {

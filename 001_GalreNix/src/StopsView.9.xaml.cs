@@ -1,7 +1,6 @@
 using GalreNix.Models;
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.DataGrid.Commands;
-using GalreNix_Models;
 using GalreNix.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

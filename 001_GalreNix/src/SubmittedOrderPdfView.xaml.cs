@@ -1,6 +1,5 @@
 using System;
 using Radius360XQuery;
-using Radius360XShared.Service;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -2,7 +2,6 @@ using System;
 using Telerik.XamarinForms.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Radius360X.DataBaseLogic;
 
 
 namespace GalreNix {

@@ -1,9 +1,5 @@
 using Newtonsoft.Json;
-using Radius360X.Data;
-using Radius360X.DataManager;
 using GalreNix.Models;
-using Radius360X.REST;
-using Radius360X.ViewModels;
 using Xamarin.Forms;
 
 namespace GalreNix

@@ -1,4 +1,3 @@
-using Radius360X.Resources;
 using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,7 +1,4 @@
 using GalreNix.CustomControls;
-using Radius360X.ViewModel;
-using Radius360X.ViewModels;
-using Radius360X.ViewModels.Parsers;
 using System;
 
 

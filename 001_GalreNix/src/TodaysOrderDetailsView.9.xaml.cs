@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Plugin.Media.Abstractions;
-using Radius360X.DbModel;
 using GalreNix.Models;
 using SignaturePad.Forms;
 using Telerik.XamarinForms.Input;

@@ -1,11 +1,5 @@
 namespace GalreNix
 {
-    using Radius360X.CustomLibs.Sqlite.Tables;
-    using Radius360X.CustomLibs.Util;
-    using Radius360X.CustomLibs.Util.Fcm;
-    using Radius360X.CustomLibs.Util.Print;
-    using Radius360X.EndPoints;
-    using EltaRia.UWP.CustomControls;
     using Telerik.XamarinForms.Input;
     using Telerik.XamarinForms.Primitives;
     using Xamarin.Essentials;

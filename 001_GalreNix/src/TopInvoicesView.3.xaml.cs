@@ -1,9 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
-using Radius360X.Domain.Services;
-using Radius360X.Domain;
-using Radius360X.Domain.ApiHandler;
 using Newtonsoft.Json;
 
 namespace GalreNix

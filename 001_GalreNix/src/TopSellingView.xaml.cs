@@ -1,11 +1,9 @@
 using GalreNix.Models;
-using Radius360X.ViewModels;
 using System;
 using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Telerik.XamarinForms.DataControls.ListView;
-using Radius360X.ViewModels.TopSellingViewModel;
 using GalreNix.Views.TopSellingViews;
 
 namespace GalreNix {

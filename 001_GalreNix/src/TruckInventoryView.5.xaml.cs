@@ -1,9 +1,6 @@
 namespace GalreNix
 {
     using GalreNix.CustomControls;
-    using Radius360X.Model;
-    using Radius360X.Model.API;
-    using Radius360X.Model.Global;
     using Telerik.XamarinForms.Common.Data;
     using Telerik.XamarinForms.Input;
     using Xamarin.Essentials;

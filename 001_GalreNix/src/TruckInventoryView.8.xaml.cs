@@ -1,4 +1,3 @@
-using Radius360X.Cached_Data;
 using GalreNix.Models;
 using System;
 using System.Collections.Generic;

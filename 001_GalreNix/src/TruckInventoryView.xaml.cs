@@ -1,7 +1,5 @@
 using GalreNix.CustomControls;
 using GalreNix.Models;
-using Radius360X.Rest;
-using Radius360X.ViewModels;
 using System;
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;

@@ -4,14 +4,12 @@ using Telerik.XamarinForms.Input;
 using GalreNix.Services.Data;
 using GalreNix.Services.Data.Models;
 using Telerik.XamarinForms.DataGrid;
-using Firebase.Storage;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Json;
 using Telerik.XamarinForms.DataGridCommands;
 using Telerik.XamarinForms.DataControls;
 using Telerik.XamarinForms.DataControls.ListView;
 using Telerik.XamarinForms.Primitives;
-using CytaliaMobility;
 
 namespace GalreNix
 {

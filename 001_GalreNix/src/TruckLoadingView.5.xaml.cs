@@ -5,8 +5,6 @@ using Xamarin.Forms.Xaml;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.DataControls.ListView;
 using Telerik.XamarinForms.Primitives;
-using Radius360X.CustomRenderers;
-using Radius360X.ViewModels;
 using GalreNix.Services;
 using GalreNix;
 

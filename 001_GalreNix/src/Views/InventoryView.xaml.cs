@@ -1,6 +1,4 @@
 using GalreNix.Models;
-using Radius360X.Utility;
-using Radius360X.ViewModels;
 using System.Collections.Generic;
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;

@@ -11,6 +11,7 @@ using Android.Widget;
 namespace SignatureControl
 {
     using SignaturePad = GalreNix.Droid.Controls.SignaturePad;
+    using RelativeLayout = Android.Widget.RelativeLayout;
 
     /// <summary>
     /// Hosts a SignaturePadPrinted or a SignaturePad, chosen by IsPrintedText, and copies settings

@@ -100,6 +100,7 @@ namespace EltaRia.Droid
             Xamarin.Forms.Forms.Init(this, bundle);
 
             DependencyService.Register<IPrint,      EltaRia.Droid.Services.PrintService>(); 
+            DependencyService.Register<ISQLite,     SQLite_Android>();
             
             m_bUseUpdateTimer                       = false;
 

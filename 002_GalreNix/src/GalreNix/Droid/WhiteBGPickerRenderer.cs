@@ -14,6 +14,7 @@ using Android.Graphics.Drawables;
 using static Android.Widget.TextView;
 using System.Drawing;
 using Color = Android.Graphics.Color;
+using View = Android.Views.View;
 
 namespace GalreNix.Droid
 {

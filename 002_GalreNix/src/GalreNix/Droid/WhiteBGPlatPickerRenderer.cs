@@ -12,6 +12,7 @@ using Android.App;
 using Android.Views;
 using Android.Graphics.Drawables;
 using Color = Android.Graphics.Color;
+using View = Android.Views.View;
 
 namespace GalreNix.Droid
 {

@@ -11,7 +11,7 @@ using static Android.Widget.TextView;
 using Android.Text;
 
 using GalreNix.Droid;
-using Center360X360;
+using GalreNix;
 
 
 [assembly: ExportRenderer(typeof(WhiteBGEntryCMNext), typeof(GalreNix.Droid.WhiteBGRendererCMNext))]

@@ -10,7 +10,7 @@ using Android.Graphics;
 using Android.Views.InputMethods;
 
 using GalreNix.Droid;
-using Center360X360;
+using GalreNix;
 
 [assembly: ExportRenderer(typeof(WhiteBGEntryCMX), typeof(GalreNix.Droid.WhiteBGRendererCMX))]
 namespace GalreNix.Droid

@@ -1,0 +1,236 @@
+// Stand-in for Mono.Android's Android.Views and Android.Views.InputMethods (no device): views keep their
+// properties and children in memory; nothing is drawn, and the one display is a portrait phone screen.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Android.Content;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.OS;
+using Android.Util;
+
+namespace Android.Views
+{
+    public enum ViewStates
+    {
+        Visible = 0,
+        Invisible = 4,
+        Gone = 8,
+    }
+
+    [Flags]
+    public enum GravityFlags
+    {
+        Left = 3,
+        Center = 17,
+    }
+
+    public enum MeasureSpecMode
+    {
+        Unspecified = 0,
+        Exactly = 1 << 30,
+    }
+
+    public enum SurfaceOrientation
+    {
+        Rotation0 = 0,
+        Rotation90 = 1,
+        Rotation180 = 2,
+        Rotation270 = 3,
+    }
+
+    public interface IMenuItem : Runtime.IJavaObject
+    {
+        int ItemId { get; }
+    }
+
+    public interface IWindowManager : Runtime.IJavaObject
+    {
+        Display DefaultDisplay { get; }
+    }
+
+    internal sealed class WindowManager : Java.Lang.Object, IWindowManager
+    {
+        public Display DefaultDisplay { get; } = new Display();
+    }
+
+    public sealed class Display : Java.Lang.Object
+    {
+        internal Display() { }
+
+        public SurfaceOrientation Rotation => SurfaceOrientation.Rotation0;
+
+        public void GetSize(Point outSize)
+        {
+            outSize.X = 1080;
+            outSize.Y = 1920;
+        }
+    }
+
+    public class LayoutInflater : Java.Lang.Object
+    {
+        internal LayoutInflater(Context context) { }
+
+        // The stand-in app packages no layouts.
+        public View Inflate(int resource, ViewGroup root, bool attachToRoot) =>
+            throw new Java.Lang.RuntimeException("Resource ID #0x" + resource.ToString("x") + " is not a layout of this app");
+    }
+
+    public class Surface : Java.Lang.Object
+    {
+        public Surface(SurfaceTexture surfaceTexture) { }
+    }
+
+    public class View : Java.Lang.Object
+    {
+        static int lastGeneratedId;
+
+        public View(Context context) { Context = context; }
+
+        public View(Context context, IAttributeSet attrs) : this(context) { }
+
+        public View(Context context, IAttributeSet attrs, int defStyleAttr) : this(context) { }
+
+        public Context Context { get; }
+        public int Id { get; set; } = -1;
+        public Java.Lang.Object Tag { get; set; }
+        public ViewGroup.LayoutParams LayoutParameters { get; set; }
+        public ViewStates Visibility { get; set; }
+        public bool Clickable { get; set; }
+        public int Width { get; private set; }
+        public int Height { get; private set; }
+        public bool HasWindowFocus => false;
+        public IBinder WindowToken => null;
+
+        public event EventHandler Click;
+        public event EventHandler<LayoutChangeEventArgs> LayoutChange;
+
+        public class LayoutChangeEventArgs : EventArgs { }
+
+        public static class MeasureSpec
+        {
+            public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & 0x3fffffff) | (int)mode;
+        }
+
+        public static int GenerateViewId() => Interlocked.Increment(ref lastGeneratedId);
+
+        public virtual bool PerformClick()
+        {
+            EventHandler handler = Click;
+            handler?.Invoke(this, EventArgs.Empty);
+            return handler != null;
+        }
+
+        public View FindViewById(int id) => FindViewTraversal(id);
+
+        public T FindViewById<T>(int id) where T : View => (T)FindViewTraversal(id);
+
+        internal virtual View FindViewTraversal(int id) => id == Id ? this : null;
+
+        public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
+
+        public void Layout(int l, int t, int r, int b)
+        {
+            bool changed = r - l != Width || b - t != Height;
+            Width = r - l;
+            Height = b - t;
+            OnLayout(changed, l, t, r, b);
+            if (changed)
+                LayoutChange?.Invoke(this, new LayoutChangeEventArgs());
+        }
+
+        protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
+
+        protected virtual void OnDraw(Canvas canvas) { }
+
+        public virtual void OnWindowFocusChanged(bool hasWindowFocus) { }
+
+        public void SetBackground(Drawable background) { }
+        public void SetBackgroundColor(Color color) { }
+        public void SetBackgroundResource(int resid) { }
+        public void SetMinimumHeight(int minHeight) { }
+        public void SetPadding(int left, int top, int right, int bottom) { }
+    }
+
+    public class ViewGroup : View
+    {
+        readonly List<View> children = new List<View>();
+
+        public ViewGroup(Context context) : base(context) { }
+
+        public ViewGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+
+        public class LayoutParams : Java.Lang.Object
+        {
+            public const int MatchParent = -1;
+            public const int WrapContent = -2;
+
+            public LayoutParams(int width, int height) { }
+        }
+
+        public class MarginLayoutParams : LayoutParams
+        {
+            public MarginLayoutParams(int width, int height) : base(width, height) { }
+        }
+
+        public void AddView(View child) => children.Add(child);
+
+        internal override View FindViewTraversal(int id)
+        {
+            if (id == Id)
+                return this;
+            foreach (View child in children)
+            {
+                View found = child.FindViewTraversal(id);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+    }
+
+    // Shows camera frames on a device; the stand-in has none, so its surface never becomes available.
+    public class TextureView : View
+    {
+        public TextureView(Context context) : base(context) { }
+
+        public interface ISurfaceTextureListener : Runtime.IJavaObject
+        {
+            void OnSurfaceTextureAvailable(SurfaceTexture surface, int width, int height);
+            bool OnSurfaceTextureDestroyed(SurfaceTexture surface);
+            void OnSurfaceTextureSizeChanged(SurfaceTexture surface, int width, int height);
+            void OnSurfaceTextureUpdated(SurfaceTexture surface);
+        }
+
+        public bool IsAvailable => false;
+        public SurfaceTexture SurfaceTexture => null;
+        public ISurfaceTextureListener SurfaceTextureListener { get; set; }
+
+        public void SetTransform(Matrix transform) { }
+    }
+}
+
+namespace Android.Views.InputMethods
+{
+    public enum ImeAction
+    {
+        Next = 5,
+        Done = 6,
+    }
+
+    [Flags]
+    public enum HideSoftInputFlags
+    {
+        None = 0,
+    }
+
+    // No soft keyboard is ever shown, so there is none to hide.
+    public sealed class InputMethodManager : Java.Lang.Object
+    {
+        internal InputMethodManager() { }
+
+        public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) => false;
+    }
+}

@@ -1,0 +1,248 @@
+// Stand-in for Mono.Android's small namespaces (no device): Android (Manifest, Resource), Android.Runtime,
+// Android.OS, Android.Util, Android.Text, Android.Telephony, Android.Bluetooth.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+
+namespace Android
+{
+    public sealed class Manifest
+    {
+        public sealed class Permission
+        {
+            public const string Camera = "android.permission.CAMERA";
+            public const string SendSms = "android.permission.SEND_SMS";
+        }
+    }
+
+    public sealed class Resource
+    {
+        public sealed class Id
+        {
+            public const int Home = 16908332;
+        }
+    }
+}
+
+namespace Android.Net { internal static class Placeholder { } }
+namespace Android.Print { internal static class Placeholder { } }
+namespace Android.Webkit { internal static class Placeholder { } }
+namespace Android.Provider { internal static class Placeholder { } }
+namespace Android.Preferences { internal static class Placeholder { } }
+namespace Android.Telecom { internal static class Placeholder { } }
+namespace Android.Hardware.Lights { internal static class Placeholder { } }
+
+namespace Android.Runtime
+{
+    public interface IJavaObject : IDisposable { }
+
+    public static class Extensions
+    {
+        public static TResult JavaCast<TResult>(this IJavaObject instance) where TResult : class, IJavaObject
+        {
+            if (instance == null)
+                return null;
+            return instance as TResult ?? throw new InvalidCastException(instance.GetType() + " is not a " + typeof(TResult));
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class PreserveAttribute : Attribute
+    {
+        public bool AllMembers;
+    }
+
+    public static class ResourceIdManager
+    {
+        public static void UpdateIdValues() { }
+    }
+}
+
+namespace Android.OS
+{
+    public enum BuildVersionCodes
+    {
+        Lollipop = 21,
+        M = 23,
+        R = 30,
+    }
+
+    public static class Build
+    {
+        public static class VERSION
+        {
+            // The stand-in behaves as an Android 11 device.
+            public static BuildVersionCodes SdkInt => BuildVersionCodes.R;
+        }
+    }
+
+    public sealed class Bundle : Java.Lang.Object { }
+
+    public interface IBinder : Runtime.IJavaObject { }
+
+    public sealed class Looper : Java.Lang.Object { }
+
+    // Runs posted runnables after their delay on a pool thread (the stand-in has no message loop).
+    public class Handler : Java.Lang.Object
+    {
+        readonly List<KeyValuePair<Java.Lang.IRunnable, Timer>> pending = new List<KeyValuePair<Java.Lang.IRunnable, Timer>>();
+
+        public Handler() { }
+
+        public Handler(Looper looper) { }
+
+        public bool PostDelayed(Java.Lang.IRunnable runnable, long delayMillis)
+        {
+            lock (pending)
+            {
+                Timer timer = null;
+                timer = new Timer(_ =>
+                {
+                    lock (pending)
+                    {
+                        if (!pending.Remove(new KeyValuePair<Java.Lang.IRunnable, Timer>(runnable, timer)))
+                            return;
+                    }
+                    timer.Dispose();
+                    runnable.Run();
+                });
+                pending.Add(new KeyValuePair<Java.Lang.IRunnable, Timer>(runnable, timer));
+                timer.Change(Math.Max(0, delayMillis), Timeout.Infinite);
+            }
+            return true;
+        }
+
+        public void RemoveCallbacks(Java.Lang.IRunnable runnable)
+        {
+            lock (pending)
+            {
+                foreach (var entry in pending.FindAll(e => e.Key == runnable))
+                {
+                    entry.Value.Dispose();
+                    pending.Remove(entry);
+                }
+            }
+        }
+    }
+
+    public class HandlerThread : Java.Lang.Object
+    {
+        public HandlerThread(string name) { }
+
+        public Looper Looper { get; private set; }
+
+        public void Start() => Looper = new Looper();
+
+        public bool QuitSafely()
+        {
+            Looper = null;
+            return true;
+        }
+
+        public void Join() { }
+    }
+
+    public static class Environment
+    {
+        public const string DirectoryDocuments = "Documents";
+
+        // Shared storage of the stand-in device: $ANDROID_EXTERNAL_STORAGE, or a folder under the temp directory.
+        static string ExternalStorageRoot =>
+            System.Environment.GetEnvironmentVariable("ANDROID_EXTERNAL_STORAGE")
+            ?? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "android-external-storage");
+
+        public static Java.IO.File GetExternalStoragePublicDirectory(string type) =>
+            new Java.IO.File(System.IO.Path.Combine(ExternalStorageRoot, type));
+    }
+}
+
+namespace Android.Util
+{
+    public interface IAttributeSet : Runtime.IJavaObject { }
+
+    public enum ComplexUnitType
+    {
+        Px = 0,
+        Dip = 1,
+    }
+
+    public static class Log
+    {
+        public static int Debug(string tag, string msg)
+        {
+            string line = "D/" + tag + ": " + msg;
+            System.Diagnostics.Debug.WriteLine(line);
+            return line.Length;
+        }
+    }
+
+    public sealed class Size : Java.Lang.Object
+    {
+        public Size(int width, int height)
+        {
+            Width = width;
+            Height = height;
+        }
+
+        public int Width { get; }
+        public int Height { get; }
+    }
+
+    public class SparseIntArray : Java.Lang.Object
+    {
+        readonly Dictionary<int, int> values = new Dictionary<int, int>();
+
+        public void Append(int key, int value) => values[key] = value;
+
+        public int Get(int key) => values.TryGetValue(key, out int value) ? value : 0;
+    }
+}
+
+namespace Android.Text
+{
+    [Flags]
+    public enum InputTypes
+    {
+        ClassText = 1,
+        TextVariationPassword = 128,
+    }
+}
+
+namespace Android.Telephony
+{
+    // No radio: messages handed over are not sent anywhere.
+    public sealed class SmsManager : Java.Lang.Object
+    {
+        public static SmsManager Default { get; } = new SmsManager();
+
+        public void SendTextMessage(string destinationAddress, string scAddress, string text,
+            App.PendingIntent sentIntent, App.PendingIntent deliveryIntent)
+        {
+            if (string.IsNullOrEmpty(destinationAddress))
+                throw new ArgumentException("Invalid destinationAddress");
+            if (string.IsNullOrEmpty(text))
+                throw new ArgumentException("Invalid message body");
+        }
+    }
+}
+
+namespace Android.Bluetooth
+{
+    // No Bluetooth peer on the stand-in device: DefaultAdapter is null.
+    public sealed class BluetoothAdapter : Java.Lang.Object
+    {
+        BluetoothAdapter() { }
+
+        public static BluetoothAdapter DefaultAdapter => null;
+
+        public ICollection<BluetoothDevice> BondedDevices => new List<BluetoothDevice>();
+    }
+
+    public sealed class BluetoothDevice : Java.Lang.Object
+    {
+        BluetoothDevice() { }
+
+        public string Address => null;
+        public string Name => null;
+    }
+}

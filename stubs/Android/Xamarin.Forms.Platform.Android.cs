@@ -1,0 +1,121 @@
+// Stand-in for Xamarin.Forms.Platform.Android (no device): the Forms start-up entry points, the renderer
+// base classes that the Android head derives from, and the Color and resource helpers it calls.
+using System;
+using System.ComponentModel;
+using System.Threading.Tasks;
+using Android.Content;
+using Android.Content.Res;
+using Android.OS;
+using Android.Widget;
+
+namespace Xamarin.Forms
+{
+    public static class Forms
+    {
+        public static Context Context { get; private set; }
+
+        public static AndroidPlatformServices PlatformServices { get; private set; }
+
+        public static void Init(Context activity, Bundle bundle)
+        {
+            Context = activity;
+            if (PlatformServices == null)
+            {
+                PlatformServices = new AndroidPlatformServices();
+                Device.PlatformServices = PlatformServices;
+                Device.SetIdiom(TargetIdiom.Phone);
+                DependencyService.Register<Internals.ISystemResourcesProvider, SystemResourcesProvider>();
+            }
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class ExportRendererAttribute : HandlerAttribute
+    {
+        public ExportRendererAttribute(Type handler, Type target) : base(handler, target) { }
+    }
+}
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public class FormsAppCompatActivity : AndroidX.AppCompat.App.AppCompatActivity
+    {
+        // The Forms app this activity shows.
+        public Application FormsApplication { get; private set; }
+
+        protected void LoadApplication(Application application)
+        {
+            FormsApplication = application ?? throw new ArgumentNullException(nameof(application));
+        }
+    }
+
+    public static class ColorExtensions
+    {
+        public static global::Android.Graphics.Color ToAndroid(this Color self) =>
+            global::Android.Graphics.Color.Argb((int)(self.A * 255), (int)(self.R * 255), (int)(self.G * 255), (int)(self.B * 255));
+    }
+
+    public static class ResourceManager
+    {
+        // The stand-in app packages no drawables, so no name resolves to a bitmap.
+        public static Task<global::Android.Graphics.Bitmap> GetBitmapAsync(Resources resource, string name, Context context) =>
+            Task.FromResult<global::Android.Graphics.Bitmap>(null);
+    }
+
+    public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+    {
+        public ElementChangedEventArgs(TElement oldElement, TElement newElement)
+        {
+            OldElement = oldElement;
+            NewElement = newElement;
+        }
+
+        public TElement OldElement { get; }
+        public TElement NewElement { get; }
+    }
+
+    public class FormsEditText : EditText
+    {
+        public FormsEditText(Context context) : base(context) { }
+    }
+
+    public abstract class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup where TElement : VisualElement
+    {
+        protected VisualElementRenderer(Context context) : base(context) { }
+
+        public TElement Element { get; private set; }
+
+        protected bool AutoPackage { get; set; } = true;
+
+        protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e) { }
+
+        protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e) { }
+    }
+
+    public abstract class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView>
+        where TView : View where TNativeView : global::Android.Views.View
+    {
+        protected ViewRenderer(Context context) : base(context) { }
+
+        public TNativeView Control { get; private set; }
+
+        protected void SetNativeControl(TNativeView control)
+        {
+            Control = control;
+            AddView(control);
+        }
+    }
+
+    public class EntryRenderer : ViewRenderer<Entry, FormsEditText>
+    {
+        public EntryRenderer(Context context) : base(context) { }
+    }
+
+    public class PageRenderer : VisualElementRenderer<Page>
+    {
+        public PageRenderer(Context context) : base(context) { }
+
+        [Obsolete("This constructor is obsolete as of version 2.5. Please use PageRenderer(Context) instead.")]
+        public PageRenderer() : base(Forms.Context) { }
+    }
+}
