@@ -71,9 +71,9 @@ namespace GalreNix
                 NavigationPage.SetHasNavigationBar(this, false);
 
                 var dbProgramUse = new DBProgramUse();
-                var userData = MainDefinitions.UsersDB.GetItemsFromIdOfField("UserName", GalreNixGlobal.GetLoginUserName());
+                var userData = MainDefinitions.UsersDB.GetItemsFromIdOfField("UserName", Radius360XGlobal.GetLoginUserName());
                 var selectUser = userData.FirstOrDefault();
-                var programData = MainLib.ProgramDB.GetItemsFromIdOfField("loginusername", GalreNixGlobal.GetLoginUserName());
+                var programData = MainLib.ProgramDB.GetItemsFromIdOfField("loginusername", Radius360XGlobal.GetLoginUserName());
                 var selectProgram = programData.FirstOrDefault();
 
                 pageTitleButton.Text = m_vmUserViewModel.PageTitle;
@@ -82,7 +82,7 @@ namespace GalreNix
                 lblabout1.Text = "Our cloud-based digital tracking, ordering and reporting tools can streamline the delivery service for businesses. Similarly, our sales force app makes it easier to generate leads, update prospects and win customers through a comprehensive lead management strategy. The route management app uses satellite data to help businesses plan their fleet routes efficiently and cut down costs.";
                 // The ids are filled only when the program data loads for the signed-in user.
                 // Otherwise the two entries keep their XAML defaults.
-                if (dbProgramUse.FillInProgramData(GalreNixGlobal.GetLoginUserName()))
+                if (dbProgramUse.FillInProgramData(Radius360XGlobal.GetLoginUserName()))
                 {
                     string strClient = "Client Id: ";
                     strClient += selectUser.ClientId;

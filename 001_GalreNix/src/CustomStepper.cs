@@ -234,7 +234,7 @@ namespace GalreNix
             {
                 // Each keystroke is passed through validation, and the result is written back to
                 // Text.
-                Text = GalreNixGlobal.ValidateNumber(e);
+                Text = Radius360XGlobal.ValidateNumber(e);
             }
             catch (Exception ex) 
             {
@@ -264,9 +264,9 @@ namespace GalreNix
                             var number = Convert.ToDouble(Text);
                             // Values below one increment drop to zero instead of going negative;
                             // e.g. an increment of 1 and a value of 0.5 give 0.00.
-                            if (number >= GalreNixGlobal.QtyIncrement)
+                            if (number >= Radius360XGlobal.QtyIncrement)
                             {
-                                number = number - GalreNixGlobal.QtyIncrement;
+                                number = number - Radius360XGlobal.QtyIncrement;
                             }
                             else
                             {
@@ -304,7 +304,7 @@ namespace GalreNix
                         // A value that cannot be parsed throws here, and the error is only logged.
                         var number = Convert.ToDouble(Text);
 
-                        number = number + GalreNixGlobal.QtyIncrement;
+                        number = number + Radius360XGlobal.QtyIncrement;
                         Text = string.Format("{0:0.00}", number);
                         productList.TotalPrice = productList.Price * productList.Quantity;                    }
                     else
@@ -312,7 +312,7 @@ namespace GalreNix
                         // An empty value starts from zero, so the first tap gives one increment;
                         // the total is not recomputed in this branch.
                         var number = Convert.ToDouble(0);
-                        number = number + GalreNixGlobal.QtyIncrement;
+                        number = number + Radius360XGlobal.QtyIncrement;
                         Text = string.Format("{0:0.00}", number);
                     }
                     // Tax is recalculated after every plus tap on a product row.

@@ -181,7 +181,7 @@ namespace GalreNix
         {
             try
             {
-                Text = GalreNixGlobal.ValidateNumber(e);
+                Text = Radius360XGlobal.ValidateNumber(e);
             }
             catch (Exception ex)
             {
@@ -201,8 +201,8 @@ namespace GalreNix
                 if (context != null && !string.IsNullOrEmpty(Text) && Convert.ToDouble(Text) > 0.99)
                 {
                     var nOQtyNumber = Convert.ToDouble(this.Text);
-                    if(nOQtyNumber >= GalreNixGlobal.QtyIncrement)
-                        nOQtyNumber -= GalreNixGlobal.QtyIncrement;
+                    if(nOQtyNumber >= Radius360XGlobal.QtyIncrement)
+                        nOQtyNumber -= Radius360XGlobal.QtyIncrement;
                     else
                         nOQtyNumber = 0;
 
@@ -232,7 +232,7 @@ namespace GalreNix
                     if (!string.IsNullOrEmpty(Text))
                     {
                         var nOQtyNumber = Convert.ToDouble(this.Text);
-                        nOQtyNumber += GalreNixGlobal.QtyIncrement;
+                        nOQtyNumber += Radius360XGlobal.QtyIncrement;
                         this.Text = string.Format("{0:0.00}", nOQtyNumber);
                         context.TotalPrice = nOQtyNumber * context.Price;
                         SetTotalAmount(sender);
@@ -240,7 +240,7 @@ namespace GalreNix
                     else
                     {
                         var nOQtyNumber = Convert.ToDouble(0);
-                        nOQtyNumber += GalreNixGlobal.QtyIncrement;
+                        nOQtyNumber += Radius360XGlobal.QtyIncrement;
                         this.Text = string.Format("{0:0.00}", nOQtyNumber);
                     }
                 }

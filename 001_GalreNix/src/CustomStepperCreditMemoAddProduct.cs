@@ -172,7 +172,7 @@ namespace GalreNix
         {
             try
             {
-                Text = GalreNixGlobal.ValidateNumber(e);
+                Text = Radius360XGlobal.ValidateNumber(e);
             }
             catch (Exception ex)
             {
@@ -192,8 +192,8 @@ namespace GalreNix
                 if (context != null && !string.IsNullOrEmpty(Text) && Convert.ToDouble(Text) > 0.99)
                 {
                     var nOQtyNumber = Convert.ToDouble(this.Text);
-                    if (nOQtyNumber >= GalreNixGlobal.QtyIncrement)
-                        nOQtyNumber -= GalreNixGlobal.QtyIncrement;
+                    if (nOQtyNumber >= Radius360XGlobal.QtyIncrement)
+                        nOQtyNumber -= Radius360XGlobal.QtyIncrement;
                     else
                         nOQtyNumber = 0;
 
@@ -220,13 +220,13 @@ namespace GalreNix
                     if (!string.IsNullOrEmpty(Text))
                     {
                         var nOQtyNumber = Convert.ToDouble(this.Text);
-                        nOQtyNumber += GalreNixGlobal.QtyIncrement;
+                        nOQtyNumber += Radius360XGlobal.QtyIncrement;
                         this.Text = string.Format("{0:0.00}", nOQtyNumber);
                     }
                     else
                     {
                         var nOQtyNumber = Convert.ToDouble(0);
-                        nOQtyNumber += GalreNixGlobal.QtyIncrement;
+                        nOQtyNumber += Radius360XGlobal.QtyIncrement;
                         this.Text = string.Format("{0:0.00}", nOQtyNumber);
                     }
                 }

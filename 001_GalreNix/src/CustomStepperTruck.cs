@@ -190,7 +190,7 @@ namespace GalreNix
         {
             try
             {
-                Text = GalreNixGlobal.ValidateNumber(e);
+                Text = Radius360XGlobal.ValidateNumber(e);
             }
             catch (Exception ex)
             {
@@ -215,8 +215,8 @@ namespace GalreNix
                     {
                         var nOQtyNumber = Convert.ToDouble(this.Text);
 
-                        if(nOQtyNumber >= GalreNixGlobal.QtyIncrement)
-                            nOQtyNumber -= GalreNixGlobal.QtyIncrement;
+                        if(nOQtyNumber >= Radius360XGlobal.QtyIncrement)
+                            nOQtyNumber -= Radius360XGlobal.QtyIncrement;
                         else
                             nOQtyNumber = 0;
 
@@ -248,14 +248,14 @@ namespace GalreNix
                     if (!string.IsNullOrEmpty(Text))
                     {
                         var nOQtyNumber = Convert.ToDouble(this.Text);
-                        nOQtyNumber += GalreNixGlobal.QtyIncrement;
+                        nOQtyNumber += Radius360XGlobal.QtyIncrement;
                         this.Text = string.Format("{0:0.00}", nOQtyNumber);
                         context.SalesOrderId = context.SalesOrderId;
                     }
                     else
                     {
                         var nOQtyNumber = Convert.ToDouble(0);
-                        nOQtyNumber += GalreNixGlobal.QtyIncrement;
+                        nOQtyNumber += Radius360XGlobal.QtyIncrement;
                         this.Text = string.Format("{0:0.00}", nOQtyNumber);
                     }
                     vm.SalesTaxCalulation(false);

@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using GalreNix;
-using GalreNix.Messages;
 using static GalreNix.UpdateServerStateEnum;
 using System.Runtime.CompilerServices;
 namespace GalreNix
@@ -232,7 +231,7 @@ namespace GalreNix
 
 		static System.Diagnostics.Stopwatch stopWatch = new System.Diagnostics.Stopwatch();
 		
-		static private GalreNixGlobal mg_rxGlobals = null;
+		static private Radius360XGlobal mg_rxGlobals = null;
 
 		public static LoginPage StaticMainPage = null;
 		public static Object _AndroidContext = null;
@@ -257,7 +256,7 @@ namespace GalreNix
 			// instance on the same process reuses them.
 			if (mg_rxGlobals == null)
 			{
-				mg_rxGlobals = new GalreNixGlobal();
+				mg_rxGlobals = new Radius360XGlobal();
 				Logger.LogInfo(CLASS_NAME, "App.mg_rxGlobals just defined");
 			}
 			if (mg_rxMainLib == null)
@@ -304,7 +303,7 @@ namespace GalreNix
 		/// Get the mg_rxGlobals global
 		/// </summary>
 		/// <returns></returns>
-		static public GalreNixGlobal GetGlobals()
+		static public Radius360XGlobal GetGlobals()
 		{
 			if (mg_rxGlobals != null)
 			{
@@ -514,7 +513,7 @@ namespace GalreNix
 				string UpdateFreq = "";
 				if (new DBProgramUse() != null)
 				{
-					var currentUserProgram = MainLib.ProgramDB.GetItemsFromIdOfField("LoginUserName", GalreNixGlobal.GetLoginUserName());
+					var currentUserProgram = MainLib.ProgramDB.GetItemsFromIdOfField("LoginUserName", Radius360XGlobal.GetLoginUserName());
 					if (currentUserProgram.Any())
 					{
 						UpdateFreq = currentUserProgram.FirstOrDefault().UpdateFrequency;
@@ -542,9 +541,9 @@ namespace GalreNix
 				{
 					// Each tick checks connectivity first, so ticks while offline are dropped
 					// rather than queued.
-					if (GalreNixGlobal.IsConnection())
+					if (Radius360XGlobal.IsConnection())
                     {
-						GalreNixGlobal.UpdateServer();
+						Radius360XGlobal.UpdateServer();
 					}
 				};
 
@@ -580,10 +579,10 @@ namespace GalreNix
 					appError.ViewName = viewName;
 					appError.MethordName = methodName;
 					appError.Editted = (UInt32)EditFieldState.EditLocalStateEditted;
-					appError.UserId = GalreNixGlobal.GetLoginUserGUID(); //string, GUID
-					appError.TerritoryId = GalreNixGlobal.GetTerryToryId(); // string. GUID
-					appError.Inserted = GalreNixGlobal.FormulateDate();
-					appError.Updated = GalreNixGlobal.FormulateDate();
+					appError.UserId = Radius360XGlobal.GetLoginUserGUID(); //string, GUID
+					appError.TerritoryId = Radius360XGlobal.GetTerryToryId(); // string. GUID
+					appError.Inserted = Radius360XGlobal.FormulateDate();
+					appError.Updated = Radius360XGlobal.FormulateDate();
 					appError.ConvertDates();
 					MainDefinitions.AppErrorLogsDB.SaveItem(appError);
 				}
@@ -639,7 +638,7 @@ namespace GalreNix
 		{
 			stopWatch.Reset();
 			StartTimer();
-			string startUpdatedTime = GalreNixGlobal.GetStartSyncDate();
+			string startUpdatedTime = Radius360XGlobal.GetStartSyncDate();
 			// Since the second test is the weaker one, the check is true for any non-empty string,
 			// including whitespace. DateTime.Parse throws for text that cannot be parsed.
 			if (!string.IsNullOrEmpty(startUpdatedTime) || !string.IsNullOrWhiteSpace(startUpdatedTime)) { 

@@ -139,7 +139,7 @@ namespace GalreNix
                 item.ConvertDates();
         }
 
-        public IEnumerable<T> GetItems()
+        public List<T> GetItems()
         {
             lock (GetLocker())
             {

@@ -12,7 +12,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using static MainLib;
+using static GalreNix.MainLib;
 
 namespace GalreNix
 {
@@ -194,7 +194,7 @@ namespace GalreNix
         {
             HttpContent formContent = null;
             var relativePath = "";
-            relativePath = "https://auth.example/";
+            relativePath = Radius360XGlobal.GetServerAddress() + "/";
             relativePath += "Auth/WebServices/AuthLogin.asmx/UserLoginNEW";
             var formData = "UserName=";
             formData += WebUtility.UrlEncode(Radius360XGlobal.GetLoginUserName());
@@ -290,7 +290,7 @@ namespace GalreNix
                 }
                 HttpContent formContent = null;
                 var relativePath = "";
-                relativePath = "https://auth.example/";
+                relativePath = Radius360XGlobal.GetServerAddress() + "/";
                 relativePath += "Auth/WebServices/AuthLogin.asmx/UserLoginNEW";
                 var formData = "UserName=";
                 formData += WebUtility.UrlEncode(Radius360XGlobal.GetLoginUserName());

@@ -282,7 +282,26 @@ namespace GalreNix
 
             ConfirmUpdate,
 
-            AlertUpdate
+            AlertUpdate,
+
+            // Messages between the shared code and the Android activity.
+            NAV_InitializeUpdateOneTimeData,
+            NAV_InitializeModelData,
+            NAV_ResetClock,
+            NAV_InitializeUpdateTimer,
+            NAV_UpdateData,
+            NAV_SetInternetTimer,
+            NAV_SmsGoPressed,
+            NAV_SmsRetryDone,
+            NAV_SmsSendMessage,
+            NAV_SmsCheckPermission,
+            NAV_SmsRetryCheckPermission,
+            NAV_SmsSendState,
+            NAV_SmsPermissionState,
+            NAV_SmsRetryPermissionState,
+            ClosingApplication,
+            eNotifyNavigationBackMessage,
+            RefreshImportProgress
         };
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static GalreNix.Globals.Radius360XGlobal;
+using static GalreNix.Radius360XGlobal;
 
 namespace GalreNix
 {

@@ -37,7 +37,7 @@ namespace GalreNix
             try
             {
                 // Closes the progress dialog once the page is visible.
-                DependencyService.Get<IGalreNixDialogs>().StopProgressDialog();
+                DependencyService.Get<IRadius360XDialogs>().StopProgressDialog();
                 base.OnAppearing();
             }
             catch (Exception ex)
@@ -51,7 +51,7 @@ namespace GalreNix
         {
             // Writes the validated text straight into entryIncrement, whichever entry raised the
             // event.
-            entryIncrement.Text = GalreNixGlobal.ValidateIntNumber(e);
+            entryIncrement.Text = Radius360XGlobal.ValidateIntNumber(e);
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace GalreNix
         /// </summary>
         private void Entry_TextChanged_1(object sender, TextChangedEventArgs e)
         {
-            (sender as Entry).Text = GalreNixGlobal.ValidateNumber(e);
+            (sender as Entry).Text = Radius360XGlobal.ValidateNumber(e);
         }
 
         private void ListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)

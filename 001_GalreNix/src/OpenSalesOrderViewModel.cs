@@ -177,7 +177,7 @@ namespace GalreNix
                 UnSubscribeCenter();
                 ClearBtnExecute();
             });
-            if (GalreNixGlobal.IsConnection())
+            if (Radius360XGlobal.IsConnection())
             {
                 App.ResetTimer();
                 await Task.Delay(5);

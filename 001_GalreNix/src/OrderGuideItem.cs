@@ -89,7 +89,7 @@ namespace GalreNix
         /// CaseQty. Example: 3 cases, Price 10, rate 8 gives Gross 30, NetTotal 24, DiscountTotal
         /// 6. With UnitCount 0 the modulo is NaN, so the second branch runs.
         /// </summary>
-        public double TotalPriceCase { get { return this.m_dbTotalPriceCase; } set { if (Convert.ToDouble(this.CaseQty) % this.UnitCount == 0) { this.SetProperty(ref this.m_dbTotalPriceCase, Math.Round(value, GalreNixGlobal.GetItemTotalRoundUpDigitPackage()), "TotalPriceCase"); this.Gross = Math.Round(this.CaseQty * this.Price, GalreNixGlobal.GetItemTotalRoundUpDigitPackage()); this.DiscountTotal = Math.Round(this.CaseQty * (this.Price - this.DiscountedRate), GalreNixGlobal.GetItemTotalRoundUpDigitPackage()); this.NetTotal = Math.Round(this.CaseQty * this.DiscountedRate, GalreNixGlobal.GetItemTotalRoundUpDigitPackage()); } else { this.SetProperty(ref this.m_dbTotalPriceCase, Math.Round(value, GalreNixGlobal.GetItemTotalRoundUpDigit()), "TotalPriceCase"); this.Gross = Math.Round(this.CaseQty * this.Price, GalreNixGlobal.GetItemTotalRoundUpDigit()); this.DiscountTotal = Math.Round(this.CaseQty * (this.Price - this.DiscountedRate), GalreNixGlobal.GetItemTotalRoundUpDigit()); this.NetTotal = Math.Round(this.CaseQty * this.DiscountedRate, GalreNixGlobal.GetItemTotalRoundUpDigit()); } this.TotalCaseUnitQty = GetTotalCaseUnitQty(); OnPropertyChanged("TotalCaseUnitQty"); } }
+        public double TotalPriceCase { get { return this.m_dbTotalPriceCase; } set { if (Convert.ToDouble(this.CaseQty) % this.UnitCount == 0) { this.SetProperty(ref this.m_dbTotalPriceCase, Math.Round(value, Radius360XGlobal.GetItemTotalRoundUpDigitPackage()), "TotalPriceCase"); this.Gross = Math.Round(this.CaseQty * this.Price, Radius360XGlobal.GetItemTotalRoundUpDigitPackage()); this.DiscountTotal = Math.Round(this.CaseQty * (this.Price - this.DiscountedRate), Radius360XGlobal.GetItemTotalRoundUpDigitPackage()); this.NetTotal = Math.Round(this.CaseQty * this.DiscountedRate, Radius360XGlobal.GetItemTotalRoundUpDigitPackage()); } else { this.SetProperty(ref this.m_dbTotalPriceCase, Math.Round(value, Radius360XGlobal.GetItemTotalRoundUpDigit()), "TotalPriceCase"); this.Gross = Math.Round(this.CaseQty * this.Price, Radius360XGlobal.GetItemTotalRoundUpDigit()); this.DiscountTotal = Math.Round(this.CaseQty * (this.Price - this.DiscountedRate), Radius360XGlobal.GetItemTotalRoundUpDigit()); this.NetTotal = Math.Round(this.CaseQty * this.DiscountedRate, Radius360XGlobal.GetItemTotalRoundUpDigit()); } this.TotalCaseUnitQty = GetTotalCaseUnitQty(); OnPropertyChanged("TotalCaseUnitQty"); } }
         double discount;
 
         public double Discount
@@ -305,7 +305,7 @@ namespace GalreNix
                 // Available quantity is recomputed from the stock fields after every warehouse
                 // change, including null, which zeroes all of them first. CustomerId must already
                 // be set, since it is passed along.
-                this.AvailableQty = GalreNixGlobal.GetAllocatedQty(this.ProductId, this.CustomerId, this.QtyOnHand, this.QtyOnSalesOrder, this.ReserveQty);
+                this.AvailableQty = Radius360XGlobal.GetAllocatedQty(this.ProductId, this.CustomerId, this.QtyOnHand, this.QtyOnSalesOrder, this.ReserveQty);
             }
         }
 
@@ -448,7 +448,7 @@ namespace GalreNix
                     if (model.SelectedPrice.DisplayPriceText != null)
                     {
                         string sPrice = model.SelectedPrice.DisplayPriceText;
-                        Territory terr = MainDefinitions.TerritoryDB.GetItem(GalreNixGlobal.GetTerryToryId());
+                        Territory terr = MainDefinitions.TerritoryDB.GetItem(Radius360XGlobal.GetTerryToryId());
                         // With territory price override on, the rep's changed price is used;
                         // otherwise the price is parsed from the text after the first '$', or the
                         // whole text if there is none.

@@ -22,7 +22,7 @@ using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.PdfViewer;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Radius = GalreNix.GalreNixGlobal;
+using Radius = GalreNix.Radius360XGlobal;
 using Colors = System.Drawing.Color;
 using Thickness = Telerik.Documents.Primitives.Thickness;
 using Size = Telerik.Documents.Primitives.Size;

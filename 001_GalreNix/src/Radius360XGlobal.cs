@@ -1,21 +1,202 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using Xamarin.Essentials;
+
 namespace GalreNix
 {
     /// <summary>
-    /// The program-wide state of the signed-in session. The login name picks the user's own
-    /// database files.
+    /// The program-wide state of the signed-in session: who is signed in (the login name picks the
+    /// user's own database files), the screens' captions from the synced layout tables, and the
+    /// device state the screens ask for.
     /// </summary>
     public partial class Radius360XGlobal
     {
+        /// <summary>
+        /// The login name of the demo user, who works on the demo database without a server.
+        /// </summary>
+        public const string DEMO_USER_NAME = "demo";
+        public const string DATE_FORMAT = "yyyy-MM-ddTHH:mm:ss";
+
         static string mg_sLoginUserName = "";
+        static string mg_sLoginUserGUID = "";
+        static string mg_sLoginUserPassword = "";
+        static EnumApp mg_eLoginApp = EnumApp.SFAApp;
+        static string mg_sLoginUserAuxPassword = "";
+
+        /// <summary>
+        /// The driver whose truck the loader is loading; the loader picks it on the truck loading
+        /// screen.
+        /// </summary>
+        public static string DriverId = "";
+
+        /// <summary>
+        /// The most customers one customer-list query returns.
+        /// </summary>
+        public const int CUSTOMER_LIST_LIMIT = 1000;
+
+        /// <summary>
+        /// Printing needs a paired Bluetooth printer; the activity reads this before it lists the
+        /// paired devices.
+        /// </summary>
+        public static bool IsBluetoothAllowed = true;
+
+        /// <summary>
+        /// The base names of the program's own files.
+        /// </summary>
+        public class FileNames
+        {
+            public string program = "program";
+        }
+        public FileNames SKB = new FileNames();
+
+        public class SMSState
+        {
+            public enum SmsStates
+            {
+                smsSendCheck
+            }
+        }
 
         public static string GetLoginUserName()
         {
             return mg_sLoginUserName;
         }
 
+        /// <summary>
+        /// Sets who is signed in; the stores open that user's databases from now on.
+        /// </summary>
         public static void SetLoginUserName(string sUserName)
         {
+            SetLoginUserNameOnly(sUserName);
+            Logger.LogInfo("Radius360XGlobal", "Signed-in user is now {0}", mg_sLoginUserName);
+        }
+
+        /// <summary>
+        /// Sets the name alone, as at start-up when the last user is read back from the program
+        /// database.
+        /// </summary>
+        public static void SetLoginUserNameOnly(string sUserName)
+        {
             mg_sLoginUserName = sUserName ?? "";
+        }
+
+        public static string GetLoginUserGUID()
+        {
+            return mg_sLoginUserGUID;
+        }
+
+        public static void SetLoginUserGUID(string sUserGUID)
+        {
+            mg_sLoginUserGUID = sUserGUID ?? "";
+        }
+
+        public static string GetLoginUserPassword()
+        {
+            return mg_sLoginUserPassword;
+        }
+
+        public static string GetLoginUserAuxPassword()
+        {
+            return mg_sLoginUserAuxPassword;
+        }
+
+        public static void SetLoginUserPassword(string sPassword, string sAuxPassword)
+        {
+            mg_sLoginUserPassword = sPassword ?? "";
+            mg_sLoginUserAuxPassword = sAuxPassword ?? "";
+        }
+
+        /// <summary>
+        /// The app the signed-in user works in (sales rep, driver, DSD or loader).
+        /// </summary>
+        public static EnumApp GetLoginApp()
+        {
+            return mg_eLoginApp;
+        }
+
+        public static void SetLoginApp(EnumApp eApp)
+        {
+            mg_eLoginApp = eApp;
+        }
+
+        public static bool IsLoaderApp()
+        {
+            return mg_eLoginApp == EnumApp.TLAPP;
+        }
+
+        /// <summary>
+        /// The signed-in driver: the user's database holds the drivers of that user's route, the
+        /// signed-in one first. Null when there is none.
+        /// </summary>
+        public static Driver GetDriver()
+        {
+            return MainDefinitions.DriverDB.GetItems()?.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The territory of the signed-in user, the one the user's database holds; "" when there
+        /// is none.
+        /// </summary>
+        public static string GetTerryToryId()
+        {
+            return MainDefinitions.TerritoryDB.GetItems()?.FirstOrDefault()?.Id ?? "";
+        }
+
+        /// <summary>
+        /// The LIMIT clause that ends a customer-list query.
+        /// </summary>
+        public static string SetLimitCount()
+        {
+            return " LIMIT " + CUSTOMER_LIST_LIMIT.ToString(CultureInfo.InvariantCulture);
+        }
+
+        public static bool IsDemoUser()
+        {
+            return String.Compare(mg_sLoginUserName, DEMO_USER_NAME, StringComparison.OrdinalIgnoreCase) == 0;
+        }
+
+        public static bool IsConnection()
+        {
+            return Connectivity.NetworkAccess == NetworkAccess.Internet;
+        }
+
+        /// <summary>
+        /// Now, in UTC, in the form the server and the entities keep dates.
+        /// </summary>
+        public static string FormulateDate()
+        {
+            return FormulateDateGivenDate(DateTime.UtcNow);
+        }
+
+        public static string FormulateDateGivenDate(DateTime dtDate)
+        {
+            return dtDate.ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The captions and visibility of a screen's buttons, from the synced MasterButtonCustom
+        /// rows of that view: each row names its button (PropetyName "Button1"...) and gives its
+        /// text (DynamicText, else DefaultText).
+        /// </summary>
+        public static ButtonDynamicProperty GetButtonDynamicProperty(string sViewName)
+        {
+            ButtonDynamicProperty properties = new ButtonDynamicProperty();
+            foreach (MasterButtonCustom row in MainDefinitions.MasterButtonCustomDB.GetItemsFromIdOfField("ViewName", sViewName) ?? Enumerable.Empty<MasterButtonCustom>())
+                properties.Set(row.PropetyName, String.IsNullOrEmpty(row.DynamicText) ? row.DefaultText : row.DynamicText, row.PropertyIsVisible);
+            return properties;
+        }
+
+        /// <summary>
+        /// The captions and visibility of a grid's columns, from the synced MasterGridCustom rows of
+        /// that view and grid.
+        /// </summary>
+        public static GridDynamicProperty GetGridDynamicProperty(string sViewName, string sGridName)
+        {
+            GridDynamicProperty properties = new GridDynamicProperty();
+            foreach (MasterGridCustom row in MainDefinitions.MasterGridCustomDB.GetItemsFromIdOfTwoField("ViewName", sViewName, "GridName", sGridName) ?? Enumerable.Empty<MasterGridCustom>())
+                properties.Set(row.PropetyName, String.IsNullOrEmpty(row.DynamicText) ? row.DefaultText : row.DynamicText, row.PropertyIsVisible);
+            return properties;
         }
     }
 }

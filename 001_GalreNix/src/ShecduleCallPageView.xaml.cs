@@ -22,7 +22,7 @@ namespace GalreNix
             // Title reads "GalreNix", the app name, "Schedule Call", then the logged-in user.
             pageTitle = pageTitle + MainLib.mg_sAppName;
             pageTitle = pageTitle + " - Schedule Call - ";
-            pageTitle = pageTitle + GalreNixGlobal.GetLoginUserName();
+            pageTitle = pageTitle + Radius360XGlobal.GetLoginUserName();
             Title = pageTitle;
 
             Logger.LogInfo("ShecduleCallPage", "construction complete");

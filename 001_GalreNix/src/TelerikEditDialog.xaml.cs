@@ -59,7 +59,7 @@ namespace GalreNix
             message.Parameter = "";
             // The result is stored before the message is sent, so a listener calling GetResult
             // sees the chosen button.
-            MessagingCenter.Send(message, NavigationMessage.eNavigationMessage.GalreNixDialogCustomDone.ToString());
+            MessagingCenter.Send(message, NavigationMessage.eNavigationMessage.Radius360XDialogCustomDone.ToString());
 
             EditDialogView.IsOpen = false;
         }
@@ -69,7 +69,7 @@ namespace GalreNix
             m_bcResult = BUTTON_CHOICE.BUTTON_OK;
             NavigationMessage message = new NavigationMessage();
             message.Parameter = "";
-            MessagingCenter.Send(message, NavigationMessage.eNavigationMessage.GalreNixDialogCustomDone.ToString());
+            MessagingCenter.Send(message, NavigationMessage.eNavigationMessage.Radius360XDialogCustomDone.ToString());
 
             EditDialogView.IsOpen = false;
         }

@@ -1,12 +1,5 @@
 using GalreNix.Models;
 
-using People=GalreNix.Models.Peoples1;
-using User=GalreNix.Models.Users1;
-using Location=GalreNix.Models.Locations1;
-using Organizations = GalreNix.Models.Organization1;
-using Port= GalreNix.Models.Port1;
-using BranchPhases = GalreNix.Models.BranchPhases1;
-using ServiceLines = GalreNix.Models.ServiceLines1;
 
 
 

@@ -80,32 +80,32 @@ namespace GalreNix
 					// Each handler removes itself on the first message, so each subscription
 					// answers a single dialog close. The Cancel subscription stays active if Done
 					// arrives first.
-					MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.GalreNixDialogIntegerCancel.ToString(), (navigationMessage) => {
+					MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerCancel.ToString(), (navigationMessage) => {
 						try
 						{
-							MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.GalreNixDialogIntegerCancel.ToString());
+							MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerCancel.ToString());
 						}
 						catch (Exception e)
 						{
-							Logger.LogError("ActivateNumberEntryBox", "SourceView.NavMessage {0} from {1}", e.Message, NavigationMessage.eNavigationMessage.GalreNixDialogIntegerCancel.ToString());
+							Logger.LogError("ActivateNumberEntryBox", "SourceView.NavMessage {0} from {1}", e.Message, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerCancel.ToString());
 						}
 					});
-					MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.GalreNixDialogIntegerDone.ToString(), async (navigationMessage) => {
+					MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerDone.ToString(), async (navigationMessage) => {
 						try
 						{
-							MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.GalreNixDialogIntegerDone.ToString());
+							MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerDone.ToString());
 							// The dialog result is read only after the Done message, and it
 							// replaces Text as a whole.
-							string sDateValue = await DependencyService.Get<IGalreNixDialogs>().GetIntegerValue();
+							string sDateValue = await DependencyService.Get<IRadius360XDialogs>().GetIntegerValue();
 							Logger.LogInfo("WhiteBGNumberEntryRenderer", "ActivateNumberEntryBox dialog returned: {0}", sDateValue);
 							Text = sDateValue;
 							// The signal goes out only after Text is set, so a listener sees the
 							// new value. It is skipped if the dialog read throws.
-							MessagingCenter.Send<NavigationMessage>(new NavigationMessage { Parameter = "" }, NavigationMessage.eNavigationMessage.GalreNixDialogIntegerSignalled.ToString());
+							MessagingCenter.Send<NavigationMessage>(new NavigationMessage { Parameter = "" }, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerSignalled.ToString());
 						}
 						catch (Exception e)
 						{
-							Logger.LogError("WhiteBGNumberEntryRenderer", "SourceView.NavMessage {0} from {1}", e.Message, NavigationMessage.eNavigationMessage.GalreNixDialogIntegerDone.ToString());
+							Logger.LogError("WhiteBGNumberEntryRenderer", "SourceView.NavMessage {0} from {1}", e.Message, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerDone.ToString());
 						}
 					});
 					StartIntegerDialog("Enter Number");
@@ -127,7 +127,7 @@ namespace GalreNix
 				{
 					// The dialog starts at 0 and gets the grandparent as its anchor; the false
 					// argument is passed as is.
-					DependencyService.Get<IGalreNixDialogs>().StartIntegerDialog(sTitle, 0, false, this.Parent.Parent);
+					DependencyService.Get<IRadius360XDialogs>().StartIntegerDialog(sTitle, 0, false, this.Parent.Parent);
 				}
 			}
 		}

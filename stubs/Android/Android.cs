@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's small namespaces (no device): Android (Manifest, Resource), Android.Runtime,
 // Android.OS, Android.Util, Android.Text, Android.Telephony, Android.Bluetooth.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
 
@@ -80,16 +81,71 @@ namespace Android.OS
 
     public interface IBinder : Runtime.IJavaObject { }
 
-    public sealed class Looper : Java.Lang.Object { }
+    // The main looper runs the main (UI) thread: one thread that runs the posted actions in order, with a
+    // synchronization context that brings awaits on it back to it. Other loopers have no message loop.
+    public sealed class Looper : Java.Lang.Object
+    {
+        static readonly Lazy<Looper> mg_mainLooper = new Lazy<Looper>(() => new Looper("main"));
 
-    // Runs posted runnables after their delay on a pool thread (the stand-in has no message loop).
+        readonly BlockingCollection<Action> m_queue;
+        readonly Thread m_thread;
+
+        internal Looper() { }
+
+        Looper(string name)
+        {
+            m_queue = new BlockingCollection<Action>();
+            m_thread = new Thread(Loop) { IsBackground = true, Name = name };
+            m_thread.Start();
+        }
+
+        public static Looper MainLooper => mg_mainLooper.Value;
+
+        public static Looper MyLooper() =>
+            mg_mainLooper.IsValueCreated && Thread.CurrentThread == mg_mainLooper.Value.m_thread ? mg_mainLooper.Value : null;
+
+        internal bool HasMessageLoop => m_queue != null;
+
+        internal void Enqueue(Action action) => m_queue.Add(action);
+
+        void Loop()
+        {
+            SynchronizationContext.SetSynchronizationContext(new LooperSynchronizationContext(this));
+            foreach (Action action in m_queue.GetConsumingEnumerable())
+            {
+                try { action(); }
+                catch (Exception ex) { Console.Error.WriteLine("Unhandled exception on the main thread: " + ex); }
+            }
+        }
+
+        sealed class LooperSynchronizationContext : SynchronizationContext
+        {
+            readonly Looper m_looper;
+
+            public LooperSynchronizationContext(Looper looper) => m_looper = looper;
+
+            public override SynchronizationContext CreateCopy() => this;
+
+            public override void Post(SendOrPostCallback d, object state) => m_looper.Enqueue(() => d(state));
+        }
+    }
+
+    // Runs posted work on its looper's thread when that looper has a message loop (the main looper); otherwise,
+    // as the stand-in has no other message loops, on the thread that posts it or whose timer fires.
     public class Handler : Java.Lang.Object
     {
         readonly List<KeyValuePair<Java.Lang.IRunnable, Timer>> pending = new List<KeyValuePair<Java.Lang.IRunnable, Timer>>();
+        readonly Looper looper;
 
-        public Handler() { }
+        public Handler() : this(Looper.MyLooper()) { }
 
-        public Handler(Looper looper) { }
+        public Handler(Looper looper) { this.looper = looper; }
+
+        public bool Post(Action action)
+        {
+            Dispatch(action);
+            return true;
+        }
 
         public bool PostDelayed(Java.Lang.IRunnable runnable, long delayMillis)
         {
@@ -104,7 +160,7 @@ namespace Android.OS
                             return;
                     }
                     timer.Dispose();
-                    runnable.Run();
+                    Dispatch(runnable.Run);
                 });
                 pending.Add(new KeyValuePair<Java.Lang.IRunnable, Timer>(runnable, timer));
                 timer.Change(Math.Max(0, delayMillis), Timeout.Infinite);
@@ -122,6 +178,14 @@ namespace Android.OS
                     pending.Remove(entry);
                 }
             }
+        }
+
+        void Dispatch(Action action)
+        {
+            if (looper != null && looper.HasMessageLoop)
+                looper.Enqueue(action);
+            else
+                action();
         }
     }
 

@@ -38,14 +38,61 @@ namespace Xamarin.Forms
 
 namespace Xamarin.Forms.Platform.Android
 {
+    // The activity that shows a Forms app: LoadApplication makes it the current app and puts its main page on the
+    // stand-in screen; the lifecycle reaches the app as Android's does (start, sleep, resume, the back key).
     public class FormsAppCompatActivity : AndroidX.AppCompat.App.AppCompatActivity
     {
-        // The Forms app this activity shows.
-        public Application FormsApplication { get; private set; }
+        Application m_application;
+        Screen m_screen;
+        bool m_started;
 
         protected void LoadApplication(Application application)
         {
-            FormsApplication = application ?? throw new ArgumentNullException(nameof(application));
+            m_application = application ?? throw new ArgumentNullException(nameof(application));
+            Application.Current = application;
+            m_screen = new Screen(this, application);
+        }
+
+        protected override void OnStart()
+        {
+            base.OnStart();
+            if (m_application == null)
+                return;
+            if (m_started)
+                m_application.SendResume();
+            else
+                m_application.SendStart();
+            m_started = true;
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            m_screen?.Resume();
+        }
+
+        protected override void OnPause()
+        {
+            m_screen?.Pause();
+            base.OnPause();
+        }
+
+        protected override void OnStop()
+        {
+            m_application?.SendSleep();
+            base.OnStop();
+        }
+
+        protected override void OnDestroy()
+        {
+            m_screen?.Close();
+            base.OnDestroy();
+        }
+
+        public override void OnBackPressed()
+        {
+            if (m_screen == null || !m_screen.SendBackButtonPressed())
+                base.OnBackPressed();
         }
     }
 

@@ -1,8 +1,7 @@
 // Stand-in for the platform services that Xamarin.Forms.Platform.Android's Forms.Init installs (no device):
-// one main thread that runs queued work in order, timers that call back on it, and the assemblies whose
-// [assembly: Dependency] services DependencyService registers.
+// the main thread (Android.OS.Looper.MainLooper) that runs queued work in order, timers that call back on it,
+// and the assemblies whose [assembly: Dependency] services DependencyService registers.
 using System;
-using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -11,35 +10,23 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Android.App;
+using Android.OS;
 using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms
 {
     public sealed class AndroidPlatformServices : IPlatformServices
     {
-        readonly BlockingCollection<Action> m_queue = new BlockingCollection<Action>();
-        readonly Thread m_mainThread;
+        readonly Handler m_mainHandler = new Handler(Looper.MainLooper);
 
-        public AndroidPlatformServices()
-        {
-            m_mainThread = new Thread(() =>
-            {
-                foreach (Action action in m_queue.GetConsumingEnumerable())
-                {
-                    try { action(); }
-                    catch (Exception ex) { Console.Error.WriteLine("Unhandled exception on the main thread: " + ex); }
-                }
-            }) { IsBackground = true, Name = "main" };
-            m_mainThread.Start();
-        }
-
-        public bool IsInvokeRequired => Thread.CurrentThread != m_mainThread;
+        public bool IsInvokeRequired => Looper.MyLooper() != Looper.MainLooper;
 
         public string RuntimePlatform => Device.Android;
 
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
 
-        public void BeginInvokeOnMainThread(Action action) => m_queue.Add(action);
+        public void BeginInvokeOnMainThread(Action action) => m_mainHandler.Post(action);
 
         /// <summary>
         /// Runs the function on the main thread and waits for it; on the main thread it just runs.
@@ -111,7 +98,7 @@ namespace Xamarin.Forms
             }), null, interval, Timeout.InfiniteTimeSpan);
         }
 
-        public void QuitApplication() => m_queue.CompleteAdding();
+        public void QuitApplication() => (Forms.Context as Activity)?.Finish();
 
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) =>
             new SizeRequest(new Size(Math.Min(widthConstraint, 100), Math.Min(heightConstraint, 40)));

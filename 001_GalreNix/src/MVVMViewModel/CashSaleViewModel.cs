@@ -13,7 +13,7 @@ namespace GalreNix.MVVMViewModel
             PageTitle = "GalreNix ";
             PageTitle += MainLib.mg_sAppName;  
             PageTitle += " - Cash Sale - ";
-            PageTitle += GalreNixGlobal.GetLoginUserName();
+            PageTitle += Radius360XGlobal.GetLoginUserName();
 
             TaxCodeSelectedItem = "0";
 
@@ -67,10 +67,10 @@ namespace GalreNix.MVVMViewModel
             CustomerTaxCodes TaxCode = null;
             string sNewCustomerGUID;
             // So for next stop.
-            string sStartTime = GalreNixGlobal.FormulateDate();
+            string sStartTime = Radius360XGlobal.FormulateDate();
             // The stop's end time is the offset FormulateAddToDate applies to now, with a 1 in its
             // fourth argument.
-            string sEndTime = GalreNixGlobal.FormulateAddToDate(0, 0, 0, 1, 0, 0);
+            string sEndTime = Radius360XGlobal.FormulateAddToDate(0, 0, 0, 1, 0, 0);
             string sGuid = "";
 
             // The sale and the tax lookup always use the first tax code's Id, whatever the picker
@@ -122,7 +122,7 @@ namespace GalreNix.MVVMViewModel
 
                 Stop TheStop = new Stop();
 
-                sUpdated = GalreNixGlobal.FormulateDate();
+                sUpdated = Radius360XGlobal.FormulateDate();
                 Logger.LogInfo("CashSaleView", "CallBackFinishButton FormulateAddToDate returned: {0}.", sEndTime);
 
                 TheStop.Id = "";

@@ -1,0 +1,43 @@
+using System.Net;
+
+namespace GalreNix.Server
+{
+    /// <summary>
+    /// A form body split on '&amp;' and the first '=' of each pair. Values are kept as sent: the
+    /// login form is not URL-encoded by the client, so a '+' or '%' in it is meant literally.
+    /// A name sent twice keeps every value in order.
+    /// </summary>
+    public class FormBody
+    {
+        readonly Dictionary<string, List<string>> m_Values = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
+
+        public FormBody(string sBody)
+        {
+            foreach (string sPair in (sBody ?? "").Split('&', StringSplitOptions.RemoveEmptyEntries))
+            {
+                int nEquals = sPair.IndexOf('=');
+                string sName = WebUtility.UrlDecode(nEquals < 0 ? sPair : sPair.Substring(0, nEquals)).Trim();
+                string sValue = nEquals < 0 ? "" : sPair.Substring(nEquals + 1);
+                if (!m_Values.TryGetValue(sName, out List<string> lstValues))
+                {
+                    lstValues = new List<string>();
+                    m_Values[sName] = lstValues;
+                }
+                lstValues.Add(sValue);
+            }
+        }
+
+        /// <summary>The first value of the name, as sent; null when it is missing.</summary>
+        public string First(string sName)
+        {
+            return m_Values.TryGetValue(sName, out List<string> lstValues) ? lstValues[0] : null;
+        }
+
+        /// <summary>The first value of the name, URL-decoded; null when it is missing.</summary>
+        public string FirstDecoded(string sName)
+        {
+            string sValue = First(sName);
+            return sValue == null ? null : WebUtility.UrlDecode(sValue);
+        }
+    }
+}
