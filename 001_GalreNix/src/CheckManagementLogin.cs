@@ -762,8 +762,7 @@ namespace GalreNix
                             });
                             //Confirmation call initiated
                             string sURIConfirm = "";
-                            sURIConfirm = "https://";
-                            sURIConfirm += Radius360XGlobal.GetServerName();
+                            sURIConfirm = Radius360XGlobal.GetServerAddress();
                             sURIConfirm += "/Auth/WebServices/AuthLogin.asmx/UserLoginNEW";
                             string sDataConfirm;
                             sDataConfirm = "UserName=";

@@ -188,6 +188,40 @@ namespace GalreNix
             }
         }
 
+        public void SetUpdateOnStartupUpdatedNow(string sGUID, int nUpdateOnStartup, string sUpdated)
+        {
+            Program program = MainLib.ProgramDB.GetItem(sGUID);
+            if (program == null)
+                return;
+            program.updateonstartup = nUpdateOnStartup;
+            program.Updated = sUpdated;
+            MainLib.ProgramDB.SaveItem(program);
+
+            ProgramStruct programStruct = GetFromId(sGUID);
+            if (programStruct != null)
+            {
+                programStruct.nUpdateOnStartup = nUpdateOnStartup;
+                programStruct.sUpdated = sUpdated;
+            }
+        }
+
+        public void SetUpdateFrequencyUpdatedNow(string sGUID, string sUpdateFrequency, string sUpdated)
+        {
+            Program program = MainLib.ProgramDB.GetItem(sGUID);
+            if (program == null)
+                return;
+            program.UpdateFrequency = sUpdateFrequency;
+            program.Updated = sUpdated;
+            MainLib.ProgramDB.SaveItem(program);
+
+            ProgramStruct programStruct = GetFromId(sGUID);
+            if (programStruct != null)
+            {
+                programStruct.sUpdateFrequency = sUpdateFrequency;
+                programStruct.sUpdated = sUpdated;
+            }
+        }
+
         ProgramStruct GetFromId(string sGUID)
         {
             foreach (ProgramStruct programStruct in m_vPrograms)

@@ -1410,6 +1410,26 @@ namespace GalreNix
                             return myUsers.Count;
                         }
 
+                    case FullDataStateEnum.FULLR360DATA_STATE.FULLR360DATA_READ_USER_ROLES_RESPONSE:
+                        {
+                            nPercentValue = 56;
+                            List<User_Roles> myUserRoles = null;
+                            try
+                            {
+                                // The roles replace the stored ones; the login reads them to tell
+                                // which apps the user works in.
+                                myUserRoles = Newtonsoft.Json.JsonConvert.DeserializeObject<List<User_Roles>>(hrResponse.sBuffer);
+                                MainDefinitions.User_RolesDB.DeleteAllThisTablesItems();
+                                MainDefinitions.User_RolesDB.SaveManyItems(myUserRoles, false);
+                            }
+                            catch (Exception ex)
+                            {
+                                Logger.LogError("FullDataStateEnum", "READ_USER_ROLES_RESPONSE Exception: {0}", ex.Message);
+                                return 0;
+                            }
+                            return myUserRoles.Count;
+                        }
+
                     case FullDataStateEnum.FULLR360DATA_STATE.FULLR360DATA_POLL_FOR_DOWNLOAD_APPFILES_SEND:
                     case FullDataStateEnum.FULLR360DATA_STATE.FULLR360DATA_SEND_DOWNLOAD_APPFILES_REQUEST:
                     case FullDataStateEnum.FULLR360DATA_STATE.FULLR360DATA_POLL_FOR_DOWNLOAD_APPFILES_READ:

@@ -578,7 +578,7 @@ namespace GalreNix
 					appError.ExceptionMessage = ex.Message; // ex message
 					appError.ViewName = viewName;
 					appError.MethordName = methodName;
-					appError.Editted = (UInt32)EditFieldState.EditLocalStateEditted;
+					appError.Editted = (int)EditFieldState.EditLocalStateEditted;
 					appError.UserId = Radius360XGlobal.GetLoginUserGUID(); //string, GUID
 					appError.TerritoryId = Radius360XGlobal.GetTerryToryId(); // string. GUID
 					appError.Inserted = Radius360XGlobal.FormulateDate();

@@ -148,22 +148,6 @@ namespace GalreNix
             return Query("SELECT * FROM " + m_sTableName + " WHERE " + sField1 + " = ? AND " + sField2 + " = ?", sValue1, sValue2);
         }
 
-        public int ExecuteNonQuery(string sSql, params object[] args)
-        {
-            lock (GetLocker())
-            {
-                if (database == null)
-                    createDatabaseRaw();
-                if (database != null)
-                {
-                    int nResults = database.Execute(sSql, args);
-                    internalClose();
-                    return nResults;
-                }
-            }
-            return 0;
-        }
-
         /// <summary>
         /// Reads each row of the query into a Z, column by property name.
         /// </summary>
@@ -181,11 +165,6 @@ namespace GalreNix
                 }
             }
             return new List<Z>();
-        }
-
-        public int DeleteAllThisTablesItems()
-        {
-            return ExecuteNonQuery("DELETE FROM " + m_sTableName);
         }
     }
 }

@@ -187,6 +187,27 @@ namespace GalreNix
             return 0;
         }
 
+        public int ExecuteNonQuery(string sSql, params object[] args)
+        {
+            lock (GetLocker())
+            {
+                if (database == null)
+                    createDatabaseRaw();
+                if (database != null)
+                {
+                    int nResults = database.Execute(sSql, args);
+                    internalClose();
+                    return nResults;
+                }
+            }
+            return 0;
+        }
+
+        public int DeleteAllThisTablesItems()
+        {
+            return ExecuteNonQuery("DELETE FROM " + m_sTableName);
+        }
+
         /// <summary>
         /// Rows whose sField equals sValue; the field name is the caller's column name.
         /// </summary>

@@ -4,6 +4,11 @@ namespace GalreNix
     public partial class MainDefinitions
     {
         /// <summary>
+        /// The tag of the app-wide log lines.
+        /// </summary>
+        public const string AppName = "GalreNix";
+
+        /// <summary>
         /// Version of the stored layout data. It is kept apart from the record database version
         /// below, so each can move on its own.
         /// </summary>

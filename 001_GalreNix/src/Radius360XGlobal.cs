@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Xamarin.Essentials;
@@ -40,6 +41,13 @@ namespace GalreNix
         /// paired devices.
         /// </summary>
         public static bool IsBluetoothAllowed = true;
+
+        /// <summary>
+        /// The paired Bluetooth devices ("name address") and their addresses, as the activity
+        /// found them at start-up.
+        /// </summary>
+        static List<string> mg_lBlueToothAdapterNames = new List<string>();
+        static List<string> mg_lBlueToothAdapterAddresses = new List<string>();
 
         /// <summary>
         /// The base names of the program's own files.
@@ -149,6 +157,51 @@ namespace GalreNix
         public static string SetLimitCount()
         {
             return " LIMIT " + CUSTOMER_LIST_LIMIT.ToString(CultureInfo.InvariantCulture);
+        }
+
+        public static void SetBlueToothAdapters(List<string> lNames, List<string> lAddresses)
+        {
+            mg_lBlueToothAdapterNames = lNames ?? new List<string>();
+            mg_lBlueToothAdapterAddresses = lAddresses ?? new List<string>();
+        }
+
+        public static int GetBlueToothAdapterCount()
+        {
+            return mg_lBlueToothAdapterNames.Count;
+        }
+
+        public static string GetBlueToothAdapterName(int nIndex)
+        {
+            return nIndex >= 0 && nIndex < mg_lBlueToothAdapterNames.Count ? mg_lBlueToothAdapterNames[nIndex] : "";
+        }
+
+        public static int GetBlueToothAdapterAddressCount()
+        {
+            return mg_lBlueToothAdapterAddresses.Count;
+        }
+
+        public static string GetBlueToothAdapterAddress(int nIndex)
+        {
+            return nIndex >= 0 && nIndex < mg_lBlueToothAdapterAddresses.Count ? mg_lBlueToothAdapterAddresses[nIndex] : "";
+        }
+
+        /// <summary>
+        /// True when the typed number carries a sign, which the setup fields do not take.
+        /// </summary>
+        public static bool IsSign(string sText)
+        {
+            return !String.IsNullOrEmpty(sText) && (sText.Contains("-") || sText.Contains("+"));
+        }
+
+        /// <summary>
+        /// Puts the server's sync times over the device's, so that the next update asks the server
+        /// again for everything it changed since then.
+        /// </summary>
+        public static void CopyRadius360SyncStatusToLocal()
+        {
+            List<Radius360SyncStatusLocal> rows = (MainLib.Radius360SyncStatusDB.GetItems() ?? new List<Radius360SyncStatus>())
+                .Select(r => new Radius360SyncStatusLocal { Id = r.Id, TableName = r.TableName, LastModified = r.LastModified, LastRun = r.LastRun, Info = r.Info, Updated = r.Updated, lUpdated = r.lUpdated }).ToList();
+            MainLib.Radius360SyncStatusLocalDB.SaveManyItems(rows, true);
         }
 
         public static bool IsDemoUser()

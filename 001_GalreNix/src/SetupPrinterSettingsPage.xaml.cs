@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 using System;
 using Telerik.XamarinForms.DataControls.ListView;
 using System.Threading.Tasks;
-using static GalreNix.SnailMailViewModel;
 using Plugin.Media;
 
 namespace GalreNix

@@ -67,7 +67,6 @@ namespace Android.App
     {
         public string Label { get; set; }
         public bool MainLauncher { get; set; }
-        public string Theme { get; set; }
     }
 
     public class Application : ContextWrapper { }

@@ -8,6 +8,7 @@ namespace Android.Content
     {
         public const string CameraService = "camera";
         public const string InputMethodService = "input_method";
+        public const string PrintService = "print";
         public const string WindowService = "window";
 
         public virtual Res.Resources Resources { get; } = new Res.Resources();
@@ -21,6 +22,7 @@ namespace Android.Content
             {
                 case CameraService: return new Hardware.Camera2.CameraManager();
                 case InputMethodService: return new Views.InputMethods.InputMethodManager();
+                case PrintService: return new Print.PrintManager(this);
                 case WindowService: return new Views.WindowManager();
                 default: return null;
             }

@@ -26,7 +26,6 @@ namespace Android
 }
 
 namespace Android.Net { internal static class Placeholder { } }
-namespace Android.Print { internal static class Placeholder { } }
 namespace Android.Webkit { internal static class Placeholder { } }
 namespace Android.Provider { internal static class Placeholder { } }
 namespace Android.Preferences { internal static class Placeholder { } }
@@ -78,6 +77,22 @@ namespace Android.OS
     }
 
     public sealed class Bundle : Java.Lang.Object { }
+
+    // Nothing cancels an operation on the stand-in device.
+    public sealed class CancellationSignal : Java.Lang.Object
+    {
+        public bool IsCanceled => false;
+    }
+
+    // An open file handed from one process to another (the print spooler's spool file).
+    public sealed class ParcelFileDescriptor : Java.Lang.Object
+    {
+        internal ParcelFileDescriptor(string path) { FileDescriptor = new Java.IO.FileDescriptor(System.IO.File.Create(path)); }
+
+        public Java.IO.FileDescriptor FileDescriptor { get; }
+
+        protected override void Dispose(bool disposing) => FileDescriptor.Stream.Dispose();
+    }
 
     public interface IBinder : Runtime.IJavaObject { }
 

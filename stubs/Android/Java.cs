@@ -85,6 +85,11 @@ namespace Java.Lang
 
     public class InterruptedException : Exception { }
 
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException(string message) : base(message) { }
+    }
+
     public class NullPointerException : RuntimeException { }
 }
 
@@ -102,6 +107,26 @@ namespace Java.IO
     {
         internal File(string path) { Path = path; }
         public string Path { get; }
+    }
+
+    public sealed class FileDescriptor : Java.Lang.Object
+    {
+        internal FileDescriptor(System.IO.Stream stream) { Stream = stream; }
+        internal System.IO.Stream Stream { get; }
+    }
+
+    // Writes to an open file; closing the stream closes the file.
+    public class FileOutputStream : Java.Lang.Object
+    {
+        readonly FileDescriptor fd;
+
+        public FileOutputStream(FileDescriptor fdObj) { fd = fdObj ?? throw new Java.Lang.NullPointerException(); }
+
+        public void Write(byte[] buffer, int offset, int count) => fd.Stream.Write(buffer, offset, count);
+
+        public void Close() => fd.Stream.Dispose();
+
+        protected override void Dispose(bool disposing) => Close();
     }
 }
 

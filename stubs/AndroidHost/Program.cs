@@ -12,15 +12,19 @@ namespace GalreNix.AndroidHost
 {
     public static class Program
     {
-        const string USAGE = "usage: GalreNix.AndroidHost [--files DIR]   (the app's files go to DIR/Documents; default ~/.galrenix)";
+        const string USAGE = "usage: GalreNix.AndroidHost [--files DIR] [--server HOST:PORT]   (the app's files go to DIR/Documents, default ~/.galrenix;\n"
+            + "  --server sets the app's ServerName setting, e.g. localhost:5000 for stubs/Server on this machine)";
 
         public static int Main(string[] args)
         {
             string sFiles = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".galrenix");
+            string sServer = null;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--files" && i + 1 < args.Length)
                     sFiles = args[++i];
+                else if (args[i] == "--server" && i + 1 < args.Length)
+                    sServer = args[++i];
                 else
                 {
                     Console.Error.WriteLine(USAGE);
@@ -29,6 +33,8 @@ namespace GalreNix.AndroidHost
             }
             if (!SetFilesFolder(Path.GetFullPath(sFiles)))
                 return 1;
+            if (sServer != null)
+                Xamarin.Essentials.Preferences.Set("ServerName", sServer);
 
             Type launcher = FindMainLauncher(Assembly.Load("GalreNix.Droid"));
             if (launcher == null)

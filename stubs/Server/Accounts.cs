@@ -28,14 +28,14 @@ namespace GalreNix.Server
 
     /// <summary>
     /// The accounts (server/Accounts.json in the data folder, copied from Accounts.json beside the
-    /// binaries on first start) and the program id each user last confirmed
-    /// (server/ProgramIds.json).
+    /// binaries on first start) and the device each user last signed in from
+    /// (server/Devices.json).
     /// </summary>
     public class AccountStore
     {
         readonly List<Account> m_lstAccounts;
-        readonly string m_sProgramIdsFile;
-        readonly Dictionary<string, string> m_ProgramIds;
+        readonly string m_sDevicesFile;
+        readonly Dictionary<string, string> m_Devices;
         readonly object m_lock = new object();
 
         public AccountStore(string sDataDir, string sDefaultAccountsFile)
@@ -48,9 +48,9 @@ namespace GalreNix.Server
                 File.Copy(sDefaultAccountsFile, sAccountsFile);
             }
             m_lstAccounts = JsonConvert.DeserializeObject<List<Account>>(File.ReadAllText(sAccountsFile)) ?? new List<Account>();
-            m_sProgramIdsFile = Path.Combine(sDir, "ProgramIds.json");
-            m_ProgramIds = File.Exists(m_sProgramIdsFile)
-                ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(m_sProgramIdsFile))
+            m_sDevicesFile = Path.Combine(sDir, "Devices.json");
+            m_Devices = File.Exists(m_sDevicesFile)
+                ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(m_sDevicesFile))
                 : new Dictionary<string, string>();
         }
 
@@ -80,25 +80,26 @@ namespace GalreNix.Server
         }
 
         /// <summary>
-        /// True when the program id matches the one remembered for the user. The first login, and
-        /// every confirming post, remember the id sent; an empty id always matches.
+        /// True when the login comes from the device remembered for the user. The client asks
+        /// with a new program id at every login, so the device tells a reinstall or another
+        /// device apart. The first login, and every confirming post, remember the device.
         /// </summary>
-        public bool ProgramIdMatches(string sUserName, string sProgramId, bool bConfirmed)
+        public bool DeviceMatches(string sUserName, string sDeviceName, bool bConfirmed)
         {
-            if (string.IsNullOrEmpty(sProgramId))
+            if (string.IsNullOrEmpty(sDeviceName))
             {
                 return true;
             }
             string sKey = sUserName.ToLowerInvariant();
             lock (m_lock)
             {
-                if (bConfirmed || !m_ProgramIds.TryGetValue(sKey, out string sKnown))
+                if (bConfirmed || !m_Devices.TryGetValue(sKey, out string sKnown))
                 {
-                    m_ProgramIds[sKey] = sProgramId;
-                    File.WriteAllText(m_sProgramIdsFile, JsonConvert.SerializeObject(m_ProgramIds, Formatting.Indented));
+                    m_Devices[sKey] = sDeviceName;
+                    File.WriteAllText(m_sDevicesFile, JsonConvert.SerializeObject(m_Devices, Formatting.Indented));
                     return true;
                 }
-                return string.Equals(sKnown, sProgramId, StringComparison.OrdinalIgnoreCase);
+                return string.Equals(sKnown, sDeviceName, StringComparison.OrdinalIgnoreCase);
             }
         }
     }

@@ -50,8 +50,8 @@ namespace GalreNix.Server
 
         /// <summary>
         /// POST /Auth/WebServices/AuthLogin.asmx/UserLoginNEW: 400 for a wrong user or password,
-        /// otherwise the user's profile. IsProgramIdMatched is "1" when RequestedProgramId (its
-        /// first value) differs from the id remembered for the user.
+        /// otherwise the user's profile. IsProgramIdMatched is "1" when DeviceName differs from
+        /// the device remembered for the user.
         /// </summary>
         async Task Login(HttpContext ctx)
         {
@@ -64,9 +64,9 @@ namespace GalreNix.Server
                 return;
             }
             ctx.Items["user"] = a.UserName;
-            string sProgramId = (form.First("RequestedProgramId") ?? "").Trim();
+            string sDeviceName = (form.FirstDecoded("DeviceName") ?? "").Trim();
             string sConfirmed = (form.First("IsProgramIdConfirmed") ?? "0").Trim();
-            bool bMatched = m_Accounts.ProgramIdMatches(a.UserName, sProgramId, sConfirmed == "1");
+            bool bMatched = m_Accounts.DeviceMatches(a.UserName, sDeviceName, sConfirmed == "1");
             int nPort = ctx.Request.Host.Port ?? ctx.Connection.LocalPort;
             Authenticates reply = new Authenticates
             {
@@ -98,7 +98,7 @@ namespace GalreNix.Server
                 MemberId = a.TeamMemberID,
                 MobilePhone = a.MobilePhone,
                 BusinessPhone = a.BusinessPhone,
-                RequestedProgramId = sProgramId,
+                RequestedProgramId = (form.First("RequestedProgramId") ?? "").Trim(),
                 DeviceName = form.FirstDecoded("DeviceName"),
                 AppVersion = form.FirstDecoded("AppVersion"),
                 IsProgramIdConfirmed = sConfirmed,

@@ -5,6 +5,8 @@ namespace Xamarin.Essentials
 {
     public static class Connectivity
     {
+        public static NetworkAccess NetworkAccess => NetworkAccess.Internet;
+
         public static event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged
         {
             add { }

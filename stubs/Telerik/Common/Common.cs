@@ -1,4 +1,4 @@
-// Stand-in for Telerik.XamarinForms.Common (namespace Telerik.XamarinForms.Common): LoadOnDemandCollection, NotifyPropertyChangedBase, LinearGradientBrush.
+// Stand-in for Telerik.XamarinForms.Common (namespace Telerik.XamarinForms.Common): LoadOnDemandCollection, NotifyPropertyChangedBase, LinearGradientBrush; and namespaces named only in usings.
 using System;
 using System.Collections;
 using System.Collections.Generic;

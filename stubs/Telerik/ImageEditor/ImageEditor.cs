@@ -1,5 +1,4 @@
 // Stand-in for Telerik.XamarinForms.ImageEditor: RadImageEditor, its toolbar, toolbar items and crop definitions.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Xamarin.Forms;

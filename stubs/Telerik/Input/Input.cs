@@ -282,16 +282,11 @@ namespace Telerik.XamarinForms.Input
             set => SetValue(DropDownBackgroundColorProperty, value);
         }
 
-        object selected;
-
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
-            if (propertyName == SelectedItemProperty.PropertyName && !Equals(selected, SelectedItem))
-            {
-                selected = SelectedItem;
-                SelectionChanged?.Invoke(this, new ComboBoxSelectionChangedEventArgs(selected));
-            }
+            if (propertyName == SelectedItemProperty.PropertyName)
+                SelectionChanged?.Invoke(this, new ComboBoxSelectionChangedEventArgs(SelectedItem));
         }
     }
 

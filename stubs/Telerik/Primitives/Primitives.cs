@@ -170,7 +170,6 @@ namespace Telerik.XamarinForms.Primitives
             {
                 popup.Parent = host as Element;
                 host.BindingContextChanged += popup.OnHostBindingContextChanged;
-                SetInheritedBindingContext(popup, host.BindingContext);
             }
         }
 

@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Plugin.Media;
-using PNGLib;
 using System.Threading.Tasks;
 using Android.Provider;
 using Android.Telephony;
@@ -33,6 +32,7 @@ namespace EltaRia.Droid
     /// and the network-delay flag are static, so they outlive any one instance and are shared by
     /// every instance of this activity.
     /// </summary>
+    [Activity(Label = "GalreNix", MainLauncher = true)]
     public class MainFunctions : Xamarin.Forms.Platform.Android.FormsAppCompatActivity
     {
         /// <summary>
@@ -86,8 +86,8 @@ namespace EltaRia.Droid
             AppCompatDelegate.DefaultNightMode = AppCompatDelegate.ModeNightNo;
             base.OnCreate(bundle);
 
-            // The bonded Bluetooth names and addresses collected below stay in local variables and
-            // are not passed on from this method.
+            // The bonded Bluetooth names and addresses collected below are handed to
+            // Radius360XGlobal, where the printer setup lists them.
             List<string>        sDeviceNames        = null;
             List<string>        sDeviceAddresses    = null;
             bool                bDoBpressHere       = false;
@@ -101,6 +101,14 @@ namespace EltaRia.Droid
 
             DependencyService.Register<IPrint,      EltaRia.Droid.Services.PrintService>(); 
             DependencyService.Register<ISQLite,     SQLite_Android>();
+            DependencyService.Register<ISQLiteFiles, SQLiteFiles_Droid>();
+            DependencyService.Register<ISQLite3Importer, GalreNix.Droid.SQLite3Importer_Android>();
+            DependencyService.Register<IRadius360XDialogs, GalreNix.Droid.Radius360XDialogs_Android>();
+            DependencyService.Register<ICloseApplication, CloseApplication_Android>();
+            DependencyService.Register<IImageFiles, Droid_ImageFiles>();
+            DependencyService.Register<IDeviceOrientation, GalreNix.Droid.DeviceOrientation_Android>();
+            DependencyService.Register<ITextToSpeech, GalreNix.Droid.TextToSpeech_Android>();
+            DependencyService.Register<ICameraListings, GalreNix.Droid.Droid_CameraListings>();
             
             m_bUseUpdateTimer                       = false;
 
@@ -126,6 +134,7 @@ namespace EltaRia.Droid
                     sDeviceNames.Add(device.Name + " " + device.Address);
                     sDeviceAddresses.Add(device.Address);
                 }
+                Radius360XGlobal.SetBlueToothAdapters(sDeviceNames, sDeviceAddresses);
             }
 
             // Subscriptions are made before LoadApplication so that messages the shared app sends

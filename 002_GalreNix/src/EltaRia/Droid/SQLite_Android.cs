@@ -51,7 +51,7 @@ namespace EltaRia.Droid
 
         public string GetProgramFileName(string sLoginName)
         {
-            return "program" + FILE_EXT;
+            return new Radius360XGlobal().SKB.program + FILE_EXT;
         }
 
         public string GetLayoutFileName(string sLoginName)

@@ -192,11 +192,11 @@ namespace GalreNix.Droid
         }
         public SQLite3ExtendedResult GetExtendedErrorCodeDBInput()
         {
-            return SQLite3.ExtendedErrCode(m_db);
+            return (SQLite3ExtendedResult)SQLite3.ExtendedErrCode(m_db);
         }
         public SQLite3ExtendedResult GetExtendedErrorCodeOutDBOutput()
         {
-            return SQLite3.ExtendedErrCode(m_outdb);
+            return (SQLite3ExtendedResult)SQLite3.ExtendedErrCode(m_outdb);
         }
         public string? GetErrorMessageDBInput()
         {
@@ -268,7 +268,7 @@ namespace GalreNix.Droid
             {
                 if (m_stmtPrepDB != null)
                 {
-                    return SQLite3.Step(m_stmtPrepDB);
+                    return (SQLite3Result)SQLite3.Step(m_stmtPrepDB);
                 }
             }
             catch (SQLiteException ex)
@@ -285,7 +285,7 @@ namespace GalreNix.Droid
             {
                 if (m_stmtPrepOutDB != null)
                 {
-                    return SQLite3.Step(m_stmtPrepOutDB);
+                    return (SQLite3Result)SQLite3.Step(m_stmtPrepOutDB);
                 }
             }
             catch (SQLiteException ex)
@@ -628,7 +628,7 @@ namespace GalreNix.Droid
             {
                 if (m_stmtPrepDB != null)
                 {
-                    return SQLite3.Reset(m_stmtPrepDB);
+                    return (SQLite3Result)SQLite3.Reset(m_stmtPrepDB);
                 }
             }
             catch (SQLiteException ex)
@@ -645,7 +645,7 @@ namespace GalreNix.Droid
             {
                 if (m_stmtPrepOutDB != null)
                 {
-                    return SQLite3.Reset(m_stmtPrepOutDB);
+                    return (SQLite3Result)SQLite3.Reset(m_stmtPrepOutDB);
                 }
             }
             catch (SQLiteException ex)

@@ -1,0 +1,304 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+
+namespace GalreNix
+{
+    /// <summary>
+    /// The dashboard's menu: the items of the app the signed-in user works in (sales rep, driver,
+    /// DSD or loader), with each item's visibility, caption and order taken from the synced
+    /// MasterCustom rows of that app, and the view that a chosen item opens in the dashboard's
+    /// content grid.
+    /// </summary>
+    public class MenuBarViewModel : BaseViewModel
+    {
+        const string TAG = "MenuBarViewModel";
+
+        /// <summary>
+        /// The items of each app, in their default order, when the synced layout says nothing else.
+        /// </summary>
+        static readonly EnumMenu[] SFA_MENU = {
+            EnumMenu.Dashboard, EnumMenu.CallPlan, EnumMenu.NewOrder, EnumMenu.UnsentOrders, EnumMenu.OpenSalesOrder,
+            EnumMenu.SubmittedOrder, EnumMenu.CustomerAccount, EnumMenu.OrderGuide, EnumMenu.OpenInvoice, EnumMenu.AllProduct,
+            EnumMenu.ProductCatalog, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Logout };
+        static readonly EnumMenu[] RM_MENU = {
+            EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DriverInvoice, EnumMenu.DriverPayments,
+            EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.SubmittedCreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
+            EnumMenu.Update, EnumMenu.Setup, EnumMenu.Logout };
+        static readonly EnumMenu[] DSD_MENU = {
+            EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.NewOrder, EnumMenu.DriverInvoice,
+            EnumMenu.DriverPayments, EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
+            EnumMenu.Update, EnumMenu.Setup, EnumMenu.Logout };
+        static readonly EnumMenu[] LOADER_MENU = {
+            EnumMenu.LoaderStops, EnumMenu.TruckLoading, EnumMenu.Transfer, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Logout };
+
+        readonly Page m_page;
+        ObservableCollection<MenuItem> m_lMenuItems = new ObservableCollection<MenuItem>();
+        string m_sAppTitle = "";
+        bool m_bChooseAppVisible;
+
+        public ObservableCollection<MenuItem> MenuItems { get => m_lMenuItems; set => SetProperty(ref m_lMenuItems, value); }
+        public string AppTitle { get => m_sAppTitle; set => SetProperty(ref m_sAppTitle, value); }
+
+        /// <summary>
+        /// A user who may work in more than one app can switch between them.
+        /// </summary>
+        public bool ChooseAppVisible { get => m_bChooseAppVisible; set => SetProperty(ref m_bChooseAppVisible, value); }
+
+        public Command ChooseAppCommand { get; }
+        public Command LogoutCommand { get; }
+        public Command SetupCommand { get; }
+
+        public MenuBarViewModel(Page page, Grid menuGrid)
+        {
+            m_page = page;
+            MenuGrid = menuGrid;
+            ChooseAppCommand = new Command(async () => await ChooseAppExecute());
+            LogoutCommand = new Command(async () => await LogoutExecute());
+            SetupCommand = new Command(async () => await SetupExecute());
+            ChooseAppVisible = GetApps().Count > 1;
+            SetApp(Radius360XGlobal.GetLoginApp());
+        }
+
+        /// <summary>
+        /// The apps the signed-in user may work in: from the roles, a loader only the loader's.
+        /// </summary>
+        public static List<EnumApp> GetApps()
+        {
+            List<EnumApp> apps = new List<EnumApp>();
+            if (Radius360XGlobal.IsLoaderApp())
+            {
+                apps.Add(EnumApp.TLAPP);
+                return apps;
+            }
+            if (LoginViewModel.mg_bIsSFA)
+                apps.Add(EnumApp.SFAApp);
+            if (LoginViewModel.mg_bIsRM)
+                apps.Add(EnumApp.RM);
+            if (LoginViewModel.mg_bIsSFA && LoginViewModel.mg_bIsRM)
+                apps.Add(EnumApp.DSD);
+            return apps;
+        }
+
+        public static string GetValueFromDescription(Enum value)
+        {
+            DescriptionAttribute attribute = value.GetType().GetField(value.ToString())?.GetCustomAttribute<DescriptionAttribute>();
+            return attribute?.Description ?? value.ToString();
+        }
+
+        /// <summary>
+        /// Switches to an app: its menu is built and the dashboard shows its first item.
+        /// </summary>
+        public void SetApp(EnumApp eApp)
+        {
+            try
+            {
+                Radius360XGlobal.SetLoginApp(eApp);
+                AppTitle = GetValueFromDescription(eApp) + " - " + Radius360XGlobal.GetLoginUserName();
+                switch (eApp)
+                {
+                    case EnumApp.RM:
+                        BindRMMenu();
+                        break;
+                    case EnumApp.DSD:
+                        BindDSDMenu();
+                        break;
+                    case EnumApp.TLAPP:
+                        BindMenu(EnumApp.TLAPP, LOADER_MENU);
+                        break;
+                    default:
+                        BindSFAMenu();
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vMenuBarViewModel, ErrorViews.mSetApp);
+            }
+        }
+
+        public void BindSFAMenu()
+        {
+            BindMenu(EnumApp.SFAApp, SFA_MENU);
+        }
+
+        public void BindRMMenu()
+        {
+            BindMenu(EnumApp.RM, RM_MENU);
+        }
+
+        public void BindDSDMenu()
+        {
+            BindMenu(EnumApp.DSD, DSD_MENU);
+        }
+
+        /// <summary>
+        /// The app's items: where MasterCustom has rows for the app, those rows decide which items
+        /// show (IsViewVisible), their captions (ViewText) and order (MenuOrder); otherwise the
+        /// default items with their own captions.
+        /// </summary>
+        void BindMenu(EnumApp eApp, EnumMenu[] defaultMenu)
+        {
+            string sAppType = ((int)eApp).ToString();
+            List<MasterCustom> rows = (MainDefinitions.MasterCustomDB.GetItemsFromIdOfField("AppType", sAppType) ?? new List<MasterCustom>())
+                .Where(r => r.IsDeleted == 0 && Enum.IsDefined(typeof(EnumMenu), r.ViewName ?? "")).ToList();
+
+            IEnumerable<MenuItem> items;
+            if (rows.Count > 0)
+                items = rows.Where(r => r.IsViewVisible).OrderBy(r => r.MenuOrder).Select(r => NewMenuItem(
+                    (EnumMenu)Enum.Parse(typeof(EnumMenu), r.ViewName), r.ViewText));
+            else
+                items = defaultMenu.Select(m => NewMenuItem(m, null));
+            MenuItems = new ObservableCollection<MenuItem>(items);
+        }
+
+        static MenuItem NewMenuItem(EnumMenu eMenu, string sTitle)
+        {
+            return new MenuItem { EnumMenu = eMenu, Title = String.IsNullOrEmpty(sTitle) ? GetValueFromDescription(eMenu) : sTitle, MenuIcon = eMenu.ToString().ToLowerInvariant() };
+        }
+
+        /// <summary>
+        /// Does what the chosen item stands for: the update, the settings and the logout act at
+        /// once; the screens open in the content grid.
+        /// </summary>
+        public async Task ListView_ItemSelected(MenuItem item)
+        {
+            try
+            {
+                if (item == null)
+                    return;
+                switch (item.EnumMenu)
+                {
+                    case EnumMenu.Update:
+                        MessagingCenter.Send(new NavigationMessage() { Parameter = m_page }, NavigationMessage.eNavigationMessage.NAV_UpdateData.ToString());
+                        break;
+                    case EnumMenu.Setup:
+                        await SetupExecute();
+                        break;
+                    case EnumMenu.Logout:
+                        await LogoutExecute();
+                        break;
+                    case EnumMenu.CloseRoute:
+                        await CloseRouteExecute();
+                        break;
+                    default:
+                        View view = CreateView(item.EnumMenu);
+                        if (view != null)
+                            ShowView(view);
+                        else
+                            Logger.LogWarning(TAG, "No screen for the menu item {0}", item.EnumMenu);
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vMenuBarViewModel, ErrorViews.mDListView_ItemSelected);
+            }
+        }
+
+        /// <summary>
+        /// The view of a menu item, built as its constructor expects (most take the content grid);
+        /// null for an item whose screen this build does not have.
+        /// </summary>
+        View CreateView(EnumMenu eMenu)
+        {
+            switch (eMenu)
+            {
+                default:
+                    return null;
+            }
+        }
+
+        void ShowView(View view)
+        {
+            MenuGrid.Children.Clear();
+            MenuGrid.Children.Add(view);
+        }
+
+        public async Task ChooseAppExecute()
+        {
+            try
+            {
+                List<EnumApp> apps = GetApps();
+                string sChoice = await m_page.DisplayActionSheet("Choose App", "Cancel", null, apps.Select(a => GetValueFromDescription(a)).ToArray());
+                EnumApp? eChosen = apps.Where(a => GetValueFromDescription(a) == sChoice).Select(a => (EnumApp?)a).FirstOrDefault();
+                if (eChosen.HasValue)
+                {
+                    MenuGrid.Children.Clear();
+                    SetApp(eChosen.Value);
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vMenuBarViewModel, ErrorViews.mChooseAppExecute);
+            }
+        }
+
+        public async Task SetupExecute()
+        {
+            try
+            {
+                await m_page.Navigation.PushAsync(new SettingPage());
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vMenuBarViewModel, ErrorViews.mSetupExecute);
+            }
+        }
+
+        /// <summary>
+        /// Ends the driver's day: the route's changes go to the server, then the driver is signed
+        /// out.
+        /// </summary>
+        public async Task CloseRouteExecute()
+        {
+            try
+            {
+                if (!await m_page.DisplayAlert("Close Route", "Send your changes to the server and sign out?", "Yes", "No"))
+                    return;
+                MessagingCenter.Send(new NavigationMessage() { Parameter = m_page }, NavigationMessage.eNavigationMessage.NAV_UpdateData.ToString());
+                await LogoutExecute();
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vMenuBarViewModel, ErrorViews.mCloseRouteExecute);
+            }
+        }
+
+        /// <summary>
+        /// Signs the user out: the session's state is cleared, the user's databases are closed and
+        /// the login page comes back, offering the same user.
+        /// </summary>
+        public async Task LogoutExecute()
+        {
+            try
+            {
+                PerformLogoutClearVariables();
+                LoginPage loginPage = new LoginPage(App.mg_nPlatformAssigned);
+                App.StaticMainPage = loginPage;
+                Application.Current.MainPage = loginPage;
+                await Task.CompletedTask;
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vMenuBarViewModel, ErrorViews.mLogoutExecute);
+            }
+        }
+
+        public static void PerformLogoutClearVariables()
+        {
+            MainLib.CloseMasterDatatables();
+            CheckManagementLogin.ClearCheckManagementVariables();
+            Radius360XGlobal.SaveSecurityTokenLogin("");
+            Radius360XGlobal.SetLoginUserPassword("", "");
+            Radius360XGlobal.SetLoginUserGUID("");
+            LoginViewModel.mg_bIsSFA = false;
+            LoginViewModel.mg_bIsRM = false;
+        }
+    }
+}
