@@ -2,45 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SQLite;
-using Xamarin.Forms;
 
 namespace GalreNix
 {
     /// <summary>
-    /// Stores items of type T in the per-user master database, opened with selector 2. Rows come
+    /// Stores items of type T in the per-user master database (see GenericDBbase). Rows come
     /// from the server in bulk; rows changed on the device carry Editted = 1 until they are sent.
     /// </summary>
     public class GenericDB<T> : GenericDBbase<T> where T : GenericItem, new()
     {
         public GenericDB()
         {
-        }
-
-        public override void createDatabaseRaw()
-        {
-            SetDatabase(DependencyService.Get<ISQLite>().GetConnection(2, -1, Radius360XGlobal.GetLoginUserName()));
-
-            try
-            {
-                database.CreateTable<T>();
-            }
-            catch (SQLiteException Ex)
-            {
-                Logger.LogErrorOnly("GenericDB", "Error of type SQLite: {0}", Ex.Message);
-            }
-            catch (Exception Ex)
-            {
-                Logger.LogErrorOnly("GenericDB", "Error: {0}", Ex.Message);
-            }
-        }
-
-        public override void DeleteDatabase()
-        {
-            lock (GetLocker())
-            {
-                internalClose();
-                DependencyService.Get<ISQLite>().DeleteMasterDatabase(2, Radius360XGlobal.GetLoginUserName());
-            }
         }
 
         /// <summary>

@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SQLite;
+using Xamarin.Forms;
 
 namespace GalreNix
 {
     /// <summary>
     /// Opens the connection on demand and closes it after each call, all under one lock shared by
-    /// every store, since several stores use the same database file. A derived store picks the
-    /// file in createDatabaseRaw; this base opens sFilename when one was given.
+    /// every store, since several stores use the same database file. This base opens sFilename
+    /// when one was given, else the signed-in user's master database (selector 2); the layout and
+    /// program stores pick their own file in createDatabaseRaw.
     /// </summary>
     public class GenericDBbase<T> where T : GenericItemBase, new()
     {
@@ -47,11 +49,16 @@ namespace GalreNix
         public virtual void createDatabaseRaw()
         {
             if (String.IsNullOrEmpty(m_sFilename))
-                return;
-            SetDatabase(new SQLiteConnection(m_sFilename));
+                SetDatabase(DependencyService.Get<ISQLite>().GetConnection(2, -1, Radius360XGlobal.GetLoginUserName()));
+            else
+                SetDatabase(new SQLiteConnection(m_sFilename));
             try
             {
                 database.CreateTable<T>();
+            }
+            catch (SQLiteException Ex)
+            {
+                Logger.LogErrorOnly("GenericDBbase", "Error of type SQLite: {0}", Ex.Message);
             }
             catch (Exception Ex)
             {
@@ -64,7 +71,9 @@ namespace GalreNix
             lock (GetLocker())
             {
                 internalClose();
-                if (!String.IsNullOrEmpty(m_sFilename) && System.IO.File.Exists(m_sFilename))
+                if (String.IsNullOrEmpty(m_sFilename))
+                    DependencyService.Get<ISQLite>().DeleteMasterDatabase(2, Radius360XGlobal.GetLoginUserName());
+                else if (System.IO.File.Exists(m_sFilename))
                     System.IO.File.Delete(m_sFilename);
             }
         }

@@ -51,6 +51,7 @@ namespace GalreNix
             if (sPageGUID == SetupDemoResetPage.GetPageGUID()) return new SetupDemoResetPage(nPlatform);
             if (sPageGUID == SetupIEInstructionPage.GetPageGUID()) return new SetupIEInstructionPage(nPlatform);
             if (sPageGUID == AboutPage.GetPageGUID()) return new AboutPage(nPlatform);
+            if (sPageGUID == EmailSetupView.GetPageGUID()) return new EmailSetupView(nPlatform);
             if (sPageGUID == ExportDatabasePage.GetPageGUID()) return new ExportDatabasePage("");
             if (sPageGUID == ImportDatabasePage.GetPageGUID()) return new ImportDatabasePage("");
             return null;

@@ -80,7 +80,7 @@ namespace GalreNix
             if (m_nPlatform == 4)
             {
                 MessagingCenter.Subscribe<NavigationMessage>(this, 
-                                                             NavigationMessage.eNavigationMessage.SendSmsRetryPermissionGranted.ToString(),
+                                                             NavigationMessage.eNavigationMessage.NAV_SmsRetryPermissionState.ToString(),
                                                              (navigationMessage) =>
                 {
                     try
@@ -101,7 +101,7 @@ namespace GalreNix
                     }
                     catch (Exception exception)
                     {
-                        Logger.LogError(TAG, "SourceView.NavMessage {0} from {1}", exception.Message, NavigationMessage.eNavigationMessage.SendSmsRetryPermissionGranted.ToString());
+                        Logger.LogError(TAG, "SourceView.NavMessage {0} from {1}", exception.Message, NavigationMessage.eNavigationMessage.NAV_SmsRetryPermissionState.ToString());
                     }
                 });
             }
@@ -112,7 +112,7 @@ namespace GalreNix
             MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.ViewSetProgressValue.ToString());
             // Unsubscribing a message that was never subscribed, as happens off platform 4, is
             // harmless.
-            MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.SendSmsRetryPermissionGranted.ToString());
+            MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.NAV_SmsRetryPermissionState.ToString());
         }
 
         public void BackButton()

@@ -191,10 +191,10 @@ namespace GalreNix
                 // Subscribe before sending the check request, so a reply raised synchronously by
                 // the platform side is not missed. The handler removes itself on first reply, so a
                 // later retry needs a new subscription.
-                MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.SmsPermissionGranted.ToString(), (NavigationMessage navigationMessage) => {
+                MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.NAV_SmsPermissionState.ToString(), (NavigationMessage navigationMessage) => {
                     try
                     {
-                        MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.SmsPermissionGranted.ToString());
+                        MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.NAV_SmsPermissionState.ToString());
                         // Only the exact string "GRANTED" counts as permission. A null parameter
                         // or any other text shows Retry instead of Send. A non-string parameter
                         // makes the cast throw, and that exception is logged.
@@ -212,10 +212,10 @@ namespace GalreNix
                     }
                     catch (Exception ex)
                     {
-                        Logger.LogError(TAG, "SourceView.NavMessage {0} from {1}", ex.Message, NavigationMessage.eNavigationMessage.SmsPermissionGranted.ToString());
+                        Logger.LogError(TAG, "SourceView.NavMessage {0} from {1}", ex.Message, NavigationMessage.eNavigationMessage.NAV_SmsPermissionState.ToString());
                     }
                 }, null);
-                MessagingCenter.Send(new NavigationMessage() { Parameter = SmsPhoneNumber }, NavigationMessage.eNavigationMessage.SmsCheckPermission.ToString());
+                MessagingCenter.Send(new NavigationMessage() { Parameter = SmsPhoneNumber }, NavigationMessage.eNavigationMessage.NAV_SmsCheckPermission.ToString());
             }
             else
             {
@@ -346,10 +346,10 @@ namespace GalreNix
                 // This subscription is registered only after the compose call above has finished
                 // and the dashboard was set as main page. The handler unsubscribes itself first,
                 // so one permission reply is handled at most once per subscription.
-                MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.SmsPermissionGranted.ToString(), (NavigationMessage navigationMessage) => {
+                MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.NAV_SmsPermissionState.ToString(), (NavigationMessage navigationMessage) => {
                     try
                     {
-                        MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.SmsPermissionGranted.ToString());
+                        MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.NAV_SmsPermissionState.ToString());
                         if (navigationMessage.Parameter != null && ((string)navigationMessage.Parameter).Equals("GRANTED"))
                         {
                             SmsSendParameters smsParams = new SmsSendParameters();
@@ -361,7 +361,7 @@ namespace GalreNix
                             // The Android side performs the actual send from these parameters. The
                             // sent and delivered intent names tell order-guide results apart from
                             // sales-order results.
-                            MessagingCenter.Send<NavigationMessage>(new NavigationMessage() { Parameter = smsParams }, NavigationMessage.eNavigationMessage.SmsMessageSend.ToString());
+                            MessagingCenter.Send<NavigationMessage>(new NavigationMessage() { Parameter = smsParams }, NavigationMessage.eNavigationMessage.NAV_SmsSendMessage.ToString());
                             // Replacing MainPage discards this screen once the send request has
                             // been posted.
                             Application.Current.MainPage = new NavigationPage(new DashBoardPage());
@@ -373,13 +373,13 @@ namespace GalreNix
                     }
                     catch (Exception ex)
                     {
-                        Logger.LogError(TAG, "SourceView.NavMessage {0} from {1}", ex.Message, NavigationMessage.eNavigationMessage.SmsPermissionGranted.ToString());
+                        Logger.LogError(TAG, "SourceView.NavMessage {0} from {1}", ex.Message, NavigationMessage.eNavigationMessage.NAV_SmsPermissionState.ToString());
                     }
                 }, null);
                 // The Parameter is null here, unlike the constructor check that passes
-                // SmsPhoneNumber. The reply comes back on SmsPermissionGranted to the handler
+                // SmsPhoneNumber. The reply comes back on NAV_SmsPermissionState to the handler
                 // above.
-                MessagingCenter.Send(new NavigationMessage() { Parameter = null }, NavigationMessage.eNavigationMessage.SmsCheckPermission.ToString());
+                MessagingCenter.Send(new NavigationMessage() { Parameter = null }, NavigationMessage.eNavigationMessage.NAV_SmsCheckPermission.ToString());
             }
             else    // iPhone
             {
@@ -430,10 +430,10 @@ namespace GalreNix
         {
             if (m_nPlatform == 4)   // Android
             {
-                MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.SmsPermissionGranted.ToString(), (NavigationMessage navigationMessage) => {
+                MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.NAV_SmsPermissionState.ToString(), (NavigationMessage navigationMessage) => {
                     try
                     {
-                        MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.SmsPermissionGranted.ToString());
+                        MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.NAV_SmsPermissionState.ToString());
                         if (navigationMessage.Parameter != null && ((string)navigationMessage.Parameter).Equals("GRANTED"))
                         {
                             SmsSendParameters smsParams = new SmsSendParameters();
@@ -442,7 +442,7 @@ namespace GalreNix
                             smsParams.smsDeliveryIntent = "SALESORDER_MSG_DELIVERED";
                             smsParams.smsSCAddress = null;
                             smsParams.smsPhoneNumber = SmsPhoneNumber;
-                            MessagingCenter.Send<NavigationMessage>(new NavigationMessage() { Parameter = smsParams }, NavigationMessage.eNavigationMessage.SmsMessageSend.ToString());
+                            MessagingCenter.Send<NavigationMessage>(new NavigationMessage() { Parameter = smsParams }, NavigationMessage.eNavigationMessage.NAV_SmsSendMessage.ToString());
                             Application.Current.MainPage = new NavigationPage(new DashBoardPage());
                         }
                         else
@@ -455,10 +455,10 @@ namespace GalreNix
                     }
                     catch (Exception ex)
                     {
-                        Logger.LogError(TAG, "SourceView.NavMessage {0} from {1}", ex.Message, NavigationMessage.eNavigationMessage.SmsPermissionGranted.ToString());
+                        Logger.LogError(TAG, "SourceView.NavMessage {0} from {1}", ex.Message, NavigationMessage.eNavigationMessage.NAV_SmsPermissionState.ToString());
                     }
                 }, null);
-                MessagingCenter.Send(new NavigationMessage() { Parameter = null }, NavigationMessage.eNavigationMessage.SmsCheckPermission.ToString());
+                MessagingCenter.Send(new NavigationMessage() { Parameter = null }, NavigationMessage.eNavigationMessage.NAV_SmsCheckPermission.ToString());
             }
         }
 
@@ -467,9 +467,9 @@ namespace GalreNix
             if (m_nPlatform == 4)   // Android
             {
                 // Android starts a separate retry request, and it is not paired with a new
-                // SmsPermissionGranted subscription here. Other platforms simply rerun the local
+                // NAV_SmsPermissionState subscription here. Other platforms simply rerun the local
                 // check, which only shows Send.
-                MessagingCenter.Send<NavigationMessage>(new NavigationMessage() { Parameter = null }, NavigationMessage.eNavigationMessage.SmsRetryCheckPermission.ToString());
+                MessagingCenter.Send<NavigationMessage>(new NavigationMessage() { Parameter = null }, NavigationMessage.eNavigationMessage.NAV_SmsRetryCheckPermission.ToString());
             }
             else
             {

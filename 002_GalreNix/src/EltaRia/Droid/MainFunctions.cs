@@ -141,8 +141,9 @@ namespace EltaRia.Droid
             // during startup are not lost.
             SubscribeToMessages();
 
-            // m_sFileLocation is only filled through SetFileLocationAndGUID. If that has not run
-            // yet it is null, Directory.Exists returns false, and no user is loaded.
+            // The user who signed in last is looked up in the program database of the app's
+            // files folder.
+            SetFileLocationAndGUID(new SQLiteFiles_Droid().GetFileLocation());
             SetGlobalUserName(m_sFileLocation);
             // LoadApplication receives this activity so the shared app can call back into it, for
             // example through SetFileLocationAndGUID.
