@@ -180,6 +180,9 @@ namespace GalreNix
                     case EnumMenu.Setup:
                         await SetupExecute();
                         break;
+                    case EnumMenu.EmailSetup:
+                        await m_page.Navigation.PushAsync(new EmailSetupView(App.mg_nPlatformAssigned));
+                        break;
                     case EnumMenu.Logout:
                         await LogoutExecute();
                         break;

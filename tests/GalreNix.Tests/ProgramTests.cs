@@ -87,6 +87,20 @@ namespace GalreNix.Tests
         }
 
         [Fact]
+        public void UserWithBothRolesSwitchesAppAndTheMenuIsRebuilt()
+        {
+            using (var program = new ProgramSession(m_server))
+            {
+                Assert.Contains("Call Plan", program.SignIn("dsd1", "dsd1pass"));
+                program.Run("tap chooseAppButton");
+                program.Run("answer Driver");
+                string sScreen = program.ShowUntil("My Route", 30);
+                Assert.Contains("My Route", sScreen);
+                Assert.DoesNotContain("Call Plan", sScreen);
+            }
+        }
+
+        [Fact]
         public void SetupMenuItemOpensTheSettingsPage()
         {
             using (var program = new ProgramSession(m_server))
