@@ -638,6 +638,7 @@ namespace GalreNix
 		{
 			stopWatch.Reset();
 			StartTimer();
+			MessagingCenter.Send(new NavigationMessage(), NavigationMessage.eNavigationMessage.NAV_ResetClock.ToString());
 			string startUpdatedTime = Radius360XGlobal.GetStartSyncDate();
 			// Since the second test is the weaker one, the check is true for any non-empty string,
 			// including whitespace. DateTime.Parse throws for text that cannot be parsed.

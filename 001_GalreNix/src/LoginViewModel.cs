@@ -281,10 +281,15 @@ namespace GalreNix
                 Radius360XGlobal.SetLoginApp(mg_bIsSFA ? EnumApp.SFAApp : EnumApp.RM);
         }
 
+        /// <summary>
+        /// Opens the dashboard, and has the activity start the updates of the user's data at the
+        /// user's update frequency.
+        /// </summary>
         public void SetLoggedIn()
         {
             IsBusy = false;
             Application.Current.MainPage = new NavigationPage(new DashBoardPage());
+            MessagingCenter.Send(new NavigationMessage() { Parameter = "" }, NavigationMessage.eNavigationMessage.NAV_InitializeModelData.ToString());
         }
 
         public async Task StartDemoCommandAsync()

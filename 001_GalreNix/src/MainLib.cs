@@ -131,7 +131,7 @@ namespace GalreNix
                 mg_sAppName = mg_applicationMainLayout.PageToGUIDBtn2;
                 }
 
-            MessagingCenter.Send<NavigationMessage>(new NavigationMessage(), NavigationMessage.eNavigationMessage.MainPageInitUpdateTimers.ToString());
+            MessagingCenter.Send<NavigationMessage>(new NavigationMessage(), NavigationMessage.eNavigationMessage.NAV_InitializeUpdateTimer.ToString());
             }
         /// <summary>
         /// Reloads layouts and config after the layout database is replaced; mg_LayoutList is read

@@ -25,17 +25,17 @@ namespace GalreNix
         static readonly EnumMenu[] SFA_MENU = {
             EnumMenu.Dashboard, EnumMenu.CallPlan, EnumMenu.NewOrder, EnumMenu.UnsentOrders, EnumMenu.OpenSalesOrder,
             EnumMenu.SubmittedOrder, EnumMenu.CustomerAccount, EnumMenu.OrderGuide, EnumMenu.OpenInvoice, EnumMenu.AllProduct,
-            EnumMenu.ProductCatalog, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Logout };
+            EnumMenu.ProductCatalog, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] RM_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DriverInvoice, EnumMenu.DriverPayments,
             EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.SubmittedCreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
-            EnumMenu.Update, EnumMenu.Setup, EnumMenu.Logout };
+            EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] DSD_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.NewOrder, EnumMenu.DriverInvoice,
             EnumMenu.DriverPayments, EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
-            EnumMenu.Update, EnumMenu.Setup, EnumMenu.Logout };
+            EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] LOADER_MENU = {
-            EnumMenu.LoaderStops, EnumMenu.TruckLoading, EnumMenu.Transfer, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Logout };
+            EnumMenu.LoaderStops, EnumMenu.TruckLoading, EnumMenu.Transfer, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
 
         readonly Page m_page;
         ObservableCollection<MenuItem> m_lMenuItems = new ObservableCollection<MenuItem>();
@@ -61,7 +61,7 @@ namespace GalreNix
             ChooseAppCommand = new Command(async () => await ChooseAppExecute());
             LogoutCommand = new Command(async () => await LogoutExecute());
             SetupCommand = new Command(async () => await SetupExecute());
-            ChooseAppVisible = GetApps().Count > 1;
+            UpdateShowButton();
             SetApp(Radius360XGlobal.GetLoginApp());
         }
 
@@ -83,6 +83,14 @@ namespace GalreNix
             if (LoginViewModel.mg_bIsSFA && LoginViewModel.mg_bIsRM)
                 apps.Add(EnumApp.DSD);
             return apps;
+        }
+
+        /// <summary>
+        /// Shows the Choose App button to a user who may work in more than one app.
+        /// </summary>
+        public void UpdateShowButton()
+        {
+            ChooseAppVisible = GetApps().Count > 1;
         }
 
         public static string GetValueFromDescription(Enum value)
@@ -212,6 +220,8 @@ namespace GalreNix
         {
             switch (eMenu)
             {
+                case EnumMenu.Subscribe:
+                    return new SubscribeServiceView();
                 default:
                     return null;
             }

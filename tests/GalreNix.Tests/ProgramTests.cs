@@ -101,11 +101,14 @@ namespace GalreNix.Tests
         }
 
         [Fact]
-        public void SetupMenuItemOpensTheSettingsPage()
+        public void MenuItemsOpenTheirScreens()
         {
             using (var program = new ProgramSession(m_server))
             {
                 program.SignIn("rep1", "rep1pass");
+                program.Run("select menuListView Support");
+                Assert.Contains("Support and inquiry please visit", program.ShowUntil("Support and inquiry", 30));
+
                 program.Run("select menuListView Setup");
                 Assert.Contains("Update Now", program.ShowUntil("Update Now", 30));
             }
