@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddtoCartView : ContentView
     {
         private DataTemplate CreateProductCustomFieldTemplate()
@@ -33,37 +32,6 @@ namespace GalreNix
                     HeightRequest = 30
                 };
                 layout.Children.Add(lblField);
-                return layout;
-            });
-        }
-
-        /// <summary>
-        /// Unlike the other templates, this label uses StartAndExpand in a horizontal stack, so it
-        /// takes only the width its text needs.
-        /// </summary>
-        private DataTemplate CreateProductCustomInfoTemplate()
-        {
-            return new DataTemplate(() =>
-            {
-                var lblInfo = new Label
-                {
-                    StyleId = "lblInfo",
-                    Margin = new Thickness(10, 5),
-                    FontSize = 13,
-                    HorizontalTextAlignment = TextAlignment.Start,
-                    VerticalTextAlignment = TextAlignment.Center,
-                    HorizontalOptions = LayoutOptions.StartAndExpand
-                };
-                lblInfo.SetBinding(Label.TextProperty, "ProductCustomInfoName");
-
-                var layout = new StackLayout
-                {
-                    Orientation = StackOrientation.Horizontal,
-                    HorizontalOptions = LayoutOptions.FillAndExpand,
-                    HeightRequest = 30,
-                    VerticalOptions = LayoutOptions.FillAndExpand
-                };
-                layout.Children.Add(lblInfo);
                 return layout;
             });
         }

@@ -5,32 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AfterSubmitView4 : ContentPage
     {
-        private static DataTemplate CreateProductImageTemplate()
-        {
-            // The factory runs once for each cell the template creates, so every row gets its own
-            // button and frame rather than sharing one.
-            return new DataTemplate(() =>
-            {
-                var imageButton = new ImageButton
-                {
-                    WidthRequest = 50d,
-                    HeightRequest = 50d
-                };
-                // The binding is by property name as a string. If the item has no
-                // ProductImageFileSource property, the image stays empty and no error is raised.
-                imageButton.SetBinding(ImageButton.SourceProperty, "ProductImageFileSource");
-
-                return new Frame
-                {
-                    Padding = new Thickness(2d, 2d, 2d, 2d),
-                    Content = imageButton
-                };
-            });
-        }
-
         private static DataTemplate CreateCaseQtyTemplate()
         {
             return new DataTemplate(() =>

@@ -17,14 +17,8 @@ using Telerik.XamarinForms.ImageEditor;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AfterSubmitView4 : ContentPage
     {
-        public AfterSubmitView4()
-        {
-            InitializeComponent();
-        }
-
         internal DataTemplate CreateSaveOrderGuideItemTemplate()
         {
             return new DataTemplate(() =>

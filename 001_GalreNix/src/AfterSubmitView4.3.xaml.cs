@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AfterSubmitView4 : ContentPage
     {
         private DataTemplate CreateSearchItemTemplate()
@@ -37,57 +36,6 @@ namespace GalreNix
                     BackgroundColor = Color.FromHex("#FFF7DD"),
                     Content = label
                 };
-            });
-        }
-
-        private DataTemplate CreateProductImageTemplate()
-        {
-            return new DataTemplate(() =>
-            {
-                var imageButton = new ImageButton
-                {
-                    WidthRequest = 50d,
-                    HeightRequest = 50d,
-                    BackgroundColor = Color.Transparent
-                };
-                // Each item must expose ProductImageFileSource; a missing property leaves the
-                // picture blank rather than failing.
-                imageButton.SetBinding(ImageButton.SourceProperty, "ProductImageFileSource");
-
-                return new Frame
-                {
-                    Padding = new Thickness(2d, 2d, 2d, 2d),
-                    BackgroundColor = Color.Transparent,
-                    Content = imageButton
-                };
-            });
-        }
-
-        private DataTemplate CreateProductDescriptionTemplate()
-        {
-            return new DataTemplate(() =>
-            {
-                var label = new Label
-                {
-                    Margin = new Thickness(5d),
-                    WidthRequest = 250d,
-                    FontSize = 13d,
-                    TextColor = Color.FromHex("#848484"),
-                    LineBreakMode = Device.RuntimePlatform == Device.iOS
-                        ? LineBreakMode.CharacterWrap
-                        : LineBreakMode.WordWrap,
-                    VerticalOptions = LayoutOptions.CenterAndExpand,
-                    HorizontalTextAlignment = TextAlignment.Start
-                };
-                label.SetBinding(Label.TextProperty, "ProductDesc", BindingMode.TwoWay);
-
-                // The grid fills the row's height so the label can centre vertically within it.
-                var grid = new Grid
-                {
-                    VerticalOptions = LayoutOptions.FillAndExpand
-                };
-                grid.Children.Add(label);
-                return grid;
             });
         }
     }

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AfterSubmitView4 : ContentPage
     {
         /// <summary>

@@ -29,23 +29,6 @@ namespace GalreNix
             throw new KeyNotFoundException($"StaticResource not found for key {key}");
         }
 
-        private static object FindTemplateReference(object[] parentValues, string name)
-        {
-            foreach (var parent in parentValues)
-            {
-                // Parents without a name scope are skipped; a scope that lacks the name falls
-                // through to the next parent.
-                if (parent is BindableObject bindable && NameScope.GetNameScope(bindable) is INameScope scope)
-                {
-                    var found = scope.FindByName(name);
-                    if (found != null)
-                        return found;
-                }
-            }
-
-            throw new KeyNotFoundException($"Can not find the object referenced by {name}");
-        }
-
         private sealed partial class SaveButtonTemplate
         {
             internal object LoadDataTemplate()

@@ -10,28 +10,6 @@ namespace GalreNix
 {
     public partial class AfterSubmitView4 : ContentPage
     {
-
-        /// <summary>
-        /// Builds the package-size cell for one order line, bound to the row's Package.
-        /// </summary>
-        object LoadDataTemplate()
-        {
-
-            var label = new Label
-            {
-                VerticalTextAlignment = TextAlignment.Center,
-                HorizontalTextAlignment = TextAlignment.End,
-                FontSize = 12,
-            };
-
-            label.SetBinding(Label.TextProperty, new Binding("Package"));
-            // The page's own resources are checked first, then the application's; if neither
-            // defines "textMargin", the indexer throws and the cast fails.
-            label.Margin = (Thickness)(Resources.TryGetValue("textMargin", out var margin) ? margin : Application.Current.Resources["textMargin"]);
-            return label;
-
-
-        }
         object LoadDataTemplate2()
         {
             var stackLayout = new StackLayout

@@ -29,16 +29,5 @@ namespace GalreNix {
             label.Margin = (Thickness)FindStaticResource ("textMargin");
             return label;
         }
-
-        private object FindStaticResource (string key) {
-            object value;
-            // Page resources are checked before application resources, so a page-level
-            // "textMargin" overrides the app-wide one.
-            if (Resources != null && Resources.TryGetValue (key, out value))
-                return value;
-            if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue (key, out value))
-                return value;
-            throw new XamlParseException (string.Format ("StaticResource not found for key {0}", key));
-        }
     }
 }

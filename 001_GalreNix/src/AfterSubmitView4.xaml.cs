@@ -6,6 +6,7 @@ using Telerik.XamarinForms.Input.Calendar;
 using Telerik.XamarinForms.Common.Data;
 using Telerik.XamarinForms.DataGrid.Commands;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using Telerik.XamarinForms.DataControls.ListView;
 using SQLite;
 using Newtonsoft.Json;

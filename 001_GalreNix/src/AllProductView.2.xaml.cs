@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AllProductView : ContentView
     {
         /// <summary>

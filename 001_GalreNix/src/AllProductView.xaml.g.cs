@@ -31,11 +31,6 @@ namespace GalreNix {
             return new global::Xamarin.Forms.DataTemplate(() => this.CreateHighlightItemView("FilterColumnName", this.comboBox, global::Xamarin.Forms.Color.FromHex("#FFF7DD")));
         }
 
-        // Item template of the warehouse combo box.
-        private global::Xamarin.Forms.DataTemplate CreateWarehouseItemTemplate() {
-            return new global::Xamarin.Forms.DataTemplate(() => this.CreateHighlightItemView("WareHouseName", this.cmbWarehouse, null));
-        }
-
         private global::Xamarin.Forms.View CreateHighlightItemView(string textPath, global::Xamarin.Forms.BindableObject searchSource, global::Xamarin.Forms.Color? background) {
             var border = new global::Telerik.XamarinForms.Primitives.RadBorder();
             border.BorderColor = global::Xamarin.Forms.Color.Transparent;

@@ -8,7 +8,6 @@ using static GalreNix.CustomControls.StickyHeaderUWPListView;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CreditMemoReturnRefundView : ContentView
     {
         public CreditMemoReturnRefundView()

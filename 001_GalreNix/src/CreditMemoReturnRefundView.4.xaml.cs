@@ -6,7 +6,6 @@ using GalreNix.Resx;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CreditMemoReturnRefundView : ContentView
     {
         /// <summary>

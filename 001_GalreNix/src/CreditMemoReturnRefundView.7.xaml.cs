@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CreditMemoReturnRefundView : ContentView
     {
 
@@ -14,13 +13,6 @@ namespace GalreNix
         private static readonly Color NotesBackgroundColor = Color.FromRgb(234, 233, 230);
 
         private static readonly Color ItemTextColor = Color.FromRgb(132, 132, 132);
-
-
-        public CreditMemoReturnRefundView()
-
-        {
-            InitializeComponent();
-		}
 
         /// <summary>
         /// Looks in this view's own resources first, so a local "textMargin" overrides the app-wide

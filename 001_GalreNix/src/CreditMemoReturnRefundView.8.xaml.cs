@@ -6,7 +6,6 @@ using static GalreNix.Utility.LocalDBMethods;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CreditMemoReturnRefundView : ContentView
     {
         /// <summary>

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomerAccountAddView : ContentPage
     {
         public CustomerAccountAddView()

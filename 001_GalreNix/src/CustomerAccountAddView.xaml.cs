@@ -8,14 +8,6 @@ namespace GalreNix
     public partial class CustomerAccountAddView : ContentPage
     {
         /// <summary>
-        /// InitializeComponent for page activity
-        /// </summary>
-        public CustomerAccountAddView()
-        {
-            InitializeComponent();
-        }
-
-        /// <summary>
         /// Customer Signup page paramters
         /// </summary>
         /// <param name="vm">signup view model</param>

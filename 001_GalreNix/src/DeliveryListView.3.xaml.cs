@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DeliveryListView : ContentPage
     {
         public DeliveryListView()

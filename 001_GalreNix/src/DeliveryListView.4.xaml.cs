@@ -4,7 +4,6 @@ using GalreNix;
 
 namespace GalreNix
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class DeliveryListView : ContentPage
 	{
 		/// <summary>

@@ -22,7 +22,6 @@ using Telerik.XamarinForms.DataControls.ListView;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DeliveryListView : ContentPage
     {
         /// <summary>

@@ -7,17 +7,8 @@ using SQLite;
 
 namespace GalreNix
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class DeliveryListView : ContentPage
 	{
-
-		public DeliveryListView()
-		{
-			InitializeComponent();
-            
-
-		}
-
 		private DataTemplate CreateProcessNoteTemplate()
 		{
 			return new DataTemplate(() => CreateProcessNoteCell(null, new Thickness(5, 5, 0, 0)));

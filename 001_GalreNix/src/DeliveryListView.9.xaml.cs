@@ -92,20 +92,5 @@ namespace GalreNix
                 return rowGrid;
             });
         }
-
-        void comboBoxPriceNote_SelectionChanged(object sender, Telerik.XamarinForms.Input.ComboBoxSelectionChangedEventArgs e)
-        {
-            // Only a PriceNoteList item copies its Note into DeliveryPriceNotes; a cleared
-            // selection (null) leaves the typed note unchanged.
-            if (e.NewValue != null && e.NewValue is GalreNix.Data.PriceNoteList)
-            {
-                GalreNix.Data.PriceNoteList priceNoteList = (GalreNix.Data.PriceNoteList)e.NewValue;
-                DeliveryPriceNotes = priceNoteList.Note;
-                DeliveryPriceNotesUnFocus(DeliveryPriceNotes);
-            }
-            // Focus is dropped on every selection change, including a cleared one.
-            comboBoxPriceNote.Unfocus();
-
-        }
     }
 }

@@ -6,7 +6,6 @@ namespace GalreNix
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class InvoiceView : ContentView
     {
         private static readonly Color GridLineColor = Color.FromRgb(225, 233, 252);

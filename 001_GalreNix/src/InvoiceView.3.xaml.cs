@@ -3,14 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class InvoiceView : ContentView
     {
-        public InvoiceView()
-        {
-            InitializeComponent();
-        }
-
         // Cell template showing the product name
         private static DataTemplate CreateProductNameTemplate()
         {

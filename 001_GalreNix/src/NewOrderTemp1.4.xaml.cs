@@ -13,7 +13,6 @@ using Xamarin.Essentials;
 
 namespace GalreNix
 {	
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class NewOrderTemp1 : ContentPage
 	{
 		// Row template with the case and unit quantity steppers.

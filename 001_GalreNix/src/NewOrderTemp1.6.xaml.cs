@@ -7,7 +7,6 @@ using Plugin.Media.Abstractions;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewOrderTemp1 : ContentPage
 	{
 

@@ -13,14 +13,8 @@ using static System.Net.WebRequestMethods;
 
 namespace GalreNix
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class NewOrderTemp1 : ContentPage
 	{
-		public NewOrderTemp1()
-		{
-			InitializeComponent();
-		}
-
 		private static readonly Color DetailTextColor = Color.FromHex("#848484");
 
 		private DataTemplate CreatePreferredVendorTemplate()

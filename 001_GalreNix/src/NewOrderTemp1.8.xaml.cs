@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace GalreNix
 { 
-[XamlCompilation(XamlCompilationOptions.Compile)]	
 	public partial class NewOrderTemp1 : ContentPage
 	{ 
 		static readonly Color CellTextColor = Color.FromRgb(132, 132, 132);

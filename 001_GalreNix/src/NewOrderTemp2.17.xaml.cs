@@ -9,11 +9,9 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewOrderTemp2 : ContentPage
     {
         DataGridViewModel _dataGridViewModel;
-        CommonViewModelCore vm = new CommonViewModelCore();
         public NewOrderTemp2()
         {
             InitializeComponent();
@@ -168,44 +166,6 @@ namespace GalreNix
             {
                 Console.WriteLine($"ERROR: {e}");
             }
-        }
-
-        private DataTemplate CreateProductDescriptionTemplate()
-        {
-            return new DataTemplate(() =>
-            {
-                var grid = new Grid
-                {
-                    VerticalOptions = LayoutOptions.FillAndExpand,
-                    HorizontalOptions = LayoutOptions.FillAndExpand
-                };
-                grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-
-                var lblPDes = new Label
-                {
-                    StyleId = "lblPDes",
-                    Margin = new Thickness(5),
-                    WidthRequest = 250,
-                    TextColor = Color.FromRgb(132, 132, 132),
-                    LineBreakMode = Device.RuntimePlatform == Device.iOS ? LineBreakMode.CharacterWrap : LineBreakMode.WordWrap,
-                    VerticalOptions = LayoutOptions.FillAndExpand,
-                    HorizontalOptions = LayoutOptions.FillAndExpand
-                };
-                Grid.SetRow(lblPDes, 0);
-                lblPDes.SetBinding(Label.TextProperty, new Binding("Description", BindingMode.TwoWay));
-
-                var productTap = new TapGestureRecognizer();
-                // Bound through productGrid's BindingContext, since the row's own context is the
-                // product item, not the page view model.
-                productTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ProductInfoCommand", source: productGrid));
-                // The label itself is passed, so the command receives the tapped view rather than
-                // the product.
-                productTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding(".", source: lblPDes));
-                lblPDes.GestureRecognizers.Add(productTap);
-
-                grid.Children.Add(lblPDes);
-                return grid;
-            });
         }
 
         private DataTemplate CreateQuantityTemplate()

@@ -10,7 +10,6 @@ using Plugin.Media.Abstractions;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewOrderTemp2 : ContentPage
     {
         StackLayout ProductcustomFieldStackLayout;
@@ -18,11 +17,6 @@ namespace GalreNix
         int authorizeGroupCount;
         List<ProductCustomInfoModel> ProductCustomInfoListdata;
         List<ProductCustomInfoModel> productcustomfield;
-        public NewOrderTemp2()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Expression-bodied property: every read builds a new DataTemplate, and each template call
         /// creates a fresh row with its own label and tap recognizers.

@@ -6,7 +6,6 @@ using Telerik.XamarinForms.Common.Data;
 using GalreNix.CustomControls;
 
 namespace GalreNix {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewOrderTemp2 : ContentPage {
         DataTemplate CreateProductCustomInfoTemplate() {
             // The factory runs once per realized row, so every row gets its own grid, stack and
@@ -56,32 +55,6 @@ namespace GalreNix {
                     FontSize = 12
                 };
                 label.SetBinding(Label.TextProperty, "WareHouseName");
-                grid.Children.Add(label);
-                return grid;
-            });
-        }
-
-        DataTemplate CreateAvailableQtyTemplate() {
-            return new DataTemplate(() => {
-                var grid = new Grid();
-                var label = new Label {
-                    HorizontalTextAlignment = TextAlignment.End,
-                    FontSize = 12,
-                    FontAttributes = FontAttributes.Bold,
-                    VerticalTextAlignment = TextAlignment.Center
-                };
-                // The format gives a leading space and two decimals, so 3.5 shows as " 3.50"; a
-                // null AvailableQty makes the binding skip the format and show empty text.
-                label.SetBinding(Label.TextProperty, new Binding("AvailableQty", stringFormat: " {0:F2}"));
-
-                object textMargin;
-                // The lookup checks the page's own resources first and falls back to the
-                // application resources; if neither has "textMargin", the indexer throws
-                // KeyNotFoundException when the row is created.
-                if (!Resources.TryGetValue("textMargin", out textMargin))
-                    textMargin = Application.Current.Resources["textMargin"];
-                label.Margin = (Thickness)textMargin;
-
                 grid.Children.Add(label);
                 return grid;
             });

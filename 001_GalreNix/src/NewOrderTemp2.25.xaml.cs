@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Xaml.Diagnostics;
 
 namespace GalreNix {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewOrderTemp2 : ContentPage {
         /// <summary>
         /// Shared by the name and description labels so both columns keep one grey.

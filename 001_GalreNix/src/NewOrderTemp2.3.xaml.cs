@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewOrderTemp2 : ContentPage
     {
         private static readonly Color ItemHighlightBackgroundColor = Color.FromRgb(255, 247, 221);

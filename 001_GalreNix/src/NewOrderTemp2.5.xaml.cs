@@ -13,14 +13,8 @@ using static GalreNix.PodSelection;
 
 namespace GalreNix
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class NewOrderTemp2 : ContentPage
 	{
-		public NewOrderTemp2()
-		{
-			InitializeComponent();
-		}
-
 		private DataTemplate CreateWarehouseSuggestionTemplate()
 		{
 			return new DataTemplate(() =>

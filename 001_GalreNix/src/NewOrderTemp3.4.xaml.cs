@@ -29,7 +29,6 @@ using SignaturePad.Forms;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewOrderTemp3 : ContentPage
     {
         // Combo box entry: the item name with the current search text highlighted.

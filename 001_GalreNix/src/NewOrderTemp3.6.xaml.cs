@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewOrderTemp3 : ContentPage
     {
         private DataTemplate CreateProductDescriptionTemplate()

@@ -4,20 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewOrderTemp3 : ContentPage
     {
-        /// <summary>
-        /// Looks in the page's own resources first, then in the application's. A key missing from
-        /// both throws KeyNotFoundException from the application dictionary.
-        /// </summary>
-        private object FindStaticResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
-        }
-
         /// <summary>
         /// This is an instance method because the tap binding refers to the page's TOrderGridNew3.
         /// The other templates need no page state and are static.

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class StopsView : ContentView
     {
         // Picker entry: the item name with the picker's search text highlighted.

@@ -17,17 +17,8 @@ using SignaturePad.Forms;
 
 namespace GalreNix
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class StopsView : ContentView
 	{
-		/// <summary>
-		/// Only calls nothing; the cell templates below are static factories and hold no state from
-		/// this view.
-		/// </summary>
-		public StopsView()
-		{
-		}
-
 		private static DataTemplate CreateDeliveryDaysTemplate()
 		{
 			return CreateStatusNoteTemplate("DeliveryDays");

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class StopsView : ContentView
 	{
 		private View CreateTotalAmountCell()

@@ -8,7 +8,6 @@ using Xamarin.Forms.Shapes;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class StopsView : ContentView
     {            
         public StopsView()

@@ -5,14 +5,8 @@ using Telerik.XamarinForms.Primitives;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubmittedOrderView : ContentView
     {
-        public SubmittedOrderView()
-        {
-            InitializeComponent();
-        }
-
         // Item template of the representative list.
         DataTemplate CreateRepItemTemplate()
         {

@@ -13,17 +13,6 @@ namespace GalreNix
             get { return _viewModel; }
             set { _viewModel = value; }
         }
-        public NewOrderTemp2()
-        {
-            InitializeComponent();
-            _viewModel = new ProductViewModel();
-            // The view model is assigned before any binding resolves, so command bindings that use
-            // productGrid as their source find ProductInfoCommand.
-            this.BindingContext = _viewModel;
-
-
-        }
-
         DataTemplate CreateSalesTaxTemplate()
         {
             return new DataTemplate(() =>

@@ -15,7 +15,6 @@ using Telerik.XamarinForms.DataGrid.Commands;
 using Telerik.XamarinForms.Input;
 
 namespace GalreNix {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TodaysOrderDetailsView : ContentPage {
 		public TodaysOrderDetailsView() {
 			this.InitializeComponent();
@@ -28,17 +27,6 @@ namespace GalreNix {
 			vm.ParentTableview = Tableview;
 
 
-		}
-
-
-		protected override void OnAppearing()
-		{
-			var vm = this.BindingContext as TodaysOrderDetailsViewModel;
-			// Runs on every appearance, not just the first, so returning to the page reloads the
-			// order data; it runs before the base handler.
-			vm.RefreshPart();
-
-			base.OnAppearing();
 		}
 
 

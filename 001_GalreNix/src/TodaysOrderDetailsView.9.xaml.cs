@@ -12,23 +12,8 @@ using TranslationExtension = Radius360X.Helpers.TranslationExtension;
 
 namespace GalreNix
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TodaysOrderDetailsView: ContentPage
 	{
-        public TodaysOrderDetailsView()
-		{
-			InitializeComponent();
-		    
-            // On iOS the approve button and the clear-signature button get extra bottom spacing to
-            // line up with the other controls.
-            if (Device.RuntimePlatform == Device.iOS)
-            {
-                btnApprove.Padding = new Thickness(5,5, 5,18);
-                btnClearSinatureView.Margin = new Thickness(0,0,0,17);
-            }
-
-        }
-
         /// <summary>
         /// To set margin of load capacity label
         /// </summary>

@@ -4,14 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TodaysOrderForDeliveryView : ContentView
     {
-        public TodaysOrderForDeliveryView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Each suggestion is a highlight label inside a tinted border, so matches stand out
         /// against the pale background.
@@ -43,24 +37,6 @@ namespace GalreNix
                     BackgroundColor = Color.FromHex("#FFF7DD"),
                     Content = label
                 };
-            });
-        }
-
-        private DataTemplate CreateCustomerNameCellTemplate()
-        {
-            return new DataTemplate(() =>
-            {
-                var grid = CreateStatusCellGrid();
-                var label = new Label
-                {
-                    Padding = new Thickness(5),
-                    VerticalOptions = LayoutOptions.CenterAndExpand,
-                    VerticalTextAlignment = TextAlignment.Center,
-                    HorizontalTextAlignment = TextAlignment.Start
-                };
-                label.SetBinding(Label.TextProperty, new Binding("CustomerName"));
-                grid.Children.Add(label);
-                return grid;
             });
         }
 

@@ -8,7 +8,6 @@ using System.IO;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TodaysOrderForDeliveryView : ContentView
     {
         #region Data Template

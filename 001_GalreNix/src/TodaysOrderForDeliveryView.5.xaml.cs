@@ -8,7 +8,6 @@ using static GalreNix.Helpers.Enums;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TodaysOrderForDeliveryView : ContentView
     {
         private static IValueConverter CreateStatusColorConverter()

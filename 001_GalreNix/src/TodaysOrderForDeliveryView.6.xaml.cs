@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TodaysOrderForDeliveryView : ContentView
     {
         /// <summary>

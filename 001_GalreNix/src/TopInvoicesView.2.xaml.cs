@@ -6,7 +6,6 @@ namespace GalreNix
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TopInvoicesView : ContentView
     {
         private DataTemplate CreateFilterColumnItemTemplate()
@@ -56,31 +55,6 @@ namespace GalreNix
 
             border.Content = label;
             return border;
-        }
-
-        private DataTemplate CreateProductNameTemplate()
-        {
-            return new DataTemplate(() =>
-            {
-                var grid = new Grid
-                {
-                    VerticalOptions = LayoutOptions.FillAndExpand
-                };
-
-                var productLabel = new Label
-                {
-                    Margin = new Thickness(5),
-                    WidthRequest = 300,
-                    TextColor = Color.FromHex("#848484"),
-                    LineBreakMode = LineBreakMode.WordWrap,
-                    VerticalOptions = LayoutOptions.FillAndExpand,
-                    HorizontalTextAlignment = TextAlignment.Start
-                };
-                productLabel.SetBinding(Label.TextProperty, new Binding("ProductName", BindingMode.OneWay));
-
-                grid.Children.Add(productLabel);
-                return grid;
-            });
         }
     }
 }

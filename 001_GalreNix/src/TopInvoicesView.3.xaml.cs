@@ -7,11 +7,6 @@ namespace GalreNix
 {
 	public partial class TopInvoicesView : ContentView
 	{
-		public TopInvoicesView()
-		{
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds a cell template for the ProductDescription property; each call to the template's
         /// factory creates a fresh grid and label, so no view is shared between cells.

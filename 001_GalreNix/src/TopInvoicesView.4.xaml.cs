@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace GalreNix {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TopInvoicesView : ContentView {
 		/// <summary>
 		/// Builds one row for the invoice list: a single auto-height grid row holding the grey,

@@ -4,15 +4,9 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TopSellingView : ContentView
     {
         static readonly Color ProductTextColor = Color.FromHex("#848484");
-
-        public TopSellingView()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Android and UWP break descriptions between words, iOS breaks at any character. Any other

@@ -7,11 +7,6 @@ namespace GalreNix
     {
         private static readonly DataTemplate ProductDescriptionTemplate = new DataTemplate(CreateProductDescriptionCell);
 
-        public TopSellingView()
-        {
-            InitializeComponent();
-        }
-
         private static object CreateProductDescriptionCell()
         {
             var grid = new Grid

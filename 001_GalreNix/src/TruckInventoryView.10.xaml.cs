@@ -5,26 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TruckInventoryView : ContentView
 	{
-		/// <summary>
-		/// Any exception from InitializeComponent is caught and only written to debug output, so
-		/// the view can still be constructed with some or all of its XAML-declared elements never
-		/// created.
-		/// </summary>
-		public TruckInventoryView()
-		{
-			try
-			{
-				InitializeComponent();
-			}
-			catch (Exception ex)
-			{
-				System.Diagnostics.Debug.WriteLine("XXX Error InitTruckInventory  " + ex.Message);
-			}
-		}
-
 		private static DataTemplate CreateSalesOrderTemplate()
 		{
 			// The factory runs once per realized row, so each row gets its own label and

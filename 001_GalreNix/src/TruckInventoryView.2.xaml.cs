@@ -12,24 +12,10 @@ using static GalreNix.UIService;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TruckInventoryView : ContentView
     {
         static readonly Color HighlightColor = Color.FromHex("#429CE3");
         static readonly Color SelectedItemBackgroundColor = Color.FromHex("#FFF7DD");
-
-        public TruckInventoryView()
-        {
-            InitializeComponent();
-
-            // Each template builds a fresh view per row; the selected template differs only by its
-            // background color.
-            comboBox.ItemTemplate = new DataTemplate(() => CreateHighlightItem(comboBox, Color.Default));
-            comboBox.SelectedItemTemplate = new DataTemplate(() => CreateHighlightItem(comboBox, SelectedItemBackgroundColor));
-            // dcomboBox gets no selected-item template, so its selection shows in the control's
-            // default style.
-            dcomboBox.ItemTemplate = new DataTemplate(() => CreateHighlightItem(dcomboBox, Color.Default));
-        }
 
         // Drop-down row showing the item's name with the combo box's search text highlighted.
         View CreateHighlightItem(RadComboBox searchSource, Color backgroundColor)

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TruckInventoryView : ContentView
     {
         /// <summary>

@@ -12,7 +12,6 @@ using Telerik.XamarinForms.Primitives;
 
 namespace GalreNix
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TruckInventoryView : ContentView
 	{
         TruckInventory truckInventory = null;
@@ -23,15 +22,6 @@ namespace GalreNix
         public static TruckInventoryView ChargePageTruckInventoryViewInstance = null;
         List<TruckInventory> truckInventoryList = null;
         ProcessNote TruckInventoryNote = null;
-        public TruckInventoryView()
-        {
-            InitializeComponent();
-
-            // Publishes this instance through the static field. Creating a second view makes the
-            // earlier one unreachable from it.
-            ChargePageTruckInventoryViewInstance = this;
-        }
-
         /// <summary>
         /// A null argument keeps the previously set item. The cached note is loaded only when the
         /// item has a SystemInventoryTypeID. Any exception is logged and shown to the user instead

@@ -62,17 +62,6 @@ namespace GalreNix
         {
             vm.IsShowSuggestionView = false;
         }
-        private void comboBoxProcessNote_SelectionChanged(object sender, ComboBoxSelectionChangedEventArgs e)
-        {
-            RadComboBox stackLayout = sender as View as RadComboBox;
-            CustomerProductDetail customerinventory = stackLayout.BindingContext as CustomerProductDetail;
-            // Only rows bound to a CustomerProductDetail get the note; any other binding context
-            // is ignored.
-            if (customerinventory != null)
-            {
-                customerinventory.TruckQuantityNote = stackLayout.Text;
-            }
-        }
         private void RadCalendar_SelectionChanged(object sender, Telerik.XamarinForms.Input.Calendar.CalendarSelectionChangedEventArgs<object> e)
         {
             RadCalendar dateCalendar = sender as View as RadCalendar;

@@ -13,7 +13,6 @@ using Telerik.XamarinForms.Primitives;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TruckLoadingView : ContentView
     {
         public TruckLoadingView()

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace GalreNix
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TruckLoadingView : ContentView
 	{
 		/// <summary>
@@ -52,11 +51,6 @@ namespace GalreNix
 			lblTxnDate.HorizontalTextAlignment = TextAlignment.End;
 			return CreateStatusRow(lblTxnDate);
 		});
-
-		public TruckLoadingView ()
-		{
-			InitializeComponent();
-        }
 
 		private static Grid CreateStatusRow(View content)
 		{

@@ -10,14 +10,8 @@ using GalreNix;
 
 namespace GalreNix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TruckLoadingView : ContentView
     {
-        public TruckLoadingView()
-        {
-            InitializeComponent ();
-        }
-
         /// <summary>
         /// Each read of this property builds a new DataTemplate, and each template builds a fresh
         /// label and grid per cell, so no view is shared between rows.
@@ -71,18 +65,6 @@ namespace GalreNix
             Grid.SetRow(label, 0);
             Grid.SetColumn(label, 0);
             return CreateStatusCell(label);
-        }
-
-        /// <summary>
-        /// Every cell is wrapped in a grid whose background follows SalesOrderLocalStepStatus, so
-        /// all columns of a row share the status colour.
-        /// </summary>
-        static Grid CreateStatusCell(Label label)
-        {
-            var grid = new Grid { VerticalOptions = LayoutOptions.FillAndExpand };
-            grid.SetBinding(VisualElement.BackgroundColorProperty, new Binding("SalesOrderLocalStepStatus", converter: new OrderStatusToColorConverter()));
-            grid.Children.Add(label);
-            return grid;
         }
 
         void OnBarcodeScanButtonClicked(object sender, EventArgs e)
