@@ -482,8 +482,10 @@ namespace Xamarin.Forms.Platform.Android
                 string line = "toolbar" + (name != null ? " " + name : "") + " " + Quote(toolbarItem.Text) + (toolbarItem.IsEnabled ? "" : " disabled");
                 items.Add(new ScreenItem(ScreenItem.TOOLBAR, toolbarItem, line) { Name = name, Text = toolbarItem.Text });
             }
-            if (top is ContentPage content && content.Content != null)
-                Walk(content.Content, names, items, "");
+            // The page's frame from its ControlTemplate, with the content in its ContentPresenter, or the content.
+            if (top is ContentPage content)
+                foreach (Element child in ((IElementController)content).LogicalChildren)
+                    Walk(child, names, items, "");
             return items;
         }
 
