@@ -5,7 +5,11 @@ using static GalreNix.SalesOrderBase;
 
 namespace GalreNix
 {
-    public class GalreNixQuery
+    /// <summary>
+    /// Piece of Radius360XQuery (the first commit named this piece GalreNixQuery): the row classes
+    /// its queries read into.
+    /// </summary>
+    public partial class Radius360XQuery
 	{
 
         public class Invoice : GenericItem

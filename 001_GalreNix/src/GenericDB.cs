@@ -121,9 +121,10 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Reads each row of the query into a Z, column by property name.
+        /// Reads each row of the query into a Z, column by property name. args fill the query's
+        /// "?" parameters in order.
         /// </summary>
-        public List<Z> ExecuteCommand<Z>(string sSql)
+        public List<Z> ExecuteCommand<Z>(string sSql, params object[] args)
         {
             lock (GetLocker())
             {
@@ -131,7 +132,7 @@ namespace GalreNix
                     createDatabaseRaw();
                 if (database != null)
                 {
-                    List<Z> items = database.Query(database.GetMapping(typeof(Z)), sSql).Cast<Z>().ToList();
+                    List<Z> items = database.Query(database.GetMapping(typeof(Z)), sSql, args).Cast<Z>().ToList();
                     internalClose();
                     return items;
                 }

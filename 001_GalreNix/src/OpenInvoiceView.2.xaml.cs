@@ -8,6 +8,42 @@ namespace GalreNix
 {
     public partial class OpenInvoiceView : ContentView
     {
+        // The named views of the layout (OpenInvoiceView.cs sets them).
+        private Grid mainLayout;
+        private Button BtnClear;
+        private RadDataGrid TOpenInvoicesGrid;
+        private RadDataGrid InvoiceItemGrid;
+        private Span lblTotal;
+        private RadBusyIndicator progBar;
+
+        /// <summary>
+        /// Loads the cell of the item popup's product-name column (column 2).
+        /// </summary>
+        private class ItemColumn2TemplateLoader
+        {
+            public object[] parentValues;
+            public OpenInvoiceView root;
+
+            public object LoadDataTemplate()
+            {
+                return root.CreateProductNameTemplate().CreateContent();
+            }
+        }
+
+        /// <summary>
+        /// Loads the cell of the item popup's description column (column 3).
+        /// </summary>
+        private class ItemColumn3TemplateLoader
+        {
+            public object[] parentValues;
+            public OpenInvoiceView root;
+
+            public object LoadDataTemplate()
+            {
+                return root.CreateDescriptionTemplate().CreateContent();
+            }
+        }
+
         private DataTemplate CreateProductNameTemplate()
         {
             // The factory runs once per realized cell, so every row gets its own grid and label

@@ -23,7 +23,7 @@ namespace GalreNix
         int batchCount = 10;
 
         int totalBaseItemCount;
-        GalreNixQuery objGalreNixQuery;
+        Radius360XQuery objRadius360XQuery;
 
         public OpenSalesOrderViewModel()
         {
@@ -39,10 +39,10 @@ namespace GalreNix
                     eventTracker.SetScreenName("SubmitOrderScreen");
                 }
                 SetDynamicProperty(EnumMenu.OpenSalesOrder.ToString(), EnumGridName.OpenSalesOrderGrid.ToString(), EnumGridName.OpenSalesOrderDetailGrid.ToString());
-                objGalreNixQuery = new GalreNixQuery();
+                objRadius360XQuery = new Radius360XQuery();
                 SetDate();
                 OrderGrid_SelectionChangedCommand = new Command<DataGridSelectionChangedEventArgs>((e) => OrderGrid_SelectionChangedExecute(e));
-                OpenOrderList = new LoadOnDemandCollection<GalreNixQuery.OrderHistory>(LoadOrderHistoryList);
+                OpenOrderList = new LoadOnDemandCollection<Radius360XQuery.OrderHistory>(LoadOrderHistoryList);
                 OrderHistoryClosePopupCommand = new Command(() => { OrderHistoryClosePopupExecute(); });
                 ViewPdfCommand = new Command(() => { ViewPdfExecute(); });
                 OpenCalendarCommand = new Command(() => { OpenCalendarExecute(); });
@@ -87,15 +87,15 @@ namespace GalreNix
                 {
                     PopupOrderHistoryDetailIsOpen = true;
                     Total = 0;
-                    OrderList = new ObservableCollection<GalreNixQuery.Order>();
-                    OrderHistory = new GalreNixQuery.OrderHistory();
+                    OrderList = new ObservableCollection<Radius360XQuery.Order>();
+                    OrderHistory = new Radius360XQuery.OrderHistory();
                     // Only the first selected row is shown; any other added rows are ignored.
-                    OrderHistory =e.AddedItems.FirstOrDefault() as GalreNixQuery.OrderHistory;
+                    OrderHistory =e.AddedItems.FirstOrDefault() as Radius360XQuery.OrderHistory;
                     Device.BeginInvokeOnMainThread(() =>
                     {
                         // The order lines are loaded on the main thread. Assigning them through
                         // the OrderList setter also recomputes Total.
-                        OrderList = new ObservableCollection<GalreNixQuery.Order>(objGalreNixQuery.SubmittedOrderDetail(OrderHistory.SalesOrder_Id));
+                        OrderList = new ObservableCollection<Radius360XQuery.Order>(objRadius360XQuery.SubmittedOrderDetail(OrderHistory.SalesOrder_Id));
                     });
                 }
             }
@@ -114,7 +114,7 @@ namespace GalreNix
             // This runs the same query as paging, with the final flag set to true and zero start
             // and size, and counts every row that matches the current dates and search text.
             // Paging stops once that many rows have loaded.
-            totalIitemCount = objGalreNixQuery.GetOpenSalesOrder(0, 0, ProductSearchBarText, sDate, eDate, true).Count();
+            totalIitemCount = objRadius360XQuery.GetOpenSalesOrder(0, 0, ProductSearchBarText, sDate, eDate, true).Count();
         }
 
         void DatePickerCancelExecute()
@@ -134,7 +134,7 @@ namespace GalreNix
             currentCount = 0;
             // Assigning a new collection raises the property change, so the grid rebinds and asks
             // for its first page.
-            OpenOrderList = new LoadOnDemandCollection<GalreNixQuery.OrderHistory>(LoadOrderHistoryList);
+            OpenOrderList = new LoadOnDemandCollection<Radius360XQuery.OrderHistory>(LoadOrderHistoryList);
         }
  
         /// <summary>
@@ -154,7 +154,7 @@ namespace GalreNix
             ItemCount();
             loadedItemCount = 0;
             currentCount = 0;
-            OpenOrderList = new LoadOnDemandCollection<GalreNixQuery.OrderHistory>(LoadOrderHistoryList);
+            OpenOrderList = new LoadOnDemandCollection<Radius360XQuery.OrderHistory>(LoadOrderHistoryList);
         }
 
         void ToDateOpenCalendarExecute()
@@ -208,17 +208,17 @@ namespace GalreNix
         {
             IsOpenCalander = !IsOpenCalander;
         }
-        public LoadOnDemandCollection<GalreNixQuery.OrderHistory> OpenOrderList
+        public LoadOnDemandCollection<Radius360XQuery.OrderHistory> OpenOrderList
         {
             get { return openOrderList; }
             set { SetProperty(ref openOrderList, value); }
         }
-        public GalreNixQuery.OrderHistory OrderHistory
+        public Radius360XQuery.OrderHistory OrderHistory
         {
             get { return orderHistory; }
             set { SetProperty(ref orderHistory, value); }
         }
-        public ObservableCollection<GalreNixQuery.Order> OrderList
+        public ObservableCollection<Radius360XQuery.Order> OrderList
         {
             get { return orderList; }
             set
@@ -351,13 +351,13 @@ namespace GalreNix
         }
 
 
-        GalreNixQuery.OrderHistory orderHistory = new GalreNixQuery.OrderHistory();
-        ObservableCollection<GalreNixQuery.Order> orderList = new ObservableCollection<GalreNixQuery.Order>();
-        ObservableCollection<GalreNixQuery.OrderHistory> openOrderListDB = new ObservableCollection<GalreNixQuery.OrderHistory>();
-        LoadOnDemandCollection<GalreNixQuery.OrderHistory> openOrderList;
+        Radius360XQuery.OrderHistory orderHistory = new Radius360XQuery.OrderHistory();
+        ObservableCollection<Radius360XQuery.Order> orderList = new ObservableCollection<Radius360XQuery.Order>();
+        ObservableCollection<Radius360XQuery.OrderHistory> openOrderListDB = new ObservableCollection<Radius360XQuery.OrderHistory>();
+        LoadOnDemandCollection<Radius360XQuery.OrderHistory> openOrderList;
         System.Collections.IEnumerable LoadOrderHistoryList(CancellationToken arg)
         {
-            IEnumerable<GalreNixQuery.OrderHistory> result = null;
+            IEnumerable<Radius360XQuery.OrderHistory> result = null;
             try
             {
                 // An empty return tells LoadOnDemandCollection there is nothing more to fetch;
@@ -379,7 +379,7 @@ namespace GalreNix
                 // any time on that day fall inside the range. A ToDate of midnight on the 15th
                 // becomes 23:59:59.9999999 on the 15th.
                 var eDate = ToDate.AddDays(1).AddTicks(-1);
-                result = objGalreNixQuery.GetOpenSalesOrder(start, batchCount, ProductSearchBarText, sDate, eDate, false);
+                result = objRadius360XQuery.GetOpenSalesOrder(start, batchCount, ProductSearchBarText, sDate, eDate, false);
                 if (result != null && batchCount == result.Count())
                 {
                     // A full page adds batchCount; a short page adds only what came back, so

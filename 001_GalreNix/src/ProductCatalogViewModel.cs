@@ -468,26 +468,26 @@ namespace GalreNix
             {
                 List<CatalogModel> priceLists = new List<CatalogModel>();
                 // Get DisplayOrder is not Zero (DisplayOrder is new field )
-                priceLists = objGalreNixQuery.GetCatalogPriceListByCatalogId(CatalogModel.CatalogId).Where(x => x.DisplayOrder != 0).
+                priceLists = objRadius360XQuery.GetCatalogPriceListByCatalogId(CatalogModel.CatalogId).Where(x => x.DisplayOrder != 0).
                     OrderBy(x => x.DisplayOrder).ToList();
                 // If Catalog Pricelist count is zero that time get all PriceList
                 if (priceLists == null || priceLists.Count == 0)// If AdjustedCatalog Not contain priceList then common loading 
                 {
                     // When no price list has a non-zero DisplayOrder, all of the catalog's price
                     // lists are used, in query order.
-                    priceLists = objGalreNixQuery.GetCatalogPriceListByCatalogId(CatalogModel.CatalogId).ToList();
+                    priceLists = objRadius360XQuery.GetCatalogPriceListByCatalogId(CatalogModel.CatalogId).ToList();
                 }
 
                 List<CatalogModel> packageLists = new List<CatalogModel>();
                 // Get order by DisplayOrder 
-                packageLists = objGalreNixQuery.GetCatalogPackageListByCatalogId(CatalogModel.CatalogId).Where(x => x.DisplayOrder != 0).
+                packageLists = objRadius360XQuery.GetCatalogPackageListByCatalogId(CatalogModel.CatalogId).Where(x => x.DisplayOrder != 0).
                     OrderBy(x => x.DisplayOrder).ToList();
                 // Same fallback as for price lists: when none has a non-zero DisplayOrder, all
                 // packages are used.
                 if (packageLists == null || packageLists.Count == 0)
                 {
                     // Get all packages of catalog
-                    packageLists = objGalreNixQuery.GetCatalogPackageListByCatalogId(CatalogModel.CatalogId).ToList();
+                    packageLists = objRadius360XQuery.GetCatalogPackageListByCatalogId(CatalogModel.CatalogId).ToList();
                 }
 
                 // Get saperate packages id here
@@ -504,12 +504,12 @@ namespace GalreNix
                 string priceIDList = string.Join("','", priceID);
 
                 // Get data from user product custom price and package unit 
-                foreach (CatalogModel catalogProduct in objGalreNixQuery.GeCustomPriceByPriceId(productId, priceIDList, packages).OrderBy(x => x.PriceCodePackageUnit).ToList())
+                foreach (CatalogModel catalogProduct in objRadius360XQuery.GeCustomPriceByPriceId(productId, priceIDList, packages).OrderBy(x => x.PriceCodePackageUnit).ToList())
                 {
                     // Get package from packageId 
                     string packageFormula = MainDefinitions.PackagesDB.GetItem(catalogProduct.PackageId)?.Formula;
                     // Get Formulla on packages with product price on productcustomprice
-                    List<CatalogModel> lstcatalogProduct = objGalreNixQuery.GetFormulaDataByPriceIdAndPackageId(catalogProduct.ProductId, catalogProduct.PriceListId, catalogProduct.PackageId, packageFormula);
+                    List<CatalogModel> lstcatalogProduct = objRadius360XQuery.GetFormulaDataByPriceIdAndPackageId(catalogProduct.ProductId, catalogProduct.PriceListId, catalogProduct.PackageId, packageFormula);
                     // Each custom price row can add several formula rows. They are appended in
                     // PriceCodePackageUnit order.
                     CatalogPackageList.AddRange(lstcatalogProduct);
