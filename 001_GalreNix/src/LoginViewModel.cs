@@ -86,20 +86,6 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Back on the login screen after a logout: the same user is offered again, without the
-        /// password.
-        /// </summary>
-        public void InitializeAfterLogout()
-        {
-            InitializeLogin();
-        }
-
-        public Users GetUserByName(string sUserName)
-        {
-            return Users.FirstOrDefault(u => String.Compare(u.UserName, sUserName, StringComparison.OrdinalIgnoreCase) == 0);
-        }
-
-        /// <summary>
         /// Says what is missing and returns false when the user name or the password is empty.
         /// </summary>
         public async Task<bool> Validate()

@@ -51,16 +51,12 @@ namespace GalreNix
         public bool ChooseAppVisible { get => m_bChooseAppVisible; set => SetProperty(ref m_bChooseAppVisible, value); }
 
         public Command ChooseAppCommand { get; }
-        public Command LogoutCommand { get; }
-        public Command SetupCommand { get; }
 
         public MenuBarViewModel(Page page, Grid menuGrid)
         {
             m_page = page;
             MenuGrid = menuGrid;
             ChooseAppCommand = new Command(async () => await ChooseAppExecute());
-            LogoutCommand = new Command(async () => await LogoutExecute());
-            SetupCommand = new Command(async () => await SetupExecute());
             UpdateShowButton();
             SetApp(Radius360XGlobal.GetLoginApp());
         }
