@@ -268,6 +268,24 @@ namespace GalreNix
             }
         }
 
+        /// <summary>
+        /// POST /token, grant_type=password with the signed-in user's name and password.
+        /// </summary>
+        public void FormulateTokenRequest()
+        {
+            string sPassword = Radius360XGlobal.DeryptGivenString(Radius360XGlobal.GetLoginUserPassword(), Radius360XGlobal.GetLoginUserAuxPassword());
+            AddInternetMapItem(HTTP_INTERNET_SERVICE_TYPE, HTTP_INTERNET_SERVICE_POST);
+            AddInternetMapItem(HTTP_INTERNET_SERVICE_POST, "/token");
+            AddInternetMapItem(HTTP_HEADER_CONTENT_TYPE, "application/x-www-form-urlencoded");
+            AddInternetMapItem(HTTP_HEADER_ACCEPT, "application/json");
+            string sData = "grant_type=password";
+            sData += "&username=" + WebUtility.UrlEncode(Radius360XGlobal.GetLoginUserName());
+            sData += "&password=" + WebUtility.UrlEncode(sPassword);
+            AddInternetMapItem(HTTP_INTERNET_CONTENT_DATA, sData);
+            mg_bTryingToGetToken = true;
+            mg_bFailedToGetToken = false;
+        }
+
         // Progress
         /// <summary>
         /// Shows hpProgress on the screens (ViewSetProgressValue: Parameter the fraction done,
