@@ -16,6 +16,48 @@ namespace GalreNix
         /// </summary>
         private static readonly Color CellTextColor = Color.FromRgb(132, 132, 132);
 
+        // The named views of InitializeComponent.
+        private Button btnDataRefresh, btnAdd, btnUpdate, btnNewOrder, btnScheduledCall, btnProductsPrice;
+        private Telerik.XamarinForms.Primitives.RadBusyIndicator progBar;
+
+        public CustomerAccountView()
+        {
+            try
+            {
+                InitializeComponent();
+                BindingContext = new CustomerAccountViewModel();
+            }
+            catch (Exception ex)
+            {
+                BaseViewModel.AppErrorLogs(ex, ErrorViews.vCustomerAccountViewModel, ErrorViews.mCustomerAccountView);
+            }
+        }
+
+        /// <summary>
+        /// The loaders of the price grid's template columns (InitializeComponent): each makes a
+        /// cell of its column from the templates below.
+        /// </summary>
+        class alh
+        {
+            public CustomerAccountView root;
+            public object[] parentValues;
+            public object LoadDataTemplate() => root.CreateNameTemplate().CreateContent();
+        }
+
+        class ali
+        {
+            public CustomerAccountView root;
+            public object[] parentValues;
+            public object LoadDataTemplate() => root.CreateDescriptionTemplate().CreateContent();
+        }
+
+        class alj
+        {
+            public CustomerAccountView root;
+            public object[] parentValues;
+            public object LoadDataTemplate() => root.CreatePackagePriceTemplate().CreateContent();
+        }
+
         /// <summary>
         /// Builds the cell template for the item name column; each invocation of the factory
         /// creates a fresh grid and label per cell.

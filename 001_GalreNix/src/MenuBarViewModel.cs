@@ -218,6 +218,8 @@ namespace GalreNix
             {
                 case EnumMenu.Subscribe:
                     return new SubscribeServiceView();
+                case EnumMenu.CustomerAccount:
+                    return new CustomerAccountView();
                 default:
                     return null;
             }

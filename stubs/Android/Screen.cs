@@ -323,7 +323,8 @@ namespace Xamarin.Forms.Platform.Android
             return "type: " + item.Title + " = " + Quote(text);
         }
 
-        // pick and select: a picker's item, a date or time, or a row of a list or of any view with ItemsSource.
+        // pick and select: a picker's item, a date or time, or a row of a list or of any view with ItemsSource. NAME is
+        // the element's name, text or placeholder, or the type of an unnamed view (RadDataGrid).
         string Choose(string command, string rest)
         {
             if (m_alerts.Count > 0)
@@ -332,7 +333,8 @@ namespace Xamarin.Forms.Platform.Android
             choice = Unquote(choice);
             List<ScreenItem> items = Read();
             ScreenItem item = items.FirstOrDefault(i => i.Kind == ScreenItem.ELEMENT && Same(i.Name, name))
-                ?? items.FirstOrDefault(i => i.Kind == ScreenItem.ELEMENT && (Same(i.Text, name) || Same(i.Placeholder, name)));
+                ?? items.FirstOrDefault(i => i.Kind == ScreenItem.ELEMENT && (Same(i.Text, name) || Same(i.Placeholder, name)))
+                ?? items.FirstOrDefault(i => i.Kind == ScreenItem.ELEMENT && i.Name == null && Same(i.Element.GetType().Name, name));
             if (item == null)
                 return command + ": nothing called " + Quote(name);
             if (item.Element is VisualElement visual && !visual.IsEnabled)

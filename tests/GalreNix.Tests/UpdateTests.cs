@@ -38,13 +38,27 @@ namespace GalreNix.Tests
                 return db.ExecuteScalar<T>("SELECT " + sColumn + " FROM Customer WHERE Id = ?", sId);
         }
 
-        static string ServerCustomerName(ServerSession server, string sId)
+        internal static string ServerCustomerName(ServerSession server, string sId)
         {
             JArray rows = JArray.Parse(File.ReadAllText(Path.Combine(server.DataFolder, "Customer.json")));
             return (string)rows.First(r => (string)r["Id"] == sId)["Name"];
         }
 
-        static bool Eventually(Func<bool> test, int nSeconds)
+        /// <summary>
+        /// Changes a customer's name on the server as the back office does, through its API.
+        /// </summary>
+        internal static void RenameCustomerOnServer(ServerSession server, string sId, string sName)
+        {
+            using (var http = new HttpClient { BaseAddress = new Uri("http://" + server.ServerName) })
+            {
+                var token = http.PostAsync("/token", new StringContent("grant_type=password&username=rep1&password=rep1pass", Encoding.ASCII, "application/x-www-form-urlencoded")).Result;
+                http.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", (string)JObject.Parse(token.Content.ReadAsStringAsync().Result)["access_token"]);
+                var put = http.PutAsync("/API/Customers/" + sId, new StringContent(new JObject { ["Id"] = sId, ["Name"] = sName }.ToString(), Encoding.UTF8, "application/json")).Result;
+                Assert.True(put.IsSuccessStatusCode);
+            }
+        }
+
+        internal static bool Eventually(Func<bool> test, int nSeconds)
         {
             DateTime dtEnd = DateTime.UtcNow.AddSeconds(nSeconds);
             while (!test())
@@ -83,13 +97,7 @@ namespace GalreNix.Tests
                 using (var db = new SQLiteConnection(MasterFile(program)))
                     sId = db.ExecuteScalar<string>("SELECT Id FROM Customer ORDER BY Id LIMIT 1");
 
-                using (var http = new HttpClient { BaseAddress = new Uri("http://" + server.ServerName) })
-                {
-                    var token = http.PostAsync("/token", new StringContent("grant_type=password&username=rep1&password=rep1pass", Encoding.ASCII, "application/x-www-form-urlencoded")).Result;
-                    http.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", (string)JObject.Parse(token.Content.ReadAsStringAsync().Result)["access_token"]);
-                    var put = http.PutAsync("/API/Customers/" + sId, new StringContent("{\"Id\":\"" + sId + "\",\"Name\":\"Renamed On Server\"}", Encoding.UTF8, "application/json")).Result;
-                    Assert.True(put.IsSuccessStatusCode);
-                }
+                RenameCustomerOnServer(server, sId, "Renamed On Server");
 
                 program.Run("select menuListView Update");
 

@@ -86,6 +86,8 @@ namespace Telerik.XamarinForms.DataGrid
 
         public ObservableCollection<DataGridColumn> Columns { get; } = new ObservableCollection<DataGridColumn>();
 
+        public ObservableCollection<Telerik.XamarinForms.Common.Data.SortDescriptorBase> SortDescriptors { get; } = new ObservableCollection<Telerik.XamarinForms.Common.Data.SortDescriptorBase>();
+
         public IList<GroupStyle> GroupStyles { get; } = new List<GroupStyle>();
 
         public ColumnDataOperationsDescriptor ColumnDataOperationsDescriptor { get; set; }
