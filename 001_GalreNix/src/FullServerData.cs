@@ -252,7 +252,9 @@ namespace GalreNix
             else
             {
                 m_hpProgress.sMessage = PROGRESS_DOWNLOADING + block.giTable.m_sHumanReadablePluralName;
-                FormulateTableRequest(block.giTable);
+                // Every row: If-Modified-Since is the epoch.
+                FormulateTableRequest(block.giTable, LQDate.ChangeAltDateFormatUsingEpoch(""));
+                m_bApplicationFileDownloading = block.giTable is ApplicationFile;
             }
             m_hpProgress.nContentLength = FullDataStateDiagram.Length;
             m_hpProgress.nWSALength = m_nBlockNdx;
@@ -386,19 +388,6 @@ namespace GalreNix
             AddInternetMapItem(HTTP_INTERNET_CONTENT_DATA, sData);
             mg_bTryingToGetToken = true;
             mg_bFailedToGetToken = false;
-        }
-
-        /// <summary>
-        /// GET /API/{api} of the table, every row: If-Modified-Since is the epoch.
-        /// </summary>
-        public void FormulateTableRequest(GenericItemBase giTable)
-        {
-            AddInternetMapItem(HTTP_INTERNET_SERVICE_TYPE, HTTP_INTERNET_SERVICE_GET);
-            AddInternetMapItem(HTTP_INTERNET_SERVICE_GET, "/API/" + giTable.m_sAPITableName);
-            AddInternetMapItem(HTTP_HEADER_ACCEPT, "application/json");
-            AddInternetMapItem(HTTP_HEADER_IF_MODIFIED_SINCE, LQDate.ChangeAltDateFormatUsingEpoch(""));
-            AddInternetMapItem(HTTP_HEADER_AUTHORIZATION, Radius360XGlobal.GetLoginSecurityToken());
-            m_bApplicationFileDownloading = giTable is ApplicationFile;
         }
 
         // Application file downloads (mg_fsdFiles)

@@ -176,24 +176,7 @@ namespace GalreNix
         {
             try
             {
-                byte[] abCipher = Convert.FromBase64String(sEncrypted);
-                using (Aes decryptor = Aes.Create())
-                {
-                    using (Rfc2898DeriveBytes pdb = new Rfc2898DeriveBytes(sAuxPassword, CRYPTO_SALT))
-                    {
-                        decryptor.Key = pdb.GetBytes(32);
-                        decryptor.IV = pdb.GetBytes(16);
-                    }
-                    using (MemoryStream ms = new MemoryStream())
-                    {
-                        using (CryptoStream cs = new CryptoStream(ms, decryptor.CreateDecryptor(), CryptoStreamMode.Write))
-                        {
-                            cs.Write(abCipher, 0, abCipher.Length);
-                            cs.Close();
-                        }
-                        return Encoding.Unicode.GetString(ms.ToArray());
-                    }
-                }
+                return Encoding.Unicode.GetString(RunAes(Convert.FromBase64String(sEncrypted), sAuxPassword, false));
             }
             catch (Exception e)
             {
@@ -212,22 +195,29 @@ namespace GalreNix
             {
                 sAuxPassword = Guid.NewGuid().ToString("N");
             }
-            byte[] abClear = Encoding.Unicode.GetBytes(sData);
-            using (Aes encryptor = Aes.Create())
+            return Convert.ToBase64String(RunAes(Encoding.Unicode.GetBytes(sData), sAuxPassword, true));
+        }
+
+        /// <summary>
+        /// AES with the key and IV derived from sAuxPassword, one way or the other.
+        /// </summary>
+        static byte[] RunAes(byte[] abData, string sAuxPassword, bool bEncrypt)
+        {
+            using (Aes aes = Aes.Create())
             {
                 using (Rfc2898DeriveBytes pdb = new Rfc2898DeriveBytes(sAuxPassword, CRYPTO_SALT))
                 {
-                    encryptor.Key = pdb.GetBytes(32);
-                    encryptor.IV = pdb.GetBytes(16);
+                    aes.Key = pdb.GetBytes(32);
+                    aes.IV = pdb.GetBytes(16);
                 }
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    using (CryptoStream cs = new CryptoStream(ms, encryptor.CreateEncryptor(), CryptoStreamMode.Write))
+                    using (CryptoStream cs = new CryptoStream(ms, bEncrypt ? aes.CreateEncryptor() : aes.CreateDecryptor(), CryptoStreamMode.Write))
                     {
-                        cs.Write(abClear, 0, abClear.Length);
+                        cs.Write(abData, 0, abData.Length);
                         cs.Close();
                     }
-                    return Convert.ToBase64String(ms.ToArray());
+                    return ms.ToArray();
                 }
             }
         }

@@ -286,6 +286,18 @@ namespace GalreNix
             mg_bFailedToGetToken = false;
         }
 
+        /// <summary>
+        /// GET /API/{api} of the table's rows changed since sIfModifiedSince.
+        /// </summary>
+        public void FormulateTableRequest(GenericItemBase giTable, string sIfModifiedSince)
+        {
+            AddInternetMapItem(HTTP_INTERNET_SERVICE_TYPE, HTTP_INTERNET_SERVICE_GET);
+            AddInternetMapItem(HTTP_INTERNET_SERVICE_GET, "/API/" + giTable.m_sAPITableName);
+            AddInternetMapItem(HTTP_HEADER_ACCEPT, "application/json");
+            AddInternetMapItem(HTTP_HEADER_IF_MODIFIED_SINCE, sIfModifiedSince);
+            AddInternetMapItem(HTTP_HEADER_AUTHORIZATION, Radius360XGlobal.GetLoginSecurityToken());
+        }
+
         // Progress
         /// <summary>
         /// Shows hpProgress on the screens (ViewSetProgressValue: Parameter the fraction done,

@@ -324,7 +324,7 @@ namespace GalreNix
                 {
                     m_hpProgress.sMessage = PROGRESS_RECEIVING + m_udbBlock.giTable.m_sHumanReadablePluralName;
                     m_bDownloading = true;
-                    FormulateTableRequest(m_udbBlock.giTable);
+                    FormulateTableRequest(m_udbBlock.giTable, ModifiedSince(m_udbBlock.giTable));
                 }
                 else
                 {
@@ -494,10 +494,10 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// GET /API/{api} of the rows changed since the table's last sync, as HTTP_GET asks: the
-        /// local sync row's LastModified, or an hour ago when the table has no sync row.
+        /// The time the table's rows are asked from, as HTTP_GET asks: the local sync row's
+        /// LastModified, or an hour ago when the table has no sync row.
         /// </summary>
-        public void FormulateTableRequest(GenericItem giTable)
+        static string ModifiedSince(GenericItem giTable)
         {
             string sIfModifiedSince = DateTime.UtcNow.AddHours(-1.0).ToString("ddd, dd MMM yyyy HH:mm:ss zzzz");
             List<Radius360SyncStatusLocal> radius360SyncStatusLocal = MainLib.Radius360SyncStatusLocalDB.GetItemsFromIdOfField("TableName", giTable.m_sRadiusSyncTableName);
@@ -505,11 +505,7 @@ namespace GalreNix
             {
                 sIfModifiedSince = LQDate.ChangeAltDateFormatUsingEpoch(radius360SyncStatusLocal[0].LastModified);
             }
-            AddInternetMapItem(HTTP_INTERNET_SERVICE_TYPE, HTTP_INTERNET_SERVICE_GET);
-            AddInternetMapItem(HTTP_INTERNET_SERVICE_GET, "/API/" + giTable.m_sAPITableName);
-            AddInternetMapItem(HTTP_HEADER_ACCEPT, "application/json");
-            AddInternetMapItem(HTTP_HEADER_IF_MODIFIED_SINCE, sIfModifiedSince);
-            AddInternetMapItem(HTTP_HEADER_AUTHORIZATION, Radius360XGlobal.GetLoginSecurityToken());
+            return sIfModifiedSince;
         }
     }
 }
