@@ -76,7 +76,13 @@ namespace Android.OS
         }
     }
 
-    public sealed class Bundle : Java.Lang.Object { }
+    // A map of string values, as the app fills it for an analytics event.
+    public sealed class Bundle : Java.Lang.Object
+    {
+        internal readonly System.Collections.Generic.Dictionary<string, string> Values = new System.Collections.Generic.Dictionary<string, string>();
+
+        public void PutString(string key, string value) => Values[key] = value;
+    }
 
     // Nothing cancels an operation on the stand-in device.
     public sealed class CancellationSignal : Java.Lang.Object
