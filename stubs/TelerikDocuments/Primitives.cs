@@ -1,5 +1,5 @@
 // Stand-in for Telerik Document Processing's Telerik.Documents.Primitives and Telerik.Documents.Core.Fonts:
-// sizes and thicknesses in device-independent pixels (1/96 inch), font families and weights.
+// sizes and thicknesses in device-independent pixels (1/96 inch), font families, weights and styles.
 namespace Telerik.Documents.Primitives
 {
     public struct Size
@@ -58,5 +58,15 @@ namespace Telerik.Documents.Core.Fonts
     {
         public static FontWeight Normal { get; } = new FontWeight(400);
         public static FontWeight Bold { get; } = new FontWeight(700);
+    }
+
+    /// <summary>The program writes upright text only (FontStyles.Normal).</summary>
+    public struct FontStyle
+    {
+    }
+
+    public static class FontStyles
+    {
+        public static FontStyle Normal { get; } = new FontStyle();
     }
 }
