@@ -220,6 +220,8 @@ namespace GalreNix
                     return new SubscribeServiceView();
                 case EnumMenu.CustomerAccount:
                     return new CustomerAccountView();
+                case EnumMenu.OpenInvoice:
+                    return new OpenInvoiceView();
                 default:
                     return null;
             }

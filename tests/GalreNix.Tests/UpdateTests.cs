@@ -49,11 +49,19 @@ namespace GalreNix.Tests
         /// </summary>
         internal static void RenameCustomerOnServer(ServerSession server, string sId, string sName)
         {
+            PutOnServer(server, "Customers", new JObject { ["Id"] = sId, ["Name"] = sName });
+        }
+
+        /// <summary>
+        /// Stores a row on the server as the back office does, through its API.
+        /// </summary>
+        internal static void PutOnServer(ServerSession server, string sApi, JObject row)
+        {
             using (var http = new HttpClient { BaseAddress = new Uri("http://" + server.ServerName) })
             {
                 var token = http.PostAsync("/token", new StringContent("grant_type=password&username=rep1&password=rep1pass", Encoding.ASCII, "application/x-www-form-urlencoded")).Result;
                 http.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", (string)JObject.Parse(token.Content.ReadAsStringAsync().Result)["access_token"]);
-                var put = http.PutAsync("/API/Customers/" + sId, new StringContent(new JObject { ["Id"] = sId, ["Name"] = sName }.ToString(), Encoding.UTF8, "application/json")).Result;
+                var put = http.PutAsync("/API/" + sApi + "/" + (string)row["Id"], new StringContent(row.ToString(), Encoding.UTF8, "application/json")).Result;
                 Assert.True(put.IsSuccessStatusCode);
             }
         }

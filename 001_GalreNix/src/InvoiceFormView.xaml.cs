@@ -1,0 +1,27 @@
+using System;
+using System.Collections.ObjectModel;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace GalreNix
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class InvoiceFormView : ContentPage
+    {
+        /// <summary>
+        /// The invoices as one document; pdfTitle heads each invoice and names the page.
+        /// </summary>
+        public InvoiceFormView(ObservableCollection<Invoices> invoices, string pdfTitle)
+        {
+            try
+            {
+                InitializeComponent();
+                BindingContext = new InvoiceFormViewModel(invoices, pdfTitle);
+            }
+            catch (Exception ex)
+            {
+                BaseViewModel.AppErrorLogs(ex, RmErrorViews.vInvoiceFormView, RmErrorViews.mInvoiceFormView);
+            }
+        }
+    }
+}

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Telerik.Documents.Core.Fonts;
+using Telerik.Windows.Documents.Fixed.FormatProviders.Pdf;
+using Telerik.Windows.Documents.Fixed.Model;
+using Telerik.Windows.Documents.Fixed.Model.Editing;
+using Telerik.Windows.Documents.Fixed.Model.Editing.Flow;
+using Telerik.Windows.Documents.Fixed.Model.Editing.Tables;
+using Telerik.XamarinForms.PdfViewer;
+using Xamarin.Forms;
+using Thickness = Telerik.Documents.Primitives.Thickness;
+
+namespace GalreNix
+{
+    /// <summary>
+    /// The invoice form: the invoices built as a PDF from the synced tables (the title, the
+    /// invoice's numbers and dates, the bill-to address, the lines and the total), shown in the
+    /// viewer and printed through IPrint.
+    /// </summary>
+    public class InvoiceFormViewModel : BaseViewModel
+    {
+        private const string TAG = "InvoiceFormViewModel";
+        private readonly FontFamily fontFamily = new FontFamily("Arial");
+        private readonly ObservableCollection<Invoices> invoices;
+        private readonly string pdfTitle;
+        private byte[] byteArray;
+        private DocumentSource stream;
+
+        public InvoiceFormViewModel(ObservableCollection<Invoices> invoices, string pdfTitle)
+        {
+            try
+            {
+                this.invoices = invoices ?? new ObservableCollection<Invoices>();
+                this.pdfTitle = pdfTitle;
+                Title = pdfTitle;
+                SetDynamicProperty(EnumMenu.Pdf.ToString(), "");
+                PrintCommand = new Command(PrintExecute);
+                GenerateExportAndViewDocument();
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, RmErrorViews.vInvoiceFormViewModels, RmErrorViews.mInvoiceFormViewModels);
+            }
+        }
+
+        public DocumentSource Stream { get => stream; set => SetProperty(ref stream, value); }
+
+        public Command PrintCommand { get; set; }
+
+        private void GenerateExportAndViewDocument()
+        {
+            try
+            {
+                byteArray = new PdfFormatProvider().Export(GenerateSampleDocument());
+                Stream = new ByteArrayDocumentSource(byteArray, true);
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, RmErrorViews.vInvoiceFormViewModels, RmErrorViews.mIFGenerateExportAndViewDocument);
+            }
+        }
+
+        private RadFixedDocument GenerateSampleDocument()
+        {
+            RadFixedDocument document = new RadFixedDocument();
+            using (RadFixedDocumentEditor editor = new RadFixedDocumentEditor(document))
+            {
+                editor.SectionProperties.PageMargins = new Thickness(35, 35, 35, 35);
+                foreach (Invoices invoice in invoices)
+                {
+                    Customer customer = MainDefinitions.CustomerDB.GetItem(invoice.BillToCustomerId);
+                    editor.InsertTable(GetTable(new List<string[]> { new[] { pdfTitle } }));
+                    editor.InsertTable(GetHeaderValueTable(invoice));
+                    editor.InsertTable(GetAddressTable(customer));
+                    editor.InsertTable(GetInvoiceTable(invoice));
+                    editor.InsertTable(GetTable(new List<string[]> { new[] { "", "", "", "Total", invoice.TotalAmount.ToString("C2") } }));
+                }
+            }
+            return document;
+        }
+
+        private Table GetHeaderValueTable(Invoices invoice)
+        {
+            return GetTable(new List<string[]>
+            {
+                new[] { "Invoice #", "Date", "Due Date", "PO #" },
+                new[] { invoice.RadiusInvoiceNumber, FormatDate(invoice.TxnDate), FormatDate(invoice.DueDate), invoice.PONumber },
+            });
+        }
+
+        private Table GetAddressTable(Customer customer)
+        {
+            Address address = customer == null ? null : MainDefinitions.AddressDB.GetItem(customer.BillToAddressId);
+            List<string[]> rows = new List<string[]> { new[] { "Bill To" }, new[] { customer?.Name ?? "" } };
+            if (address != null)
+            {
+                rows.Add(new[] { address.MainAddress });
+                rows.Add(new[] { address.City + ", " + address.State + " " + address.PostalCode });
+            }
+            return GetTable(rows);
+        }
+
+        private Table GetInvoiceTable(Invoices invoice)
+        {
+            List<string[]> rows = new List<string[]> { new[] { "SKU", "Product", "Quantity", "Price", "Amount" } };
+            rows.AddRange(new Radius360XQuery().GetAllInvoiceItem(invoice.Id).Select(item => new[]
+            {
+                item.Sku, item.ProductName, item.Quantity.ToString("N2"), item.Price.ToString("C2"), (item.Price * item.Quantity).ToString("C2")
+            }));
+            return GetTable(rows);
+        }
+
+        /// <summary>
+        /// A table of text in columns of equal width, without borders; the first row is bold.
+        /// </summary>
+        private Table GetTable(List<string[]> rows)
+        {
+            Table table = new Table();
+            table.Borders = new TableBorders(null);
+            table.DefaultCellProperties.Borders = new TableCellBorders(null, null, null, null);
+            table.DefaultCellProperties.Padding = new Thickness(2, 2, 2, 2);
+            table.LayoutType = TableLayoutType.FixedWidth;
+            table.Margin = new Thickness(0, 0, 0, 15);
+            for (int i = 0; i < rows.Count; i++)
+            {
+                TableRow row = table.Rows.AddTableRow();
+                foreach (string text in rows[i])
+                {
+                    row.Cells.AddTableCell().Blocks.AddBlock().InsertText(fontFamily, FontStyles.Normal, i == 0 ? FontWeights.Bold : FontWeights.Normal, text ?? "");
+                }
+            }
+            return table;
+        }
+
+        private static string FormatDate(string sDate)
+        {
+            return DateTime.TryParse(sDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? date.ToString("MM-dd-yyyy") : sDate;
+        }
+
+        private void PrintExecute()
+        {
+            try
+            {
+                if (byteArray == null || !DependencyService.Get<IPrint>().PrintPdfFile(new MemoryStream(byteArray)))
+                {
+                    Logger.LogWarning(TAG, "The invoice was not handed to the printer.");
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, RmErrorViews.vInvoiceFormViewModels, RmErrorViews.mIFPrintExecute);
+            }
+        }
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Newtonsoft.Json.Linq;
+using PdfSharpCore.Pdf.Content;
+using PdfSharpCore.Pdf.Content.Objects;
+using PdfSharpCore.Pdf.IO;
+using Xunit;
+
+namespace GalreNix.Tests
+{
+    /// <summary>
+    /// The sales rep's Open Invoices screen (one sign-in for the class): the seeded invoices, the
+    /// chosen invoice's lines, its form printed to the stand-in printer, and the screen's refresh.
+    /// </summary>
+    public class InvoiceTests : IClassFixture<InvoiceTests.SignedIn>
+    {
+        public class SignedIn : IDisposable
+        {
+            public readonly ServerSession Server = new ServerSession();
+            public readonly string Spooler = Path.Combine(Path.GetTempPath(), "galrenix-spooler-" + Guid.NewGuid().ToString("N"));
+            public readonly ProgramSession Program;
+
+            public SignedIn()
+            {
+                // The stand-in print spooler writes its jobs where this names; the program inherits it.
+                Environment.SetEnvironmentVariable("ANDROID_PRINT_SPOOLER", Spooler);
+                Program = new ProgramSession(Server);
+                Program.SignIn("rep1", "rep1pass");
+            }
+
+            public void Dispose()
+            {
+                Program.Dispose();
+                Server.Dispose();
+            }
+        }
+
+        readonly SignedIn m_session;
+
+        public InvoiceTests(SignedIn session) => m_session = session;
+
+        string OpenInvoices(string sText)
+        {
+            m_session.Program.Run("select menuListView \"Open Invoices\"");
+            return m_session.Program.ShowUntil(sText, 30);
+        }
+
+        /// <summary>
+        /// The text that the PDF draws, in drawing order.
+        /// </summary>
+        static string PdfText(string sFile)
+        {
+            var text = new StringBuilder();
+            void Walk(CObject item)
+            {
+                if (item is CString s)
+                    text.Append(s.Value).Append(" | ");
+                else if (item is CSequence sequence)
+                    foreach (CObject child in sequence) Walk(child);
+                else if (item is COperator op)
+                    foreach (CObject operand in op.Operands) Walk(operand);
+            }
+            foreach (var page in PdfReader.Open(sFile, PdfDocumentOpenMode.ReadOnly).Pages)
+                Walk(ContentReader.ReadContent(page));
+            return text.ToString();
+        }
+
+        [Fact]
+        public void OpenInvoicesListsTheSeededInvoicesAndTheChosenOnesFormIsPrinted()
+        {
+            string sScreen = OpenInvoices("N1001");
+            Assert.Contains("RadiusInvoiceNumber=D5001", sScreen);
+            Assert.Contains("TotalAmount=54.5", sScreen);
+            Assert.Contains("TotalAmount=91.2", sScreen);
+
+            m_session.Program.Run("select TOpenInvoicesGrid \"Hilltop Market\"");
+            sScreen = m_session.Program.ShowUntil("InvoiceItemGrid", 30);
+            Assert.Contains("ProductName=Orange Juice 1L", sScreen);
+            Assert.Contains("ProductName=Iced Tea 330ml", sScreen);
+            Assert.Matches(@"Total = +\S*91\.20", sScreen);
+
+            m_session.Program.Run("tap \"View PDF\"");
+            Assert.Contains("btnPrint", m_session.Program.ShowUntil("page InvoiceFormView", 30));
+            m_session.Program.Run("tap btnPrint");
+            string sJob = Path.Combine(m_session.Spooler, "print_job_1");
+            Assert.True(UpdateTests.Eventually(() => File.Exists(sJob) && new FileInfo(sJob).Length > 0, 30));
+            string sPrinted = PdfText(sJob);
+            Assert.Contains("N1001", sPrinted);
+            Assert.Contains("Hilltop Market", sPrinted);
+            Assert.Matches(@"Orange Juice 1L \| 2\.00 \| \S*28\.80 \| \S*57\.60", sPrinted);
+            Assert.Matches(@"Total \| \S*91\.20", sPrinted);
+            m_session.Program.Run("back");
+        }
+
+        [Fact]
+        public void SearchKeepsTheMatchingInvoices()
+        {
+            OpenInvoices("N1001");
+            m_session.Program.Run("type Search Hilltop");
+            m_session.Program.Run("tap iconsearch.png");
+            string sScreen = m_session.Program.ShowUntil("placeholder=\"Search\"", 30);
+            Assert.Contains("RadiusInvoiceNumber=N1001", sScreen);
+            Assert.DoesNotContain("RadiusInvoiceNumber=D5001", sScreen);
+        }
+
+        [Fact]
+        public void InvoiceAddedOnTheServerIsListedAfterTheScreensRefresh()
+        {
+            OpenInvoices("N1001");
+            UpdateTests.PutOnServer(m_session.Server, "Invoice", new JObject
+            {
+                ["Id"] = "a7d0c6b2-5c1e-4a59-9a52-3f0e7f1b2c11",
+                ["BillToCustomerId"] = "40de2cd9-23b7-598f-95b6-5534cb9b4804",
+                ["RadiusInvoiceNumber"] = "N1077",
+                ["TotalAmount"] = 12.5,
+                ["CurrentBalance"] = 12.5,
+                ["TxnDate"] = "2026-01-06T09:00:00",
+                ["IsDeleted"] = 0,
+            });
+
+            m_session.Program.Run("tap download.png");
+            Assert.True(UpdateTests.Eventually(() => m_session.Server.Log().Any(l => l.Contains("GET /API/CreditMemoLineItem/GetAllItems")), 60));
+
+            Assert.Contains("TotalAmount=12.5", OpenInvoices("N1077"));
+        }
+    }
+}
