@@ -628,9 +628,11 @@ namespace Xamarin.Forms.Platform.Android
             {
                 Element content = row as Cell ?? RowContent(template, row, list);
                 object rowItem = row is Cell cell ? cell.BindingContext : row;
+                // A grid shows a row by its item; the cells of its template columns are there to be tapped.
+                Element cells = content == null ? GridCells(list, rowItem) : null;
                 var inner = new List<ScreenItem>();
-                if (content != null)
-                    Walk(content, new Dictionary<Element, string>(), inner, "");
+                if (content != null || cells != null)
+                    Walk(content ?? cells, new Dictionary<Element, string>(), inner, "");
                 string text = content != null
                     ? string.Join(" | ", inner.Where(i => !string.IsNullOrEmpty(i.Text)).Select(i => i.Text))
                     : ItemText(rowItem);
@@ -638,7 +640,7 @@ namespace Xamarin.Forms.Platform.Android
                     || list is Picker picker && picker.SelectedIndex == index
                     || list is SelectableItemsView multiple && multiple.SelectionMode == SelectionMode.Multiple && multiple.SelectedItems.Contains(rowItem);
                 string line = indent + "[" + index + "] " + text + (isSelected ? " *" : "");
-                items.Add(new ScreenItem(ScreenItem.ROW, content, line) { Text = text, List = list, Row = index, Item = rowItem, Inner = inner });
+                items.Add(new ScreenItem(ScreenItem.ROW, content ?? cells, line) { Text = text, List = list, Row = index, Item = rowItem, Inner = inner });
                 index++;
             }
         }
@@ -653,6 +655,10 @@ namespace Xamarin.Forms.Platform.Android
             content.BindingContext = row;
             return content;
         }
+
+        // The row's cells of a grid that has template columns (the RadDataGrid stand-in), else null.
+        static Element GridCells(Element list, object item) =>
+            list.GetType().GetMethod("CreateRowView", BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(list, new[] { item }) as Element;
 
         // An item without a template: its ToString, or for a plain object its public simple values.
         static string ItemText(object item)
@@ -716,16 +722,21 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
-        // The item called by that name, else showing that text (exactly, then as a part), else a row's inner text.
+        // The item called by that name, else showing that text (exactly), else an unnamed one of that kind, else a row
+        // holding such an item (a selected row first), else showing that text as a part.
         static ScreenItem Find(List<ScreenItem> items, string target, bool withRows)
         {
             var candidates = items.Where(i => i.Kind != ScreenItem.PAGE && (withRows || i.Kind != ScreenItem.ROW)).ToList();
             return candidates.FirstOrDefault(i => Same(i.Name, target))
                 ?? candidates.FirstOrDefault(i => Same(i.Text, target))
-                ?? candidates.FirstOrDefault(i => i.Kind == ScreenItem.ROW && i.Inner.Any(inner => Same(inner.Text, target) || Same(inner.Name, target)))
+                ?? candidates.FirstOrDefault(i => i.Kind == ScreenItem.ELEMENT && IsKind(i, target))
+                ?? candidates.Where(i => i.Kind == ScreenItem.ROW && i.Inner.Any(inner => Same(inner.Text, target) || Same(inner.Name, target) || IsKind(inner, target)))
+                    .OrderByDescending(row => Equals(PropertyOf(row.List, "SelectedItem")?.GetValue(row.List), row.Item)).FirstOrDefault()
                 ?? candidates.FirstOrDefault(i => !string.IsNullOrEmpty(i.Text) && !string.IsNullOrEmpty(target)
                     && i.Text.IndexOf(target, StringComparison.OrdinalIgnoreCase) >= 0);
         }
+
+        static bool IsKind(ScreenItem item, string kind) => item.Name == null && item.Element != null && Same(item.Element.GetType().Name, kind);
 
         static string Title(Element element)
         {

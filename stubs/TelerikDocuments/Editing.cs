@@ -1,10 +1,11 @@
 // Stand-in for Telerik Document Processing's Telerik.Windows.Documents.Fixed.Model.Editing and .Editing.Flow:
 // the editor that flows tables down the pages of a document, the editor that draws a table at a position on one
-// page, and blocks of images.
+// page, and blocks of images and text.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using PdfSharpCore.Drawing;
 using SixLabors.ImageSharp;
 using Telerik.Documents.Primitives;
 using Telerik.Windows.Documents.Fixed.Model.Editing.Tables;
@@ -112,40 +113,46 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Flow
         }
     }
 
-    /// <summary>A line of images, left to right.</summary>
+    /// <summary>A line of images and text, left to right.</summary>
     public class Block
     {
-        readonly List<BlockImage> images = new List<BlockImage>();
+        readonly List<BlockInline> inlines = new List<BlockInline>();
 
         public HorizontalAlignment HorizontalAlignment { get; set; }
 
         /// <summary>Aligns each image against the tallest one of the line.</summary>
         public VerticalAlignment VerticalAlignment { get; set; }
 
-        internal IReadOnlyList<BlockImage> Images => images;
+        internal IReadOnlyList<BlockInline> Inlines => inlines;
+
+        /// <summary>Inserts the text in the default font (Arial, 12 units).</summary>
+        public void InsertText(string text)
+        {
+            inlines.Add(new BlockText(text ?? ""));
+        }
 
         /// <summary>Inserts the image at its own size, one pixel to a unit. The stream is read from its start.</summary>
         public void InsertImage(Stream stream)
         {
             var data = ReadImage(stream, out var info);
-            images.Add(new BlockImage(data, info.Width, info.Height));
+            inlines.Add(new BlockImage(data, info.Width, info.Height));
         }
 
         /// <summary>Inserts the image scaled to the size given. The stream is read from its start.</summary>
         public void InsertImage(Stream stream, double width, double height)
         {
             var data = ReadImage(stream, out _);
-            images.Add(new BlockImage(data, width, height));
+            inlines.Add(new BlockImage(data, width, height));
         }
 
         public Size Measure()
         {
-            return new Size(images.Sum(i => i.Width), images.Count == 0 ? 0 : images.Max(i => i.Height));
+            return new Size(inlines.Sum(i => i.Width), inlines.Count == 0 ? 0 : inlines.Max(i => i.Height));
         }
 
         public void Clear()
         {
-            images.Clear();
+            inlines.Clear();
         }
 
         static byte[] ReadImage(Stream stream, out IImageInfo info)
@@ -162,7 +169,13 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Flow
         }
     }
 
-    internal class BlockImage
+    internal abstract class BlockInline
+    {
+        internal double Width { get; set; }
+        internal double Height { get; set; }
+    }
+
+    internal class BlockImage : BlockInline
     {
         internal BlockImage(byte[] data, double width, double height)
         {
@@ -172,7 +185,21 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Flow
         }
 
         internal byte[] Data { get; }
-        internal double Width { get; }
-        internal double Height { get; }
+    }
+
+    /// <summary>A run of text, as wide and as high as the font draws it.</summary>
+    internal class BlockText : BlockInline
+    {
+        internal static readonly XFont Font = new XFont("Arial", 12);
+
+        internal BlockText(string text)
+        {
+            Text = text;
+            XSize size = XGraphics.CreateMeasureContext(new XSize(1000, 1000), XGraphicsUnit.Point, XPageDirection.Downwards).MeasureString(text, Font);
+            Width = size.Width;
+            Height = Font.GetHeight();
+        }
+
+        internal string Text { get; }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Telerik Document Processing's PDF format provider (Telerik.Windows.Documents.Fixed.FormatProviders.Pdf
 // and .Pdf.Export) and its JPEG converter hook (Telerik.Windows.Documents.Extensibility): the export writes a real
-// PDF with PdfSharpCore, one PDF page a page, cell backgrounds and images where the layout put them.
+// PDF with PdfSharpCore, one PDF page a page, cell backgrounds, images and text where the layout put them.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -81,7 +81,7 @@ namespace Telerik.Windows.Documents.Fixed.FormatProviders.Pdf
                     else if (block.HorizontalAlignment == HorizontalAlignment.Right)
                         left += contentWidth - size.Width;
 
-                    foreach (var inline in block.Images)
+                    foreach (var inline in block.Inlines)
                     {
                         double imageTop = top;
                         if (block.VerticalAlignment == VerticalAlignment.Center)
@@ -89,10 +89,17 @@ namespace Telerik.Windows.Documents.Fixed.FormatProviders.Pdf
                         else if (block.VerticalAlignment == VerticalAlignment.Bottom)
                             imageTop += size.Height - inline.Height;
 
-                        var data = inline.Data;
-                        var image = XImage.FromStream(() => new MemoryStream(data));
-                        images.Add(image);
-                        graphics.DrawImage(image, left, imageTop, inline.Width, inline.Height);
+                        if (inline is BlockText text)
+                        {
+                            graphics.DrawString(text.Text, BlockText.Font, XBrushes.Black, left, imageTop, XStringFormats.TopLeft);
+                        }
+                        else
+                        {
+                            var data = ((BlockImage)inline).Data;
+                            var image = XImage.FromStream(() => new MemoryStream(data));
+                            images.Add(image);
+                            graphics.DrawImage(image, left, imageTop, inline.Width, inline.Height);
+                        }
                         left += inline.Width;
                     }
                     top += size.Height;
