@@ -8,7 +8,6 @@ using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.DataControls.ListView;
 using Telerik.XamarinForms.DataControls;
-using static GalreNix.InAppCameraView;
 
 namespace GalreNix
 {

@@ -13,7 +13,6 @@ using Application = Xamarin.Forms.Application;
 namespace GalreNix
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views\\CreditMemoReturnRefundView.xaml")]
     public partial class CreditMemoReturnRefundView : ContentView
     {
         /// <summary>

@@ -2,7 +2,6 @@ using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
-using GalreNix.Resx;
 
 namespace GalreNix
 {

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -13,6 +14,71 @@ namespace GalreNix
         private static readonly Color NotesBackgroundColor = Color.FromRgb(234, 233, 230);
 
         private static readonly Color ItemTextColor = Color.FromRgb(132, 132, 132);
+
+        /// <summary>
+        /// A new credit memo, or the unsent one given (from the unsent credit memos). The grids'
+        /// columns are built here from the cell templates of this view's pieces.
+        /// </summary>
+        public CreditMemoReturnRefundView(CreditMemoProduct creditMemo = null)
+        {
+            InitializeComponent();
+            comboBox.ItemTemplate = new DataTemplate(LoadComboBoxItemTemplate);
+            comboBox.SelectedItemTemplate = new DataTemplate(LoadComboBoxSelectedItemTemplate);
+            cmbWarehouse.ItemTemplate = CreateWarehouseItemTemplate();
+            cmbWarehouse.SelectedItemTemplate = CreateWarehouseSelectedItemTemplate();
+            AddColumns(grdCreditMemo,
+                TemplateColumn("", CreateIsCheckedTemplate()),
+                TemplateColumn("SKU", CreateSkuTemplate()),
+                new DataGridTextColumn { HeaderText = "Product", PropertyName = "ProductName" },
+                TemplateColumn("Description", CreateDescriptionCellTemplate()),
+                new DataGridTextColumn { HeaderText = "Package", PropertyName = "PackageName" },
+                TemplateColumn("Quantity", CreateCreditMemoQuantityTemplate()),
+                new DataGridNumericalColumn { HeaderText = "Price", PropertyName = "Price", CellContentFormat = "{0:C2}" },
+                TemplateColumn("Total", new DataTemplate(CreateTotalPriceCellTemplate)),
+                TemplateColumn("Reason", CreateCreditMemoNotesTemplate()));
+            AddColumns(productGrid,
+                TemplateColumn("", CreateIsCheckedTemplate()),
+                TemplateColumn("SKU", CreateSkuTemplate()),
+                TemplateColumn("Product", CreateNameTemplate()),
+                new DataGridTextColumn { HeaderText = "Package", PropertyName = "Package" },
+                new DataGridNumericalColumn { HeaderText = "Price", PropertyName = "Price", CellContentFormat = "{0:C2}" },
+                TemplateColumn("Quantity", CreateQuantityCellTemplate()));
+            BindingContext = new CreditMemoReturnRefundViewModel(creditMemo);
+        }
+
+        static DataGridTemplateColumn TemplateColumn(string sHeader, DataTemplate template)
+        {
+            return new DataGridTemplateColumn { HeaderText = sHeader, CellContentTemplate = template };
+        }
+
+        static void AddColumns(RadDataGrid grid, params DataGridColumn[] columns)
+        {
+            foreach (DataGridColumn column in columns)
+                grid.Columns.Add(column);
+        }
+
+        /// <summary>
+        /// The quantity cell of a credit memo line: its stepper, whose changes reprice the line and
+        /// total the memo again.
+        /// </summary>
+        private static DataTemplate CreateCreditMemoQuantityTemplate()
+        {
+            return new DataTemplate(() =>
+            {
+                var stepper = new CustomStepperCreditMemo { HeightRequest = 35 };
+                stepper.SetBinding(CustomStepperCreditMemo.TextProperty, new Binding("Quantity", BindingMode.TwoWay, stringFormat: " {0:F2}"));
+                return new Grid { Margin = 2, VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.Center, Children = { stepper } };
+            });
+        }
+
+        /// <summary>
+        /// The loader of a product custom info cell (CreditMemoReturnRefundView.10) finds this view
+        /// among the values it is given.
+        /// </summary>
+        private sealed partial class ProductCustomInfoTemplate
+        {
+            internal object[] parentValues;
+        }
 
         /// <summary>
         /// Looks in this view's own resources first, so a local "textMargin" overrides the app-wide

@@ -2,7 +2,6 @@ using GalreNix.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Telerik.XamarinForms.DataGrid;
-using static GalreNix.Utility.LocalDBMethods;
 
 namespace GalreNix
 {
@@ -71,10 +70,10 @@ namespace GalreNix
                 {
                     HeightRequest = 35d
                 };
-                // OneWay binding: stepper edits do not flow back to Quantity through this binding.
+                // TwoWay binding: the stepper's edits are the quantity the product is added with.
                 // The format pads a leading space and rounds to two decimals, so 3 shows as "
                 // 3.00".
-                stepper.SetBinding(CustomStepperCreditMemoAddProduct.TextProperty, new Binding("Quantity", BindingMode.OneWay, stringFormat: " {0:F2}"));
+                stepper.SetBinding(CustomStepperCreditMemoAddProduct.TextProperty, new Binding("Quantity", BindingMode.TwoWay, stringFormat: " {0:F2}"));
 
                 grid.Children.Add(stepper);
                 return grid;

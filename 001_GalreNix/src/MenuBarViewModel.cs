@@ -28,7 +28,7 @@ namespace GalreNix
             EnumMenu.ProductCatalog, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] RM_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DriverInvoice, EnumMenu.DriverPayments,
-            EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.SubmittedCreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
+            EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.UnsentCreditMemo, EnumMenu.SubmittedCreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
             EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] DSD_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.NewOrder, EnumMenu.DriverInvoice,
@@ -220,6 +220,12 @@ namespace GalreNix
                     return new SubscribeServiceView();
                 case EnumMenu.CustomerAccount:
                     return new CustomerAccountView();
+                case EnumMenu.CreditMemo:
+                    return new CreditMemoReturnRefundView();
+                case EnumMenu.UnsentCreditMemo:
+                    return new UnsentCreditMemoView(MenuGrid);
+                case EnumMenu.SubmittedCreditMemo:
+                    return new SubmittedCreditMemoView();
                 default:
                     return null;
             }

@@ -9,6 +9,36 @@ namespace GalreNix
         /// </summary>
         static readonly Color CellTextColor = Color.FromHex("#848484");
 
+        // The named views of InitializeComponent.
+        Telerik.XamarinForms.DataGrid.RadDataGrid grdCreditMemo, TOrderHistoryDetailGrid;
+        Span lblTotal;
+        Telerik.XamarinForms.Primitives.RadBusyIndicator progBar;
+
+        /// <summary>
+        /// The loaders of the line grid's template columns (InitializeComponent): each makes a
+        /// cell of its column from the templates below.
+        /// </summary>
+        class Column2CellTemplate
+        {
+            public SubmittedCreditMemoView root;
+            public object[] parentValues;
+            public object LoadDataTemplate() => root.ProductNameCellTemplate.CreateContent();
+        }
+
+        class Column3CellTemplate
+        {
+            public SubmittedCreditMemoView root;
+            public object[] parentValues;
+            public object LoadDataTemplate() => root.DescriptionCellTemplate.CreateContent();
+        }
+
+        class Column7CellTemplate
+        {
+            public SubmittedCreditMemoView root;
+            public object[] parentValues;
+            public object LoadDataTemplate() => root.CreditMemoNotesCellTemplate.CreateContent();
+        }
+
         /// <summary>
         /// As an expression-bodied property, every read builds a new DataTemplate. Its factory runs
         /// once per created cell, so no Grid or Label is shared between cells.

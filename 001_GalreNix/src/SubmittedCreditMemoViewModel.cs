@@ -42,9 +42,8 @@ namespace GalreNix
                 UpdateCommand = new Command(() => { UpdateExecute(); });
                 ViewPdfCommand = new Command(() => { ViewPdfExecute(); });
 
-                // The full submitted list is loaded once, when the view model is built.
-                // GetCreditMemo then pages through this in-memory snapshot, so memos submitted
-                // later do not appear until a new view model is created.
+                // The full submitted list is loaded when the view model is built, and again after
+                // an update. GetCreditMemo then pages through this in-memory snapshot.
                 submittedCreditMemoItemsDB = new ObservableCollection<CreditMemoProduct>(objRadius360XQuery.GetSubmittedCreditMemoList());
                 Grid_SelectionChangedCommand = new Command<Telerik.XamarinForms.DataGrid.DataGridSelectionChangedEventArgs>(Grid_SelectionChangedExecute);
                 GetCreditMemo();
@@ -237,6 +236,11 @@ namespace GalreNix
 
                 IsLoadingMoreItems = false;
                 App.ResetTimer();
+
+                // After syncing, the list is read again from the local database, so it shows the
+                // memos sent and fetched.
+                submittedCreditMemoItemsDB = new ObservableCollection<CreditMemoProduct>(objRadius360XQuery.GetSubmittedCreditMemoList());
+                GetCreditMemo();
 
                 // If another sync was requested while this one was running, the flag is cleared
                 // first and the whole sync runs again. Because the call is not awaited, the rerun

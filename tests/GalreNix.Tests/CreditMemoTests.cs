@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace GalreNix.Tests
+{
+    /// <summary>
+    /// The driver's credit memos: a memo of returned products is saved unsent, submitted, and sent
+    /// by Update; a submitted memo's PDF is written and shown; the screen's checks.
+    /// </summary>
+    public class CreditMemoTests : IClassFixture<CreditMemoTests.Driver>
+    {
+        public class Driver : IDisposable
+        {
+            public readonly ServerSession Server = new ServerSession();
+            public readonly ProgramSession Program;
+
+            public Driver()
+            {
+                Program = new ProgramSession(Server);
+                Program.SignIn("driver1", "driver1pass");
+            }
+
+            public void Dispose()
+            {
+                Program.Dispose();
+                Server.Dispose();
+            }
+        }
+
+        readonly ServerSession m_server;
+        readonly ProgramSession m_program;
+
+        public CreditMemoTests(Driver driver)
+        {
+            m_server = driver.Server;
+            m_program = driver.Program;
+        }
+
+        JArray ServerRows(string sTable)
+        {
+            string sFile = Path.Combine(m_server.DataFolder, sTable + ".json");
+            return File.Exists(sFile) ? JArray.Parse(File.ReadAllText(sFile)) : new JArray();
+        }
+
+        void Answer(string sAlert, string sButton)
+        {
+            Assert.Contains(sAlert, m_program.ShowUntil(sAlert, 30));
+            m_program.Run("answer " + sButton);
+        }
+
+        /// <summary>
+        /// Checks the product row of the add list that holds the text (its price) and adds one step
+        /// of it for each tap.
+        /// </summary>
+        void CheckProduct(string sRow, int nPlusTaps)
+        {
+            m_program.Run("select productGrid \"" + sRow + "\"");
+            m_program.Run("tap CheckBox");
+            for (int i = 0; i < nPlusTaps; i++)
+                m_program.Run("tap plus.png");
+        }
+
+        /// <summary>
+        /// The first line of the screen that holds the text ("" when none does).
+        /// </summary>
+        static string Line(string sScreen, string sText)
+        {
+            return sScreen.Split('\n').FirstOrDefault(l => l.Contains(sText)) ?? "";
+        }
+
+        [Fact]
+        public void MemoOfTwoReturnedProductsIsSavedUnsentThenSubmittedAndSentByUpdate()
+        {
+            m_program.Run("select menuListView \"Credit Memo\"");
+            m_program.Run("pick comboBox \"Lakeside Cafe\"");
+            m_program.Run("tap btnAddItem");
+            CheckProduct("Price=26,", 2);
+            CheckProduct("Price=15,", 0);
+            m_program.Run("tap Add");
+            m_program.Run("select grdCreditMemo \"Price=15,\"");
+            m_program.Run("tap plus.png");
+
+            string sScreen = m_program.Run("show");
+            Assert.Contains("TotalPrice=52,", Line(sScreen, "Price=26,"));
+            Assert.Contains("TotalPrice=30,", Line(sScreen, "Price=15,"));
+            Assert.Contains("82.00", Line(sScreen, "lblTotal"));
+
+            m_program.Run("tap btnSaveAll");
+            Answer("The credit memo is saved.", "Ok");
+            m_program.Run("select menuListView \"Unsent Credit Memos\"");
+            m_program.Run("select TUnsentOrdersGrid \"Lakeside Cafe\"");
+            Assert.Contains("82.00", Line(m_program.ShowUntil("btnSubmit", 30), "lblTotal"));
+            m_program.Run("tap btnSubmit");
+            Answer("Submit this credit memo?", "Yes");
+            Answer("The credit memo is submitted.", "Ok");
+
+            m_program.Run("select menuListView \"Unsent Credit Memos\"");
+            Assert.DoesNotContain("Lakeside Cafe", m_program.Run("show"));
+            m_program.Run("select menuListView \"Submitted Credit Memos\"");
+            Assert.Contains("SyncStatus=Pending", m_program.Run("show"));
+
+            m_program.Run("select menuListView Update");
+            Assert.True(UpdateTests.Eventually(() => ServerRows("CreditMemo").Any(m => (string)m["ClientMemoNumber"] == "101"), 120));
+            JObject memo = ServerRows("CreditMemo").OfType<JObject>().First(m => (string)m["ClientMemoNumber"] == "101");
+            Assert.Equal(1, (int)memo["Status"]);
+            Assert.Equal(82.0, (double)memo["TotalAmount"]);
+            Assert.True(UpdateTests.Eventually(() => ServerRows("CreditMemoLineItem").Count(l => (string)l["CreditMemoId"] == (string)memo["Id"]) == 2, 60));
+            Assert.True(UpdateTests.Eventually(() => (int)ServerRows("Driver")[0]["CreditMemoSerialNumber"] == 101, 60));
+            Assert.True(UpdateTests.Eventually(() => m_program.Run("select menuListView \"Submitted Credit Memos\"") != null
+                && Line(m_program.Run("show"), "ClientMemoNumber=101,").Contains("SyncStatus=Sent"), 60));
+        }
+
+        [Fact]
+        public void SubmittedMemoFetchedFromTheServerShowsItsLinesAndItsPdfIsWritten()
+        {
+            m_program.Run("select menuListView \"Submitted Credit Memos\"");
+            m_program.Run("tap download.png");
+            m_program.ShowUntil("ClientMemoNumber=100,", 60);
+            m_program.Run("select grdCreditMemo \"ClientMemoNumber=100,\"");
+            string sDetail = m_program.ShowUntil("View PDF", 30);
+            Assert.Contains("CreditMemoNotes=Damaged in transit", sDetail);
+            Assert.Contains("49.20", sDetail);
+
+            m_program.Run("tap \"View PDF\"");
+            Assert.Contains("Credit Memo 100", m_program.ShowUntil("pdfViewer", 30));
+            string sPdf = Path.Combine(m_program.FilesFolder, "CreditMemo_100.pdf");
+            Assert.True(File.Exists(sPdf));
+            Assert.StartsWith("%PDF", File.ReadAllText(sPdf));
+            m_program.Run("tap back.png");
+            Assert.Contains("menuListView", m_program.ShowUntil("menuListView", 30));
+        }
+
+        [Fact]
+        public void ScreenAsksForACustomerAndProductsAndDeletesTheCheckedLines()
+        {
+            m_program.Run("select menuListView \"Credit Memo\"");
+            m_program.Run("tap btnAddItem");
+            Answer("Please select a customer.", "Ok");
+            m_program.Run("pick comboBox \"Hilltop Market\"");
+            m_program.Run("tap btnSaveAll");
+            Answer("Please add the products to return.", "Ok");
+            m_program.Run("tap btnAddItem");
+            m_program.Run("tap Add");
+            Answer("Please check the products to add.", "Ok");
+
+            CheckProduct("Price=28.8,", 0);
+            CheckProduct("Price=11.4,", 0);
+            m_program.Run("tap Add");
+            Assert.Contains("40.20", Line(m_program.Run("show"), "lblTotal"));
+            m_program.Run("select grdCreditMemo \"Price=28.8,\"");
+            m_program.Run("tap CheckBox");
+            m_program.Run("tap btnDelete");
+
+            string sScreen = m_program.Run("show");
+            Assert.DoesNotContain("Price=28.8,", sScreen);
+            Assert.Contains("11.40", Line(sScreen, "lblTotal"));
+            m_program.Run("tap btnClear");
+            Assert.DoesNotContain("Price=11.4,", m_program.Run("show"));
+        }
+    }
+}
