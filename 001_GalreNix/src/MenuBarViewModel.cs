@@ -32,7 +32,8 @@ namespace GalreNix
             EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] DSD_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.NewOrder, EnumMenu.DriverInvoice,
-            EnumMenu.DriverPayments, EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
+            EnumMenu.DriverPayments, EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.UnsentCreditMemo, EnumMenu.SubmittedCreditMemo,
+            EnumMenu.TruckInventory, EnumMenu.CloseRoute,
             EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] LOADER_MENU = {
             EnumMenu.LoaderStops, EnumMenu.TruckLoading, EnumMenu.Transfer, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
