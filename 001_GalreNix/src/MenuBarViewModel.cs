@@ -28,11 +28,12 @@ namespace GalreNix
             EnumMenu.ProductCatalog, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] RM_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DriverInvoice, EnumMenu.DriverPayments,
-            EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.SubmittedCreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
+            EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.UnsentCreditMemo, EnumMenu.SubmittedCreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
             EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] DSD_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.NewOrder, EnumMenu.DriverInvoice,
-            EnumMenu.DriverPayments, EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
+            EnumMenu.DriverPayments, EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.UnsentCreditMemo, EnumMenu.SubmittedCreditMemo,
+            EnumMenu.TruckInventory, EnumMenu.CloseRoute,
             EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] LOADER_MENU = {
             EnumMenu.LoaderStops, EnumMenu.TruckLoading, EnumMenu.Transfer, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
@@ -222,6 +223,12 @@ namespace GalreNix
                     return new CustomerAccountView();
                 case EnumMenu.OpenInvoice:
                     return new OpenInvoiceView();
+                case EnumMenu.CreditMemo:
+                    return new CreditMemoReturnRefundView();
+                case EnumMenu.UnsentCreditMemo:
+                    return new UnsentCreditMemoView(MenuGrid);
+                case EnumMenu.SubmittedCreditMemo:
+                    return new SubmittedCreditMemoView();
                 default:
                     return null;
             }

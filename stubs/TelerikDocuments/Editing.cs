@@ -146,6 +146,12 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Flow
             inlines.Add(new BlockImage(data, width, height));
         }
 
+        /// <summary>Inserts the text in the default font (Arial, regular).</summary>
+        public void InsertText(string text)
+        {
+            InsertText(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, text);
+        }
+
         public void InsertText(FontFamily fontFamily, FontStyle fontStyle, FontWeight fontWeight, string text)
         {
             var style = fontWeight.Weight >= 700 ? XFontStyle.Bold : XFontStyle.Regular;
