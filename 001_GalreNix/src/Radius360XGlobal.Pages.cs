@@ -52,6 +52,7 @@ namespace GalreNix
             if (sPageGUID == SetupIEInstructionPage.GetPageGUID()) return new SetupIEInstructionPage(nPlatform);
             if (sPageGUID == AboutPage.GetPageGUID()) return new AboutPage(nPlatform);
             if (sPageGUID == EmailSetupView.GetPageGUID()) return new EmailSetupView(nPlatform);
+            if (sPageGUID == MyAccountView.GetPageGUID()) return new MyAccountView(nPlatform);
             if (sPageGUID == ExportDatabasePage.GetPageGUID()) return new ExportDatabasePage("");
             if (sPageGUID == ImportDatabasePage.GetPageGUID()) return new ImportDatabasePage("");
             return null;

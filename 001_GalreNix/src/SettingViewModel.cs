@@ -29,6 +29,7 @@ namespace GalreNix.ViewModels
                     new SetupPageItem("save.png", SetupViewModel.GetPageName(EnumSetupPage.ExportDatabasePage), "ExportDatabaseButton", ExportDatabasePage.GetPageGUID()),
                     new SetupPageItem("save.png", SetupViewModel.GetPageName(EnumSetupPage.ImportDatabasePage), "ImportDatabaseButton", ImportDatabasePage.GetPageGUID()),
                     new SetupPageItem("email.png", SetupViewModel.GetPageName(EnumSetupPage.EmailSetupView), "EmailSetupButton", EmailSetupView.GetPageGUID()),
+                    new SetupPageItem("editcustomer.png", SetupViewModel.GetPageName(EnumSetupPage.MyAccountView), "MyAccountButton", MyAccountView.GetPageGUID()),
                     new SetupPageItem("print.png", SetupViewModel.GetPageName(EnumSetupPage.SetupDrawDelayPage), "SetupDrawDelayButton", SetupDrawDelayPage.GetPageGUID()),
                     new SetupPageItem("print.png", SetupViewModel.GetPageName(EnumSetupPage.SetupPrinterSettingsPage), "SetupPrinterSettingsButton", SetupPrinterSettingsPage.GetPageGUID()),
                     new SetupPageItem("send.png", SetupViewModel.GetPageName(EnumSetupPage.SetupNetRetryPage), "SetupNetRetryButton", SetupNetRetryPage.GetPageGUID()),
