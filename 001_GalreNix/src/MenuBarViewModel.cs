@@ -273,6 +273,9 @@ namespace GalreNix
                 if (!await m_page.DisplayAlert("Close Route", "Send your changes to the server and sign out?", "Yes", "No"))
                     return;
                 MessagingCenter.Send(new NavigationMessage() { Parameter = m_page }, NavigationMessage.eNavigationMessage.NAV_UpdateData.ToString());
+                // The update needs the token and password that the sign-out clears: it ends first.
+                while (Radius360XGlobal.mg_bPollingUpdateInternet)
+                    await Task.Delay(500);
                 await LogoutExecute();
             }
             catch (Exception ex)
@@ -308,6 +311,7 @@ namespace GalreNix
             Radius360XGlobal.SaveSecurityTokenLogin("");
             Radius360XGlobal.SetLoginUserPassword("", "");
             Radius360XGlobal.SetLoginUserGUID("");
+            Radius360XGlobal.UPDATE_SYNC(true);
             LoginViewModel.mg_bIsSFA = false;
             LoginViewModel.mg_bIsRM = false;
         }

@@ -145,8 +145,7 @@ namespace EltaRia.Droid
             // files folder.
             SetFileLocationAndGUID(new SQLiteFiles_Droid().GetFileLocation());
             SetGlobalUserName(m_sFileLocation);
-            // LoadApplication receives this activity so the shared app can call back into it, for
-            // example through SetFileLocationAndGUID.
+            // LoadApplication receives this activity so the shared app can call back into it.
             LoadApplication(new GalreNix.App(4, this));
         }
 
