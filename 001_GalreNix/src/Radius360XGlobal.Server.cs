@@ -52,7 +52,7 @@ namespace GalreNix
         public static bool ShouldUpdateAgain = false;
 
         static string mg_sLoginSecurityToken = "";
-        static bool mg_bUpdateSync = false;
+        static bool mg_bUpdateSync = true;
         static string mg_sStartSyncDate = "";
 
         static CheckManagementLogin NewCheckManagementLogin()
@@ -223,12 +223,19 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Whether the login service found this device's program id (HttpClientController
-        /// CheckForMultipleDeviceLogin).
+        /// Set by HttpClientController.CheckForMultipleDeviceLogin: whether the login service
+        /// still finds this device's program id. Once it says that the user has signed in on
+        /// another device, the updates of this device stop (UpdateServerData) until the user
+        /// signs in again; a logout turns them back on.
         /// </summary>
         public static void UPDATE_SYNC(bool bUpdateSync)
         {
             mg_bUpdateSync = bUpdateSync;
+        }
+
+        public static bool GetUpdateSync()
+        {
+            return mg_bUpdateSync;
         }
 
         public static void SetStartSyncDate(string sDate)

@@ -96,6 +96,7 @@ namespace GalreNix
         const string PROGRESS_SENDING = "Sending ";
         const string PROGRESS_RECEIVING = "Receiving ";
         const string PROGRESS_DONE = "Update complete";
+        const string PROGRESS_OTHER_DEVICE = "Signed in on another device";
         const string HTTP_INTERNET_SERVICE_PUT = "PUT";
 
         /// <summary>
@@ -199,6 +200,15 @@ namespace GalreNix
                         {
                             Radius360XGlobal.CopyRadius360SyncStatusToLocal();
                         }
+                        if (!Radius360XGlobal.GetUpdateSync())
+                        {
+                            // The user has signed in on another device: this one no longer
+                            // updates, and drops its data if the login service no longer holds
+                            // its program id.
+                            _ = HttpClientController.CheckProgramIdFromUserManagment();
+                            FailUpdate(PROGRESS_OTHER_DEVICE);
+                            return false;
+                        }
                         Common_OPEN_SOCKET(state);
                         m_nDiagramNdx = 1;
                         GoToServerDataState((int)UpdateDataStateDiagram[m_nDiagramNdx]);
@@ -212,6 +222,9 @@ namespace GalreNix
                         SendProgress(m_hpProgress);
                         Radius360XGlobal.SetStartSyncDate(DateTime.UtcNow.ToString());
                         SendUpdateFinished();
+                        // Asks whether the user has signed in on another device since, for the
+                        // next update; started on the main thread, which logs a failed request.
+                        Device.BeginInvokeOnMainThread(HttpClientController.CheckForMultipleDeviceLogin);
                         if (Radius360XGlobal.ShouldUpdateAgain)
                         {
                             Radius360XGlobal.ShouldUpdateAgain = false;

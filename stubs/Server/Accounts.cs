@@ -24,18 +24,37 @@ namespace GalreNix.Server
         public string SFATemplate { get; set; }
         public string MobilePhone { get; set; }
         public string BusinessPhone { get; set; }
+        public int AccType { get; set; }
+        public int Subscription_Plan { get; set; }
+        public string IsClient { get; set; }
+        public string IsTeamMember { get; set; }
+        public byte IsEmailConfirm { get; set; }
+        public byte IsAuthenticated { get; set; }
+        public byte AddPermission { get; set; }
+        public byte EditPermission { get; set; }
+    }
+
+    /// <summary>
+    /// The install a user signed in from last: its device, its program id, and the program ids of
+    /// the installs that it replaced.
+    /// </summary>
+    public class Install
+    {
+        public string DeviceName { get; set; }
+        public string ProgramId { get; set; }
+        public List<string> Replaced { get; set; } = new List<string>();
     }
 
     /// <summary>
     /// The accounts (server/Accounts.json in the data folder, copied from Accounts.json beside the
-    /// binaries on first start) and the device each user last signed in from
+    /// binaries on first start) and the install each user last signed in from
     /// (server/Devices.json).
     /// </summary>
     public class AccountStore
     {
         readonly List<Account> m_lstAccounts;
         readonly string m_sDevicesFile;
-        readonly Dictionary<string, string> m_Devices;
+        readonly Dictionary<string, Install> m_Devices;
         readonly object m_lock = new object();
 
         public AccountStore(string sDataDir, string sDefaultAccountsFile)
@@ -50,8 +69,8 @@ namespace GalreNix.Server
             m_lstAccounts = JsonConvert.DeserializeObject<List<Account>>(File.ReadAllText(sAccountsFile)) ?? new List<Account>();
             m_sDevicesFile = Path.Combine(sDir, "Devices.json");
             m_Devices = File.Exists(m_sDevicesFile)
-                ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(m_sDevicesFile))
-                : new Dictionary<string, string>();
+                ? JsonConvert.DeserializeObject<Dictionary<string, Install>>(File.ReadAllText(m_sDevicesFile))
+                : new Dictionary<string, Install>();
         }
 
         public IEnumerable<Account> All => m_lstAccounts;
@@ -80,26 +99,39 @@ namespace GalreNix.Server
         }
 
         /// <summary>
-        /// True when the login comes from the device remembered for the user. The client asks
-        /// with a new program id at every login, so the device tells a reinstall or another
-        /// device apart. The first login, and every confirming post, remember the device.
+        /// True when the post comes from another install than the one remembered for the user: its
+        /// device differs, or it names the program id of an install that another one replaced. The
+        /// login asks with a new program id every time, so there the device decides; the device
+        /// checks name the install's own program id. The first post, and every confirming post,
+        /// make the install the user's.
         /// </summary>
-        public bool DeviceMatches(string sUserName, string sDeviceName, bool bConfirmed)
+        public bool IsOtherInstall(string sUserName, string sDeviceName, List<string> lstProgramIds, bool bConfirmed)
         {
             if (string.IsNullOrEmpty(sDeviceName))
             {
-                return true;
+                return false;
             }
             string sKey = sUserName.ToLowerInvariant();
             lock (m_lock)
             {
-                if (bConfirmed || !m_Devices.TryGetValue(sKey, out string sKnown))
+                m_Devices.TryGetValue(sKey, out Install known);
+                if (bConfirmed || known == null)
                 {
-                    m_Devices[sKey] = sDeviceName;
+                    Install install = known ?? new Install();
+                    string sProgramId = lstProgramIds.FirstOrDefault() ?? "";
+                    if (!string.IsNullOrEmpty(install.ProgramId) && install.ProgramId != sProgramId)
+                    {
+                        install.Replaced.Add(install.ProgramId);
+                    }
+                    install.Replaced.Remove(sProgramId);
+                    install.DeviceName = sDeviceName;
+                    install.ProgramId = sProgramId;
+                    m_Devices[sKey] = install;
                     File.WriteAllText(m_sDevicesFile, JsonConvert.SerializeObject(m_Devices, Formatting.Indented));
-                    return true;
+                    return false;
                 }
-                return string.Equals(sKnown, sDeviceName, StringComparison.OrdinalIgnoreCase);
+                return !string.Equals(known.DeviceName, sDeviceName, StringComparison.OrdinalIgnoreCase)
+                    || lstProgramIds.Any(known.Replaced.Contains);
             }
         }
     }

@@ -50,8 +50,11 @@ namespace GalreNix.Server
 
         /// <summary>
         /// POST /Auth/WebServices/AuthLogin.asmx/UserLoginNEW: 400 for a wrong user or password,
-        /// otherwise the user's profile. IsProgramIdMatched is "1" when DeviceName differs from
-        /// the device remembered for the user.
+        /// otherwise the user's profile. IsProgramIdMatched is "1" when the post comes from another
+        /// install than the one remembered for the user (AccountStore.IsOtherInstall): the login
+        /// then warns and confirms, CheckProgramIdFromUserManagment drops the device's data. The
+        /// post that names two program ids (CheckForMultipleDeviceLogin) asks the other way round:
+        /// "1" keeps the device's updates on.
         /// </summary>
         async Task Login(HttpContext ctx)
         {
@@ -66,7 +69,8 @@ namespace GalreNix.Server
             ctx.Items["user"] = a.UserName;
             string sDeviceName = (form.FirstDecoded("DeviceName") ?? "").Trim();
             string sConfirmed = (form.First("IsProgramIdConfirmed") ?? "0").Trim();
-            bool bMatched = m_Accounts.DeviceMatches(a.UserName, sDeviceName, sConfirmed == "1");
+            List<string> lstProgramIds = form.AllDecoded("RequestedProgramId");
+            bool bOtherInstall = m_Accounts.IsOtherInstall(a.UserName, sDeviceName, lstProgramIds, sConfirmed == "1");
             int nPort = ctx.Request.Host.Port ?? ctx.Connection.LocalPort;
             Authenticates reply = new Authenticates
             {
@@ -81,19 +85,19 @@ namespace GalreNix.Server
                 FTPU = "",
                 FTPP = "",
                 FTPPORT = "",
-                AccType = 1,
+                AccType = a.AccType,
                 RoleForApp = a.RoleForApp,
-                Subscription_Plan = 1,
-                IsClient = "0",
-                IsTeamMember = "1",
-                IsEmailConfirm = 1,
-                IsAuthenticated = 1,
+                Subscription_Plan = a.Subscription_Plan,
+                IsClient = a.IsClient,
+                IsTeamMember = a.IsTeamMember,
+                IsEmailConfirm = a.IsEmailConfirm,
+                IsAuthenticated = a.IsAuthenticated,
                 Response = "Success",
                 ConnectionString = "",
                 // The client uses http only for a name that contains "localhost".
                 ServerName = "localhost:" + nPort.ToString(CultureInfo.InvariantCulture),
-                AddPermission = 1,
-                EditPermission = 1,
+                AddPermission = a.AddPermission,
+                EditPermission = a.EditPermission,
                 SFATemplate = a.SFATemplate,
                 MemberId = a.TeamMemberID,
                 MobilePhone = a.MobilePhone,
@@ -102,7 +106,7 @@ namespace GalreNix.Server
                 DeviceName = form.FirstDecoded("DeviceName"),
                 AppVersion = form.FirstDecoded("AppVersion"),
                 IsProgramIdConfirmed = sConfirmed,
-                IsProgramIdMatched = bMatched ? "0" : "1",
+                IsProgramIdMatched = (bOtherInstall != lstProgramIds.Count > 1) ? "1" : "0",
             };
             await WriteJson(ctx, 200, reply);
         }
@@ -198,6 +202,16 @@ namespace GalreNix.Server
                 lstIn[0]["Id"] = sId;
             }
             ctx.Items["rowsIn"] = lstIn.Count;
+            // A client's users write only that client's rows, and a new row is their client's.
+            Account a = (Account)ctx.Items["account"];
+            List<JObject> lstOthers = m_Store.GetRows(sTable).Where(r => ClientOf(sTable, r) != a.ClientID).ToList();
+            lstIn = lstIn.Where(r => !lstOthers.Any(o => string.Equals(TableStore.KeyOf(o), TableStore.KeyOf(r), StringComparison.OrdinalIgnoreCase))).ToList();
+            if (lstIn.Count == 0 && (int)ctx.Items["rowsIn"] > 0)
+            {
+                await WriteText(ctx, 403, "Another client's rows");
+                return;
+            }
+            lstIn.ForEach(r => r[ClientField(sTable)] = a.ClientID);
             List<JObject> lstStored = m_Store.Upsert(sTable, lstIn);
             ctx.Items["rowsOut"] = lstStored.Count;
             if (bBulk)
@@ -256,15 +270,27 @@ namespace GalreNix.Server
             await WriteJson(ctx, 200, lstSaved);
         }
 
-        /// <summary>Users and User_Roles are limited to the signed-in user's client; other tables are whole.</summary>
+        /// <summary>
+        /// The client of the rows that name none: the seed data's. Every other row is the client's
+        /// that its ClientId names (Client_Id in User_Roles).
+        /// </summary>
+        const string SEED_CLIENT_ID = "1001";
+
+        static string ClientField(string sTable)
+        {
+            return sTable == "User_Roles" ? "Client_Id" : "ClientId";
+        }
+
+        static string ClientOf(string sTable, JObject joRow)
+        {
+            string sClient = joRow[ClientField(sTable)]?.ToString();
+            return string.IsNullOrEmpty(sClient) ? SEED_CLIENT_ID : sClient;
+        }
+
+        /// <summary>The rows of the signed-in user's client.</summary>
         static List<JObject> Visible(Account a, string sTable, List<JObject> lstRows)
         {
-            string sClientField = sTable == "Users" ? "UMClientId" : sTable == "User_Roles" ? "Client_Id" : null;
-            if (sClientField == null || a == null)
-            {
-                return lstRows;
-            }
-            return lstRows.Where(r => r[sClientField]?.ToString() == a.ClientID).ToList();
+            return lstRows.Where(r => ClientOf(sTable, r) == a.ClientID).ToList();
         }
 
         static string[] Segments(HttpContext ctx)

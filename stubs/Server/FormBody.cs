@@ -33,6 +33,12 @@ namespace GalreNix.Server
             return m_Values.TryGetValue(sName, out List<string> lstValues) ? lstValues[0] : null;
         }
 
+        /// <summary>Every value of the name, URL-decoded, in the order sent.</summary>
+        public List<string> AllDecoded(string sName)
+        {
+            return m_Values.TryGetValue(sName, out List<string> lstValues) ? lstValues.Select(WebUtility.UrlDecode).ToList() : new List<string>();
+        }
+
         /// <summary>The first value of the name, URL-decoded; null when it is missing.</summary>
         public string FirstDecoded(string sName)
         {
