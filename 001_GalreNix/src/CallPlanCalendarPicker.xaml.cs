@@ -2,7 +2,7 @@ using System;
 using Telerik.XamarinForms.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using CalendarCustomImageControl;
+using static GalreNix.CalendarCustomImageControl;
 
 namespace GalreNix
 {
