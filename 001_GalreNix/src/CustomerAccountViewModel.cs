@@ -38,6 +38,7 @@ namespace GalreNix
                 AddSubmitCommand = new Command(async () => await AddSubmitExecute());
                 UpdateCommand = new Command(async () => await UpdateExecute());
                 UpdateSubmitCommand = new Command(async () => await UpdateSubmitExecute());
+                ScheduledCallCommand = new Command(async () => await ScheduledCallExecute());
                 SelectionChangedCommand = new Command<DataGridSelectionChangedEventArgs>(CustomerSelectionChangedExecute);
                 SortingChangedCommand = new Command<NotifyCollectionChangedEventArgs>(CustomerOnSortingChanged);
                 CloseCustomerDetailCommand = new Command(() => IsCustomerDetailOpen = false);
@@ -89,6 +90,7 @@ namespace GalreNix
         public Command AddSubmitCommand { get; }
         public Command UpdateCommand { get; }
         public Command UpdateSubmitCommand { get; }
+        public Command ScheduledCallCommand { get; }
         public Command SelectionChangedCommand { get; }
         public Command SortingChangedCommand { get; }
         public Command CloseCustomerDetailCommand { get; }
@@ -190,6 +192,27 @@ namespace GalreNix
             catch (Exception ex)
             {
                 AppErrorLogs(ex, ErrorViews.vCustomerAccountViewModel, ErrorViews.mUpdateExecute);
+            }
+        }
+
+        /// <summary>
+        /// Opens the Schedule Call page of the selected customer.
+        /// </summary>
+        async Task ScheduledCallExecute()
+        {
+            try
+            {
+                customerlist item = SelectedCustomer == null ? null : Customerlist.FirstOrDefault(c => c.Customer_Id == SelectedCustomer.Id);
+                if (item == null)
+                {
+                    await Application.Current.MainPage.DisplayAlert("Customer", "Select a customer first.", "Ok");
+                    return;
+                }
+                await Application.Current.MainPage.Navigation.PushAsync(new ShecduleCallPageView(item));
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vCustomerAccountViewModel, ErrorViews.mScheduledCallExecute);
             }
         }
 

@@ -216,6 +216,8 @@ namespace GalreNix
         {
             switch (eMenu)
             {
+                case EnumMenu.Dashboard:
+                    return new DashboardView();
                 case EnumMenu.Subscribe:
                     return new SubscribeServiceView();
                 case EnumMenu.CustomerAccount:

@@ -224,9 +224,10 @@ namespace Xamarin.Forms.Platform.Android
         {
             if (m_alerts.Count > 0)
                 return "tap: an alert is open (answer it, or back)";
-            ScreenItem item = Find(Read(), Unquote(target), true);
+            List<ScreenItem> items = Read();
+            ScreenItem item = Find(items, Unquote(target), true);
             if (item == null)
-                return "tap: nothing called or showing " + Quote(Unquote(target));
+                return TapInRow(items, target) ?? "tap: nothing called or showing " + Quote(Unquote(target));
             switch (item.Kind)
             {
                 case ScreenItem.TAB:
@@ -245,6 +246,17 @@ namespace Xamarin.Forms.Platform.Android
                 default:
                     return "tap: " + (TapElement(item.Element) ?? item.Title + ": nothing happens");
             }
+        }
+
+        // tap NAME ROW: the view called NAME, or the first of that kind (RadCheckBox), in the row showing ROW.
+        static string TapInRow(List<ScreenItem> items, string target)
+        {
+            string name = Unquote(NextWord(target, out string rowText));
+            ScreenItem row = Find(items.Where(i => i.Kind == ScreenItem.ROW).ToList(), Unquote(rowText), true);
+            ScreenItem inner = row?.Inner.FirstOrDefault(i => Same(i.Name, name) || Same(i.Element.GetType().Name, name));
+            if (inner == null)
+                return null;
+            return "tap: " + (TapElement(inner.Element) ?? inner.Title + ": nothing happens") + " in row " + row.Row;
         }
 
         // Taps the element as Android would: a button clicks, a switch or check box toggles, otherwise the tap
@@ -627,10 +639,11 @@ namespace Xamarin.Forms.Platform.Android
             foreach (object row in rows)
             {
                 Element content = row as Cell ?? RowContent(template, row, list);
+                Element cells = content == null ? CellTemplates(list, row) : null;
                 object rowItem = row is Cell cell ? cell.BindingContext : row;
                 var inner = new List<ScreenItem>();
-                if (content != null)
-                    Walk(content, new Dictionary<Element, string>(), inner, "");
+                if (content != null || cells != null)
+                    Walk(content ?? cells, new Dictionary<Element, string>(), inner, "");
                 string text = content != null
                     ? string.Join(" | ", inner.Where(i => !string.IsNullOrEmpty(i.Text)).Select(i => i.Text))
                     : ItemText(rowItem);
@@ -652,6 +665,18 @@ namespace Xamarin.Forms.Platform.Android
                 return null;
             content.BindingContext = row;
             return content;
+        }
+
+        // The cells of a grid's template columns (a view with Columns that have a CellContentTemplate) for a row that
+        // shows as its item's values; null for a view without them.
+        static Element CellTemplates(Element list, object row)
+        {
+            var columns = PropertyOf(list, "Columns")?.GetValue(list) as IEnumerable;
+            var cells = new StackLayout();
+            foreach (object column in columns ?? new object[0])
+                if (RowContent(PropertyOf(column, "CellContentTemplate")?.GetValue(column), row, list) is View cell)
+                    cells.Children.Add(cell);
+            return cells.Children.Count > 0 ? cells : null;
         }
 
         // An item without a template: its ToString, or for a plain object its public simple values.
