@@ -23,7 +23,7 @@ namespace GalreNix
         /// The items of each app, in their default order, when the synced layout says nothing else.
         /// </summary>
         static readonly EnumMenu[] SFA_MENU = {
-            EnumMenu.Dashboard, EnumMenu.CallPlan, EnumMenu.NewOrder, EnumMenu.UnsentOrders, EnumMenu.OpenSalesOrder,
+            EnumMenu.Dashboard, EnumMenu.NewOrder, EnumMenu.UnsentOrders, EnumMenu.OpenSalesOrder,
             EnumMenu.SubmittedOrder, EnumMenu.CustomerAccount, EnumMenu.OrderGuide, EnumMenu.OpenInvoice, EnumMenu.AllProduct,
             EnumMenu.ProductCatalog, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] RM_MENU = {

@@ -49,7 +49,7 @@ namespace GalreNix.Tests
             {
                 string sDashboard = program.SignIn("rep1", "rep1pass");
 
-                Assert.Contains("Call Plan", sDashboard);
+                Assert.Contains("Order Guide", sDashboard);
                 Assert.DoesNotContain("My Route", sDashboard);
                 Assert.Equal(3, CountRows<Customer>(Path.Combine(program.FilesFolder, "master_rep1.sqlite")));
                 Assert.Contains(m_server.Log(), l => l.Contains("GET /API/Customers") && l.Contains("user=rep1"));
@@ -63,7 +63,7 @@ namespace GalreNix.Tests
             {
                 string sDashboard = program.SignIn("driver1", "driver1pass");
                 Assert.Contains("My Route", sDashboard);
-                Assert.DoesNotContain("Call Plan", sDashboard);
+                Assert.DoesNotContain("Order Guide", sDashboard);
 
                 program.Run("select menuListView Logout");
                 Assert.Contains("loginButton", program.ShowUntil("loginButton", 30));
@@ -91,12 +91,12 @@ namespace GalreNix.Tests
         {
             using (var program = new ProgramSession(m_server))
             {
-                Assert.Contains("Call Plan", program.SignIn("dsd1", "dsd1pass"));
+                Assert.Contains("Order Guide", program.SignIn("dsd1", "dsd1pass"));
                 program.Run("tap chooseAppButton");
                 program.Run("answer Driver");
                 string sScreen = program.ShowUntil("My Route", 30);
                 Assert.Contains("My Route", sScreen);
-                Assert.DoesNotContain("Call Plan", sScreen);
+                Assert.DoesNotContain("Order Guide", sScreen);
             }
         }
 
