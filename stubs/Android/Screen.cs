@@ -224,10 +224,9 @@ namespace Xamarin.Forms.Platform.Android
         {
             if (m_alerts.Count > 0)
                 return "tap: an alert is open (answer it, or back)";
-            List<ScreenItem> items = Read();
-            ScreenItem item = Find(items, Unquote(target), true);
+            ScreenItem item = Find(Read(), Unquote(target), true);
             if (item == null)
-                return TapInRow(items, target) ?? "tap: nothing called or showing " + Quote(Unquote(target));
+                return "tap: nothing called or showing " + Quote(Unquote(target));
             switch (item.Kind)
             {
                 case ScreenItem.TAB:
@@ -246,17 +245,6 @@ namespace Xamarin.Forms.Platform.Android
                 default:
                     return "tap: " + (TapElement(item.Element) ?? item.Title + ": nothing happens");
             }
-        }
-
-        // tap NAME ROW: the view called NAME, or the first of that kind (RadCheckBox), in the row showing ROW.
-        static string TapInRow(List<ScreenItem> items, string target)
-        {
-            string name = Unquote(NextWord(target, out string rowText));
-            ScreenItem row = Find(items.Where(i => i.Kind == ScreenItem.ROW).ToList(), Unquote(rowText), true);
-            ScreenItem inner = row?.Inner.FirstOrDefault(i => Same(i.Name, name) || Same(i.Element.GetType().Name, name));
-            if (inner == null)
-                return null;
-            return "tap: " + (TapElement(inner.Element) ?? inner.Title + ": nothing happens") + " in row " + row.Row;
         }
 
         // Taps the element as Android would: a button clicks, a switch or check box toggles, otherwise the tap
@@ -639,8 +627,9 @@ namespace Xamarin.Forms.Platform.Android
             foreach (object row in rows)
             {
                 Element content = row as Cell ?? RowContent(template, row, list);
-                Element cells = content == null ? CellTemplates(list, row) : null;
                 object rowItem = row is Cell cell ? cell.BindingContext : row;
+                // A grid shows a row by its item; the cells of its template columns are there to be tapped.
+                Element cells = content == null ? GridCells(list, rowItem) : null;
                 var inner = new List<ScreenItem>();
                 if (content != null || cells != null)
                     Walk(content ?? cells, new Dictionary<Element, string>(), inner, "");
@@ -651,7 +640,7 @@ namespace Xamarin.Forms.Platform.Android
                     || list is Picker picker && picker.SelectedIndex == index
                     || list is SelectableItemsView multiple && multiple.SelectionMode == SelectionMode.Multiple && multiple.SelectedItems.Contains(rowItem);
                 string line = indent + "[" + index + "] " + text + (isSelected ? " *" : "");
-                items.Add(new ScreenItem(ScreenItem.ROW, content, line) { Text = text, List = list, Row = index, Item = rowItem, Inner = inner });
+                items.Add(new ScreenItem(ScreenItem.ROW, content ?? cells, line) { Text = text, List = list, Row = index, Item = rowItem, Inner = inner });
                 index++;
             }
         }
@@ -667,17 +656,9 @@ namespace Xamarin.Forms.Platform.Android
             return content;
         }
 
-        // The cells of a grid's template columns (a view with Columns that have a CellContentTemplate) for a row that
-        // shows as its item's values; null for a view without them.
-        static Element CellTemplates(Element list, object row)
-        {
-            var columns = PropertyOf(list, "Columns")?.GetValue(list) as IEnumerable;
-            var cells = new StackLayout();
-            foreach (object column in columns ?? new object[0])
-                if (RowContent(PropertyOf(column, "CellContentTemplate")?.GetValue(column), row, list) is View cell)
-                    cells.Children.Add(cell);
-            return cells.Children.Count > 0 ? cells : null;
-        }
+        // The row's cells of a grid that has template columns (the RadDataGrid stand-in), else null.
+        static Element GridCells(Element list, object item) =>
+            list.GetType().GetMethod("CreateRowView", BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(list, new[] { item }) as Element;
 
         // An item without a template: its ToString, or for a plain object its public simple values.
         static string ItemText(object item)
@@ -741,16 +722,21 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
-        // The item called by that name, else showing that text (exactly, then as a part), else a row's inner text.
+        // The item called by that name, else showing that text (exactly), else an unnamed one of that kind, else a row
+        // holding such an item (a selected row first), else showing that text as a part.
         static ScreenItem Find(List<ScreenItem> items, string target, bool withRows)
         {
             var candidates = items.Where(i => i.Kind != ScreenItem.PAGE && (withRows || i.Kind != ScreenItem.ROW)).ToList();
             return candidates.FirstOrDefault(i => Same(i.Name, target))
                 ?? candidates.FirstOrDefault(i => Same(i.Text, target))
-                ?? candidates.FirstOrDefault(i => i.Kind == ScreenItem.ROW && i.Inner.Any(inner => Same(inner.Text, target) || Same(inner.Name, target)))
+                ?? candidates.FirstOrDefault(i => i.Kind == ScreenItem.ELEMENT && IsKind(i, target))
+                ?? candidates.Where(i => i.Kind == ScreenItem.ROW && i.Inner.Any(inner => Same(inner.Text, target) || Same(inner.Name, target) || IsKind(inner, target)))
+                    .OrderByDescending(row => Equals(PropertyOf(row.List, "SelectedItem")?.GetValue(row.List), row.Item)).FirstOrDefault()
                 ?? candidates.FirstOrDefault(i => !string.IsNullOrEmpty(i.Text) && !string.IsNullOrEmpty(target)
                     && i.Text.IndexOf(target, StringComparison.OrdinalIgnoreCase) >= 0);
         }
+
+        static bool IsKind(ScreenItem item, string kind) => item.Name == null && item.Element != null && Same(item.Element.GetType().Name, kind);
 
         static string Title(Element element)
         {

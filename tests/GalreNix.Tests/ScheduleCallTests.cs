@@ -85,8 +85,11 @@ namespace GalreNix.Tests
             Assert.Contains("alert \"Schedule Call\" \"Tick at least one day.\"", Program.Run("show"));
             Program.Run("answer Ok");
 
-            Program.Run("tap RadCheckBox Monday");
-            Program.Run("tap RadCheckBox Thursday");
+            foreach (string sDay in new[] { "Monday", "Thursday" })
+            {
+                Program.Run("select RadDataGrid " + sDay);
+                Program.Run("tap RadCheckBox");
+            }
             Program.Run("tap Submit");
 
             string sScreen = Program.ShowUntil("TGridSchedule", 30);
@@ -111,7 +114,8 @@ namespace GalreNix.Tests
 
             Program.Run("tap Update");
             Assert.Contains("IsWedChecked=True", Program.ShowUntil("TGridMonthly", 30));
-            Program.Run("tap RadCheckBox \"Week 2\"");
+            Program.Run("select TGridMonthly \"Week 2\"");
+            Program.Run("tap RadCheckBox");
             Program.Run("tap TBtnSubmitMonthly");
             Assert.Contains("RotationalWeek=Week 2, RotationDay=Monday", Program.ShowUntil("TGridSchedule", 30));
 
