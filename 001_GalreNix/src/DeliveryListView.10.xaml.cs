@@ -1,12 +1,9 @@
-using GalreNix.Services;
 using Telerik.XamarinForms.DataGrid;
 using GalreNix.CustomControls;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.Primitives;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static GalreNix.Services.NotificationsService;
-using static GalreNix.Services.ShopFlosterService;
 
 namespace GalreNix
 {

@@ -61,8 +61,8 @@ namespace GalreNix
                     priceNoteComboBox.SetValue(RadComboBox.DropDownButtonStyleProperty, (Style)dropDownButtonStyle);
                 }
 
-                priceNoteComboBox.SetValue(RadComboBox.ItemTemplateProperty, PriceNoteItemTemplate);
-                priceNoteComboBox.SetValue(RadComboBox.SelectedItemTemplateProperty, PriceNoteSelectedItemTemplate);
+                priceNoteComboBox.SetValue(RadComboBox.ItemTemplateProperty, comboBoxPriceNote.ItemTemplate);
+                priceNoteComboBox.SetValue(RadComboBox.SelectedItemTemplateProperty, comboBoxPriceNote.SelectedItemTemplate);
                 contentGrid.Children.Add(priceNoteComboBox);
 
                 var noteLayout = new StackLayout();

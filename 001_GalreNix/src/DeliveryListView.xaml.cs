@@ -19,6 +19,7 @@ namespace GalreNix
             try
             {
                 InitializeComponent();
+                InitializePriceNoteTemplates();
                 NavigationPage.SetHasBackButton(this, false);
                 NavigationPage.SetHasNavigationBar(this, false);
                 Logger.LogInfo("DeliveryListView", $"StopListItem Constructor complete.", Array.Empty<object>());
@@ -126,8 +127,6 @@ namespace GalreNix
         {
             RadComboBox cb = sender as RadComboBox;
             var item = cb.BindingContext as ProductDetailDelList;
-            if (item == null)
-                return;
             if (item != null)
             {
                 // The colour here is taken from DeliveryPriceNote before it is cleared on the next
@@ -135,8 +134,17 @@ namespace GalreNix
                 item.ApproveBackgroundColor = vm.GetApproveBackColor(item.DeliveryPriceNote, true);
                 item.DeliveryPriceNotes = cb.Text;
                 item.DeliveryPriceNote = "";
+                // Only a price note copies its Note into DeliveryPriceNotes, and the row is then
+                // coloured as when the price note entry loses focus; a cleared selection (null)
+                // leaves the typed note unchanged.
+                if (e.NewValue is ProcessNote priceNote)
+                {
+                    item.DeliveryPriceNotes = priceNote.Note;
+                    item.ApproveBackgroundColor = vm.GetApproveBackColor(item.DeliveryPriceNotes, true);
+                }
             }
-
+            // Focus is dropped on every selection change, including a cleared one.
+            cb.Unfocus();
         }
         private void ListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {

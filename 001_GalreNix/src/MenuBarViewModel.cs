@@ -27,11 +27,11 @@ namespace GalreNix
             EnumMenu.SubmittedOrder, EnumMenu.CustomerAccount, EnumMenu.OrderGuide, EnumMenu.OpenInvoice, EnumMenu.AllProduct,
             EnumMenu.ProductCatalog, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] RM_MENU = {
-            EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DriverInvoice, EnumMenu.DriverPayments,
+            EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DeliveredStops, EnumMenu.DriverInvoice, EnumMenu.DriverPayments,
             EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.SubmittedCreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
             EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] DSD_MENU = {
-            EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.NewOrder, EnumMenu.DriverInvoice,
+            EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DeliveredStops, EnumMenu.NewOrder, EnumMenu.DriverInvoice,
             EnumMenu.DriverPayments, EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
             EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] LOADER_MENU = {
@@ -220,6 +220,17 @@ namespace GalreNix
                     return new SubscribeServiceView();
                 case EnumMenu.CustomerAccount:
                     return new CustomerAccountView();
+                case EnumMenu.Route:
+                case EnumMenu.DriverRoute:
+                    return new DriverRouteView();
+                case EnumMenu.CustomerStops:
+                case EnumMenu.Deliveries:
+                case EnumMenu.LoaderStops:
+                    return new StopsView(MenuGrid);
+                case EnumMenu.DeliveredStops:
+                    return new DeliveredStopsView();
+                case EnumMenu.Transfer:
+                    return new TransferView();
                 default:
                     return null;
             }

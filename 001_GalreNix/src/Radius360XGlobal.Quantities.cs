@@ -13,13 +13,16 @@ namespace GalreNix
         public static double QtyIncrement = 1;
 
         /// <summary>
-        /// The switches of the synced ClientOption table, named by its OptionEnum column.
+        /// The kinds of rows of the synced ClientOption table, named by its OptionEnum column: the
+        /// client's switches and the notes the driver picks from.
         /// </summary>
         public enum ClientOptionEnum
         {
             ALLOW_IS_MULTI_WARE_HOUSE,
             IS_HIDE_CATALOG_PRICE,
             INVENTORYQTYATERT,
+            DELIVERY_QUANTITY_NOTE,
+            DELIVERY_PRICE_NOTE,
         }
 
         /// <summary>
@@ -32,12 +35,13 @@ namespace GalreNix
 
         /// <summary>
         /// The text a quantity or price entry keeps after a change: the new text when it is empty
-        /// or a number that is not below zero, else the text it had before.
+        /// or a number that is not below zero (the entries show " 3.00", with a space in front),
+        /// else the text it had before.
         /// </summary>
         public static string ValidateNumber(TextChangedEventArgs e)
         {
             string sNew = e.NewTextValue ?? "";
-            if (sNew.Length == 0 || (double.TryParse(sNew, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out double dValue) && dValue >= 0))
+            if (sNew.Length == 0 || (double.TryParse(sNew, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out double dValue) && dValue >= 0))
             {
                 return sNew;
             }

@@ -134,12 +134,13 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// The signed-in driver: the user's database holds the drivers of that user's route, the
-        /// signed-in one first. Null when there is none.
+        /// The signed-in driver: the driver whose Identifier is the login name, else the first
+        /// driver of the user's database. Null when there is none.
         /// </summary>
         public static Driver GetDriver()
         {
-            return MainDefinitions.DriverDB.GetItems()?.FirstOrDefault();
+            List<Driver> drivers = MainDefinitions.DriverDB.GetItems();
+            return drivers?.FirstOrDefault(d => string.Equals(d.Identifier, mg_sLoginUserName, StringComparison.OrdinalIgnoreCase)) ?? drivers?.FirstOrDefault();
         }
 
         /// <summary>

@@ -788,6 +788,58 @@ namespace GalreNix
         }
     }
 
+    public class OrderStatusToColorConverter : IValueConverter, IMarkupExtension
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            // value must be a boxed int status code. Codes 1, 3, 7 and 9 share one colour. Code 2
+            // and any unlisted code fall to white.
+            switch ((int)value)
+            {
+                case 0:
+                    // New order
+                    return Color.FromHex("#94C87F");
+                case 1:
+                case 3:
+                case 9:
+                    // Processed order
+                    return Color.FromHex("#FF9355");
+                case 4:
+                case 5:
+                    // Cancelled order
+                    return Color.FromHex("#EA2127");
+                case 6:
+                    // In Progress order
+                    return Color.FromHex("#FFE97C");
+                case 7:
+                    // Sent order
+                    return Color.FromHex("#FF9355");
+                case 8:
+                    // Received order
+                    return Color.LightGreen;
+                case 10:
+                    //Wholesale Order
+                    return Color.LightSeaGreen;
+                default:
+                    return Color.FromHex("#ffffff");
+            }
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            // Only one-way bindings are supported, so any attempt to convert back throws.
+            throw new NotSupportedException("Only one way bindings are supported with this converter");
+        }
+
+        /// <summary>
+        /// Returning this lets XAML use the converter directly as a markup extension, without a
+        /// resource entry.
+        /// </summary>
+        public object ProvideValue(IServiceProvider serviceProvider)
+        {
+            return this;
+        }
+    }
     public class TruckQtyStatusToColorConverter : IValueConverter, IMarkupExtension
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

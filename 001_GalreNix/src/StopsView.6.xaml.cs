@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 using GalreNix.Models;
 
-using GalreNix.Views;
 
 using Xamarin.Essentials;
 

@@ -1,6 +1,5 @@
 using GalreNix;
 using GalreNix.CustomControls;
-using GalreNix.Views;
 using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -13,6 +14,8 @@ namespace GalreNix.Server
     {
         public const string DATE_FORMAT = "yyyy-MM-ddTHH:mm:ss";
         const string SYNC_STATUS_TABLE = "Radius360SyncStatus";
+        const string TODAY = "@today";
+        static readonly Regex s_TodayDate = new Regex(@"^@today([+-]\d+)?(?:T(\d\d:\d\d:\d\d))?$");
 
         readonly string m_sDir;
         readonly object m_lock = new object();
@@ -29,7 +32,7 @@ namespace GalreNix.Server
                     string sTarget = Path.Combine(m_sDir, Path.GetFileName(sSeed));
                     if (!File.Exists(sTarget))
                     {
-                        File.Copy(sSeed, sTarget);
+                        File.WriteAllText(sTarget, ResolveTodayDates(File.ReadAllText(sSeed)));
                     }
                 }
             }
@@ -42,6 +45,43 @@ namespace GalreNix.Server
                 }
                 m_Tables[sTable] = JArray.Parse(File.ReadAllText(sFile)).OfType<JObject>().ToList();
             }
+        }
+
+        /// <summary>
+        /// Seed dates of the days around the first start: a value "@today", "@today+N" or
+        /// "@today-N", with or without "Thh:mm:ss", becomes that day of this machine (N days on or
+        /// back) at that time, and the row's field of the same name with an "l" in front gets the
+        /// date's ticks, as the client keeps them.
+        /// </summary>
+        static string ResolveTodayDates(string sJson)
+        {
+            if (!sJson.Contains(TODAY))
+            {
+                return sJson;
+            }
+            JArray jaRows = JArray.Parse(sJson);
+            foreach (JObject joRow in jaRows.OfType<JObject>())
+            {
+                foreach (JProperty jp in joRow.Properties().ToList())
+                {
+                    Match m = jp.Value.Type == JTokenType.String ? s_TodayDate.Match((string)jp.Value) : Match.Empty;
+                    if (!m.Success)
+                    {
+                        continue;
+                    }
+                    DateTime dt = DateTime.Today.AddDays(m.Groups[1].Success ? int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) : 0);
+                    if (m.Groups[2].Success)
+                    {
+                        dt = dt.Add(TimeSpan.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture));
+                    }
+                    jp.Value = dt.ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
+                    if (joRow.ContainsKey("l" + jp.Name))
+                    {
+                        joRow["l" + jp.Name] = dt.Ticks;
+                    }
+                }
+            }
+            return jaRows.ToString(Formatting.Indented);
         }
 
         public IEnumerable<string> TableNamesWithRows()

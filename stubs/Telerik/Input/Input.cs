@@ -129,7 +129,8 @@ namespace Telerik.XamarinForms.Input
 
     /// <summary>
     /// A Picker with the combo box's properties. DisplayMemberPath becomes the Picker's
-    /// ItemDisplayBinding, Placeholder its Title; every change of SelectedItem raises SelectionChanged.
+    /// ItemDisplayBinding, Placeholder its Title; every change of SelectedItem sets Text to the item
+    /// shown and raises SelectionChanged.
     /// </summary>
     public class RadComboBox : Picker
     {
@@ -286,7 +287,13 @@ namespace Telerik.XamarinForms.Input
         {
             base.OnPropertyChanged(propertyName);
             if (propertyName == SelectedItemProperty.PropertyName)
+            {
+                // The box shows the chosen item: its DisplayMemberPath value, else the item itself.
+                object item = SelectedItem;
+                object shown = item == null || DisplayMemberPath == null ? item : item.GetType().GetProperty(DisplayMemberPath)?.GetValue(item);
+                Text = shown?.ToString();
                 SelectionChanged?.Invoke(this, new ComboBoxSelectionChangedEventArgs(SelectedItem));
+            }
         }
     }
 
