@@ -34,8 +34,7 @@ namespace GalreNix
 
         static string GetTodaysRouteUrl()
         {
-            Route route = MainDefinitions.RouteDB.GetItemsFromIdOfField("UserId", Radius360XGlobal.GetLoginUserGUID())
-                .FirstOrDefault(r => r.IsDeleted == 0 && LQDate.ParseDateTime(r.StartTime).Date == DateTime.Today);
+            Route route = Radius360XGlobal.GetTodaysRoutes().FirstOrDefault();
             if (route == null)
             {
                 return "";
