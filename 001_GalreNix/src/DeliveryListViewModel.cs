@@ -99,7 +99,9 @@ namespace GalreNix
 
         /// <summary>
         /// Lists the lines of the stop's order, each to be delivered as ordered unless a delivered
-        /// quantity was stored before, with the notes and prices the driver can pick for it.
+        /// quantity was stored before or another quantity and price were asked for approval, with
+        /// the notes and prices the driver can pick for it. The page lists them each time it
+        /// shows, so a line keeps what was asked while the SMS page was open.
         /// </summary>
         public void InitOrderGuideItemsSelectorRM(StopListItem stop)
         {
@@ -123,9 +125,9 @@ namespace GalreNix
                             SKU = product.Sku,
                             QuantityExpected = l.QuantityExpected,
                             QuantityFound = l.QuantityFound,
-                            Quantity = l.QtyDelivered > 0 ? l.QtyDelivered : l.QuantityExpected,
-                            Price = l.Price,
-                            PriceText = l.Price.ToString("C2"),
+                            Quantity = l.QtyDelivered > 0 ? l.QtyDelivered : l.IsRequired == 1 ? l.QtyRequest : l.QuantityExpected,
+                            Price = l.IsRequired == 1 ? l.PriceRequest : l.Price,
+                            PriceText = (l.IsRequired == 1 ? l.PriceRequest : l.Price).ToString("C2"),
                             SalesOrderItemLocalId = l.Id,
                             SalesOrderLocalId = l.SalesOrderId,
                             OriginalSalesOrderId = stop.SalesOrderId,
