@@ -8,7 +8,8 @@ namespace GalreNix.Server
     /// <summary>
     /// The rows of every table, one JSON file per table in the data folder (Customer.json holds a
     /// JSON array of Customer rows). A table with no file has no rows. On first start each seed
-    /// file is copied in when the data folder has no file of that name.
+    /// file is copied in, its dates relative to today made real (ResolveTodayDates), when the data
+    /// folder has no file of that name.
     /// </summary>
     public class TableStore
     {
