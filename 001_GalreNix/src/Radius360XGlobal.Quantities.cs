@@ -13,13 +13,16 @@ namespace GalreNix
         public static double QtyIncrement = 1;
 
         /// <summary>
-        /// The switches of the synced ClientOption table, named by its OptionEnum column.
+        /// The kinds of rows of the synced ClientOption table, named by its OptionEnum column: the
+        /// client's switches and the notes the driver picks from.
         /// </summary>
         public enum ClientOptionEnum
         {
             ALLOW_IS_MULTI_WARE_HOUSE,
             IS_HIDE_CATALOG_PRICE,
             INVENTORYQTYATERT,
+            DELIVERY_QUANTITY_NOTE,
+            DELIVERY_PRICE_NOTE,
         }
 
         /// <summary>
