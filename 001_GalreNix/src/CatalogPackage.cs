@@ -2,8 +2,8 @@ using System;
 namespace GalreNix
 {
     /// <summary>
-    /// Local record linking a catalog to a package. It sets no sync table name here, so
-    /// m_sRadiusSyncTableName keeps whatever GenericItem starts it with.
+    /// Local record linking a catalog to a package. Its sync status is kept under
+    /// "CatalogPackages", the name its download records (HttpClientController.ModifiedDate_Reset).
     /// </summary>
     public class CatalogPackage : GenericItem
     {
@@ -14,6 +14,7 @@ namespace GalreNix
             m_sHumanReadableName = "Catalog Package";
             // The plural name is the same as the singular name.
             m_sHumanReadablePluralName = "Catalog Package";
+            m_sRadiusSyncTableName = "CatalogPackages";
 
             CatalogId = string.Empty;
             PackageId = string.Empty;

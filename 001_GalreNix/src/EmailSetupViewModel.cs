@@ -120,7 +120,7 @@ namespace GalreNix
         /// <summary>
         /// The view name of the row that keeps the sender of the signed-in app.
         /// </summary>
-        private static string GetFromViewName()
+        public static string GetFromViewName()
         {
             if (Radius360XGlobal.GetLoginApp() == EnumApp.SFAApp)
                 return GetSFAViewName(EnumSFAEmailScreens.FromEmailSetting.ToString());

@@ -220,6 +220,8 @@ namespace GalreNix
                     return new SubscribeServiceView();
                 case EnumMenu.CustomerAccount:
                     return new CustomerAccountView();
+                case EnumMenu.ProductCatalog:
+                    return new ProductCatalogView();
                 default:
                     return null;
             }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using GalreNix.BusinessManager;
 using GalreNix.DataInterface;
@@ -18,6 +21,7 @@ using Telerik.Windows.Documents.Fixed.Model.Editing.Flow;
 using Telerik.Windows.Documents.Fixed.Model.Editing.Tables;
 using Telerik.XamarinForms.Common;
 using Telerik.XamarinForms.DataControls.ListView;
+using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.PdfViewer;
 using Xamarin.Essentials;
@@ -31,6 +35,524 @@ namespace GalreNix
 {
     public partial class ProductCatalogViewModel : BaseViewModel
     {
+        #region Properties
+        const string CATALOG_PDF_NAME = "Catalog.pdf";
+        const double FONT_SIZE = 12;
+        const int PRODUCT_PAGE_SIZE = 50;
+
+        // The captions of the catalog's product lines: the SKU with the custom fields, then the
+        // packages (UOM) and the prices under each package column.
+        readonly string SKU = "SKU";
+        readonly string UOM = "UOM";
+        readonly string Bottle = "Bottle";
+        readonly string CaseDyn = "Case";
+        readonly string Oz = "Oz";
+
+        bool IsConstructorCall;
+        bool IsBlankPhot;
+        FixedContentEditor fixedContentEditor;
+        List<CatalogModel> CustomInfoList = new List<CatalogModel>();
+        ObservableCollection<ProductModel> productListDB = new ObservableCollection<ProductModel>();
+        int totalBaseItemCount;
+        int currentCount;
+        byte[] byteArray;
+
+        ObservableCollection<CustomerModel> customerModels = new ObservableCollection<CustomerModel>();
+        CustomerModel customerModel;
+        ObservableCollection<CatalogModel> catalogModels = new ObservableCollection<CatalogModel>();
+        CatalogModel catalogModel;
+        ObservableCollection<CatalogModel> catalogModelGridList = new ObservableCollection<CatalogModel>();
+        string catalogName;
+        ObservableCollection<CatalogModel> catalogProductList = new ObservableCollection<CatalogModel>();
+        ObservableCollection<CatalogModel> catalogProductListhtml = new ObservableCollection<CatalogModel>();
+        ObservableCollection<ProductModel> productListSearch = new ObservableCollection<ProductModel>();
+        LoadOnDemandCollection<ProductModel> productList;
+        string productSearchBarText = "";
+        bool addCatalogFromProductIsOpen;
+        ObservableCollection<CatalogModel> productCustomFieldList = new ObservableCollection<CatalogModel>();
+        bool customFieldSetupIsOpen;
+        bool priceCustomGridIsVisible;
+        bool packagesGridIsVisible;
+        bool productCustomGridIsVisible;
+        Color btnProductBackgroundColor = Color.DarkBlue;
+        Color btnPackageBackgroundColor = Color.DarkBlue;
+        Color btnPackagesBackgroundColor = Color.DarkBlue;
+        bool isVisiblePdfViewer;
+        DocumentSource stream;
+        string sendTo = "";
+        ObservableCollection<string> sendToEmailList = new ObservableCollection<string>();
+        bool emailIsOpen;
+
+        /// <summary>
+        /// Opens on the first of the rep's customers and, through GetCatalogs, on that customer's
+        /// last catalog, whose PDF is built at once.
+        /// </summary>
+        public ProductCatalogViewModel()
+        {
+            try
+            {
+                IsConstructorCall = true;
+                BtnActionCommand = new Command<string>(BtnActionExecute);
+                BtnCatalogProductCommand = new Command<string>(btnCatalogProductExecute);
+                ProductGridSelectionChangedCommand = new Command<DataGridSelectionChangedEventArgs>(ProductGridSelectionChangedExecute);
+                SendEmailCommand = new Command(() => SendPdfMail(ByteArray));
+                CancelCommand = new Command(CancelExecute);
+                CustomerModels = new ObservableCollection<CustomerModel>(objRadius360XQuery.CustomerListQuery()
+                    .Select(c => new CustomerModel { CustomerId = c.Customer_Id, Name = c.Customer }));
+                CustomerModel = CustomerModels.FirstOrDefault();
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mProductCatalogViewModel);
+            }
+            IsConstructorCall = false;
+        }
+
+        public ObservableCollection<CustomerModel> CustomerModels { get => customerModels; set => SetProperty(ref customerModels, value); }
+
+        /// <summary>
+        /// The customer whose catalogs are listed.
+        /// </summary>
+        public CustomerModel CustomerModel
+        {
+            get => customerModel;
+            set { if (SetProperty(ref customerModel, value)) GetCatalogs(); }
+        }
+
+        public ObservableCollection<CatalogModel> CatalogModels { get => catalogModels; set => SetProperty(ref catalogModels, value); }
+
+        /// <summary>
+        /// The catalog shown: its products are listed and its PDF built.
+        /// </summary>
+        public CatalogModel CatalogModel
+        {
+            get => catalogModel;
+            set { if (SetProperty(ref catalogModel, value)) CreatePdf(); }
+        }
+
+        public ObservableCollection<CatalogModel> CatalogModelGridList { get => catalogModelGridList; set => SetProperty(ref catalogModelGridList, value); }
+        public string CatalogName { get => catalogName; set => SetProperty(ref catalogName, value); }
+        public ObservableCollection<CatalogModel> CatalogProductList { get => catalogProductList; set => SetProperty(ref catalogProductList, value); }
+        public ObservableCollection<CatalogModel> CatalogProductListhtml { get => catalogProductListhtml; set => SetProperty(ref catalogProductListhtml, value); }
+        public ObservableCollection<ProductModel> ProductListSearch { get => productListSearch; set => SetProperty(ref productListSearch, value); }
+
+        /// <summary>
+        /// The product picker's rows: the products whose name or SKU holds ProductSearchBarText.
+        /// </summary>
+        public LoadOnDemandCollection<ProductModel> ProductList { get => productList; set => SetProperty(ref productList, value); }
+
+        public string ProductSearchBarText
+        {
+            get => productSearchBarText;
+            set
+            {
+                if (SetProperty(ref productSearchBarText, value))
+                {
+                    currentCount = 0;
+                    ProductList = new LoadOnDemandCollection<ProductModel>(LoadOrderGuidList);
+                }
+            }
+        }
+
+        public bool AddCatalogFromProductIsOpen { get => addCatalogFromProductIsOpen; set => SetProperty(ref addCatalogFromProductIsOpen, value); }
+        public ObservableCollection<CatalogModel> ProductCustomFieldList { get => productCustomFieldList; set => SetProperty(ref productCustomFieldList, value); }
+        public bool CustomFieldSetupIsOpen { get => customFieldSetupIsOpen; set => SetProperty(ref customFieldSetupIsOpen, value); }
+        public bool PriceCustomGridIsVisible { get => priceCustomGridIsVisible; set => SetProperty(ref priceCustomGridIsVisible, value); }
+        public bool PackagesGridIsVisible { get => packagesGridIsVisible; set => SetProperty(ref packagesGridIsVisible, value); }
+        public bool ProductCustomGridIsVisible { get => productCustomGridIsVisible; set => SetProperty(ref productCustomGridIsVisible, value); }
+        public Color BtnProductBackgroundColor { get => btnProductBackgroundColor; set => SetProperty(ref btnProductBackgroundColor, value); }
+        public Color BtnPackageBackgroundColor { get => btnPackageBackgroundColor; set => SetProperty(ref btnPackageBackgroundColor, value); }
+        public Color BtnPackagesBackgroundColor { get => btnPackagesBackgroundColor; set => SetProperty(ref btnPackagesBackgroundColor, value); }
+        public bool IsVisiblePdfViewer { get => isVisiblePdfViewer; set => SetProperty(ref isVisiblePdfViewer, value); }
+
+        /// <summary>
+        /// The catalog's PDF, as last built.
+        /// </summary>
+        public byte[] ByteArray { get => byteArray; set => SetProperty(ref byteArray, value); }
+
+        /// <summary>
+        /// The PDF viewer's document.
+        /// </summary>
+        public DocumentSource Stream { get => stream; set => SetProperty(ref stream, value); }
+
+        /// <summary>
+        /// The address typed on the email panel, sent along with SendToEmailList.
+        /// </summary>
+        public string SendTo { get => sendTo; set => SetProperty(ref sendTo, value); }
+
+        /// <summary>
+        /// The addresses that Email Setup chooses for the catalog.
+        /// </summary>
+        public ObservableCollection<string> SendToEmailList { get => sendToEmailList; set => SetProperty(ref sendToEmailList, value); }
+
+        public bool EmailIsOpen { get => emailIsOpen; set => SetProperty(ref emailIsOpen, value); }
+
+        public Command BtnActionCommand { get; }
+        public Command BtnCatalogProductCommand { get; }
+        public Command ProductGridSelectionChangedCommand { get; }
+        public Command SendEmailCommand { get; }
+        public Command CancelCommand { get; }
+        #endregion
+
+        #region Actions
+        /// <summary>
+        /// The screen's buttons: "Products" opens the product picker, "Print" prints the catalog's
+        /// PDF, "Email" opens the email panel.
+        /// </summary>
+        void BtnActionExecute(string str)
+        {
+            try
+            {
+                switch (str)
+                {
+                    case "Products":
+                        GetProducts();
+                        break;
+                    case "Print":
+                        PrintExecute();
+                        break;
+                    case "Email":
+                        EmailProductCatalog();
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mBtnActionExecute);
+            }
+        }
+
+        /// <summary>
+        /// A product picked in the picker is checked, or unchecked when it was.
+        /// </summary>
+        void ProductGridSelectionChangedExecute(DataGridSelectionChangedEventArgs args)
+        {
+            try
+            {
+                foreach (ProductModel item in args?.AddedItems?.OfType<ProductModel>() ?? Enumerable.Empty<ProductModel>())
+                {
+                    item.IsChecked = !item.IsChecked;
+                    item.CheckImg = Application.Current.Resources[item.IsChecked ? "checkmarkon" : "checkmark"].ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mProductGridSelectionChangedExecute);
+            }
+        }
+
+        /// <summary>
+        /// The next page of the picker's products whose name or SKU holds the search text; null
+        /// when all are listed.
+        /// </summary>
+        IEnumerable LoadOrderGuidList(CancellationToken token)
+        {
+            if (currentCount >= totalBaseItemCount)
+            {
+                return null;
+            }
+            List<ProductModel> page = productListDB.Where(x => string.IsNullOrEmpty(ProductSearchBarText)
+                || (x.ProductName ?? "").IndexOf(ProductSearchBarText, StringComparison.OrdinalIgnoreCase) >= 0
+                || (x.Sku ?? "").IndexOf(ProductSearchBarText, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Skip(currentCount).Take(PRODUCT_PAGE_SIZE).ToList();
+            currentCount += page.Count;
+            return page;
+        }
+
+        /// <summary>
+        /// Lists the catalog's products and builds its PDF again.
+        /// </summary>
+        void CreatePdf()
+        {
+            try
+            {
+                List<CatalogModel> products = new List<CatalogModel>();
+                if (CatalogModel != null)
+                {
+                    foreach (ProductCatalog row in MainDefinitions.ProductCatalogDB.GetItemsFromIdOfField("CatalogId", CatalogModel.CatalogId).Where(x => x.IsDeleted == 0))
+                    {
+                        Product product = MainDefinitions.ProductDB.GetItem(row.ProductId);
+                        if (product != null)
+                        {
+                            products.Add(new CatalogModel { CatalogId = row.CatalogId, ProductId = product.Id, ProductName = product.Name, Sku = product.Sku });
+                        }
+                    }
+                }
+                CatalogProductList = new ObservableCollection<CatalogModel>(products.OrderBy(x => x.Sku));
+                CatalogProductListhtml = new ObservableCollection<CatalogModel>(CatalogProductList);
+                if (CatalogModel != null)
+                {
+                    CustomInfoList = GetCatalogField();
+                    GenerateExportAndViewDocument();
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mCreatePdf);
+            }
+        }
+
+        /// <summary>
+        /// Keeps the catalog's PDF in the app's files folder (Catalog.pdf) and prints it.
+        /// </summary>
+        async void PrintExecute()
+        {
+            try
+            {
+                if (ByteArray == null)
+                {
+                    await Application.Current.MainPage.DisplayAlert("", "Please select catalog.", "Ok");
+                    return;
+                }
+                string path = Path.Combine(DependencyService.Get<ISQLiteFiles>().GetFileLocation(), CATALOG_PDF_NAME);
+                File.WriteAllBytes(path, ByteArray);
+                using (FileStream file = File.OpenRead(path))
+                {
+                    DependencyService.Get<IPrint>().PrintPdfFile(file);
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mPrintExecute);
+                await Application.Current.MainPage.DisplayAlert("", ex.Message, "Ok");
+            }
+        }
+
+        /// <summary>
+        /// Opens the email panel with the addresses that Email Setup chooses for the catalog.
+        /// </summary>
+        void EmailProductCatalog()
+        {
+            try
+            {
+                SendTo = "";
+                SendToEmailList = new ObservableCollection<string>(Radius.CheckSetupEmail(EmailSetupViewModel.GetSFAViewName(EnumSFAEmailScreens.Catalog.ToString()), CustomerModel?.CustomerId));
+                EmailIsOpen = true;
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mEmailProductCatalog);
+            }
+        }
+
+        void CancelExecute()
+        {
+            EmailIsOpen = false;
+            SendTo = "";
+        }
+
+        /// <summary>
+        /// The catalog's custom fields that are not deleted, by display order, with their names.
+        /// </summary>
+        List<CatalogModel> GetCatalogField()
+        {
+            List<CatalogModel> fields = new List<CatalogModel>();
+            try
+            {
+                fields = MainDefinitions.CatalogFieldDB.GetItemsFromIdOfField("CatalogId", CatalogModel.CatalogId).Where(x => x.IsDeleted == 0).OrderBy(x => x.DisplayOrder)
+                    .Select(x => new CatalogModel
+                    {
+                        Id = x.Id,
+                        CatalogId = x.CatalogId,
+                        ProductCustomFieldId = x.ProductCustomFieldId,
+                        DisplayOrder = x.DisplayOrder,
+                        CustomName = MainDefinitions.ProductCustomFieldDB.GetItem(x.ProductCustomFieldId)?.CustomName
+                    }).ToList();
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mGetCatalogField);
+            }
+            return fields;
+        }
+        #endregion
+
+        #region Catalog pdf cells
+        /// <summary>
+        /// Chooses the photo of a product that has none: a blank photo when the app has no "no
+        /// photo" image to give.
+        /// </summary>
+        async void GetBase64String()
+        {
+            try
+            {
+                IsBlankPhot = string.IsNullOrEmpty(await DependencyService.Get<IImageFiles>().GetBase64String("nophotopdf.jpg", App._AndroidContext));
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mGetBase64String);
+            }
+        }
+
+        /// <summary>
+        /// The header of each page: the company's logo, the company and the user, the customer
+        /// and the catalog.
+        /// </summary>
+        async Task<Table> GetHeaderTable()
+        {
+            Table table = new Table();
+            try
+            {
+                table.Borders = new TableBorders(null);
+                table.DefaultCellProperties.Borders = new TableCellBorders(null, null, null, null);
+                table.DefaultCellProperties.Padding = new Thickness(0, 0, 0, 0);
+                TableRow row = table.Rows.AddTableRow();
+                await PopulateClientImgColumnCell(row.Cells.AddTableCell());
+                CompanyAddressCell(row.Cells.AddTableCell());
+                PopulateClientColumnCell(row.Cells.AddTableCell());
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mGetHeaderTable);
+            }
+            return table;
+        }
+
+        async Task PopulateClientImgColumnCell(TableCell cell)
+        {
+            try
+            {
+                await DependencyService.Get<IImageFiles>().AddImageBlock(cell, "logo.jpg", HorizontalAlignment.Left, App._AndroidContext);
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mPopulateClientImgColumnCell);
+            }
+        }
+
+        void CompanyAddressCell(TableCell cell)
+        {
+            try
+            {
+                AddTextBlock(cell, CheckManagementLogin.mg_CML_Company_Name, new FontFamily("Arial"), FontWeights.Bold, 1.3);
+                AddTextBlock(cell, Radius.GetLoginUserName(), new FontFamily("Arial"), FontWeights.Normal, 1);
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mCompanyAddressCell);
+            }
+        }
+
+        void PopulateClientColumnCell(TableCell cell)
+        {
+            try
+            {
+                AddTextBlock(cell, CustomerModel?.Name, new FontFamily("Arial"), FontWeights.Bold, 1.1);
+                AddTextBlock(cell, CatalogModel?.CatalogName, new FontFamily("Arial"), FontWeights.Normal, 1);
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mPopulateClientColumnCell);
+            }
+        }
+
+        async Task PopulateColumnImgCell(TableCell cell, Thickness padding, int colspan, string productImgPath, HorizontalAlignment horizontalAlignment)
+        {
+            try
+            {
+                cell.Padding = padding;
+                cell.ColumnSpan = colspan;
+                await DependencyService.Get<IImageFiles>().AddImageBlock(cell, productImgPath, horizontalAlignment, App._AndroidContext);
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mPopulateColumnImgCell);
+            }
+        }
+
+        void PopulateColumnSpannedCell(TableCell cell, Thickness padding, int colspan, string text, FontFamily fontFamily, double font)
+        {
+            try
+            {
+                cell.Padding = padding;
+                cell.ColumnSpan = colspan;
+                AddTextBlock(cell, text, fontFamily, FontWeights.Bold, font);
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mPopulateColumnSpannedCell);
+            }
+        }
+
+        /// <summary>
+        /// The names of the product line: the caption, then the catalog's custom fields.
+        /// </summary>
+        void AddCustomNameCell(List<CatalogModel> customInfo, string caption, FontFamily fontFamily, FontWeight fontWeight, TableRow row, RgbColor background,
+            string productId, Thickness padding, double font)
+        {
+            try
+            {
+                TableCell cell = row.Cells.AddTableCell();
+                cell.Padding = padding;
+                AddTextBlock(cell, caption, fontFamily, fontWeight, font);
+                customInfo.ForEach(x => AddTextBlock(cell, x.CustomName, fontFamily, fontWeight, font));
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mAddCustomNameCell);
+            }
+        }
+
+        /// <summary>
+        /// The values of the product line: the value given, then the product's value of each of
+        /// the catalog's custom fields (the ProductCustomInfo of its ProductCustomMap).
+        /// </summary>
+        void AddCustomValueCell(List<CatalogModel> customInfo, string value, FontFamily fontFamily, FontWeight fontWeight, TableRow row, RgbColor background,
+            string productId, Thickness padding, double font)
+        {
+            try
+            {
+                TableCell cell = row.Cells.AddTableCell();
+                cell.Padding = padding;
+                AddTextBlock(cell, value, fontFamily, fontWeight, font);
+                ProductCustomMap map = MainDefinitions.ProductCustomMapDB.GetItemsFromIdOfField("ProductId", productId)?.FirstOrDefault(x => x.IsDeleted == 0);
+                List<ProductCustomInfo> infos = map == null ? new List<ProductCustomInfo>() : Enumerable.Range(1, 15)
+                    .Select(n => MainDefinitions.ProductCustomInfoDB.GetItem(map.GetStringValue("ProductCustom" + n + "InfoId") ?? "")).Where(x => x != null).ToList();
+                customInfo.ForEach(x => AddTextBlock(cell, infos.FirstOrDefault(i => i.ProductCustomFieldId == x.ProductCustomFieldId)?.Name, fontFamily, fontWeight, font));
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mAddCustomValueCell);
+            }
+        }
+
+        /// <summary>
+        /// One column of the product line: the caption, then under UOM the product's packages,
+        /// under any other caption the prices of the product's packages printed in that column
+        /// (CatalogModel.Formula), unless prices are hidden.
+        /// </summary>
+        void AddPriceValueCell(string caption, List<CatalogModel> packagelist, string productId, FontFamily fontFamily, FontWeight fontWeight, TableRow row,
+            RgbColor background, Thickness padding, double font, bool isHidePrice)
+        {
+            try
+            {
+                TableCell cell = row.Cells.AddTableCell();
+                cell.Padding = padding;
+                AddTextBlock(cell, caption, fontFamily, fontWeight, font);
+                List<CatalogModel> prices = packagelist.Where(x => x.ProductId == productId).ToList();
+                if (caption == UOM)
+                {
+                    prices.Select(x => x.PackageName).Distinct().ToList().ForEach(x => AddTextBlock(cell, x, fontFamily, FontWeights.Normal, font));
+                }
+                else if (!isHidePrice)
+                {
+                    prices.Where(x => x.Formula == caption).ToList().ForEach(x => AddTextBlock(cell, x.Price.ToString("C2", CultureInfo.GetCultureInfo("en-US")), fontFamily, FontWeights.Normal, font));
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vProductCatalogViewModel, ErrorViews.mAddPriceValueCell);
+            }
+        }
+
+        static void AddTextBlock(TableCell cell, string text, FontFamily fontFamily, FontWeight fontWeight, double font)
+        {
+            Block block = cell.Blocks.AddBlock();
+            block.TextProperties.FontSize = FONT_SIZE * font;
+            block.InsertText(fontFamily, FontStyles.Normal, fontWeight, text ?? "");
+        }
+        #endregion
+
         #region Catologs        
         /// <summary>
         /// Sends the same attachment to every address in SendToEmailList. Any failure is logged and

@@ -1,11 +1,13 @@
 // Stand-in for Telerik Document Processing's Telerik.Windows.Documents.Fixed.Model.Editing and .Editing.Flow:
 // the editor that flows tables down the pages of a document, the editor that draws a table at a position on one
-// page, and blocks of images.
+// page, and blocks of images and text.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using PdfSharpCore.Drawing;
 using SixLabors.ImageSharp;
+using Telerik.Documents.Core.Fonts;
 using Telerik.Documents.Primitives;
 using Telerik.Windows.Documents.Fixed.Model.Editing.Tables;
 using Size = Telerik.Documents.Primitives.Size;
@@ -112,41 +114,60 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Flow
         }
     }
 
-    /// <summary>A line of images, left to right.</summary>
+    /// <summary>The font size of the text inserted next, in device-independent pixels.</summary>
+    public class TextProperties
+    {
+        public double FontSize { get; set; } = 12;
+    }
+
+    /// <summary>A line of images and text, left to right.</summary>
     public class Block
     {
-        readonly List<BlockImage> images = new List<BlockImage>();
+        readonly List<BlockInline> inlines = new List<BlockInline>();
 
         public HorizontalAlignment HorizontalAlignment { get; set; }
 
-        /// <summary>Aligns each image against the tallest one of the line.</summary>
+        /// <summary>Aligns each inline against the tallest one of the line.</summary>
         public VerticalAlignment VerticalAlignment { get; set; }
 
-        internal IReadOnlyList<BlockImage> Images => images;
+        public TextProperties TextProperties { get; } = new TextProperties();
+
+        internal IReadOnlyList<BlockInline> Inlines => inlines;
 
         /// <summary>Inserts the image at its own size, one pixel to a unit. The stream is read from its start.</summary>
         public void InsertImage(Stream stream)
         {
             var data = ReadImage(stream, out var info);
-            images.Add(new BlockImage(data, info.Width, info.Height));
+            inlines.Add(new BlockImage(data, info.Width, info.Height));
         }
 
         /// <summary>Inserts the image scaled to the size given. The stream is read from its start.</summary>
         public void InsertImage(Stream stream, double width, double height)
         {
             var data = ReadImage(stream, out _);
-            images.Add(new BlockImage(data, width, height));
+            inlines.Add(new BlockImage(data, width, height));
+        }
+
+        /// <summary>Inserts the text, on one line, in the font given at the size of TextProperties.</summary>
+        public void InsertText(FontFamily fontFamily, FontStyle fontStyle, FontWeight fontWeight, string text)
+        {
+            var style = fontWeight.Weight >= FontWeights.Bold.Weight ? XFontStyle.Bold : XFontStyle.Regular;
+            var font = new XFont(fontFamily.Name, TextProperties.FontSize, style, new XPdfFontOptions(PdfSharpCore.Pdf.PdfFontEncoding.WinAnsi));
+            var size = MeasureContext.MeasureString(text ?? "", font);
+            inlines.Add(new BlockText(text ?? "", font, size.Width, font.GetHeight()));
         }
 
         public Size Measure()
         {
-            return new Size(images.Sum(i => i.Width), images.Count == 0 ? 0 : images.Max(i => i.Height));
+            return new Size(inlines.Sum(i => i.Width), inlines.Count == 0 ? 0 : inlines.Max(i => i.Height));
         }
 
         public void Clear()
         {
-            images.Clear();
+            inlines.Clear();
         }
+
+        static readonly XGraphics MeasureContext = XGraphics.CreateMeasureContext(new XSize(1000, 1000), XGraphicsUnit.Point, XPageDirection.Downwards);
 
         static byte[] ReadImage(Stream stream, out IImageInfo info)
         {
@@ -162,17 +183,37 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Flow
         }
     }
 
-    internal class BlockImage
+    internal abstract class BlockInline
     {
-        internal BlockImage(byte[] data, double width, double height)
+        protected BlockInline(double width, double height)
         {
-            Data = data;
             Width = width;
             Height = height;
         }
 
-        internal byte[] Data { get; }
         internal double Width { get; }
         internal double Height { get; }
+    }
+
+    internal class BlockImage : BlockInline
+    {
+        internal BlockImage(byte[] data, double width, double height) : base(width, height)
+        {
+            Data = data;
+        }
+
+        internal byte[] Data { get; }
+    }
+
+    internal class BlockText : BlockInline
+    {
+        internal BlockText(string text, XFont font, double width, double height) : base(width, height)
+        {
+            Text = text;
+            Font = font;
+        }
+
+        internal string Text { get; }
+        internal XFont Font { get; }
     }
 }

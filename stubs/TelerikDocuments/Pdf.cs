@@ -1,6 +1,6 @@
 // Stand-in for Telerik Document Processing's PDF format provider (Telerik.Windows.Documents.Fixed.FormatProviders.Pdf
 // and .Pdf.Export) and its JPEG converter hook (Telerik.Windows.Documents.Extensibility): the export writes a real
-// PDF with PdfSharpCore, one PDF page a page, cell backgrounds and images where the layout put them.
+// PDF with PdfSharpCore, one PDF page a page, cell backgrounds, images and text where the layout put them.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -60,9 +60,9 @@ namespace Telerik.Windows.Documents.Fixed.FormatProviders.Pdf
         static void DrawTable(XGraphics graphics, PlacedTable placed, List<XImage> images)
         {
             var properties = placed.Layout.Table.DefaultCellProperties;
-            var padding = properties.Padding;
             foreach (var box in placed.Layout.Cells)
             {
+                var padding = box.Cell.Padding ?? properties.Padding;
                 double x = placed.X + box.X, y = placed.Y + box.Y;
                 if (properties.Background != null)
                 {
@@ -81,18 +81,25 @@ namespace Telerik.Windows.Documents.Fixed.FormatProviders.Pdf
                     else if (block.HorizontalAlignment == HorizontalAlignment.Right)
                         left += contentWidth - size.Width;
 
-                    foreach (var inline in block.Images)
+                    foreach (var inline in block.Inlines)
                     {
-                        double imageTop = top;
+                        double inlineTop = top;
                         if (block.VerticalAlignment == VerticalAlignment.Center)
-                            imageTop += (size.Height - inline.Height) / 2;
+                            inlineTop += (size.Height - inline.Height) / 2;
                         else if (block.VerticalAlignment == VerticalAlignment.Bottom)
-                            imageTop += size.Height - inline.Height;
+                            inlineTop += size.Height - inline.Height;
 
-                        var data = inline.Data;
-                        var image = XImage.FromStream(() => new MemoryStream(data));
-                        images.Add(image);
-                        graphics.DrawImage(image, left, imageTop, inline.Width, inline.Height);
+                        if (inline is BlockText text)
+                        {
+                            graphics.DrawString(text.Text, text.Font, XBrushes.Black, left, inlineTop, XStringFormats.TopLeft);
+                        }
+                        else
+                        {
+                            var data = ((BlockImage)inline).Data;
+                            var image = XImage.FromStream(() => new MemoryStream(data));
+                            images.Add(image);
+                            graphics.DrawImage(image, left, inlineTop, inline.Width, inline.Height);
+                        }
                         left += inline.Width;
                     }
                     top += size.Height;

@@ -1,5 +1,5 @@
 // Stand-in for Telerik Document Processing's Telerik.Documents.Primitives and Telerik.Documents.Core.Fonts:
-// sizes and thicknesses in device-independent pixels (1/96 inch), font families and weights.
+// sizes and thicknesses in device-independent pixels (1/96 inch), font families, styles and weights.
 namespace Telerik.Documents.Primitives
 {
     public struct Size
@@ -52,6 +52,16 @@ namespace Telerik.Documents.Core.Fonts
 
         // The CSS weight scale: 400 normal, 700 bold.
         internal int Weight { get; }
+    }
+
+    /// <summary>Upright or italic; the code writes upright text only.</summary>
+    public struct FontStyle
+    {
+    }
+
+    public static class FontStyles
+    {
+        public static FontStyle Normal { get; } = new FontStyle();
     }
 
     public static class FontWeights

@@ -99,6 +99,10 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Tables
     public class TableCell
     {
         public int RowSpan { get; set; } = 1;
+        public int ColumnSpan { get; set; } = 1;
+
+        /// <summary>The cell's own padding, in place of the table's default.</summary>
+        public Thickness? Padding { get; set; }
         public BlockCollection Blocks { get; } = new BlockCollection();
 
         internal Size ContentSize()
@@ -128,8 +132,9 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Tables
     }
 
     /// <summary>
-    /// A table laid out in a width: cells fill the grid row by row, each taking the next column that no cell
-    /// spanning from a row above holds; rows are as tall as their cells, a cell spanning rows grows the last of them.
+    /// A table laid out in a width: cells fill the grid row by row, each taking the next columns that no cell
+    /// spanning from a row above holds; rows are as tall as their cells, a cell spanning rows grows the last of them,
+    /// a cell spanning columns takes their width (an auto-fit table widens the last of them to fit it).
     /// </summary>
     internal class TableLayout
     {
@@ -137,9 +142,8 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Tables
         {
             Table = table;
             var rows = table.Rows.Items;
-            var padding = table.DefaultCellProperties.Padding;
             var taken = new HashSet<(int, int)>();
-            var placed = new List<(TableCell Cell, int Row, int Column, int Span)>();
+            var placed = new List<(TableCell Cell, int Row, int Column, int Span, int ColumnSpan, Thickness Padding)>();
             int columns = 0;
             for (int r = 0; r < rows.Count; r++)
             {
@@ -149,10 +153,12 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Tables
                     while (taken.Contains((r, c)))
                         c++;
                     int span = Math.Max(1, Math.Min(cell.RowSpan, rows.Count - r));
+                    int columnSpan = Math.Max(1, cell.ColumnSpan);
                     for (int k = 0; k < span; k++)
-                        taken.Add((r + k, c));
-                    placed.Add((cell, r, c, span));
-                    c++;
+                        for (int l = 0; l < columnSpan; l++)
+                            taken.Add((r + k, c + l));
+                    placed.Add((cell, r, c, span, columnSpan, cell.Padding ?? table.DefaultCellProperties.Padding));
+                    c += columnSpan;
                     columns = Math.Max(columns, c);
                 }
             }
@@ -166,8 +172,12 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Tables
             }
             else
             {
-                foreach (var p in placed)
-                    widths[p.Column] = Math.Max(widths[p.Column], p.Cell.ContentSize().Width + padding.Left + padding.Right);
+                foreach (var p in placed.OrderBy(p => p.ColumnSpan))
+                {
+                    int last = p.Column + p.ColumnSpan - 1;
+                    var need = p.Cell.ContentSize().Width + p.Padding.Left + p.Padding.Right - widths.Skip(p.Column).Take(p.ColumnSpan - 1).Sum();
+                    widths[last] = Math.Max(widths[last], need);
+                }
                 var total = widths.Sum();
                 if (total > inner)
                     for (int c = 0; c < columns; c++)
@@ -176,10 +186,10 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Tables
 
             var heights = new double[rows.Count];
             foreach (var p in placed.Where(p => p.Span == 1))
-                heights[p.Row] = Math.Max(heights[p.Row], p.Cell.ContentSize().Height + padding.Top + padding.Bottom);
+                heights[p.Row] = Math.Max(heights[p.Row], p.Cell.ContentSize().Height + p.Padding.Top + p.Padding.Bottom);
             foreach (var p in placed.Where(p => p.Span > 1))
             {
-                var need = p.Cell.ContentSize().Height + padding.Top + padding.Bottom - heights.Skip(p.Row).Take(p.Span).Sum();
+                var need = p.Cell.ContentSize().Height + p.Padding.Top + p.Padding.Bottom - heights.Skip(p.Row).Take(p.Span).Sum();
                 if (need > 0)
                     heights[p.Row + p.Span - 1] += need;
             }
@@ -191,7 +201,7 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Tables
                     Cell = p.Cell,
                     X = table.Margin.Left + widths.Take(p.Column).Sum(),
                     Y = table.Margin.Top + heights.Take(p.Row).Sum(),
-                    Width = widths[p.Column],
+                    Width = widths.Skip(p.Column).Take(p.ColumnSpan).Sum(),
                     Height = heights.Skip(p.Row).Take(p.Span).Sum()
                 });
             }
