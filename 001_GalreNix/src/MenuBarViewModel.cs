@@ -25,7 +25,7 @@ namespace GalreNix
         static readonly EnumMenu[] SFA_MENU = {
             EnumMenu.Dashboard, EnumMenu.CallPlan, EnumMenu.NewOrder, EnumMenu.UnsentOrders, EnumMenu.OpenSalesOrder,
             EnumMenu.SubmittedOrder, EnumMenu.CustomerAccount, EnumMenu.OrderGuide, EnumMenu.OpenInvoice, EnumMenu.AllProduct,
-            EnumMenu.ProductCatalog, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
+            EnumMenu.ProductCatalog, EnumMenu.TopSelling, EnumMenu.TopInVoices, EnumMenu.Inventory, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] RM_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DriverInvoice, EnumMenu.DriverPayments,
             EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.SubmittedCreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
@@ -222,6 +222,12 @@ namespace GalreNix
                     return new CustomerAccountView();
                 case EnumMenu.ProductCatalog:
                     return new ProductCatalogView();
+                case EnumMenu.TopSelling:
+                    return new TopSellingView();
+                case EnumMenu.TopInVoices:
+                    return new TopInvoicesView();
+                case EnumMenu.Inventory:
+                    return new Views.InventoryView();
                 default:
                     return null;
             }

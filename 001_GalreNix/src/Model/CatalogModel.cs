@@ -56,7 +56,6 @@ namespace GalreNix.Model
     {
         public string CustomerId { get; set; }
         public string Name { get; set; }
-        public string Email { get; set; }
     }
 }
 

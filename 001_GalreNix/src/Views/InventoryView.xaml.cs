@@ -1,7 +1,9 @@
 using GalreNix.Models;
+using System;
 using System.Collections.Generic;
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
+using Telerik.XamarinForms.Primitives;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -13,6 +15,22 @@ namespace GalreNix.Views
         private RadComboBox comboBox;
         private Button productSync;
         private RadComboBox cmbWarehouse;
+
+        /// <summary>
+        /// The stock of the products (InventoryViewModel), in the warehouse chosen.
+        /// </summary>
+        public InventoryView()
+        {
+            try
+            {
+                InitializeComponent();
+                BindingContext = new InventoryViewModel();
+            }
+            catch (Exception ex)
+            {
+                BaseViewModel.AppErrorLogs(ex, ErrorViews.vInventoryView, ErrorViews.mInventoryView);
+            }
+        }
 
         private void InitializeComponent()
         {
@@ -311,6 +329,50 @@ namespace GalreNix.Views
             rootGrid.Children.Add(dataGrid);
 
             Content = rootGrid;
+        }
+
+        private object LoadDropDownItemTemplate() => CreateDropDownItem("FilterColumnName", comboBox, Color.Default);
+
+        private object LoadDropDownSelectedItemTemplate() => CreateDropDownItem("FilterColumnName", comboBox, Color.FromHex("#FFF7DD"));
+
+        private object LoadDropDownWHItemTemplate() => CreateDropDownItem("WareHouseName", cmbWarehouse, Color.Default);
+
+        private object LoadDropDownWHSelectedItemTemplate() => CreateDropDownItem("WareHouseName", cmbWarehouse, Color.FromHex("#FFF7DD"));
+
+        /// <summary>
+        /// An entry of a drop-down: its text (the item's property at path), with the part typed
+        /// in the box highlighted.
+        /// </summary>
+        private static View CreateDropDownItem(string path, RadComboBox box, Color background)
+        {
+            var label = new RadHighlightLabel
+            {
+                VerticalTextAlignment = TextAlignment.Center,
+                TextColor = Color.Black,
+                HighlightTextColor = Color.FromHex("#429CE3"),
+                MinimumHeightRequest = 30,
+                Padding = new Thickness(10, 6, 0, 6)
+            };
+            label.SetBinding(RadHighlightLabel.UnformattedTextProperty, path);
+            label.SetBinding(RadHighlightLabel.HighlightTextProperty, new Binding("SearchText", BindingMode.OneWay, source: box));
+            return new RadBorder { BorderColor = Color.Transparent, BorderThickness = new Thickness(0), BackgroundColor = background, Content = label };
+        }
+
+        private object LoadColumn2CellTemplate() => CreateTextCell("ProductName");
+
+        private object LoadColumn3CellTemplate() => CreateTextCell("ProductDescription");
+
+        private static View CreateTextCell(string path)
+        {
+            var label = new Label
+            {
+                Margin = new Thickness(5),
+                TextColor = Color.FromHex("#848484"),
+                LineBreakMode = LineBreakMode.WordWrap,
+                VerticalOptions = LayoutOptions.FillAndExpand
+            };
+            label.SetBinding(Label.TextProperty, path);
+            return new Grid { Children = { label } };
         }
 
         /// <summary>
