@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using PdfSharpCore.Drawing;
-using PdfSharpCore.Pdf;
 using SixLabors.ImageSharp;
 using Telerik.Documents.Core.Fonts;
 using Telerik.Documents.Primitives;
@@ -115,20 +114,23 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Flow
         }
     }
 
+    /// <summary>The font size of the text inserted next, in device-independent pixels.</summary>
+    public class TextProperties
+    {
+        public double FontSize { get; set; } = 12;
+    }
+
     /// <summary>A line of images and text, left to right.</summary>
     public class Block
     {
-        // Text is measured as PdfSharpCore will draw it: 12 units high, in WinAnsi encoding, so that the written
-        // PDF holds the text as text.
-        const double FontSize = 12;
-        static readonly XGraphics mg_measure = XGraphics.CreateMeasureContext(new XSize(1000, 1000), XGraphicsUnit.Point, XPageDirection.Downwards);
-
         readonly List<BlockInline> inlines = new List<BlockInline>();
 
         public HorizontalAlignment HorizontalAlignment { get; set; }
 
-        /// <summary>Aligns each image against the tallest one of the line.</summary>
+        /// <summary>Aligns each inline against the tallest one of the line.</summary>
         public VerticalAlignment VerticalAlignment { get; set; }
+
+        public TextProperties TextProperties { get; } = new TextProperties();
 
         internal IReadOnlyList<BlockInline> Inlines => inlines;
 
@@ -152,14 +154,13 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Flow
             InsertText(new FontFamily("Arial"), FontStyles.Normal, FontWeights.Normal, text);
         }
 
+        /// <summary>Inserts the text, on one line, in the font given at the size of TextProperties.</summary>
         public void InsertText(FontFamily fontFamily, FontStyle fontStyle, FontWeight fontWeight, string text)
         {
-            var style = fontWeight.Weight >= 700 ? XFontStyle.Bold : XFontStyle.Regular;
-            var font = new XFont(fontFamily.Name, FontSize, style, new XPdfFontOptions(PdfFontEncoding.WinAnsi));
-            XSize size;
-            lock (mg_measure)
-                size = mg_measure.MeasureString(text ?? "", font);
-            inlines.Add(new BlockText(text ?? "", font, size.Width, size.Height));
+            var style = fontWeight.Weight >= FontWeights.Bold.Weight ? XFontStyle.Bold : XFontStyle.Regular;
+            var font = new XFont(fontFamily.Name, TextProperties.FontSize, style, new XPdfFontOptions(PdfSharpCore.Pdf.PdfFontEncoding.WinAnsi));
+            var size = MeasureContext.MeasureString(text ?? "", font);
+            inlines.Add(new BlockText(text ?? "", font, size.Width, font.GetHeight()));
         }
 
         public Size Measure()
@@ -171,6 +172,8 @@ namespace Telerik.Windows.Documents.Fixed.Model.Editing.Flow
         {
             inlines.Clear();
         }
+
+        static readonly XGraphics MeasureContext = XGraphics.CreateMeasureContext(new XSize(1000, 1000), XGraphicsUnit.Point, XPageDirection.Downwards);
 
         static byte[] ReadImage(Stream stream, out IImageInfo info)
         {

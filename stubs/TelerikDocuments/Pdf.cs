@@ -60,9 +60,9 @@ namespace Telerik.Windows.Documents.Fixed.FormatProviders.Pdf
         static void DrawTable(XGraphics graphics, PlacedTable placed, List<XImage> images)
         {
             var properties = placed.Layout.Table.DefaultCellProperties;
-            var padding = properties.Padding;
             foreach (var box in placed.Layout.Cells)
             {
+                var padding = box.Cell.Padding ?? properties.Padding;
                 double x = placed.X + box.X, y = placed.Y + box.Y;
                 if (properties.Background != null)
                 {

@@ -1,5 +1,5 @@
 // Stand-in for Telerik Document Processing's Telerik.Documents.Primitives and Telerik.Documents.Core.Fonts:
-// sizes and thicknesses in device-independent pixels (1/96 inch), font families, weights and styles.
+// sizes and thicknesses in device-independent pixels (1/96 inch), font families, styles and weights.
 namespace Telerik.Documents.Primitives
 {
     public struct Size
@@ -54,13 +54,7 @@ namespace Telerik.Documents.Core.Fonts
         internal int Weight { get; }
     }
 
-    public static class FontWeights
-    {
-        public static FontWeight Normal { get; } = new FontWeight(400);
-        public static FontWeight Bold { get; } = new FontWeight(700);
-    }
-
-    /// <summary>The program writes upright text only (FontStyles.Normal).</summary>
+    /// <summary>Upright or italic; the code writes upright text only.</summary>
     public struct FontStyle
     {
     }
@@ -68,5 +62,11 @@ namespace Telerik.Documents.Core.Fonts
     public static class FontStyles
     {
         public static FontStyle Normal { get; } = new FontStyle();
+    }
+
+    public static class FontWeights
+    {
+        public static FontWeight Normal { get; } = new FontWeight(400);
+        public static FontWeight Bold { get; } = new FontWeight(700);
     }
 }
