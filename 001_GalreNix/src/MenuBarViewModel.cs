@@ -302,6 +302,7 @@ namespace GalreNix
             {
                 if (!await m_page.DisplayAlert("Close Route", "Send your changes to the server and sign out?", "Yes", "No"))
                     return;
+                Radius360XGlobal.CloseRoute();
                 MessagingCenter.Send(new NavigationMessage() { Parameter = m_page }, NavigationMessage.eNavigationMessage.NAV_UpdateData.ToString());
                 // The update needs the token and password that the sign-out clears: it ends first.
                 while (Radius360XGlobal.mg_bPollingUpdateInternet)

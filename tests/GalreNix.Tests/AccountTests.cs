@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using SQLite;
 using Xunit;
 
@@ -7,7 +9,8 @@ namespace GalreNix.Tests
 {
     /// <summary>
     /// What a signed-in user's account gives: the account portal page, only the rows of the
-    /// user's own client, and Close Route, which sends the driver's changes before signing out.
+    /// user's own client, and Close Route, which closes the day's route and sends the driver's changes
+    /// before signing out.
     /// </summary>
     public class AccountTests : IClassFixture<SignInTests.Server>
     {
@@ -68,6 +71,8 @@ namespace GalreNix.Tests
                 Assert.Contains("loginButton", program.ShowUntil("loginButton", 120));
                 Assert.Contains(m_server.Log(), l => l.Contains("PUT /API/Stop/" + sId) && l.Contains("status=200"));
                 Assert.Contains("Closed with the route", File.ReadAllText(Path.Combine(m_server.DataFolder, "Stop.json")));
+                Assert.Contains(JArray.Parse(File.ReadAllText(Path.Combine(m_server.DataFolder, "Route.json"))),
+                    r => ((DateTime)r["StartTime"]).Date == DateTime.Today && (int)r["Status"] == Radius360XGlobal.ROUTE_STATUS_CLOSED && (string)r["EndTime"] != "");
             }
         }
     }
