@@ -5,6 +5,15 @@ namespace GalreNix
 {
     public partial class InvoiceView : ContentView
     {
+        // The named views of the layout (InvoiceView.2.xaml.cs sets them).
+        private Button BtnClear;
+        private Span lblTotal;
+
+        // The cells of the item popup's product-name (column 2) and description (column 3) columns.
+        private static object LoadDetailColumn2Template() => CreateProductNameTemplate().CreateContent();
+
+        private static object LoadDetailColumn3Template() => CreateDescriptionTemplate().CreateContent();
+
         // Cell template showing the product name
         private static DataTemplate CreateProductNameTemplate()
         {

@@ -218,14 +218,15 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// The user's data is in: the user's stored credentials and roles are set, and the
-        /// dashboard opens.
+        /// The user's data is in: the tables that it did not bring are created, the user's stored
+        /// credentials and roles are set, and the dashboard opens.
         /// </summary>
         public void CallBackViewInitDSDDataFinished()
         {
             try
             {
                 SubscribeUnSubscribeMessages(false);
+                MainLib.InitilizeMainLibDatabase();
                 Users user = ((List<Users>)MainDefinitions.UsersDB.GetItems()).FirstOrDefault(u => String.Compare(u.UserName, Radius360XGlobal.GetLoginUserName(), StringComparison.OrdinalIgnoreCase) == 0);
                 if (user != null)
                 {

@@ -223,6 +223,8 @@ namespace GalreNix
                     return new CustomerAccountView();
                 case EnumMenu.OpenInvoice:
                     return new OpenInvoiceView();
+                case EnumMenu.DriverInvoice:
+                    return new InvoiceView();
                 case EnumMenu.CreditMemo:
                     return new CreditMemoReturnRefundView();
                 case EnumMenu.UnsentCreditMemo:

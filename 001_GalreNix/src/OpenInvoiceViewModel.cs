@@ -29,8 +29,17 @@ namespace GalreNix
         private double total;
         private LoadOnDemandCollection<Radius360XQuery.Invoice> invoiceList;
         private ObservableCollection<Invoices> invoices = new ObservableCollection<Invoices>();
-        public OpenInvoiceViewModel()
+        private readonly string driverId;
+        public OpenInvoiceViewModel() : this(null)
         {
+        }
+
+        /// <summary>
+        /// The invoices of driverId's stops (the driver's Invoice screen); all of them when null.
+        /// </summary>
+        protected OpenInvoiceViewModel(string driverId)
+        {
+            this.driverId = driverId;
             try
             {
                 objRadius360XQuery = new Radius360XQuery();
@@ -60,7 +69,7 @@ namespace GalreNix
 
         private void GetItemCount()
         {
-            itemCount = objRadius360XQuery.Invoices(0, 0, InvoiceSearchBarText, true).Count();
+            itemCount = objRadius360XQuery.Invoices(0, 0, InvoiceSearchBarText, true, driverId).Count();
         }
 
         public string InvoiceSearchBarText
@@ -139,7 +148,7 @@ namespace GalreNix
                 IEnumerable<Radius360XQuery.Invoice> invoiceList = null;
                 if (e.NewItems == null)
                 {
-                    foreach (Radius360XQuery.Invoice item in invoiceListDB.Take(currentCount))
+                    foreach (Radius360XQuery.Invoice item in invoiceListDB.Take(loadedItemCount))
                         InvoiceList.Add(item);
                     return;
                 }
@@ -150,25 +159,25 @@ namespace GalreNix
                         var sortDescriptor = e.NewItems[0] as SortDescriptorBase;
                         if (sortDescriptor is PropertySortDescriptor propertyDescriptor)
                         {
-                            var comparer = propertyDescriptor.Comparer as IComparer<string>;
-                            string shortcol = (propertyDescriptor).PropertyName;
+                            var comparer = propertyDescriptor.Comparer as IComparer<object>;
+                            var shortcol = typeof(Radius360XQuery.Invoice).GetProperty(propertyDescriptor.PropertyName);
 
                             invoiceList = propertyDescriptor.SortOrder == SortOrder.Ascending
-                                  ? invoiceListDB.OrderBy(p => shortcol, comparer).Take(currentCount)
-                                  : invoiceListDB.OrderByDescending(p => shortcol, comparer).Take(currentCount);
+                                  ? invoiceListDB.OrderBy(p => shortcol.GetValue(p), comparer).Take(loadedItemCount)
+                                  : invoiceListDB.OrderByDescending(p => shortcol.GetValue(p), comparer).Take(loadedItemCount);
                         }
                         else if (sortDescriptor is DelegateSortDescriptor delegateDescriptor)
                         {
                             var comparer = delegateDescriptor.Comparer as IComparer<object>;
 
                             invoiceList = delegateDescriptor.SortOrder == SortOrder.Ascending
-                                ? invoiceListDB.OrderBy(p => delegateDescriptor.KeyLookup.GetKey(p), comparer).Take(currentCount)
-                                : invoiceListDB.OrderByDescending(p => delegateDescriptor.KeyLookup.GetKey(p), comparer).Take(currentCount);
+                                ? invoiceListDB.OrderBy(p => delegateDescriptor.KeyLookup.GetKey(p), comparer).Take(loadedItemCount)
+                                : invoiceListDB.OrderByDescending(p => delegateDescriptor.KeyLookup.GetKey(p), comparer).Take(loadedItemCount);
                         }
                     }
 
                 }
-                List<Radius360XQuery.Invoice> sorted = invoiceList?.ToList() ?? new List<Radius360XQuery.Invoice>(invoiceListDB.Take(currentCount));
+                List<Radius360XQuery.Invoice> sorted = invoiceList?.ToList() ?? new List<Radius360XQuery.Invoice>(invoiceListDB.Take(loadedItemCount));
                 foreach (Radius360XQuery.Invoice item in sorted)
                     InvoiceList.Add(item);
             }
@@ -229,7 +238,9 @@ namespace GalreNix
                     skipamt = currentCount * batchCount;
                 }
 
-                temList = objRadius360XQuery.Invoices(skipamt, batchCount, InvoiceSearchBarText, false);
+                temList = objRadius360XQuery.Invoices(skipamt, batchCount, InvoiceSearchBarText, false, driverId);
+                foreach (Radius360XQuery.Invoice item in temList)
+                    invoiceListDB.Add(item);
                 if (temList != null && batchCount == temList.Count())
                 {
                     loadedItemCount = loadedItemCount + batchCount;
@@ -258,6 +269,7 @@ namespace GalreNix
             GetItemCount();
             loadedItemCount = 0;
             currentCount = 0;
+            invoiceListDB.Clear();
             InvoiceList.Clear();
             InvoiceList = new LoadOnDemandCollection<Radius360XQuery.Invoice>(LoadInvoiceHistoryList);
         }
@@ -267,6 +279,7 @@ namespace GalreNix
             GetItemCount();
             currentCount = 0;
             loadedItemCount = 0;
+            invoiceListDB.Clear();
             InvoiceList.Clear();
             InvoiceList = new LoadOnDemandCollection<Radius360XQuery.Invoice>(LoadInvoiceHistoryList);
         }

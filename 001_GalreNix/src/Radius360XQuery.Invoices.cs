@@ -4,8 +4,8 @@ using System.Text;
 namespace GalreNix
 {
     /// <summary>
-    /// Piece of Radius360XQuery: the sales rep's invoice list (OpenInvoiceViewModel) and the
-    /// lines of one invoice.
+    /// Piece of Radius360XQuery: the invoice lists of the sales rep (OpenInvoiceViewModel) and of
+    /// the driver (InvoiceViewModel) and the lines of one invoice.
     /// </summary>
     public partial class Radius360XQuery
     {
@@ -13,14 +13,17 @@ namespace GalreNix
         /// The invoices that are not deleted, newest first, with the bill-to customer's name and
         /// account number and the number and status of the sales order they were made from.
         /// searchText, when given, matches the invoice numbers, the customer's name and account
-        /// number and the PO number. With isCount every match is returned (the caller counts
-        /// them); otherwise take rows after the first skip.
+        /// number and the PO number. driverId, when given, keeps the invoices of that driver's
+        /// stops. DocStatus tells whether documents of the invoice were uploaded. With isCount
+        /// every match is returned (the caller counts them); otherwise take rows after the first
+        /// skip.
         /// </summary>
-        public List<Invoice> Invoices(int skip, int take, string searchText, bool isCount)
+        public List<Invoice> Invoices(int skip, int take, string searchText, bool isCount, string driverId = null)
         {
             string invoices = MainDefinitions.InvoicesDB.m_sTableName;
             string customer = MainDefinitions.CustomerDB.m_sTableName;
             string salesOrder = MainDefinitions.SalesOrderDB.m_sTableName;
+            string invoiceImage = MainDefinitions.InvoiceImageDB.m_sTableName;
             List<object> args = new List<object>();
 
             StringBuilder stringBuilder = new StringBuilder();
@@ -41,12 +44,18 @@ namespace GalreNix
             stringBuilder.Append(invoices + ".Editted, ");
             stringBuilder.Append(salesOrder + ".RadiusOrderNumber, ");
             stringBuilder.Append(salesOrder + ".ClientOrderNumber, ");
-            stringBuilder.Append(salesOrder + ".Status As OrderStatus ");
+            stringBuilder.Append(salesOrder + ".Status As OrderStatus, ");
+            stringBuilder.Append("(CASE WHEN EXISTS (SELECT 1 FROM " + invoiceImage + " WHERE " + invoiceImage + ".InvoiceId = " + invoices + ".Id And " + invoiceImage + ".IsDeleted = 0) THEN 'Uploaded' ELSE '' END) As DocStatus ");
             stringBuilder.Append(" FROM ");
             stringBuilder.Append(invoices);
             stringBuilder.Append(" Left Join " + customer + " On " + customer + ".Id = " + invoices + ".BillToCustomerId ");
             stringBuilder.Append(" Left Join " + salesOrder + " On " + salesOrder + ".Identifier = " + invoices + ".SalesOrderIdentifier ");
             stringBuilder.Append(" WHERE " + invoices + ".IsDeleted = 0 ");
+            if (driverId != null)
+            {
+                stringBuilder.Append(" And " + invoices + ".StopId IN (SELECT Id FROM " + MainDefinitions.StopDB.m_sTableName + " WHERE DriverId = ?) ");
+                args.Add(driverId);
+            }
             if (!string.IsNullOrEmpty(searchText))
             {
                 stringBuilder.Append(" And (" + invoices + ".RadiusInvoiceNumber LIKE ? ");
