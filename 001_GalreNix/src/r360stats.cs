@@ -4,8 +4,8 @@ namespace GalreNix
 {
     /// <summary>
     /// Per-user statistics table of the program database (selector 3), opened through
-    /// MainLib.r360statsDB. Only its name is registered here: no code reads or writes its columns
-    /// yet.
+    /// MainLib.r360statsDB: one row a login, with the Id that the user has in the master database
+    /// and when it was set. DBR360Stats reads and writes these rows.
     /// </summary>
     public class r360stats : GenericItem
     {
@@ -15,6 +15,14 @@ namespace GalreNix
             m_sAPITableName =           "r360stats";
             m_sHumanReadableName =      "Radius360 Statistic";
             m_sHumanReadablePluralName ="Radius360 Statistics";
+
+            loginusername =             "";
+            userguid =                  "";
+            Updated =                   "";
         }
+
+        public string loginusername { set; get; }
+        public string userguid { set; get; }
+        public string Updated { set; get; }
     }
 }

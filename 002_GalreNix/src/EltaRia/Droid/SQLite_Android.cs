@@ -222,13 +222,17 @@ namespace EltaRia.Droid
 
         /// <summary>
         /// Unzips the first entry of the stream into the process folder, under the suggested name.
+        /// A full database (BYTES_DATABASE) then becomes the login's master database.
         /// </summary>
         public void ProcessSqliteFile(MemoryStream sqliteZipFileStream, string sBytesName, string sSuggestedFileName, string sLoginName)
         {
+            string sOutPath = Path.Combine(GetFolder(PROCESS_FOLDER_NAME), Path.GetFileName(sSuggestedFileName));
             sqliteZipFileStream.Position = 0;
             using (ZipArchive zip = new ZipArchive(sqliteZipFileStream, ZipArchiveMode.Read, true))
                 if (zip.Entries.Count > 0)
-                    zip.Entries[0].ExtractToFile(Path.Combine(GetFolder(PROCESS_FOLDER_NAME), Path.GetFileName(sSuggestedFileName)), true);
+                    zip.Entries[0].ExtractToFile(sOutPath, true);
+            if (sBytesName == "BYTES_DATABASE" && File.Exists(sOutPath))
+                new HighSpeedSqlite().ProcessFullDatabaseSqliteFile(GetFolder(), GetMasterFileName(sLoginName), sOutPath);
         }
 
         /// <summary>

@@ -4,6 +4,11 @@ using Android.OS;
 namespace GalreNix.Droid
 {
     /// <summary>
+    /// The callback that aDispatcherSingleCallbackTimer runs when its delay has passed.
+    /// </summary>
+    public delegate void SingleDelegateType();
+
+    /// <summary>
     /// Single callback timer that runs a delegate on an Android handler after a delay.
     /// </summary>
     public class aDispatcherSingleCallbackTimer : Java.Lang.Object, Java.Lang.IRunnable  
