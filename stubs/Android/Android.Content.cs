@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Android.Content, Android.Content.PM and Android.Content.Res (no device):
-// a context hands out the stand-in system services; the app's permissions count as granted.
+// a context hands out the stand-in system services; the app's permissions count as granted; the resources are the
+// app's own, as aapt numbered them (its Resource class) and its build packed them.
 using Android.Content.PM;
 
 namespace Android.Content
@@ -43,6 +44,55 @@ namespace Android.Content.PM
 
 namespace Android.Content.Res
 {
-    // The stand-in app has no packaged resources.
-    public class Resources : Java.Lang.Object { }
+    public class Resources : Java.Lang.Object
+    {
+        // The app's resource table: the ids that aapt gave its resources, as its Resource class (Resource.Id,
+        // Resource.Layout, Resource.Drawable) holds them. The entry name of an id, or null.
+        internal static string GetResourceEntryName(string type, int id)
+        {
+            foreach (var field in ResourceFields(type))
+                if (field.IsLiteral && field.FieldType == typeof(int) && (int)field.GetRawConstantValue() == id)
+                    return field.Name;
+            return null;
+        }
+
+        // The id of a name, or 0.
+        internal static int GetIdentifier(string name, string type)
+        {
+            foreach (var field in ResourceFields(type))
+                if (field.IsLiteral && field.FieldType == typeof(int) && field.Name == name)
+                    return (int)field.GetRawConstantValue();
+            return 0;
+        }
+
+        // The source of a layout, as the app's build packs it (an embedded resource "layout.NAME").
+        internal static System.IO.Stream OpenLayout(string name)
+        {
+            foreach (var assembly in System.AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (assembly.IsDynamic)
+                    continue;
+                var stream = assembly.GetManifestResourceStream("layout." + name);
+                if (stream != null)
+                    return stream;
+            }
+            return null;
+        }
+
+        static System.Collections.Generic.IEnumerable<System.Reflection.FieldInfo> ResourceFields(string type)
+        {
+            foreach (var assembly in System.AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (assembly.IsDynamic || assembly == typeof(Resources).Assembly)
+                    continue;
+                System.Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = System.Array.FindAll(e.Types, t => t != null); }
+                foreach (var t in types)
+                    if (t.Name == type && t.DeclaringType != null && t.DeclaringType.Name == "Resource")
+                        foreach (var field in t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+                            yield return field;
+            }
+        }
+    }
 }

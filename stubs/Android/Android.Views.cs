@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Android.Views and Android.Views.InputMethods (no device): views keep their
-// properties and children in memory; nothing is drawn, and the one display is a portrait phone screen.
+// properties and children in memory; nothing is drawn, and the one display is a portrait phone screen; the layout
+// inflater builds the views of the app's layouts.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -67,13 +68,62 @@ namespace Android.Views
         }
     }
 
+    // Builds the views of the app's layouts: each element a view of the Android class of its name (or, with a dot, the
+    // app's class of that full name), with its android:id, android:text and android:visibility.
     public class LayoutInflater : Java.Lang.Object
     {
-        internal LayoutInflater(Context context) { }
+        const string ANDROID = "http://schemas.android.com/apk/res/android";
+        readonly Context context;
 
-        // The stand-in app packages no layouts.
-        public View Inflate(int resource, ViewGroup root, bool attachToRoot) =>
-            throw new Java.Lang.RuntimeException("Resource ID #0x" + resource.ToString("x") + " is not a layout of this app");
+        internal LayoutInflater(Context context) { this.context = context; }
+
+        public View Inflate(int resource, ViewGroup root, bool attachToRoot)
+        {
+            string name = Content.Res.Resources.GetResourceEntryName("Layout", resource);
+            using (var stream = name == null ? null : Content.Res.Resources.OpenLayout(name))
+            {
+                if (stream == null)
+                    throw new Java.Lang.RuntimeException("Resource ID #0x" + resource.ToString("x") + " is not a layout of this app");
+                View view = Create(System.Xml.Linq.XDocument.Load(stream).Root);
+                if (root != null && attachToRoot)
+                    root.AddView(view);
+                return view;
+            }
+        }
+
+        View Create(System.Xml.Linq.XElement element)
+        {
+            string tag = element.Name.LocalName;
+            Type type = tag.Contains(".") ? FindType(tag) : typeof(View).Assembly.GetType("Android.Widget." + tag) ?? typeof(View).Assembly.GetType("Android.Views." + tag);
+            if (type == null)
+                throw new Java.Lang.RuntimeException("Binary XML file: Error inflating class " + tag);
+            View view = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) }) != null
+                ? (View)Activator.CreateInstance(type, context, null)
+                : (View)Activator.CreateInstance(type, context);
+            string id = (string)element.Attribute(System.Xml.Linq.XName.Get("id", ANDROID));
+            if (id != null)
+                view.Id = Content.Res.Resources.GetIdentifier(id.Substring(id.IndexOf('/') + 1), "Id");
+            string text = (string)element.Attribute(System.Xml.Linq.XName.Get("text", ANDROID));
+            if (text != null && view is Widget.TextView textView)
+                textView.Text = text;
+            string visibility = (string)element.Attribute(System.Xml.Linq.XName.Get("visibility", ANDROID));
+            if (visibility != null)
+                view.Visibility = visibility == "gone" ? ViewStates.Gone : visibility == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+            foreach (System.Xml.Linq.XElement child in element.Elements())
+                ((ViewGroup)view).AddView(Create(child));
+            return view;
+        }
+
+        static Type FindType(string fullName)
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.IsDynamic ? null : assembly.GetType(fullName, false, true);
+                if (type != null)
+                    return type;
+            }
+            return null;
+        }
     }
 
     public class Surface : Java.Lang.Object
@@ -145,9 +195,12 @@ namespace Android.Views
 
         public virtual void OnWindowFocusChanged(bool hasWindowFocus) { }
 
-        public void SetBackground(Drawable background) { }
-        public void SetBackgroundColor(Color color) { }
-        public void SetBackgroundResource(int resid) { }
+        // The app's drawable that the view's background is (0 for none).
+        internal int BackgroundResource { get; private set; }
+
+        public void SetBackground(Drawable background) => BackgroundResource = 0;
+        public void SetBackgroundColor(Color color) => BackgroundResource = 0;
+        public void SetBackgroundResource(int resid) => BackgroundResource = resid;
         public void SetMinimumHeight(int minHeight) { }
         public void SetPadding(int left, int top, int right, int bottom) { }
     }
@@ -174,6 +227,8 @@ namespace Android.Views
         {
             public MarginLayoutParams(int width, int height) : base(width, height) { }
         }
+
+        internal IReadOnlyList<View> Children => children;
 
         public void AddView(View child) => children.Add(child);
 

@@ -1,4 +1,6 @@
-// Stand-in for the device's display and touch screen (no device): a plain text view of the top page of the shown Forms app, and the user's touches and keys as commands that act through the Xamarin.Forms API on the main thread.
+// Stand-in for the device's display and touch screen (no device): a plain text view of the top page of the shown Forms app
+// (with the views of the renderers that the app exports for its elements), and the user's touches and keys as commands
+// that act through the Xamarin.Forms API, or on a renderer's views, on the main thread.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -196,6 +198,28 @@ namespace Xamarin.Forms.Platform.Android
                 if (!before.Contains(page))
                     page.SendAppearing();
             }
+            if (shown.Count > 0)
+                MakeRenderers(shown[shown.Count - 1]);
+        }
+
+        // What the platform does for the elements on screen: each gets the renderer that the app exports for it
+        // once, laid out on the whole screen when it hosts views of its own (a page's).
+        void MakeRenderers(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                return;
+            if (element is VisualElement shown && Platform.GetRenderer(shown) == null)
+            {
+                IVisualElementRenderer renderer = Platform.CreateRendererWithContext(shown, m_activity);
+                if (renderer != null && element is Page)
+                {
+                    var size = new global::Android.Graphics.Point();
+                    m_activity.WindowManager.DefaultDisplay.GetSize(size);
+                    renderer.View.Layout(0, 0, size.X, size.Y);
+                }
+            }
+            foreach (Element child in ((IElementController)element).LogicalChildren)
+                MakeRenderers(child);
         }
 
         string Show()
@@ -227,6 +251,8 @@ namespace Xamarin.Forms.Platform.Android
             ScreenItem item = Find(Read(), Unquote(target), true);
             if (item == null)
                 return "tap: nothing called or showing " + Quote(Unquote(target));
+            if (item.Native != null)
+                return "tap: " + TapNative(item);
             switch (item.Kind)
             {
                 case ScreenItem.TAB:
@@ -288,6 +314,14 @@ namespace Xamarin.Forms.Platform.Android
                 return Title(element) + " tapped";
             }
             return null;
+        }
+
+        // A touch on a view of a renderer: a check box toggles, then the view's click runs.
+        static string TapNative(ScreenItem item)
+        {
+            if (item.Native is global::Android.Widget.CheckBox checkBox)
+                checkBox.Checked = !checkBox.Checked;
+            return item.Line.Trim() + (item.Native.PerformClick() ? " clicked" : ": nothing happens");
         }
 
         string Type(string rest)
@@ -363,7 +397,36 @@ namespace Xamarin.Forms.Platform.Android
                 : Find(rows, choice, true);
             if (row == null)
                 return command + ": " + item.Title + " has no row " + Quote(choice);
+            // A picker drawn by the app's renderer is picked in its spinner: opened, then the row chosen.
+            var spinner = NativeViews(item.Element as VisualElement).OfType<global::Android.Widget.Spinner>().FirstOrDefault();
+            if (spinner != null)
+            {
+                spinner.PerformClick();
+                spinner.SetSelection(row.Row);
+                return command + ": row " + row.Row + " " + Quote(row.Text) + " of " + item.Title + " picked in " + spinner.GetType().Name;
+            }
             return command + ": " + SelectRow(row);
+        }
+
+        // The views of the element's renderer, in tree order.
+        static IEnumerable<global::Android.Views.View> NativeViews(VisualElement element)
+        {
+            IVisualElementRenderer renderer = element == null ? null : Platform.GetRenderer(element);
+            var views = new List<global::Android.Views.View>();
+            if (renderer != null)
+                AddViews(renderer.View, views);
+            views.Remove(renderer?.View);
+            return views;
+        }
+
+        static void AddViews(global::Android.Views.View view, List<global::Android.Views.View> views)
+        {
+            if (view.Visibility == global::Android.Views.ViewStates.Gone)
+                return;
+            views.Add(view);
+            if (view is global::Android.Views.ViewGroup group)
+                foreach (global::Android.Views.View child in group.Children)
+                    AddViews(child, views);
         }
 
         // What a touch on a row does: a picker takes the item, a ListView taps the row (selection and ItemTapped),
@@ -483,6 +546,17 @@ namespace Xamarin.Forms.Platform.Android
                 string name = NameOf(toolbarItem, names);
                 string line = "toolbar" + (name != null ? " " + name : "") + " " + Quote(toolbarItem.Text) + (toolbarItem.IsEnabled ? "" : " disabled");
                 items.Add(new ScreenItem(ScreenItem.TOOLBAR, toolbarItem, line) { Name = name, Text = toolbarItem.Text });
+            }
+            // A page drawn by the app's renderer shows the renderer's views.
+            foreach (global::Android.Views.View view in NativeViews(top))
+            {
+                if (!(view is global::Android.Widget.TextView) && !(view is global::Android.Widget.ImageView))
+                    continue;
+                string name = global::Android.Content.Res.Resources.GetResourceEntryName("Id", view.Id);
+                string text = (view as global::Android.Widget.TextView)?.Text;
+                string line = view.GetType().Name + (name != null ? " " + name : "") + (text != null ? " " + Quote(text) : "")
+                    + (view is global::Android.Widget.CheckBox box ? (box.Checked ? " checked" : " unchecked") : "");
+                items.Add(new ScreenItem(ScreenItem.ELEMENT, null, line) { Name = name, Text = text, Native = view });
             }
             // The page's frame from its ControlTemplate, with the content in its ContentPresenter, or the content.
             if (top is ContentPage content)
@@ -695,6 +769,8 @@ namespace Xamarin.Forms.Platform.Android
                 line += " [tap]";
             if (element is VisualElement visual && !visual.IsEnabled)
                 line += " disabled";
+            if (element is VisualElement rendered && Platform.GetRenderer(rendered) is IVisualElementRenderer renderer)
+                line += " (" + renderer.GetType().Name + ")";
             return line;
         }
 
@@ -810,8 +886,10 @@ namespace Xamarin.Forms.Platform.Android
             public int Row { get; set; } = -1;
             public object Item { get; set; }
             public List<ScreenItem> Inner { get; set; } = new List<ScreenItem>();
+            // A view of a renderer (Element is null then).
+            public global::Android.Views.View Native { get; set; }
 
-            public string Title => Element != null ? Screen.Title(Element) : Quote(Text);
+            public string Title => Element != null ? Screen.Title(Element) : Native != null ? Line.Trim() : Quote(Text);
         }
     }
 }

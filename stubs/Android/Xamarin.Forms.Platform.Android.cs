@@ -1,5 +1,6 @@
-// Stand-in for Xamarin.Forms.Platform.Android (no device): the Forms start-up entry points, the renderer
-// base classes that the Android head derives from, and the Color and resource helpers it calls.
+// Stand-in for Xamarin.Forms.Platform.Android (no device): the Forms start-up entry points, the renderers that
+// the app exports (ExportRenderer) made for the elements shown and handed their element, the renderer base classes
+// that the Android head derives from, and the Color and resource helpers it calls.
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
@@ -25,6 +26,7 @@ namespace Xamarin.Forms
                 Device.PlatformServices = PlatformServices;
                 Device.SetIdiom(TargetIdiom.Phone);
                 DependencyService.Register<Internals.ISystemResourcesProvider, SystemResourcesProvider>();
+                Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             }
         }
     }
@@ -126,13 +128,66 @@ namespace Xamarin.Forms.Platform.Android
         public FormsEditText(Context context) : base(context) { }
     }
 
-    public abstract class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup where TElement : VisualElement
+    public interface IVisualElementRenderer
+    {
+        VisualElement Element { get; }
+        global::Android.Views.View View { get; }
+        void SetElement(VisualElement element);
+    }
+
+    /// <summary>
+    /// Makes and keeps the renderers: an element gets the renderer that the app exports for its type (or a base
+    /// type) when it is first shown.
+    /// </summary>
+    public static class Platform
+    {
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<VisualElement, IVisualElementRenderer> renderers =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<VisualElement, IVisualElementRenderer>();
+
+        public static IVisualElementRenderer GetRenderer(VisualElement element) =>
+            renderers.TryGetValue(element, out IVisualElementRenderer renderer) ? renderer : null;
+
+        public static void SetRenderer(VisualElement element, IVisualElementRenderer renderer)
+        {
+            renderers.Remove(element);
+            renderers.Add(element, renderer);
+        }
+
+        // Null when the app exports no renderer for the element's type.
+        public static IVisualElementRenderer CreateRendererWithContext(VisualElement element, Context context)
+        {
+            Type type = Internals.Registrar.Registered.GetHandlerType(element.GetType());
+            if (type == null || !typeof(IVisualElementRenderer).IsAssignableFrom(type))
+                return null;
+            var renderer = (IVisualElementRenderer)Activator.CreateInstance(type, context);
+            SetRenderer(element, renderer);
+            renderer.SetElement(element);
+            return renderer;
+        }
+    }
+
+    public abstract class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup, IVisualElementRenderer where TElement : VisualElement
     {
         protected VisualElementRenderer(Context context) : base(context) { }
 
         public TElement Element { get; private set; }
 
+        VisualElement IVisualElementRenderer.Element => Element;
+
+        global::Android.Views.View IVisualElementRenderer.View => this;
+
         protected bool AutoPackage { get; set; } = true;
+
+        public void SetElement(VisualElement element)
+        {
+            TElement old = Element;
+            if (old != null)
+                old.PropertyChanged -= OnElementPropertyChanged;
+            Element = (TElement)element;
+            OnElementChanged(new ElementChangedEventArgs<TElement>(old, Element));
+            if (Element != null)
+                Element.PropertyChanged += OnElementPropertyChanged;
+        }
 
         protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e) { }
 
@@ -156,6 +211,24 @@ namespace Xamarin.Forms.Platform.Android
     public class EntryRenderer : ViewRenderer<Entry, FormsEditText>
     {
         public EntryRenderer(Context context) : base(context) { }
+
+        // The native edit box is made for the first element; it shows the element's text.
+        protected override void OnElementChanged(ElementChangedEventArgs<Entry> e)
+        {
+            base.OnElementChanged(e);
+            if (e.NewElement == null)
+                return;
+            if (Control == null)
+                SetNativeControl(new FormsEditText(Context));
+            Control.Text = e.NewElement.Text ?? "";
+        }
+
+        protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            base.OnElementPropertyChanged(sender, e);
+            if (e.PropertyName == Entry.TextProperty.PropertyName && Control != null)
+                Control.Text = Element.Text ?? "";
+        }
     }
 
     public class PageRenderer : VisualElementRenderer<Page>

@@ -18,6 +18,11 @@ namespace GalreNix.Droid
             set { m_bIsShowing = value; }
         }
 
+        /// <summary>
+        /// The Forms picker that the spinner shows; WhiteBGPlatPickerRenderer leaves it null.
+        /// </summary>
+        public WhiteBGPlatPicker FormsElement { get; set; }
+
         public CompatOGSpinner(Context context, IAttributeSet attrs, int defStyleAttr)
             : base(context, attrs, defStyleAttr)
         {

@@ -16,6 +16,7 @@ using System.Drawing;
 using Color = Android.Graphics.Color;
 using View = Android.Views.View;
 
+[assembly: ExportRenderer(typeof(WhiteBGPicker), typeof(GalreNix.Droid.WhiteBGPickerRenderer))]
 namespace GalreNix.Droid
 {
     /// <summary>

@@ -14,6 +14,7 @@ using Android.Graphics.Drawables;
 using Color = Android.Graphics.Color;
 using View = Android.Views.View;
 
+[assembly: ExportRenderer(typeof(WhiteBGPlatPicker), typeof(GalreNix.Droid.WhiteBGPlatPickerRenderer))]
 namespace GalreNix.Droid
 {
     /// <summary>
@@ -22,7 +23,7 @@ namespace GalreNix.Droid
     /// </summary>
     public class WhiteBGPlatPickerRenderer : ViewRenderer<WhiteBGPlatPicker, LinearLayout>, AdapterView.IOnItemSelectedListener
     {
-        private CompatPlatSpinner _SpinnerControl;
+        private CompatOGSpinner _SpinnerControl;
         protected SpinnerAdapter _Adapter { get; private set; }
 
         /// <summary>
@@ -174,7 +175,7 @@ namespace GalreNix.Droid
             LinearLayout layout = new LinearLayout(this.Context);
             LinearLayout.LayoutParams layoutP = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, LinearLayout.LayoutParams.WrapContent);
 
-            CompatPlatSpinner spinner = new CompatPlatSpinner(this.Context);
+            CompatOGSpinner spinner = new CompatOGSpinner(this.Context);
             LinearLayout.LayoutParams spinnerP = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, LinearLayout.LayoutParams.WrapContent);
 
             layout.Orientation = Orientation.Vertical;
@@ -198,7 +199,7 @@ namespace GalreNix.Droid
             {
                 int nSpinnerId = 0;
                 LinearLayout layout = getSpinnerLayout(ref nSpinnerId);
-                _SpinnerControl = layout.FindViewById<CompatPlatSpinner>(nSpinnerId);
+                _SpinnerControl = layout.FindViewById<CompatOGSpinner>(nSpinnerId);
                 // This variant gives the spinner no Forms element.
                 _SpinnerControl.FormsElement = null;
 
