@@ -42,6 +42,8 @@ namespace Android.Graphics
         public int Width { get; }
         public int Height { get; }
 
+        internal int[] Pixels => pixels;
+
         public sealed class Config : Java.Lang.Object
         {
             Config() { }
@@ -61,6 +63,8 @@ namespace Android.Graphics
             Array.Copy(colors, copy, copy.Length);
             return new Bitmap(copy, width, height);
         }
+
+        public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(new int[width * height], width, height);
 
         public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height)
         {
@@ -165,11 +169,61 @@ namespace Android.Graphics
         Jpeg = 256,
     }
 
+    // Draws into its bitmap (a view's canvas has none and draws nothing): a path's lines as round strokes of the paint's
+    // colour and width, a bitmap's pixels.
     public class Canvas : Java.Lang.Object
     {
-        public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint) { }
+        readonly Bitmap target;
 
-        public void DrawPath(Path path, Paint paint) { }
+        public Canvas() { }
+
+        public Canvas(Bitmap bitmap) { target = bitmap; }
+
+        public void DrawColor(Color color)
+        {
+            if (target != null)
+                for (int i = 0; i < target.Pixels.Length; i++)
+                    target.Pixels[i] = color.ToArgb();
+        }
+
+        public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint)
+        {
+            if (target == null)
+                return;
+            for (int row = 0; row < bitmap.Height; row++)
+                for (int col = 0; col < bitmap.Width; col++)
+                    Plot((int)left + col, (int)top + row, bitmap.Pixels[row * bitmap.Width + col]);
+        }
+
+        public void DrawPath(Path path, Paint paint)
+        {
+            if (target == null)
+                return;
+            float radius = Math.Max(0.5f, paint.StrokeWidth / 2);
+            foreach (var line in path.Lines)
+            {
+                float length = Math.Max(Math.Abs(line.Item3 - line.Item1), Math.Abs(line.Item4 - line.Item2));
+                for (int step = 0; step <= length; step++)
+                {
+                    float t = length == 0 ? 0 : step / length;
+                    Dot(line.Item1 + (line.Item3 - line.Item1) * t, line.Item2 + (line.Item4 - line.Item2) * t, radius, paint.Color.ToArgb());
+                }
+            }
+        }
+
+        void Dot(float x, float y, float radius, int argb)
+        {
+            for (int row = (int)(y - radius); row <= (int)(y + radius); row++)
+                for (int col = (int)(x - radius); col <= (int)(x + radius); col++)
+                    if ((col - x) * (col - x) + (row - y) * (row - y) <= radius * radius)
+                        Plot(col, row, argb);
+        }
+
+        void Plot(int x, int y, int argb)
+        {
+            if (x >= 0 && y >= 0 && x < target.Width && y < target.Height)
+                target.Pixels[y * target.Width + x] = argb;
+        }
     }
 
     public class Paint : Java.Lang.Object
@@ -185,9 +239,29 @@ namespace Android.Graphics
         public void SetStyle(Style style) { }
     }
 
+    // Straight lines from MoveTo and LineTo.
     public class Path : Java.Lang.Object
     {
-        public bool IsEmpty => true;
+        readonly System.Collections.Generic.List<Tuple<float, float, float, float>> lines = new System.Collections.Generic.List<Tuple<float, float, float, float>>();
+        float lastX, lastY;
+
+        internal System.Collections.Generic.IReadOnlyList<Tuple<float, float, float, float>> Lines => lines;
+
+        public bool IsEmpty => lines.Count == 0;
+
+        public void MoveTo(float x, float y)
+        {
+            lastX = x;
+            lastY = y;
+        }
+
+        public void LineTo(float x, float y)
+        {
+            lines.Add(Tuple.Create(lastX, lastY, x, y));
+            MoveTo(x, y);
+        }
+
+        public void Reset() => lines.Clear();
     }
 
     public class Point : Java.Lang.Object

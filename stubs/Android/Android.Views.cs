@@ -126,6 +126,30 @@ namespace Android.Views
         }
     }
 
+    public enum MotionEventActions
+    {
+        Down = 0,
+        Up = 1,
+        Move = 2,
+    }
+
+    // A touch on the screen at a point of the view.
+    public sealed class MotionEvent : Java.Lang.Object
+    {
+        readonly float x, y;
+
+        public MotionEvent(MotionEventActions action, float x, float y)
+        {
+            Action = action;
+            this.x = x;
+            this.y = y;
+        }
+
+        public MotionEventActions Action { get; }
+        public float GetX() => x;
+        public float GetY() => y;
+    }
+
     public class Surface : Java.Lang.Object
     {
         public Surface(SurfaceTexture surfaceTexture) { }
@@ -193,6 +217,14 @@ namespace Android.Views
 
         protected virtual void OnDraw(Canvas canvas) { }
 
+        public void Invalidate() { }
+
+        public virtual bool OnTouchEvent(MotionEvent e) => false;
+
+        // A touch goes to the innermost view under it that takes it; the stand-in lays nothing out, so each view
+        // takes the whole area of its parent.
+        public virtual bool DispatchTouchEvent(MotionEvent e) => OnTouchEvent(e);
+
         public virtual void OnWindowFocusChanged(bool hasWindowFocus) { }
 
         // The app's drawable that the view's background is (0 for none).
@@ -229,6 +261,14 @@ namespace Android.Views
         }
 
         internal IReadOnlyList<View> Children => children;
+
+        public override bool DispatchTouchEvent(MotionEvent e)
+        {
+            for (int i = children.Count - 1; i >= 0; i--)
+                if (children[i].Visibility == ViewStates.Visible && children[i].DispatchTouchEvent(e))
+                    return true;
+            return OnTouchEvent(e);
+        }
 
         public void AddView(View child) => children.Add(child);
 

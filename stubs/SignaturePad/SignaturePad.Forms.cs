@@ -1,5 +1,5 @@
 // Stand-in for Xamarin.Controls.SignaturePad.Forms's SignaturePad.Forms namespace: the signature pad view and the
-// canvas it draws on. The stand-in screen has no touch input, so no stroke is ever drawn and a pad stays blank.
+// canvas it draws on. The stand-in screen has no touch input, so no stroke is ever drawn on it and a pad stays blank.
 using Xamarin.Forms;
 
 namespace SignaturePad.Forms

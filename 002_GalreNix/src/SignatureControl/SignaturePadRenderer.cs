@@ -4,10 +4,11 @@ using Xamarin.Forms.Platform.Android;
 using Android.Content;
 using System.ComponentModel;
 using Android.Util;
-using PNGLib;
+using UWPPNGLib;
 using GalreNix.Droid.Controls;
 using Android.Widget;
 
+[assembly: ExportRenderer(typeof(SignatureControl.SignaturePadView), typeof(SignatureControl.SignaturePadRenderer))]
 namespace SignatureControl
 {
     using SignaturePad = GalreNix.Droid.Controls.SignaturePad;
