@@ -18,7 +18,10 @@ namespace GalreNix
             BARCODE_SCAN_TYPE_SALES_ORDER,
             BARCODE_SCAN_TYPE_INVENTORY,
             BARCODE_SCAN_TYPE_ORDERGUIDE,
-            BARCODE_SCAN_TYPE_NONE
+            BARCODE_SCAN_TYPE_NONE,
+            // The scans that offer the scanner's continuous box (CameraDroid, KitKatCameraControl).
+            eBatchScan,
+            eRequestAdditionalScans
         };
 
         #region Private Variables

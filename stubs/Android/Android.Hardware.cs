@@ -1,5 +1,7 @@
 // Stand-in for Mono.Android's Android.Hardware, Android.Hardware.Camera2 and Android.Hardware.Camera2.Params
-// (no device): the stand-in device has no camera, so the camera list is empty and opening a camera fails.
+// (no device): the old camera API finds no camera. Camera2 has one back camera when $ANDROID_CAMERA_IMAGE names an image
+// file (the launcher's --camera option): each still capture hands the image readers that it targets that file, read
+// anew, as the camera's frame (JPEG or PNG bytes). Without the file the camera list is empty.
 using System;
 using System.Collections.Generic;
 using Android.Graphics;
@@ -87,18 +89,85 @@ namespace Android.Hardware.Camera2
 
     public class CameraManager : Java.Lang.Object
     {
-        public string[] GetCameraIdList() => new string[0];
+        const string CAMERA_ID = "0";
 
-        public CameraCharacteristics GetCameraCharacteristics(string cameraId) =>
-            throw new CameraAccessException("no camera with id " + cameraId);
+        // The file of the camera's frames, or null when the device has no camera.
+        internal static string ImageFile
+        {
+            get
+            {
+                string file = System.Environment.GetEnvironmentVariable("ANDROID_CAMERA_IMAGE");
+                return !string.IsNullOrEmpty(file) && System.IO.File.Exists(file) ? file : null;
+            }
+        }
 
-        public void OpenCamera(string cameraId, CameraDevice.StateCallback callback, Handler handler) =>
-            throw new CameraAccessException("no camera with id " + cameraId);
+        public string[] GetCameraIdList() => ImageFile != null ? new[] { CAMERA_ID } : new string[0];
+
+        public CameraCharacteristics GetCameraCharacteristics(string cameraId)
+        {
+            if (cameraId != CAMERA_ID || ImageFile == null)
+                throw new CameraAccessException("no camera with id " + cameraId);
+            Bitmap frame = Bitmap.Decode(System.IO.File.ReadAllBytes(ImageFile), 0, (int)new System.IO.FileInfo(ImageFile).Length);
+            var size = new Util.Size(frame?.Width ?? 640, frame?.Height ?? 480);
+            return new CameraCharacteristics(size);
+        }
+
+        public void OpenCamera(string cameraId, CameraDevice.StateCallback callback, Handler handler)
+        {
+            if (cameraId != CAMERA_ID || ImageFile == null)
+                throw new CameraAccessException("no camera with id " + cameraId);
+            var device = new FileCameraDevice();
+            OnHandler(handler, () => callback.OnOpened(device));
+        }
+
+        // Runs the callback on the handler's thread (the main thread for none), as the camera service does.
+        internal static void OnHandler(Handler handler, Action action) => (handler ?? new Handler(Looper.MainLooper)).Post(action);
+    }
+
+    // The camera whose frames come from the image file.
+    sealed class FileCameraDevice : CameraDevice
+    {
+        public override CaptureRequest.Builder CreateCaptureRequest(CameraTemplate templateType) => new CaptureRequest.Builder();
+
+        public override void CreateCaptureSession(IList<Surface> outputs, CameraCaptureSession.StateCallback callback, Handler handler)
+        {
+            var session = new FileCaptureSession();
+            CameraManager.OnHandler(handler, () => callback.OnConfigured(session));
+        }
+
+        public override void Close() { }
+    }
+
+    sealed class FileCaptureSession : CameraCaptureSession
+    {
+        bool closed;
+
+        public override int Capture(CaptureRequest request, CaptureCallback listener, Handler handler)
+        {
+            if (closed)
+                throw new CameraAccessException("the session is closed");
+            string file = CameraManager.ImageFile;
+            foreach (Surface target in request.Targets)
+                if (file != null && target.Reader != null)
+                    target.Reader.Deliver(System.IO.File.ReadAllBytes(file));
+            if (listener != null)
+                CameraManager.OnHandler(handler, () => listener.OnCaptureCompleted(this, request, new TotalCaptureResult()));
+            return 0;
+        }
+
+        // The preview shows on the texture only: no frame reaches a reader, and no result is reported.
+        public override int SetRepeatingRequest(CaptureRequest request, CaptureCallback listener, Handler handler) => 0;
+
+        public override void StopRepeating() { }
+
+        public override void Close() => closed = true;
     }
 
     public sealed class CameraCharacteristics : Java.Lang.Object
     {
-        CameraCharacteristics() { }
+        readonly Util.Size size;
+
+        internal CameraCharacteristics(Util.Size size) { this.size = size; }
 
         public sealed class Key : Java.Lang.Object
         {
@@ -110,7 +179,12 @@ namespace Android.Hardware.Camera2
         public static Key ScalerStreamConfigurationMap { get; } = new Key("android.scaler.streamConfigurationMap");
         public static Key SensorOrientation { get; } = new Key("android.sensor.orientation");
 
-        public Java.Lang.Object Get(Key key) => null;
+        // A back camera whose sensor is turned as most phones' are, with the frame's size for every output.
+        public Java.Lang.Object Get(Key key) =>
+            key == LensFacing ? Java.Lang.Integer.ValueOf((int)Camera2.LensFacing.Back)
+            : key == SensorOrientation ? Java.Lang.Integer.ValueOf(90)
+            : key == ScalerStreamConfigurationMap ? new Params.StreamConfigurationMap(size)
+            : (Java.Lang.Object)null;
     }
 
     public abstract class CameraDevice : Java.Lang.Object
@@ -163,15 +237,28 @@ namespace Android.Hardware.Camera2
         public static Key ControlAfTrigger { get; } = new Key("android.control.afTrigger");
         public static Key JpegOrientation { get; } = new Key("android.jpeg.orientation");
 
+        internal List<Surface> Targets { get; } = new List<Surface>();
+
         public sealed class Builder : Java.Lang.Object
         {
-            Builder() { }
+            readonly List<Surface> targets = new List<Surface>();
 
-            public void AddTarget(Surface outputTarget) { }
+            internal Builder() { }
+
+            public void AddTarget(Surface outputTarget)
+            {
+                if (!targets.Contains(outputTarget))
+                    targets.Add(outputTarget);
+            }
 
             public void Set(Key key, Java.Lang.Object value) { }
 
-            public CaptureRequest Build() => new CaptureRequest();
+            public CaptureRequest Build()
+            {
+                var request = new CaptureRequest();
+                request.Targets.AddRange(targets);
+                return request;
+            }
         }
     }
 
@@ -193,7 +280,7 @@ namespace Android.Hardware.Camera2
 
     public sealed class TotalCaptureResult : CaptureResult
     {
-        TotalCaptureResult() { }
+        internal TotalCaptureResult() { }
     }
 }
 
@@ -201,10 +288,12 @@ namespace Android.Hardware.Camera2.Params
 {
     public sealed class StreamConfigurationMap : Java.Lang.Object
     {
-        StreamConfigurationMap() { }
+        readonly Util.Size size;
 
-        public Util.Size[] GetOutputSizes(int format) => new Util.Size[0];
+        internal StreamConfigurationMap(Util.Size size) { this.size = size; }
 
-        public Util.Size[] GetOutputSizes(Java.Lang.Class klass) => new Util.Size[0];
+        public Util.Size[] GetOutputSizes(int format) => new[] { size };
+
+        public Util.Size[] GetOutputSizes(Java.Lang.Class klass) => new[] { size };
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Mono.Android's Android.Media and Android.Speech.Tts (no device): sound is accepted and not
-// played, image readers never receive a frame, and there is no text-to-speech engine.
+// played, image readers receive the frames of the camera's captures, and there is no text-to-speech engine.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -86,22 +86,76 @@ namespace Android.Media
 
     public class ImageReader : Java.Lang.Object
     {
-        ImageReader() { }
+        readonly int width, height;
+        byte[] latest;
+        IOnImageAvailableListener listener;
+        Handler handler;
+
+        ImageReader(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            Surface = new Surface(this);
+        }
 
         public interface IOnImageAvailableListener : Runtime.IJavaObject
         {
             void OnImageAvailable(ImageReader reader);
         }
 
-        public static ImageReader NewInstance(int width, int height, ImageFormatType format, int maxImages) => new ImageReader();
+        public static ImageReader NewInstance(int width, int height, ImageFormatType format, int maxImages) => new ImageReader(width, height);
 
-        public Surface Surface { get; } = new Surface(new SurfaceTexture());
+        public Surface Surface { get; }
 
-        public Image AcquireLatestImage() => null;
+        // The newest frame (its encoded bytes in one plane), or null when none came since the last.
+        public Image AcquireLatestImage()
+        {
+            byte[] data = Interlocked.Exchange(ref latest, null);
+            return data == null ? null : new EncodedImage(data, width, height);
+        }
 
-        public void SetOnImageAvailableListener(IOnImageAvailableListener listener, Handler handler) { }
+        public void SetOnImageAvailableListener(IOnImageAvailableListener listener, Handler handler)
+        {
+            this.listener = listener;
+            this.handler = handler;
+        }
 
-        public void Close() { }
+        public void Close() => listener = null;
+
+        internal void Deliver(byte[] frame)
+        {
+            latest = frame;
+            IOnImageAvailableListener target = listener;
+            if (target != null)
+                (handler ?? new Handler(Looper.MainLooper)).Post(() => target.OnImageAvailable(this));
+        }
+
+        sealed class EncodedImage : Image
+        {
+            readonly byte[] data;
+            readonly int width, height;
+
+            public EncodedImage(byte[] data, int width, int height)
+            {
+                this.data = data;
+                this.width = width;
+                this.height = height;
+            }
+
+            public override int Width => width;
+            public override int Height => height;
+            public override Plane[] GetPlanes() => new Plane[] { new EncodedPlane(data) };
+            public override void Close() { }
+        }
+
+        sealed class EncodedPlane : Image.Plane
+        {
+            readonly byte[] data;
+
+            public EncodedPlane(byte[] data) { this.data = data; }
+
+            public override Java.Nio.ByteBuffer Buffer => new Java.Nio.ByteBuffer(data);
+        }
     }
 }
 

@@ -153,6 +153,11 @@ namespace Android.Views
     public class Surface : Java.Lang.Object
     {
         public Surface(SurfaceTexture surfaceTexture) { }
+
+        internal Surface(Media.ImageReader reader) { Reader = reader; }
+
+        // The image reader that the surface feeds, if any.
+        internal Media.ImageReader Reader { get; }
     }
 
     public class View : Java.Lang.Object
@@ -184,6 +189,8 @@ namespace Android.Views
         public static class MeasureSpec
         {
             public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & 0x3fffffff) | (int)mode;
+
+            public static int GetSize(int measureSpec) => measureSpec & 0x3fffffff;
         }
 
         public static int GenerateViewId() => Interlocked.Increment(ref lastGeneratedId);
@@ -201,7 +208,20 @@ namespace Android.Views
 
         internal virtual View FindViewTraversal(int id) => id == Id ? this : null;
 
-        public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
+        public void Measure(int widthMeasureSpec, int heightMeasureSpec) => OnMeasure(widthMeasureSpec, heightMeasureSpec);
+
+        protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) { }
+
+        public int MeasuredWidth { get; private set; }
+        public int MeasuredHeight { get; private set; }
+
+        protected void SetMeasuredDimension(int measuredWidth, int measuredHeight)
+        {
+            MeasuredWidth = measuredWidth;
+            MeasuredHeight = measuredHeight;
+        }
+
+        public void RequestLayout() { }
 
         public void Layout(int l, int t, int r, int b)
         {
@@ -262,6 +282,13 @@ namespace Android.Views
 
         internal IReadOnlyList<View> Children => children;
 
+        // The stand-in lays each child over the whole of its parent.
+        protected override void OnLayout(bool changed, int l, int t, int r, int b)
+        {
+            foreach (View child in children)
+                child.Layout(0, 0, r - l, b - t);
+        }
+
         public override bool DispatchTouchEvent(MotionEvent e)
         {
             for (int i = children.Count - 1; i >= 0; i--)
@@ -286,10 +313,22 @@ namespace Android.Views
         }
     }
 
-    // Shows camera frames on a device; the stand-in has none, so its surface never becomes available.
+    // Shows camera frames: its surface becomes available once it is laid out with a size (nothing is shown on it).
     public class TextureView : View
     {
+        SurfaceTexture surfaceTexture;
+
         public TextureView(Context context) : base(context) { }
+
+        public TextureView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+        {
+            if (surfaceTexture != null || right <= left || bottom <= top)
+                return;
+            surfaceTexture = new SurfaceTexture();
+            new Handler(Looper.MainLooper).Post(() => SurfaceTextureListener?.OnSurfaceTextureAvailable(surfaceTexture, right - left, bottom - top));
+        }
 
         public interface ISurfaceTextureListener : Runtime.IJavaObject
         {
@@ -299,8 +338,8 @@ namespace Android.Views
             void OnSurfaceTextureUpdated(SurfaceTexture surface);
         }
 
-        public bool IsAvailable => false;
-        public SurfaceTexture SurfaceTexture => null;
+        public bool IsAvailable => surfaceTexture != null;
+        public SurfaceTexture SurfaceTexture => surfaceTexture;
         public ISurfaceTextureListener SurfaceTextureListener { get; set; }
 
         public void SetTransform(Matrix transform) { }

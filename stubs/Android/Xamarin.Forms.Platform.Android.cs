@@ -206,9 +206,6 @@ namespace Xamarin.Forms.Platform.Android
             Control = control;
             AddView(control);
         }
-
-        // The native control fills the renderer.
-        protected override void OnLayout(bool changed, int l, int t, int r, int b) => Control?.Layout(0, 0, r - l, b - t);
     }
 
     public class EntryRenderer : ViewRenderer<Entry, FormsEditText>

@@ -12,8 +12,9 @@ namespace GalreNix.AndroidHost
 {
     public static class Program
     {
-        const string USAGE = "usage: GalreNix.AndroidHost [--files DIR] [--server HOST:PORT]   (the app's files go to DIR/Documents, default ~/.galrenix;\n"
-            + "  --server sets the app's ServerName setting, e.g. localhost:5000 for stubs/Server on this machine)";
+        const string USAGE = "usage: GalreNix.AndroidHost [--files DIR] [--server HOST:PORT] [--camera IMAGE]   (the app's files go to DIR/Documents, default ~/.galrenix;\n"
+            + "  --server sets the app's ServerName setting, e.g. localhost:5000 for stubs/Server on this machine;\n"
+            + "  --camera gives the device a back camera whose every frame is the image file IMAGE, read anew each time)";
 
         public static int Main(string[] args)
         {
@@ -25,6 +26,8 @@ namespace GalreNix.AndroidHost
                     sFiles = args[++i];
                 else if (args[i] == "--server" && i + 1 < args.Length)
                     sServer = args[++i];
+                else if (args[i] == "--camera" && i + 1 < args.Length)
+                    Environment.SetEnvironmentVariable("ANDROID_CAMERA_IMAGE", Path.GetFullPath(args[++i]));
                 else
                 {
                     Console.Error.WriteLine(USAGE);

@@ -15,6 +15,7 @@ using Android.Media;
 using Android.Views;
 using Android.Hardware.Camera2;
 
+[assembly: ExportRenderer(typeof(BarcodeScanView), typeof(GalreNix.Droid.BarcodeScanViewRenderer))]
 namespace GalreNix.Droid
 {
     /// <summary>

@@ -100,11 +100,14 @@ namespace GalreNix.Droid
             }
         }
 
+        /// <summary>
+        /// Signals the run to stop and waits for it (.NET threads cannot be aborted).
+        /// </summary>
         public void Stop()
         {
             if (IsRunning)
             {
-                thread.Abort();
+                SignalToStop();
                 WaitForStop();
             }
         }
@@ -227,8 +230,6 @@ namespace GalreNix.Droid
 
                     OnThreadBarcodeFound(this, bcr);
                 }
-
-                Stop();
             }
         }
     }

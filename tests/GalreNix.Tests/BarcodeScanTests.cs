@@ -1,0 +1,74 @@
+using System;
+using System.IO;
+using System.Threading;
+using Android.OS;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+namespace GalreNix.Tests
+{
+    /// <summary>
+    /// The barcode pipeline as the Android head joins it: BarcodeScanView's renderer opens the
+    /// camera (the stand-in's frames are an image file), each still capture goes through the image
+    /// listener and RCodeThread to the decoder, and the result reaches the page, which hands it on.
+    /// </summary>
+    public class BarcodeScanTests
+    {
+        // An image file of the code as ZXing draws it.
+        static string ImageOf(string sText, ZXing.BarcodeFormat format)
+        {
+            var writer = new ZXing.BarcodeWriterPixelData { Format = format, Options = new ZXing.Common.EncodingOptions { Width = 1600, Height = 800, Margin = 200 } };
+            ZXing.Rendering.PixelData data = writer.Write(sText);
+            int[] argb = new int[data.Width * data.Height];
+            Buffer.BlockCopy(data.Pixels, 0, argb, 0, data.Pixels.Length);
+            return SavePng(Android.Graphics.Bitmap.CreateBitmap(argb, data.Width, data.Height, Android.Graphics.Bitmap.Config.Argb8888));
+        }
+
+        static string SavePng(Android.Graphics.Bitmap bitmap)
+        {
+            string sFile = Path.Combine(AndroidDevice.FilesFolder, Guid.NewGuid().ToString("N") + ".png");
+            using (var stream = File.Create(sFile))
+                bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, stream);
+            return sFile;
+        }
+
+        [Fact]
+        public void BarcodeInTheCamerasFrameReachesThePageAndAFrameWithoutOneGivesNothing()
+        {
+            Assert.NotNull(AndroidDevice.FilesFolder);
+            string sBlank = SavePng(Android.Graphics.Bitmap.CreateBitmap(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat(unchecked((int)0xffffffff), 400 * 200)), 400, 200, Android.Graphics.Bitmap.Config.Argb8888));
+            string sCamera = Path.Combine(AndroidDevice.FilesFolder, "camera.png");
+            File.Copy(sBlank, sCamera, true);
+            System.Environment.SetEnvironmentVariable("ANDROID_CAMERA_IMAGE", sCamera);
+
+            var results = new System.Collections.Concurrent.BlockingCollection<NavigationMessage>();
+            var main = new Handler(Looper.MainLooper);
+            BarcodeScanView page = null;
+            main.Post(() =>
+            {
+                BarcodeScanView.mg_btInventoryTypeScan = BarcodeScanView.BarcodeScanType.BARCODE_SCAN_TYPE_NONE;
+                page = new BarcodeScanView(4);
+                MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.OrderGuideScannerDataAvailable.ToString(), m => results.Add(m));
+                IVisualElementRenderer renderer = Platform.CreateRendererWithContext(page, new Android.App.Activity());
+                renderer.View.Layout(0, 0, 1080, 1920);
+            });
+            try
+            {
+                // A frame with no barcode: the scanner keeps taking pictures and reports nothing.
+                Assert.False(results.TryTake(out _, TimeSpan.FromSeconds(3)));
+
+                File.Copy(ImageOf("4006381333931", ZXing.BarcodeFormat.EAN_13), sCamera, true);
+                Assert.True(results.TryTake(out NavigationMessage found, TimeSpan.FromSeconds(20)), "no barcode was reported");
+                var result = (BarcodeRCodeLibResult)found.ParameterMessage;
+                Assert.Equal(0, found.Parameter);
+                Assert.Equal(("4006381333931", "EAN_13"), (result.BarcodeResultText, result.BarcodeResultType));
+            }
+            finally
+            {
+                MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.OrderGuideScannerDataAvailable.ToString());
+                System.Environment.SetEnvironmentVariable("ANDROID_CAMERA_IMAGE", null);
+            }
+        }
+    }
+}
