@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Android.Views and Android.Views.InputMethods (no device): views keep their
-// properties and children in memory; nothing is drawn, and the one display is a portrait phone screen.
+// properties and children in memory; nothing is drawn, and the one display is a portrait phone screen; the layout
+// inflater builds the views of the app's layouts.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -67,18 +68,96 @@ namespace Android.Views
         }
     }
 
+    // Builds the views of the app's layouts: each element a view of the Android class of its name (or, with a dot, the
+    // app's class of that full name), with its android:id, android:text and android:visibility.
     public class LayoutInflater : Java.Lang.Object
     {
-        internal LayoutInflater(Context context) { }
+        const string ANDROID = "http://schemas.android.com/apk/res/android";
+        readonly Context context;
 
-        // The stand-in app packages no layouts.
-        public View Inflate(int resource, ViewGroup root, bool attachToRoot) =>
-            throw new Java.Lang.RuntimeException("Resource ID #0x" + resource.ToString("x") + " is not a layout of this app");
+        internal LayoutInflater(Context context) { this.context = context; }
+
+        public View Inflate(int resource, ViewGroup root, bool attachToRoot)
+        {
+            string name = Content.Res.Resources.GetResourceEntryName("Layout", resource);
+            using (var stream = name == null ? null : Content.Res.Resources.OpenLayout(name))
+            {
+                if (stream == null)
+                    throw new Java.Lang.RuntimeException("Resource ID #0x" + resource.ToString("x") + " is not a layout of this app");
+                View view = Create(System.Xml.Linq.XDocument.Load(stream).Root);
+                if (root != null && attachToRoot)
+                    root.AddView(view);
+                return view;
+            }
+        }
+
+        View Create(System.Xml.Linq.XElement element)
+        {
+            string tag = element.Name.LocalName;
+            Type type = tag.Contains(".") ? FindType(tag) : typeof(View).Assembly.GetType("Android.Widget." + tag) ?? typeof(View).Assembly.GetType("Android.Views." + tag);
+            if (type == null)
+                throw new Java.Lang.RuntimeException("Binary XML file: Error inflating class " + tag);
+            View view = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) }) != null
+                ? (View)Activator.CreateInstance(type, context, null)
+                : (View)Activator.CreateInstance(type, context);
+            string id = (string)element.Attribute(System.Xml.Linq.XName.Get("id", ANDROID));
+            if (id != null)
+                view.Id = Content.Res.Resources.GetIdentifier(id.Substring(id.IndexOf('/') + 1), "Id");
+            string text = (string)element.Attribute(System.Xml.Linq.XName.Get("text", ANDROID));
+            if (text != null && view is Widget.TextView textView)
+                textView.Text = text;
+            string visibility = (string)element.Attribute(System.Xml.Linq.XName.Get("visibility", ANDROID));
+            if (visibility != null)
+                view.Visibility = visibility == "gone" ? ViewStates.Gone : visibility == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+            foreach (System.Xml.Linq.XElement child in element.Elements())
+                ((ViewGroup)view).AddView(Create(child));
+            return view;
+        }
+
+        static Type FindType(string fullName)
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.IsDynamic ? null : assembly.GetType(fullName, false, true);
+                if (type != null)
+                    return type;
+            }
+            return null;
+        }
+    }
+
+    public enum MotionEventActions
+    {
+        Down = 0,
+        Up = 1,
+        Move = 2,
+    }
+
+    // A touch on the screen at a point of the view.
+    public sealed class MotionEvent : Java.Lang.Object
+    {
+        readonly float x, y;
+
+        public MotionEvent(MotionEventActions action, float x, float y)
+        {
+            Action = action;
+            this.x = x;
+            this.y = y;
+        }
+
+        public MotionEventActions Action { get; }
+        public float GetX() => x;
+        public float GetY() => y;
     }
 
     public class Surface : Java.Lang.Object
     {
         public Surface(SurfaceTexture surfaceTexture) { }
+
+        internal Surface(Media.ImageReader reader) { Reader = reader; }
+
+        // The image reader that the surface feeds, if any.
+        internal Media.ImageReader Reader { get; }
     }
 
     public class View : Java.Lang.Object
@@ -110,6 +189,8 @@ namespace Android.Views
         public static class MeasureSpec
         {
             public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & 0x3fffffff) | (int)mode;
+
+            public static int GetSize(int measureSpec) => measureSpec & 0x3fffffff;
         }
 
         public static int GenerateViewId() => Interlocked.Increment(ref lastGeneratedId);
@@ -127,7 +208,20 @@ namespace Android.Views
 
         internal virtual View FindViewTraversal(int id) => id == Id ? this : null;
 
-        public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
+        public void Measure(int widthMeasureSpec, int heightMeasureSpec) => OnMeasure(widthMeasureSpec, heightMeasureSpec);
+
+        protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) { }
+
+        public int MeasuredWidth { get; private set; }
+        public int MeasuredHeight { get; private set; }
+
+        protected void SetMeasuredDimension(int measuredWidth, int measuredHeight)
+        {
+            MeasuredWidth = measuredWidth;
+            MeasuredHeight = measuredHeight;
+        }
+
+        public void RequestLayout() { }
 
         public void Layout(int l, int t, int r, int b)
         {
@@ -143,11 +237,22 @@ namespace Android.Views
 
         protected virtual void OnDraw(Canvas canvas) { }
 
+        public void Invalidate() { }
+
+        public virtual bool OnTouchEvent(MotionEvent e) => false;
+
+        // A touch goes to the innermost view under it that takes it; the stand-in lays nothing out, so each view
+        // takes the whole area of its parent.
+        public virtual bool DispatchTouchEvent(MotionEvent e) => OnTouchEvent(e);
+
         public virtual void OnWindowFocusChanged(bool hasWindowFocus) { }
 
-        public void SetBackground(Drawable background) { }
-        public void SetBackgroundColor(Color color) { }
-        public void SetBackgroundResource(int resid) { }
+        // The app's drawable that the view's background is (0 for none).
+        internal int BackgroundResource { get; private set; }
+
+        public void SetBackground(Drawable background) => BackgroundResource = 0;
+        public void SetBackgroundColor(Color color) => BackgroundResource = 0;
+        public void SetBackgroundResource(int resid) => BackgroundResource = resid;
         public void SetMinimumHeight(int minHeight) { }
         public void SetPadding(int left, int top, int right, int bottom) { }
     }
@@ -175,6 +280,23 @@ namespace Android.Views
             public MarginLayoutParams(int width, int height) : base(width, height) { }
         }
 
+        internal IReadOnlyList<View> Children => children;
+
+        // The stand-in lays each child over the whole of its parent.
+        protected override void OnLayout(bool changed, int l, int t, int r, int b)
+        {
+            foreach (View child in children)
+                child.Layout(0, 0, r - l, b - t);
+        }
+
+        public override bool DispatchTouchEvent(MotionEvent e)
+        {
+            for (int i = children.Count - 1; i >= 0; i--)
+                if (children[i].Visibility == ViewStates.Visible && children[i].DispatchTouchEvent(e))
+                    return true;
+            return OnTouchEvent(e);
+        }
+
         public void AddView(View child) => children.Add(child);
 
         internal override View FindViewTraversal(int id)
@@ -191,10 +313,22 @@ namespace Android.Views
         }
     }
 
-    // Shows camera frames on a device; the stand-in has none, so its surface never becomes available.
+    // Shows camera frames: its surface becomes available once it is laid out with a size (nothing is shown on it).
     public class TextureView : View
     {
+        SurfaceTexture surfaceTexture;
+
         public TextureView(Context context) : base(context) { }
+
+        public TextureView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+        {
+            if (surfaceTexture != null || right <= left || bottom <= top)
+                return;
+            surfaceTexture = new SurfaceTexture();
+            new Handler(Looper.MainLooper).Post(() => SurfaceTextureListener?.OnSurfaceTextureAvailable(surfaceTexture, right - left, bottom - top));
+        }
 
         public interface ISurfaceTextureListener : Runtime.IJavaObject
         {
@@ -204,8 +338,8 @@ namespace Android.Views
             void OnSurfaceTextureUpdated(SurfaceTexture surface);
         }
 
-        public bool IsAvailable => false;
-        public SurfaceTexture SurfaceTexture => null;
+        public bool IsAvailable => surfaceTexture != null;
+        public SurfaceTexture SurfaceTexture => surfaceTexture;
         public ISurfaceTextureListener SurfaceTextureListener { get; set; }
 
         public void SetTransform(Matrix transform) { }
