@@ -42,6 +42,7 @@ namespace GalreNix
                 SortingChangedCommand = new Command<NotifyCollectionChangedEventArgs>(CustomerOnSortingChanged);
                 CloseCustomerDetailCommand = new Command(() => IsCustomerDetailOpen = false);
                 ProductsPriceCloseCommand = new Command(() => ProductsPricePopup = false);
+                NewOrderCommand = new Command(async () => await NewOrderExecute());
                 LoadCustomers();
             }
             catch (Exception ex)
@@ -93,6 +94,7 @@ namespace GalreNix
         public Command SortingChangedCommand { get; }
         public Command CloseCustomerDetailCommand { get; }
         public Command ProductsPriceCloseCommand { get; }
+        public Command NewOrderCommand { get; }
 
         #endregion
 
@@ -190,6 +192,27 @@ namespace GalreNix
             catch (Exception ex)
             {
                 AppErrorLogs(ex, ErrorViews.vCustomerAccountViewModel, ErrorViews.mUpdateExecute);
+            }
+        }
+
+        /// <summary>
+        /// A new order for the selected customer, at its stop (sales call).
+        /// </summary>
+        async Task NewOrderExecute()
+        {
+            try
+            {
+                salesCallsQueriedStops stop = SelectedCustomer == null ? null : objRadius360XQuery.GetSalesCallsQueriedStops(SelectedCustomer.Id).FirstOrDefault();
+                if (stop == null)
+                {
+                    await Application.Current.MainPage.DisplayAlert("Customer", "Select a customer first.", "Ok");
+                    return;
+                }
+                await Radius360XGlobal.OpenNewOrder(stop);
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, ErrorViews.vCustomerAccountViewModel, ErrorViews.mNewOrderExecute);
             }
         }
 

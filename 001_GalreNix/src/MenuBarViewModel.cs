@@ -193,6 +193,9 @@ namespace GalreNix
                     case EnumMenu.CloseRoute:
                         await CloseRouteExecute();
                         break;
+                    case EnumMenu.NewOrder:
+                        await NewOrderExecute();
+                        break;
                     default:
                         View view = CreateView(item.EnumMenu);
                         if (view != null)
@@ -220,6 +223,8 @@ namespace GalreNix
                     return new SubscribeServiceView();
                 case EnumMenu.CustomerAccount:
                     return new CustomerAccountView();
+                case EnumMenu.OrderGuide:
+                    return new OrderGuideView();
                 default:
                     return null;
             }
@@ -248,6 +253,18 @@ namespace GalreNix
             {
                 AppErrorLogs(ex, ErrorViews.vMenuBarViewModel, ErrorViews.mChooseAppExecute);
             }
+        }
+
+        /// <summary>
+        /// A new order at one of the rep's stops, chosen from the list.
+        /// </summary>
+        public async Task NewOrderExecute()
+        {
+            List<salesCallsQueriedStops> stops = objRadius360XQuery.GetSalesCallsQueriedStops();
+            string sChoice = await m_page.DisplayActionSheet("Select Customer", "Cancel", null, stops.Select(s => s.Name).ToArray());
+            salesCallsQueriedStops stop = stops.FirstOrDefault(s => s.Name == sChoice);
+            if (stop != null)
+                await Radius360XGlobal.OpenNewOrder(stop);
         }
 
         public async Task SetupExecute()

@@ -8,7 +8,6 @@ using GalreNix.Models;
 using Telerik.XamarinForms.DataGrid;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
-using GalreNix.Views;
 using Xamarin.Essentials;
 
 namespace GalreNix

@@ -1,14 +1,10 @@
 using Newtonsoft.Json;
-using GalreNix.Helpers;
-using GalreNix.Http;
 using GalreNix.Models;
-using GalreNix.Services;
 using System.ComponentModel;
 using Telerik.XamarinForms.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static GalreNix.Views.StoreSearchLineItemSelect;
 using static System.Net.WebRequestMethods;
 
 namespace GalreNix

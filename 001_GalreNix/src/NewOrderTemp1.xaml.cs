@@ -10,11 +10,11 @@ namespace GalreNix
     public partial class NewOrderTemp1 : ContentPage
     {
         #region--Initialization--
-        public NewOrderTemp1(salesCallsQueriedStops objsalesCallsQueriedStops, bool isOrderGuideOrBlank = false)
+        public NewOrderTemp1(salesCallsQueriedStops objsalesCallsQueriedStops, bool isOrderGuideOrBlank = false) : this()
         {
             try
             {
-                InitializeComponent();
+                LoadOrderGrid();
                 NavigationPage.SetHasBackButton(this, false);
                 NavigationPage.SetHasNavigationBar(this, false);
                 // The page always binds to Template1. The flag passed in chooses between

@@ -5,6 +5,7 @@ namespace GalreNix {
     
     public partial class NewOrderTemp2 : global::Xamarin.Forms.ContentPage {
         private sealed partial class apy {
+            internal object[] parentValues;
             internal object LoadDataTemplate() {
                 var grid = new Grid();
                 // The row background follows the item's TruckQtyColor.

@@ -15,6 +15,7 @@ namespace GalreNix
     {
         private sealed partial class aqh
         {
+            internal object[] parentValues;
             internal object LoadDataTemplate()
             {
                 Xamarin.Forms.Label label = new Xamarin.Forms.Label

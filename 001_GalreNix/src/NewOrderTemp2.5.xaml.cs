@@ -9,7 +9,6 @@ using Xamarin.Essentials;
 using System.Net.Http;
 using Telerik.XamarinForms.DataControls.ListView;
 using Newtonsoft.Json;
-using static GalreNix.PodSelection;
 
 namespace GalreNix
 {

@@ -1,5 +1,4 @@
 using GalreNix.CustomControls;
-using GalreNix.Services;
 using System;
 using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;

@@ -18,6 +18,7 @@ namespace GalreNix
             try
             {
                 InitializeComponent();
+                LoadOrderGrid();
                 // The page hides the navigation bar and back button, so leaving it depends on
                 // controls inside the page.
                 NavigationPage.SetHasBackButton(this, false);

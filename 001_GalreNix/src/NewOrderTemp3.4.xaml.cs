@@ -9,7 +9,6 @@ using Telerik.XamarinForms.Input;
 using Xamarin.Forms.Internals;
 
 
-using GalreNix.Views;
 
 using Xamarin.Essentials;
 using Telerik.XamarinForms.DataGrid.BatchEditing;

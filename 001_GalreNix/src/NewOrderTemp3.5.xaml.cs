@@ -1,6 +1,3 @@
-using GalreNix.Model;
-using GalreNix.Services;
-using GalreNix.Views;
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.Primitives;

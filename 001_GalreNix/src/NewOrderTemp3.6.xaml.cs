@@ -1,4 +1,3 @@
-using GalreNix.Entities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

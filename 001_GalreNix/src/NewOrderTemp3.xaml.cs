@@ -17,6 +17,7 @@ namespace GalreNix
             try
             {
                 InitializeComponent();
+                LoadOrderGrid();
                 NavigationPage.SetHasBackButton(this, false);
                 NavigationPage.SetHasNavigationBar(this, false);
                 Logger.LogInfo(nameof(NewOrderTemp3), "salesCallsQueriedStops Constructor complete.");

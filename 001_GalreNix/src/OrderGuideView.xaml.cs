@@ -12,6 +12,7 @@ namespace GalreNix
         public OrderGuideView()
         {
             InitializeComponent();
+            ProductNotInOrderGuideGrid.Columns.Add(new DataGridTemplateColumn { HeaderText = "Description", CellContentTemplate = new DataTemplate(new DescriptionTemplate().LoadDataTemplate) });
         }
 
         private sealed class DescriptionTemplate

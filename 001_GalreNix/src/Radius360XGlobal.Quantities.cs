@@ -32,12 +32,13 @@ namespace GalreNix
 
         /// <summary>
         /// The text a quantity or price entry keeps after a change: the new text when it is empty
-        /// or a number that is not below zero, else the text it had before.
+        /// or a number that is not below zero, else the text it had before. The entries show
+        /// their values formatted as " {0:F2}", so spaces around the number are allowed.
         /// </summary>
         public static string ValidateNumber(TextChangedEventArgs e)
         {
             string sNew = e.NewTextValue ?? "";
-            if (sNew.Length == 0 || (double.TryParse(sNew, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out double dValue) && dValue >= 0))
+            if (sNew.Length == 0 || (double.TryParse(sNew, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out double dValue) && dValue >= 0))
             {
                 return sNew;
             }

@@ -6,9 +6,9 @@ namespace GalreNix
 {
     public partial class NewOrderTemp2 : ContentPage
     {
-        ProductViewModel _viewModel;
+        NewOrderViewModel _viewModel;
 
-        public ProductViewModel ViewModel
+        public NewOrderViewModel ViewModel
         {
             get { return _viewModel; }
             set { _viewModel = value; }
@@ -86,7 +86,7 @@ namespace GalreNix
 
                 var skuTap = new TapGestureRecognizer();
                 // The row's BindingContext is the product item, so the command is looked up on the
-                // grid's BindingContext, the page's ProductViewModel, via the productGrid source.
+                // grid's BindingContext, the page's NewOrderViewModel, via the productGrid source.
                 skuTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.ProductInfoCommand", source: productGrid));
                 // The tap passes the Label itself, not its text, as the command parameter, so
                 // ProductInfoCommand receives the view and must read the SKU from it or from its

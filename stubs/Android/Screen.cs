@@ -224,7 +224,8 @@ namespace Xamarin.Forms.Platform.Android
         {
             if (m_alerts.Count > 0)
                 return "tap: an alert is open (answer it, or back)";
-            ScreenItem item = Find(Read(), Unquote(target), true);
+            List<ScreenItem> items = Read();
+            ScreenItem item = Unquote(target).Contains("/") ? FindField(items, Unquote(target)) : Find(items, Unquote(target), true);
             if (item == null)
                 return "tap: nothing called or showing " + Quote(Unquote(target));
             switch (item.Kind)
@@ -302,9 +303,7 @@ namespace Xamarin.Forms.Platform.Android
             }
             if (m_alerts.Count > 0)
                 return "type: an alert is open (answer it, or back)";
-            List<ScreenItem> items = Read();
-            ScreenItem item = items.FirstOrDefault(i => i.Kind == ScreenItem.ELEMENT && Same(i.Name, name))
-                ?? items.FirstOrDefault(i => i.Kind == ScreenItem.ELEMENT && Same(i.Placeholder, name));
+            ScreenItem item = FindField(Read(), name);
             if (item == null)
                 return "type: no field called " + Quote(name);
             if (item.Element is VisualElement visual && !visual.IsEnabled)
@@ -313,7 +312,12 @@ namespace Xamarin.Forms.Platform.Android
             {
                 if (input.IsReadOnly)
                     return "type: " + item.Title + " is read-only";
+                // The field takes the focus, gets the text and loses the focus, as when the user
+                // moves on to the next field.
+                var controller = (IVisualElementController)input;
+                controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
                 input.Text = input.MaxLength >= 0 && text.Length > input.MaxLength ? text.Substring(0, input.MaxLength) : text;
+                controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
                 return "type: " + Title(input) + " = " + Quote(input.Text);
             }
             PropertyInfo textProperty = PropertyOf(item.Element, "Text");
@@ -584,6 +588,11 @@ namespace Xamarin.Forms.Platform.Android
                     item.Text = entryCell.Text ?? "";
                     item.Placeholder = entryCell.Label;
                     break;
+                case Layout layout when PropertyOf(layout, "ItemsSource") != null:
+                    // A layout that holds a row view per item (a data grid's rows).
+                    rows = PropertyOf(layout, "ItemsSource").GetValue(layout) as IEnumerable;
+                    leaf = rows != null;
+                    break;
                 case ViewCell _:
                 case Layout _:
                 case BoxView _:
@@ -626,7 +635,7 @@ namespace Xamarin.Forms.Platform.Android
             int index = 0;
             foreach (object row in rows)
             {
-                Element content = row as Cell ?? RowContent(template, row, list);
+                Element content = row as Cell ?? RealizedRow(list, row) ?? RowContent(template, row, list);
                 object rowItem = row is Cell cell ? cell.BindingContext : row;
                 var inner = new List<ScreenItem>();
                 if (content != null)
@@ -642,6 +651,10 @@ namespace Xamarin.Forms.Platform.Android
                 index++;
             }
         }
+
+        // The view that the list made itself for the row's item, if it holds one.
+        static Element RealizedRow(Element list, object row) =>
+            ((IElementController)list).LogicalChildren.FirstOrDefault(child => child.BindingContext != null && Equals(child.BindingContext, row));
 
         // A row as the list's item template draws it, bound to the row's item.
         static Element RowContent(object template, object row, Element list)
@@ -714,6 +727,40 @@ namespace Xamarin.Forms.Platform.Android
                         names[element] = field.Name;
                 }
             }
+        }
+
+        // The field called NAME (its name, else its placeholder, else the kind of an unnamed view, else its text); ROW/NAME for a
+        // field in a row of a list (ROW as select takes it: the row's index or text); NAME#N for the Nth such field.
+        static ScreenItem FindField(List<ScreenItem> items, string name)
+        {
+            int slash = name.LastIndexOf('/');
+            if (slash > 0)
+            {
+                string rowName = name.Substring(0, slash);
+                var rows = items.Where(i => i.Kind == ScreenItem.ROW).ToList();
+                ScreenItem row = int.TryParse(rowName, NumberStyles.Integer, CultureInfo.InvariantCulture, out int index)
+                    ? rows.FirstOrDefault(r => r.Row == index)
+                    : Find(rows, rowName, true);
+                if (row == null)
+                    return null;
+                items = row.Inner;
+                name = name.Substring(slash + 1);
+            }
+            int hash = name.LastIndexOf('#');
+            int n = 1;
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), NumberStyles.Integer, CultureInfo.InvariantCulture, out n))
+                name = name.Substring(0, hash);
+            else
+                n = 1;
+            var fields = items.Where(i => i.Kind == ScreenItem.ELEMENT).ToList();
+            var matches = fields.Where(i => Same(i.Name, name)).ToList();
+            if (matches.Count == 0)
+                matches = fields.Where(i => Same(i.Placeholder, name)).ToList();
+            if (matches.Count == 0)
+                matches = fields.Where(i => i.Name == null && Same(i.Element.GetType().Name, name)).ToList();
+            if (matches.Count == 0)
+                matches = fields.Where(i => Same(i.Text, name)).ToList();
+            return n >= 1 && n <= matches.Count ? matches[n - 1] : null;
         }
 
         // The item called by that name, else showing that text (exactly, then as a part), else a row's inner text.

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Linq;
 using Xamarin.Forms;
 
 namespace Telerik.XamarinForms.DataGrid
@@ -18,9 +19,12 @@ namespace Telerik.XamarinForms.DataGrid
 
     /// <summary>
     /// A grid of rows (the items of ItemsSource) and Columns. The columns share the grid's
-    /// BindingContext; every change of SelectedItem raises SelectionChanged.
+    /// BindingContext; every change of SelectedItem raises SelectionChanged. Where the grid draws
+    /// views of its own (template columns, a RowTemplate), it holds one row view per item, bound
+    /// to the item: the row's cells are the CellContentTemplate views and, for the other columns,
+    /// a label of the item's property.
     /// </summary>
-    public class RadDataGrid : View
+    public class RadDataGrid : Layout<View>
     {
         public static readonly BindableProperty ItemsSourceProperty =
             BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(RadDataGrid), null);
@@ -76,6 +80,8 @@ namespace Telerik.XamarinForms.DataGrid
 
         public static readonly BindableProperty IsSortingEnabledProperty =
             BindableProperty.Create(nameof(IsSortingEnabled), typeof(bool), typeof(RadDataGrid), true);
+
+        INotifyCollectionChanged m_observedItems;
 
         public RadDataGrid()
         {
@@ -209,10 +215,54 @@ namespace Telerik.XamarinForms.DataGrid
 
         void OnColumnsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (e.NewItems == null)
+            if (e.NewItems != null)
+            {
+                foreach (DataGridColumn column in e.NewItems)
+                    SetInheritedBindingContext(column, BindingContext);
+            }
+            RealizeRows();
+        }
+
+        protected override void OnPropertyChanged(string propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+            if (propertyName == ItemsSourceProperty.PropertyName)
+            {
+                if (m_observedItems != null)
+                    m_observedItems.CollectionChanged -= OnItemsChanged;
+                m_observedItems = ItemsSource as INotifyCollectionChanged;
+                if (m_observedItems != null)
+                    m_observedItems.CollectionChanged += OnItemsChanged;
+                RealizeRows();
+            }
+            else if (propertyName == RowTemplateProperty.PropertyName)
+                RealizeRows();
+        }
+
+        void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => RealizeRows();
+
+        void RealizeRows()
+        {
+            Children.Clear();
+            if (ItemsSource == null || (RowTemplate == null && !Columns.Any(c => c.CellContentTemplate != null)))
                 return;
-            foreach (DataGridColumn column in e.NewItems)
-                SetInheritedBindingContext(column, BindingContext);
+            foreach (object item in ItemsSource)
+            {
+                View row = RowTemplate?.CreateContent() as View;
+                if (row == null)
+                {
+                    var cells = new StackLayout { Orientation = StackOrientation.Horizontal };
+                    foreach (DataGridColumn column in Columns.Where(c => c.IsVisible))
+                        cells.Children.Add(column.CreateCellView());
+                    row = cells;
+                }
+                row.BindingContext = item;
+                Children.Add(row);
+            }
+        }
+
+        protected override void LayoutChildren(double x, double y, double width, double height)
+        {
         }
 
         static void OnSelectedItemChanged(BindableObject bindable, object oldValue, object newValue)
@@ -346,6 +396,13 @@ namespace Telerik.XamarinForms.DataGrid
             get => (DataGridStyleSelector)GetValue(CellDecorationStyleSelectorProperty);
             set => SetValue(CellDecorationStyleSelectorProperty, value);
         }
+
+        /// <summary>A cell of the column, bound to its row's item by the row.</summary>
+        internal virtual View CreateCellView()
+        {
+            object content = CellContentTemplate?.CreateContent();
+            return content as View ?? (content as ViewCell)?.View ?? new ContentView();
+        }
     }
 
     /// <summary>A column that shows one property of the row's item, formatted with CellContentFormat.</summary>
@@ -376,6 +433,15 @@ namespace Telerik.XamarinForms.DataGrid
         {
             get => (DataGridStyle)GetValue(CellContentStyleProperty);
             set => SetValue(CellContentStyleProperty, value);
+        }
+
+        internal override View CreateCellView()
+        {
+            if (CellContentTemplate != null)
+                return base.CreateCellView();
+            var label = new Label();
+            label.SetBinding(Label.TextProperty, new Binding(PropertyName, stringFormat: CellContentFormat));
+            return label;
         }
     }
 

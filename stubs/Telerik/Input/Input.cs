@@ -286,7 +286,13 @@ namespace Telerik.XamarinForms.Input
         {
             base.OnPropertyChanged(propertyName);
             if (propertyName == SelectedItemProperty.PropertyName)
+            {
+                // The box shows the chosen item's display member.
+                object item = SelectedItem;
+                Text = item == null ? null
+                    : (string.IsNullOrEmpty(DisplayMemberPath) ? item : item.GetType().GetProperty(DisplayMemberPath)?.GetValue(item))?.ToString();
                 SelectionChanged?.Invoke(this, new ComboBoxSelectionChangedEventArgs(SelectedItem));
+            }
         }
     }
 
