@@ -680,12 +680,12 @@ namespace GalreNix
         #region The order
 
         /// <summary>
-        /// The stop's working order: saved on the device, not yet submitted.
+        /// The stop's working order: saved, not yet submitted.
         /// </summary>
         SalesOrder GetSalesOrderLocalDetail()
         {
             return MainDefinitions.SalesOrderDB.GetItemsFromIdOfField("CustomerId", customer.CustomerId ?? "")
-                .FirstOrDefault(o => o.IsDeleted == 0 && o.Status == OrderStatus.Working && o.Editted == 1);
+                .FirstOrDefault(o => o.IsDeleted == 0 && o.Status == OrderStatus.Working);
         }
 
         async Task SaveAllExecute()
