@@ -34,7 +34,6 @@ namespace GalreNix
         /// </summary>
         Customer m_cuCustomer;
 
-        readonly ETemplate m_eTemplate;
         readonly bool m_bIsOrderGuide;
         /// <summary>
         /// Every line of the order; SalesCallsQueriedStopItems shows those the filter keeps.
@@ -80,7 +79,6 @@ namespace GalreNix
         {
             try
             {
-                m_eTemplate = eTemplate;
                 m_bIsOrderGuide = isOrderGuideOrBlank;
                 SalesCallsQueriedStops = customer = objsalesCallsQueriedStops ?? new salesCallsQueriedStops();
                 m_cuCustomer = MainDefinitions.CustomerDB.GetItem(customer.CustomerId) ?? new Customer();

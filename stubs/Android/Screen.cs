@@ -225,7 +225,7 @@ namespace Xamarin.Forms.Platform.Android
             if (m_alerts.Count > 0)
                 return "tap: an alert is open (answer it, or back)";
             List<ScreenItem> items = Read();
-            ScreenItem item = Unquote(target).Contains("/") ? FindField(items, Unquote(target)) : Find(items, Unquote(target), true);
+            ScreenItem item = (Unquote(target).Contains("/") ? FindField(items, Unquote(target)) : null) ?? Find(items, Unquote(target), true);
             if (item == null)
                 return "tap: nothing called or showing " + Quote(Unquote(target));
             switch (item.Kind)
