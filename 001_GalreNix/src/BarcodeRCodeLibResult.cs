@@ -1,15 +1,15 @@
 namespace GalreNix
 {
     /// <summary>
-    /// What the platform's barcode scanner hands BarcodeScanView.BarCodeFound: the barcode's text
-    /// and format, or a marker in BarcodeResultType ("PAGE_CLOSING_MESSAGE" when the scanner is
-    /// left, "RESET_BARCODE_SCANNER" after each result), and whether the scanner's continuous box
-    /// was checked.
+    /// What the Android head's scanner hands BarcodeScanView.BarCodeFound: the decoded text and
+    /// its barcode format, or the scanner's own messages in BarcodeResultType
+    /// ("RESET_BARCODE_SCANNER", "PAGE_CLOSING_MESSAGE"), and whether the scan page's continuous
+    /// check box was checked.
     /// </summary>
     public class BarcodeRCodeLibResult
     {
-        public string BarcodeResultText { get; set; }
-        public string BarcodeResultType { get; set; }
+        public string BarcodeResultText { get; set; } = "";
+        public string BarcodeResultType { get; set; } = "";
         public bool BarcodeCheckBoxChecked { get; set; }
     }
 }
