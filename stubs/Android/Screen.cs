@@ -709,21 +709,22 @@ namespace Xamarin.Forms.Platform.Android
             int index = 0;
             foreach (object row in rows)
             {
-                Element content = row as Cell ?? RealizedRow(list, row) ?? RowContent(template, row, list);
+                Element realized = row is Cell ? null : RealizedRow(list, row);
+                Element content = row as Cell ?? realized ?? RowContent(template, row, list);
                 object rowItem = row is Cell cell ? cell.BindingContext : row;
-                // A grid shows a row by its item; the cells of its template columns are there to be tapped.
-                Element cells = content == null ? GridCells(list, rowItem) : null;
                 var inner = new List<ScreenItem>();
-                if (content != null || cells != null)
-                    Walk(content ?? cells, new Dictionary<Element, string>(), inner, "");
-                string text = content != null
-                    ? string.Join(" | ", inner.Where(i => !string.IsNullOrEmpty(i.Text)).Select(i => i.Text))
-                    : ItemText(rowItem);
+                if (content != null)
+                    Walk(content, new Dictionary<Element, string>(), inner, "");
+                string shown = string.Join(" | ", inner.Where(i => !string.IsNullOrEmpty(i.Text)).Select(i => i.Text));
+                // A grid's row shows its item's values, then what the cells that the grid drew show.
+                string text = content == null ? ItemText(rowItem)
+                    : realized != null ? ItemText(rowItem) + (shown.Length > 0 ? " | " + shown : "")
+                    : shown;
                 bool isSelected = selected != null && Equals(selected, rowItem)
                     || list is Picker picker && picker.SelectedIndex == index
                     || list is SelectableItemsView multiple && multiple.SelectionMode == SelectionMode.Multiple && multiple.SelectedItems.Contains(rowItem);
                 string line = indent + "[" + index + "] " + text + (isSelected ? " *" : "");
-                items.Add(new ScreenItem(ScreenItem.ROW, content ?? cells, line) { Text = text, List = list, Row = index, Item = rowItem, Inner = inner });
+                items.Add(new ScreenItem(ScreenItem.ROW, content, line) { Text = text, List = list, Row = index, Item = rowItem, Inner = inner });
                 index++;
             }
         }
@@ -742,10 +743,6 @@ namespace Xamarin.Forms.Platform.Android
             content.BindingContext = row;
             return content;
         }
-
-        // The row's cells of a grid that has template columns (the RadDataGrid stand-in), else null.
-        static Element GridCells(Element list, object item) =>
-            list.GetType().GetMethod("CreateRowView", BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(list, new[] { item }) as Element;
 
         // An item without a template: its ToString, or for a plain object its public simple values.
         static string ItemText(object item)

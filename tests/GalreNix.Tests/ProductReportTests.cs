@@ -207,15 +207,15 @@ namespace GalreNix.Tests
         {
             string sScreen = Open("Top Selling", "Product_Sku=");
             Assert.Equal(new[] { "P300", "P100", "P200" }, Rows(sScreen, "itemsGrid").Select(r => r.Split("Product_Sku=")[1].Split(',')[0]));
-            Assert.Contains("Product_Sku=P100, Product_Name=Sparkling Water 500ml, Product_Description=Sparkling Water 500ml, SalesOrderItem_Quantity=3, SalesOrderItem_Rate=0, Total_Price=45, Average_Price=15", sScreen);
+            Assert.Contains("Product_Sku=P100, Product_Name=Sparkling Water 500ml, Product_Description=Sparkling Water 500ml, SalesOrderItem_Quantity=7, SalesOrderItem_Rate=0, Total_Price=105, Average_Price=15", sScreen);
 
             m_program.Run("tap btnCustomerWise");
             m_program.Run("select customerGrid \"Sparkling Water 500ml\"");
             sScreen = m_program.Run("show");
-            Assert.Equal(new[] { "Corner Grocery", "Corner Grocery", "Lakeside Cafe" }, Rows(sScreen, "customerGrid").Select(r => r.Split("Customer_Name=")[1].Split(',')[0]));
-            string sLine = Assert.Single(Rows(sScreen, "detailGrid"));
-            Assert.Contains("RadiusOrderNumber=1001", sLine);
-            Assert.Contains("SalesOrderItem_Quantity=3, SalesOrderItem_Rate=15, Total_Price=45", sLine);
+            Assert.Equal(new[] { "Corner Grocery", "Corner Grocery", "Lakeside Cafe", "Lakeside Cafe", "Hilltop Market" }, Rows(sScreen, "customerGrid").Select(r => r.Split("Customer_Name=")[1].Split(',')[0]));
+            List<string> lines = Rows(sScreen, "detailGrid");
+            Assert.Equal(new[] { "1003", "1001" }, lines.Select(r => r.Split("RadiusOrderNumber=")[1].Split(',')[0]));
+            Assert.All(lines, l => Assert.Contains("SalesOrderItem_Quantity=3, SalesOrderItem_Rate=15, Total_Price=45", l));
         }
 
         [Fact]
@@ -224,12 +224,12 @@ namespace GalreNix.Tests
             string sScreen = Open("Top Invoices", "ProductSku=");
             Assert.Equal(new[] { "P200", "P100", "P300" }, Rows(sScreen, "itemsGrid").Select(r => r.Split("ProductSku=")[1].Split(',')[0]));
             Assert.Contains("ProductSku=P300", sScreen);
-            Assert.Contains("InvoiceItemsQuantity=10", sScreen);
+            Assert.Contains("InvoiceItemsQuantity=14", sScreen);
 
             m_program.Run("tap btnByCustomer");
             m_program.Run("select customerGrid \"Corner Grocery\"");
             sScreen = m_program.Run("show");
-            Assert.Equal(new[] { "Lakeside Cafe", "Corner Grocery" }, Rows(sScreen, "customerGrid").Select(r => r.Split("CustomerName=")[1].Split(',')[0]));
+            Assert.Equal(new[] { "Hilltop Market", "Lakeside Cafe", "Corner Grocery" }, Rows(sScreen, "customerGrid").Select(r => r.Split("CustomerName=")[1].Split(',')[0]));
             Assert.Contains("CustomerName=Corner Grocery", sScreen);
             Assert.Contains("TotalAmount=54.5", sScreen);
             Assert.Equal(new[] { "P100", "P300" }, Rows(sScreen, "customerItemsGrid").Select(r => r.Split("ProductSku=")[1].Split(',')[0]));

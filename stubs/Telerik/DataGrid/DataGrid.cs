@@ -265,28 +265,6 @@ namespace Telerik.XamarinForms.DataGrid
         {
         }
 
-        /// <summary>
-        /// The cells of a row's template columns, for the stand-in screen to reach (a stepper's
-        /// buttons, a check box): bound to the row's item and inside this grid, as a device's cells
-        /// are. Null when the grid has no visible template column.
-        /// </summary>
-        internal View CreateRowView(object item)
-        {
-            var cells = new List<View>();
-            foreach (DataGridColumn column in Columns)
-            {
-                if (column.IsVisible && column.CellContentTemplate?.CreateContent() is View cell)
-                    cells.Add(cell);
-            }
-            if (cells.Count == 0)
-                return null;
-            var row = new StackLayout { Orientation = StackOrientation.Horizontal, BindingContext = item };
-            foreach (View cell in cells)
-                row.Children.Add(cell);
-            row.Parent = this;
-            return row;
-        }
-
         static void OnSelectedItemChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var grid = (RadDataGrid)bindable;
