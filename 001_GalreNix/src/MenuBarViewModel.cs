@@ -28,12 +28,12 @@ namespace GalreNix
             EnumMenu.ProductCatalog, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] RM_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DeliveredStops, EnumMenu.DriverInvoice, EnumMenu.DriverPayments,
-            EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.UnsentCreditMemo, EnumMenu.SubmittedCreditMemo, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
-            EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
+            EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.UnsentCreditMemo, EnumMenu.SubmittedCreditMemo, EnumMenu.TodaysOrderForDelivery, EnumMenu.TruckInventory,
+            EnumMenu.CloseRoute, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] DSD_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DeliveredStops, EnumMenu.NewOrder, EnumMenu.DriverInvoice,
             EnumMenu.DriverPayments, EnumMenu.CashSale, EnumMenu.CreditMemo, EnumMenu.UnsentCreditMemo, EnumMenu.SubmittedCreditMemo,
-            EnumMenu.TruckInventory, EnumMenu.CloseRoute,
+            EnumMenu.TodaysOrderForDelivery, EnumMenu.TruckInventory, EnumMenu.CloseRoute,
             EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] LOADER_MENU = {
             EnumMenu.LoaderStops, EnumMenu.TruckLoading, EnumMenu.Transfer, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
@@ -242,6 +242,12 @@ namespace GalreNix
                     return new DeliveredStopsView();
                 case EnumMenu.Transfer:
                     return new TransferView();
+                case EnumMenu.TodaysOrderForDelivery:
+                    return new TodaysOrderForDeliveryView(MenuGrid);
+                case EnumMenu.TruckInventory:
+                    return new TruckInventoryView();
+                case EnumMenu.TruckLoading:
+                    return new TruckLoadingView(MenuGrid);
                 default:
                     return null;
             }

@@ -26,6 +26,14 @@ namespace GalreNix {
 			vm.SignatureView = TodaysOrderDetailsSignatureView;
 			vm.ParentTableview = Tableview;
 
+            // On iOS the approve button and the clear-signature button get extra bottom spacing to
+            // line up with the other controls.
+            if (Device.RuntimePlatform == Device.iOS)
+            {
+                btnApprove.Padding = new Thickness(5,5, 5,18);
+                btnClearSinatureView.Margin = new Thickness(0,0,0,17);
+            }
+
 
 		}
 

@@ -57,8 +57,8 @@ namespace GalreNix
 
             // Item and selected-item templates are factories too, so each dropdown entry gets its
             // own controls.
-            comboBoxProcessNote.ItemTemplate = new DataTemplate(LoadProcessNoteItemTemplate);
-            comboBoxProcessNote.SelectedItemTemplate = new DataTemplate(LoadProcessNoteSelectedItemTemplate);
+            comboBoxProcessNote.ItemTemplate = CreateProcessNoteItemTemplate();
+            comboBoxProcessNote.SelectedItemTemplate = CreateProcessNoteHighlightedItemTemplate();
             contentGrid.Children.Add(comboBoxProcessNote);
 
             var noteLayout = new StackLayout();

@@ -35,6 +35,11 @@ namespace GalreNix
 
         protected override void OnAppearing()
         {
+            var vm = this.BindingContext as TodaysOrderDetailsViewModel;
+            // Runs on every appearance, not just the first, so returning to the page reloads the
+            // order data; it runs before the base handler.
+            vm.RefreshPart();
+
             base.OnAppearing();
             // The view model is set up once the page is on screen, queued to the main thread so
             // the loading flag shows first; the short delay lets the indicator render before
@@ -91,6 +96,11 @@ namespace GalreNix
             {
                 BaseViewModel.AppErrorLogs(ex, RmErrorViews.vTodaysOrderDetailsView, RmErrorViews.mcomboBoxProcessNote_SelectionChanged);
             }
+        }
+
+        private void btnClearSinatureView_Clicked(object sender, EventArgs e)
+        {
+            TodaysOrderDetailsSignatureView.Clear();
         }
 
         private void RadEntry_Unfocused(object sender, FocusEventArgs e)

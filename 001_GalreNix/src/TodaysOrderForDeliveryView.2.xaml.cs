@@ -2,7 +2,6 @@ using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.Primitives;
 using Xamarin.Forms;
-using static GalreNix.Common;
 
 namespace GalreNix
 {

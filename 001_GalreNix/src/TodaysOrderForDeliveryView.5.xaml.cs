@@ -4,7 +4,6 @@ using Telerik.Windows.Data;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static GalreNix.Helpers.Enums;
 
 namespace GalreNix
 {

@@ -6,8 +6,6 @@ using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.Primitives;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static GalreNix.AppResource;
-using static GalreNix.UIService;
 #pragma warning restore RECS0165 // Asynchronous methods should return a Task instead of void
 
 namespace GalreNix

@@ -10,6 +10,8 @@ namespace GalreNix
     {
         private sealed partial class axn
         {
+            internal object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 var grid = new Grid();

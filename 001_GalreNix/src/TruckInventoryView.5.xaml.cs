@@ -7,7 +7,6 @@ namespace GalreNix
     using Xamarin.Forms;
     using Xamarin.Forms.Internals;
     using Xamarin.Forms.Xaml;
-    using static GalreNix.CustomControls.EllipseClip;
 
     public partial class TruckInventoryView : ContentView
     {

@@ -33,7 +33,7 @@ namespace GalreNix
 				// Each row gets its own name scope so "imgPickedQty" can be registered once per
 				// row without clashing with other rows.
 				NameScope.SetNameScope(stackLayout, nameScope);
-				nameScope.RegisterName("imgPickedQty", image);
+				((INameScope)nameScope).RegisterName("imgPickedQty", image);
 				if (image.StyleId == null)
 				{
 					image.StyleId = "imgPickedQty";

@@ -22,6 +22,15 @@ namespace GalreNix
         public static TruckInventoryView ChargePageTruckInventoryViewInstance = null;
         List<TruckInventory> truckInventoryList = null;
         ProcessNote TruckInventoryNote = null;
+        public TruckInventoryView()
+        {
+            InitializeComponent();
+
+            // Publishes this instance through the static field. Creating a second view makes the
+            // earlier one unreachable from it.
+            ChargePageTruckInventoryViewInstance = this;
+        }
+
         /// <summary>
         /// A null argument keeps the previously set item. The cached note is loaded only when the
         /// item has a SystemInventoryTypeID. Any exception is logged and shown to the user instead

@@ -37,6 +37,8 @@ namespace GalreNix
         {
             internal sealed partial class ProcessNoteItemTemplate
             {
+                internal object[] parentValues;
+
                 internal object LoadDataTemplate()
                 {
                     var noteLabel = new RadHighlightLabel();
@@ -140,7 +142,7 @@ namespace GalreNix
                 NameScope.SetNameScope(layout, new NameScope());
                 layout.SetValue(View.VerticalOptionsProperty, LayoutOptions.FillAndExpand);
                 layout.SetValue(StackLayout.SpacingProperty, 0d);
-                layout.SetValue(Layout.PaddingProperty, new Thickness(0, 2));
+                layout.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0, 2));
 
                 // Two-way so ticking the box writes IsChecked back to the row item.
                 checkBox.SetBinding(CheckBox.IsCheckedProperty, new Binding("IsChecked", BindingMode.TwoWay));
@@ -171,7 +173,7 @@ namespace GalreNix
                 NameScope.SetNameScope(layout, new NameScope());
                 layout.SetValue(View.VerticalOptionsProperty, LayoutOptions.FillAndExpand);
                 layout.SetValue(StackLayout.SpacingProperty, 0d);
-                layout.SetValue(Layout.PaddingProperty, new Thickness(0, 2));
+                layout.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0, 2));
 
                 customerLabel.SetValue(View.MarginProperty, new Thickness(5, 5, 10, 5));
                 customerLabel.SetValue(VisualElement.WidthRequestProperty, 150d);

@@ -20,6 +20,15 @@ namespace GalreNix
             {
                 Logger.LogInfo(TAG, "{0}", "Telerik Truck Invenrory View Costructor Start");
                 this.InitializeComponent();
+
+                // Each template builds a fresh view per row; the selected template differs only by its
+                // background color.
+                comboBox.ItemTemplate = new DataTemplate(() => CreateHighlightItem(comboBox, Color.Default));
+                comboBox.SelectedItemTemplate = new DataTemplate(() => CreateHighlightItem(comboBox, SelectedItemBackgroundColor));
+                // dcomboBox gets no selected-item template, so its selection shows in the control's
+                // default style.
+                dcomboBox.ItemTemplate = new DataTemplate(() => CreateHighlightItem(dcomboBox, Color.Default));
+
                 vm = new TruckInventoryViewModel();
                 // The view model must exist before it becomes the binding context, and every
                 // handler here reads it through vm.
@@ -28,6 +37,7 @@ namespace GalreNix
             }
             catch (Exception ex)
             {
+                System.Diagnostics.Debug.WriteLine("XXX Error InitTruckInventory  " + ex.Message);
                 // Failures are logged and not rethrown, so the view still exists but vm may be
                 // null, and the handlers below would then fail.
                 BaseViewModel.AppErrorLogs(ex, RmErrorViews.vTruckInventoryView, RmErrorViews.mTruckInventoryView, "");
@@ -61,6 +71,17 @@ namespace GalreNix
         private void AutoComplete_Unfocused(object sender, FocusEventArgs e)
         {
             vm.IsShowSuggestionView = false;
+        }
+        private void comboBoxProcessNote_SelectionChanged(object sender, ComboBoxSelectionChangedEventArgs e)
+        {
+            RadComboBox stackLayout = sender as View as RadComboBox;
+            CustomerProductDetail customerinventory = stackLayout.BindingContext as CustomerProductDetail;
+            // Only rows bound to a CustomerProductDetail get the note; any other binding context
+            // is ignored.
+            if (customerinventory != null)
+            {
+                customerinventory.TruckQuantityNote = stackLayout.Text;
+            }
         }
         private void RadCalendar_SelectionChanged(object sender, Telerik.XamarinForms.Input.Calendar.CalendarSelectionChangedEventArgs<object> e)
         {

@@ -1,8 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Telerik.XamarinForms.Input;
-using GalreNix.Services.Data;
-using GalreNix.Services.Data.Models;
 using Telerik.XamarinForms.DataGrid;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Json;
