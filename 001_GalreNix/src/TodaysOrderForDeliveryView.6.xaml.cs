@@ -130,6 +130,9 @@ namespace GalreNix
         {
             return new DataTemplate(() =>
             {
+                // The customer's cell takes the row's status colour like the address and PO number
+                // cells, around the wrapping grey name.
+                var grid = CreateStatusCellGrid();
                 var stack = new StackLayout
                 {
                     VerticalOptions = LayoutOptions.FillAndExpand,
@@ -151,7 +154,8 @@ namespace GalreNix
                 label.SetBinding(Label.TextProperty, new Binding("CustomerName", BindingMode.TwoWay));
 
                 stack.Children.Add(label);
-                return stack;
+                grid.Children.Add(stack);
+                return grid;
             });
         }
     }
