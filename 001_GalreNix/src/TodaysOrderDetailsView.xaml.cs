@@ -36,8 +36,8 @@ namespace GalreNix
         protected override void OnAppearing()
         {
             var vm = this.BindingContext as TodaysOrderDetailsViewModel;
-            // Runs on every appearance, not just the first, so returning to the page reloads the
-            // order data; it runs before the base handler.
+            // Runs on every appearance, not just the first, before the base handler: the lines'
+            // status and totals are worked out again before the order data is read again below.
             vm.RefreshPart();
 
             base.OnAppearing();
