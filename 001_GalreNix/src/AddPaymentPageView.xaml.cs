@@ -1,3 +1,4 @@
+using System;
 using Newtonsoft.Json;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -8,6 +9,35 @@ namespace GalreNix
 {
     public partial class AddPaymentPageView : ContentPage
     {
+        /// <summary>
+        /// The payment page of a delivered stop; the payments' grid gets its delete column's
+        /// template here.
+        /// </summary>
+        public AddPaymentPageView(StopListItem stopListItem)
+        {
+            try
+            {
+                InitializeComponent();
+                deleteColumn.CellContentTemplate = new DataTemplate(new PaymentDeleteTemplate { parentValues = new object[] { deleteColumn, TItemsGrid, this } }.LoadDataTemplate);
+                BindingContext = new PaymentViewModel(stopListItem);
+            }
+            catch (Exception ex)
+            {
+                BaseViewModel.AppErrorLogs(ex, RmErrorViews.vAddPaymentPageView, RmErrorViews.mAddPaymentPageView);
+            }
+        }
+
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            await ((PaymentViewModel)BindingContext).OnAppearing();
+        }
+
+        private sealed partial class PaymentDeleteTemplate
+        {
+            internal object[] parentValues;
+        }
+
         private sealed partial class PaymentDeleteTemplate
         {
             /// <summary>

@@ -247,7 +247,7 @@ namespace GalreNix
         /// <summary>
         /// Delivers the stop: with no line to deliver it says so; otherwise each line keeps its
         /// delivered quantity, price and notes, the order is delivered, its invoice is made and
-        /// the route's stop is closed with it, then the stops show again.
+        /// the route's stop is closed with it, then the invoice shows.
         /// </summary>
         async Task FinishAllExecute()
         {
@@ -280,12 +280,23 @@ namespace GalreNix
                     stop.ConvertDates();
                     MainDefinitions.StopDB.SaveItem(stop);
                 }
-                await Application.Current.MainPage.Navigation.PopAsync();
+                await InvoiceAddPayment(sInvoiceId);
             }
             catch (Exception ex)
             {
                 AppErrorLogs(ex, RmErrorViews.vDeliveryListViewModel, RmErrorViews.mDFinishAllExecute);
             }
+        }
+
+        /// <summary>
+        /// The stop's invoice shows in place of the delivery; from there the payment page or the
+        /// next stop.
+        /// </summary>
+        async Task InvoiceAddPayment(string sInvoiceId)
+        {
+            INavigation navigation = Application.Current.MainPage.Navigation;
+            await navigation.PopAsync();
+            await navigation.PushAsync(new InvoiceFormView(new ObservableCollection<Invoices> { MainDefinitions.InvoicesDB.GetItem(sInvoiceId) }, "Invoice", StopListItem));
         }
 
         static void SaveLine(SalesOrderItemLocal item, ProductDetailDelList line, string sNow)

@@ -27,15 +27,19 @@ namespace GalreNix
         private readonly FontFamily fontFamily = new FontFamily("Arial");
         private readonly ObservableCollection<Invoices> invoices;
         private readonly string pdfTitle;
+        private readonly StopListItem stop;
         private byte[] byteArray;
         private DocumentSource stream;
 
-        public InvoiceFormViewModel(ObservableCollection<Invoices> invoices, string pdfTitle)
+        public InvoiceFormViewModel(ObservableCollection<Invoices> invoices, string pdfTitle, StopListItem stop = null)
         {
             try
             {
                 this.invoices = invoices ?? new ObservableCollection<Invoices>();
                 this.pdfTitle = pdfTitle;
+                this.stop = stop;
+                PaymentCommand = new Command(async () => await Application.Current.MainPage.Navigation.PushAsync(new AddPaymentPageView(stop)));
+                GoToStopCommand = new Command(async () => await Application.Current.MainPage.Navigation.PopToRootAsync());
                 Title = pdfTitle;
                 SetDynamicProperty(EnumMenu.Pdf.ToString(), "");
                 PrintCommand = new Command(PrintExecute);
@@ -50,6 +54,14 @@ namespace GalreNix
         public DocumentSource Stream { get => stream; set => SetProperty(ref stream, value); }
 
         public Command PrintCommand { get; set; }
+
+        /// <summary>
+        /// Whether the invoice is that of the stop just delivered: then the payment page and the
+        /// next stop (the stops' list) are offered.
+        /// </summary>
+        public bool IsVisibleFromStop => stop != null;
+        public Command PaymentCommand { get; }
+        public Command GoToStopCommand { get; }
 
         private void GenerateExportAndViewDocument()
         {

@@ -483,17 +483,17 @@ namespace GalreNix
         }
         public static GenericDB<InvoiceItems> oginvoiceItemsDBR = null;
 
-        public static GenericDB<Invoices> InvoicesDB 
+        public static DBDalratecInvoices InvoicesDB 
         {
             get
             {
                 if (oginvoicesDBR == null)
-                    oginvoicesDBR = new GenericDB<Invoices>();
+                    oginvoicesDBR = new DBDalratecInvoices();
 
                 return oginvoicesDBR;
             }
         }
-        public static GenericDB<Invoices> oginvoicesDBR = null;
+        public static DBDalratecInvoices oginvoicesDBR = null;
 
         public static GenericDB<PricingModule> PricingModuleDB
         {

@@ -194,6 +194,10 @@ namespace GalreNix
                     case EnumMenu.CloseRoute:
                         await CloseRouteExecute();
                         break;
+                    case EnumMenu.CashSale:
+                        // The cash sale lists the tax codes of the device, fetched first.
+                        await Radius360XGlobal.RefreshTables(new CustomerTaxCodes());
+                        goto default;
                     default:
                         View view = CreateView(item.EnumMenu);
                         if (view != null)
@@ -242,6 +246,10 @@ namespace GalreNix
                     return new DeliveredStopsView();
                 case EnumMenu.Transfer:
                     return new TransferView();
+                case EnumMenu.DriverPayments:
+                    return new DriverPaymentsView();
+                case EnumMenu.CashSale:
+                    return new CashSaleView();
                 default:
                     return null;
             }

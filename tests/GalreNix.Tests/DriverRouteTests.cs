@@ -84,6 +84,8 @@ namespace GalreNix.Tests
             m_driver.Program.Run("tap plus.png");
             Assert.Contains("69.50", m_driver.Program.Run("show").Split('\n').First(l => l.StartsWith("Label lblTotal")));
             m_driver.Program.Run("tap btnDeliver");
+            Assert.Contains("page InvoiceFormView", m_driver.Program.ShowUntil("btnNextStop", 30));
+            m_driver.Program.Run("tap btnNextStop");
 
             Assert.DoesNotContain("Corner Grocery", m_driver.Program.ShowUntil("TStopsListGrid", 30));
             m_driver.Program.Run("select menuListView \"Delivered Stops\"");
@@ -94,7 +96,7 @@ namespace GalreNix.Tests
             JObject order = m_driver.ServerRows("SalesOrderLocal").First(r => (string)r["Identifier"] == "SO3");
             Assert.Equal(4, (int)order["Status"]);
             Assert.Equal(1, (int)order["IsDeleted"]);
-            Assert.True(UpdateTests.Eventually(() => m_driver.ServerRows("Invoices").Any(r => (string)r["RadiusInvoiceNumber"] == "D5001" && (double)r["TotalAmount"] == 69.5), 60));
+            Assert.True(UpdateTests.Eventually(() => m_driver.ServerRows("Invoices").Any(r => (string)r["RadiusInvoiceNumber"] == "D5003" && (double)r["TotalAmount"] == 69.5), 60));
         }
 
         [Fact]

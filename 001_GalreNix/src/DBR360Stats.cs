@@ -1,0 +1,44 @@
+using System.Globalization;
+using System.Linq;
+
+namespace GalreNix
+{
+    /// <summary>
+    /// The invoice numbers of a user (InvoiceData.SetInvoiceNumberFromDBR): those of the user's
+    /// driver row, its invoice prefix and the serial number of the last invoice made. A change of
+    /// the serial number is stored for the next update.
+    /// </summary>
+    public class DBR360Stats
+    {
+        Driver m_driver;
+
+        public void FillInUserData(string sUserName)
+        {
+            m_driver = MainDefinitions.DriverDB.GetItemsFromIdOfField("Identifier", sUserName).FirstOrDefault() ?? Radius360XGlobal.GetDriver();
+        }
+
+        public string GetNextInvoiceNumber()
+        {
+            return m_driver.InvoicePrefix + (m_driver.InvoiceSerialNumber + 1).ToString(CultureInfo.InvariantCulture);
+        }
+
+        public void IncrementInvoiceNumber(string sUserName, string sUpdated)
+        {
+            SaveInvoiceSerialNumber(1, sUpdated);
+        }
+
+        public void DecrementInvoiceNumber(string sUserName, string sUpdated)
+        {
+            SaveInvoiceSerialNumber(-1, sUpdated);
+        }
+
+        void SaveInvoiceSerialNumber(int nStep, string sUpdated)
+        {
+            m_driver.InvoiceSerialNumber += nStep;
+            m_driver.Editted = 1;
+            m_driver.Updated = sUpdated;
+            m_driver.ConvertDates();
+            MainDefinitions.DriverDB.SaveItem(m_driver);
+        }
+    }
+}
