@@ -30,7 +30,10 @@ namespace GalreNix
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            await ((PaymentViewModel)BindingContext).OnAppearing();
+            if (BindingContext is PaymentViewModel vm)
+            {
+                await vm.OnAppearing();
+            }
         }
 
         private sealed partial class PaymentDeleteTemplate
