@@ -197,6 +197,10 @@ namespace GalreNix
                     case EnumMenu.NewOrder:
                         await NewOrderExecute();
                         break;
+                    case EnumMenu.CashSale:
+                        // The cash sale lists the tax codes of the device, fetched first.
+                        await Radius360XGlobal.RefreshTables(new CustomerTaxCodes());
+                        goto default;
                     default:
                         View view = CreateView(item.EnumMenu);
                         if (view != null)
@@ -263,6 +267,10 @@ namespace GalreNix
                     return new TruckInventoryView();
                 case EnumMenu.TruckLoading:
                     return new TruckLoadingView(MenuGrid);
+                case EnumMenu.DriverPayments:
+                    return new DriverPaymentsView();
+                case EnumMenu.CashSale:
+                    return new CashSaleView();
                 default:
                     return null;
             }
