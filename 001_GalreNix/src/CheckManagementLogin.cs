@@ -809,6 +809,7 @@ namespace GalreNix
                         mg_CML_Company_Name = auth.Company_Name;
                         mg_CML_Role = auth.Role;
                         mg_CML_ClientID = auth.ClientID;
+                        MainLib.SetLoggedInClientId(auth.ClientID);
                         mg_CML_TeamMemberID = auth.TeamMemberID;
                         mg_CML_AccType = auth.AccType;
                         mg_CML_RoleForApp = auth.RoleForApp;

@@ -24,7 +24,7 @@ namespace GalreNix
         /// </summary>
         static readonly EnumMenu[] SFA_MENU = {
             EnumMenu.Dashboard, EnumMenu.NewOrder, EnumMenu.UnsentOrders, EnumMenu.OpenSalesOrder,
-            EnumMenu.SubmittedOrder, EnumMenu.CustomerAccount, EnumMenu.OrderGuide, EnumMenu.OpenInvoice, EnumMenu.AllProduct,
+            EnumMenu.SubmittedOrder, EnumMenu.SampleOrder, EnumMenu.CustomerAccount, EnumMenu.OrderGuide, EnumMenu.OpenInvoice, EnumMenu.AllProduct,
             EnumMenu.ProductCatalog, EnumMenu.TopSelling, EnumMenu.TopInVoices, EnumMenu.Inventory, EnumMenu.Update, EnumMenu.Setup, EnumMenu.Subscribe, EnumMenu.Logout };
         static readonly EnumMenu[] RM_MENU = {
             EnumMenu.Dashboard, EnumMenu.DriverRoute, EnumMenu.Deliveries, EnumMenu.DeliveredStops, EnumMenu.DriverInvoice, EnumMenu.DriverPayments,
@@ -228,6 +228,12 @@ namespace GalreNix
                     return new CustomerAccountView();
                 case EnumMenu.OpenInvoice:
                     return new OpenInvoiceView();
+                case EnumMenu.SubmittedOrder:
+                    return new SubmittedOrderView();
+                case EnumMenu.OpenSalesOrder:
+                    return new OpenSalesOrderView();
+                case EnumMenu.SampleOrder:
+                    return new SampleOrderView();
                 case EnumMenu.DriverInvoice:
                     return new InvoiceView();
                 case EnumMenu.CreditMemo:

@@ -16,6 +16,9 @@ namespace GalreNix
             try
             {
                 InitializeComponent();
+                productNameColumn.CellContentTemplate = CreateProductNameTemplate();
+                productDescriptionColumn.CellContentTemplate = CreateProductDescriptionTemplate();
+                backOrderNoteColumn.CellContentTemplate = CreateBackOrderNoteTemplate();
                 vm = new OpenSalesOrderViewModel();
                 BindingContext = vm;
             }

@@ -1,4 +1,3 @@
-using GalreNix.Interface;
 using GalreNix.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -42,6 +41,7 @@ namespace GalreNix
                 objRadius360XQuery = new Radius360XQuery();
                 SetDate();
                 OrderGrid_SelectionChangedCommand = new Command<DataGridSelectionChangedEventArgs>((e) => OrderGrid_SelectionChangedExecute(e));
+                ItemCount();
                 OpenOrderList = new LoadOnDemandCollection<Radius360XQuery.OrderHistory>(LoadOrderHistoryList);
                 OrderHistoryClosePopupCommand = new Command(() => { OrderHistoryClosePopupExecute(); });
                 ViewPdfCommand = new Command(() => { ViewPdfExecute(); });

@@ -82,7 +82,7 @@ namespace GalreNix
         /// <summary>
         /// A table of text, one cell a value.
         /// </summary>
-        static Table TextTable(TableLayoutType layoutType, params string[][] rows)
+        internal static Table TextTable(TableLayoutType layoutType, params string[][] rows)
         {
             Table table = new Table { LayoutType = layoutType };
             table.DefaultCellProperties.Padding = new Thickness(4, 4, 4, 4);

@@ -1,5 +1,5 @@
 using System;
-using Radius360XQuery;
+using static GalreNix.Radius360XQuery;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

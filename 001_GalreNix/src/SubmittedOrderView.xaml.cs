@@ -1,5 +1,4 @@
 using System;
-using GalreNix.Common;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.Input.Calendar;
 using Xamarin.Forms;
@@ -15,6 +14,12 @@ namespace GalreNix {
 			try 
 			{
 				InitializeComponent ();
+				RepComboBox.ItemTemplate = CreateRepItemTemplate();
+				RepComboBox.SelectedItemTemplate = CreateRepSelectedItemTemplate();
+				productNameColumn.CellContentTemplate = CreateProductNameCellTemplate();
+				productDescriptionColumn.CellContentTemplate = new DataTemplate(CreateProductDescriptionCell);
+				inventorySiteColumn.CellContentTemplate = new DataTemplate(CreateInventorySiteCell);
+				backQuantityNoteColumn.CellContentTemplate = new DataTemplate(CreateBackQuantityNoteCell);
 				Logger.LogInfo("SubmittedOrderViewModel", "Construction completed");
 
 				vm = new SubmittedOrderViewModel();

@@ -102,8 +102,8 @@ namespace Telerik.XamarinForms.Primitives
 
     /// <summary>
     /// A popup: its Content shows while IsOpen is true. It is attached to a host element through
-    /// RadPopup.Popup; it is not one of the host's children, but takes the host as parent and
-    /// follows the host's BindingContext.
+    /// RadPopup.Popup; it takes the host as parent and follows the host's BindingContext. While
+    /// open over a host layout it is one of the layout's children, last, so that it shows over it.
     /// </summary>
     public class RadPopup : ContentView
     {
@@ -111,7 +111,8 @@ namespace Telerik.XamarinForms.Primitives
             BindableProperty.CreateAttached("Popup", typeof(RadPopup), typeof(RadPopup), null, propertyChanged: OnPopupChanged);
 
         public static readonly BindableProperty IsOpenProperty =
-            BindableProperty.Create(nameof(IsOpen), typeof(bool), typeof(RadPopup), false, BindingMode.TwoWay);
+            BindableProperty.Create(nameof(IsOpen), typeof(bool), typeof(RadPopup), false, BindingMode.TwoWay,
+                propertyChanged: (b, o, n) => ((RadPopup)b).ShowOverHost());
 
         public static readonly BindableProperty IsModalProperty =
             BindableProperty.Create(nameof(IsModal), typeof(bool), typeof(RadPopup), false);
@@ -170,7 +171,27 @@ namespace Telerik.XamarinForms.Primitives
             {
                 popup.Parent = host as Element;
                 host.BindingContextChanged += popup.OnHostBindingContextChanged;
+                popup.ShowOverHost();
             }
+        }
+
+        // Run after the change that opened or closed the popup: the binding that sets IsOpen must
+        // not see the popup move while it applies.
+        void ShowOverHost()
+        {
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                if (!(Parent is Layout<View> layout))
+                    return;
+                if (IsOpen && !layout.Children.Contains(this))
+                {
+                    // A layout takes a view out of its old parent's children first.
+                    Parent = null;
+                    layout.Children.Add(this);
+                }
+                else if (!IsOpen && layout.Children.Remove(this))
+                    Parent = layout;
+            });
         }
 
         void OnHostBindingContextChanged(object sender, System.EventArgs e)
