@@ -55,17 +55,19 @@ namespace GalreNix.Tests
         /// The dashboard's New Order for a customer: its stop is chosen, then a blank order or
         /// the order guide.
         /// </summary>
-        string OpenOrder(string sCustomer, string sKind)
+        string OpenOrder(string sCustomer, string sKind) => OpenOrder(m_program, sCustomer, sKind);
+
+        internal static string OpenOrder(ProgramSession program, string sCustomer, string sKind)
         {
-            m_program.Run("select menuListView \"New Order\"");
-            Assert.Contains("action sheet \"Select Customer\"", m_program.ShowUntil("Select Customer", 30));
-            m_program.Run("answer \"" + sCustomer + "\"");
-            m_program.ShowUntil("Blank Order", 30);
-            m_program.Run("answer \"" + sKind + "\"");
-            return m_program.ShowUntil("TOrderGridNew", 30);
+            program.Run("select menuListView \"New Order\"");
+            Assert.Contains("action sheet \"Select Customer\"", program.ShowUntil("Select Customer", 30));
+            program.Run("answer \"" + sCustomer + "\"");
+            program.ShowUntil("Blank Order", 30);
+            program.Run("answer \"" + sKind + "\"");
+            return program.ShowUntil("TOrderGridNew", 30);
         }
 
-        static JObject[] ServerRows(ServerSession server, string sTable) =>
+        internal static JObject[] ServerRows(ServerSession server, string sTable) =>
             JArray.Parse(File.ReadAllText(Path.Combine(server.DataFolder, sTable + ".json"))).OfType<JObject>().ToArray();
 
         [Fact]
