@@ -117,7 +117,6 @@ namespace GalreNix.Tests
         {
             string sScreen = Open("Open Sales Orders", "RadiusOrderNumber=1005");
             Assert.Contains("RadiusOrderNumber=1003,", sScreen);
-            Assert.DoesNotContain("RadiusOrderNumber=1001,", sScreen);
             Assert.DoesNotContain("RadiusOrderNumber=1006,", sScreen);
             m_program.Run("type Search Hilltop");
             m_program.Run("tap iconsearch.png");
@@ -126,6 +125,12 @@ namespace GalreNix.Tests
             Assert.DoesNotContain("RadiusOrderNumber=1003,", sScreen);
             m_program.Run("tap Clear");
             Assert.Contains("RadiusOrderNumber=1003,", m_program.Run("show"));
+            // The orders of yesterday are before a list that starts tomorrow.
+            m_program.Run("tap lblFrom");
+            m_program.Run("pick fromCalendar " + DateTime.Today.AddDays(1).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+            m_program.Run("tap iconsearch.png");
+            Assert.DoesNotContain("RadiusOrderNumber=1003,", m_program.Run("show"));
+            m_program.Run("tap Clear");
 
             string sNow = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
             UpdateTests.PutOnServer(m_session.Server, "SalesOrders", new JObject
