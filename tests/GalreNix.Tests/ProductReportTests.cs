@@ -212,7 +212,7 @@ namespace GalreNix.Tests
             m_program.Run("tap btnCustomerWise");
             m_program.Run("select customerGrid \"Sparkling Water 500ml\"");
             sScreen = m_program.Run("show");
-            Assert.Equal(new[] { "Corner Grocery", "Corner Grocery", "Lakeside Cafe", "Lakeside Cafe", "Hilltop Market" }, Rows(sScreen, "customerGrid").Select(r => r.Split("Customer_Name=")[1].Split(',')[0]));
+            Assert.Equal(new[] { "Corner Grocery", "Corner Grocery", "Lakeside Cafe", "Hilltop Market", "Lakeside Cafe", "Hilltop Market" }, Rows(sScreen, "customerGrid").Select(r => r.Split("Customer_Name=")[1].Split(',')[0]));
             List<string> lines = Rows(sScreen, "detailGrid");
             Assert.Equal(new[] { "1003", "1001" }, lines.Select(r => r.Split("RadiusOrderNumber=")[1].Split(',')[0]));
             Assert.All(lines, l => Assert.Contains("SalesOrderItem_Quantity=3, SalesOrderItem_Rate=15, Total_Price=45", l));
