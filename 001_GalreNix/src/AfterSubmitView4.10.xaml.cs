@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using GalreNix.CustomControls;
-using GalreNix.CustomControls.Effects;
 using System;
 using System.Net.Http;
 using Xamarin.Essentials;

@@ -59,18 +59,18 @@ namespace GalreNix
                 // Each row gets its own name scope, so the same name can be registered once per
                 // row without clashing.
                 NameScope.SetNameScope(layout, nameScope);
-                nameScope.RegisterName("SaveOrderGuideItem2", saveImage);
+                ((INameScope)nameScope).RegisterName("SaveOrderGuideItem2", saveImage);
                 if (saveImage.StyleId == null)
                     saveImage.StyleId = "SaveOrderGuideItem2";
                 layout.SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);
-                layout.SetValue(View.HorizontalOptionsProperty, LayoutOptions.CenterAndExpand);
+                layout.SetValue(Xamarin.Forms.View.HorizontalOptionsProperty, LayoutOptions.CenterAndExpand);
                 layout.SetValue(VisualElement.WidthRequestProperty, 30.0);
                 layout.SetValue(StackLayout.SpacingProperty,0.0);
-                saveImage.SetValue(View.HorizontalOptionsProperty, LayoutOptions.Fill);
-                saveImage.SetValue(View.VerticalOptionsProperty, LayoutOptions.Fill);
+                saveImage.SetValue(Xamarin.Forms.View.HorizontalOptionsProperty, LayoutOptions.Fill);
+                saveImage.SetValue(Xamarin.Forms.View.VerticalOptionsProperty, LayoutOptions.Fill);
                 saveImage.SetValue(VisualElement.WidthRequestProperty, 30.0);
                 saveImage.SetValue(VisualElement.HeightRequestProperty, 30.0);
-                saveImage.SetValue(View.MarginProperty, new Thickness(0.0));
+                saveImage.SetValue(Xamarin.Forms.View.MarginProperty, new Thickness(0.0));
                 saveImage.Source = (ImageSource)LookupTemplateResource(parentValues, "save");
                 saveImage.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsSave"));
                 var tap = new TapGestureRecognizer();

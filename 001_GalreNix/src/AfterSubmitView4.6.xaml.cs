@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using GalreNix.Services;
 using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Primitives;
 using Telerik.Data.Core;
-using GalreNix.Table;
 
 namespace GalreNix
 {

@@ -1,4 +1,3 @@
-using GalreNix.CustomViewModels;
 using GalreNix.Views;
 using System.Transactions;
 using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using GalreNix.Services;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Telerik.XamarinForms.Input;

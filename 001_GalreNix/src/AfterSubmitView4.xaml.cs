@@ -51,6 +51,7 @@ namespace GalreNix
                 NavigationPage.SetHasNavigationBar(this, false);
 
                 vm = new NewOrderViewModel(orderGuideItems, salesCallsQueriedStops, eTemplate, tSeletedRep);
+                LoadOrderGrid(eTemplate);
                 this.BindingContext = vm;
                
                 Logger.LogInfo(TAG, "salesCallsQueriedStops NewOrderTemp3 Constructor complete.");

@@ -16,7 +16,8 @@ namespace GalreNix
     /// the customer's prices and price list. Quantities are in cases and units; the steppers and
     /// the price entries keep the line totals, Calculations the order's. Save keeps the order as a
     /// working SalesOrder with its SalesOrderItem rows (Editted = 1, sent by the next update) and
-    /// brings it back when the stop's order is opened again; Submit stores it as submitted.
+    /// brings it back when the stop's order is opened again; Submit stores it as submitted and goes
+    /// on to the after-submit page.
     /// </summary>
     public partial class NewOrderViewModel : BaseViewModel
     {
@@ -35,6 +36,7 @@ namespace GalreNix
         Customer m_cuCustomer;
 
         readonly bool m_bIsOrderGuide;
+        readonly ETemplate m_eTemplate;
         /// <summary>
         /// Every line of the order; SalesCallsQueriedStopItems shows those the filter keeps.
         /// </summary>
@@ -80,6 +82,7 @@ namespace GalreNix
             try
             {
                 m_bIsOrderGuide = isOrderGuideOrBlank;
+                m_eTemplate = eTemplate;
                 SalesCallsQueriedStops = customer = objsalesCallsQueriedStops ?? new salesCallsQueriedStops();
                 m_cuCustomer = MainDefinitions.CustomerDB.GetItem(customer.CustomerId) ?? new Customer();
                 Title = m_cuCustomer.Name;
@@ -707,8 +710,12 @@ namespace GalreNix
                     return;
                 if (await InsertSalesOrderAndItem(OrderStatus.Submitted))
                 {
-                    await Application.Current.MainPage.DisplayAlert("Order", "The order is submitted; the next update sends it.", "Ok");
-                    await BackNavigationExecute();
+                    // The after-submit page, with the order's lines, takes the order page's place.
+                    INavigation navigation = Application.Current.MainPage.Navigation;
+                    Page orderPage = navigation.NavigationStack.Last();
+                    await navigation.PushAsync(new AfterSubmitView4(new ObservableCollection<OrderGuideItem>(m_lAllItems.Where(i => i.CaseQty + i.UnitQty > 0)),
+                        SalesCallsQueriedStops, m_eTemplate, SelectedRep));
+                    navigation.RemovePage(orderPage);
                 }
             }
             catch (Exception ex)
@@ -779,6 +786,8 @@ namespace GalreNix
                 line.IsSave = false;
             }
             m_soSavedOrder = eStatus == OrderStatus.Working ? order : null;
+            if (eStatus == OrderStatus.Submitted)
+                new RouteModel().m_sMDCalcOrderGUID = order.Id;
             Logger.LogInfo(TAG, "Order {0} of {1} stored with {2} lines, {3}", order.Id, m_cuCustomer.Name, lines.Count, eStatus);
             return true;
         }

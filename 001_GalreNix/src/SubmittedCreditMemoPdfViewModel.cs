@@ -82,7 +82,7 @@ namespace GalreNix
         /// <summary>
         /// A table of text, one cell a value.
         /// </summary>
-        static Table TextTable(TableLayoutType layoutType, params string[][] rows)
+        internal static Table TextTable(TableLayoutType layoutType, params string[][] rows)
         {
             Table table = new Table { LayoutType = layoutType };
             table.DefaultCellProperties.Padding = new Thickness(4, 4, 4, 4);
@@ -95,16 +95,21 @@ namespace GalreNix
             return table;
         }
 
-        async void PrintExecute()
+        void PrintExecute() => PrintPdf(pdf, "credit memo", VIEW);
+
+        /// <summary>
+        /// Hands the PDF to the printer; the user is told when it could not be printed.
+        /// </summary>
+        internal static async void PrintPdf(byte[] pdf, string sDocument, string sView)
         {
             try
             {
                 if (!DependencyService.Get<IPrint>().PrintPdfFile(new MemoryStream(pdf)))
-                    await Application.Current.MainPage.DisplayAlert("Print", "The credit memo could not be printed.", "Ok");
+                    await Application.Current.MainPage.DisplayAlert("Print", "The " + sDocument + " could not be printed.", "Ok");
             }
             catch (Exception ex)
             {
-                AppErrorLogs(ex, VIEW, ErrorViews.mSPrintExecute);
+                AppErrorLogs(ex, sView, ErrorViews.mSPrintExecute);
             }
         }
     }

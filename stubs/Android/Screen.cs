@@ -692,6 +692,9 @@ namespace Xamarin.Forms.Platform.Android
                 item.Line = indent + Describe(element, item, tappable);
                 items.Add(item);
             }
+            // A Telerik popup attached to the element (RadPopup.Popup) shows while it is open, drawn over the page.
+            if (PopupOf(element) is VisualElement popup && PropertyOf(popup, "IsOpen")?.GetValue(popup) as bool? == true)
+                Walk(popup, names, items, indent + "  ");
             if (rows != null)
             {
                 AddRows(element, rows, template, items, indent + "  ");
@@ -876,6 +879,17 @@ namespace Xamarin.Forms.Platform.Android
             source is FileImageSource file ? file.File
             : source is UriImageSource uri ? uri.Uri?.ToString()
             : null;
+
+        static BindableProperty mg_popupProperty;
+
+        // The value of Telerik's attached RadPopup.Popup property on the element, once the app has loaded Telerik.
+        static object PopupOf(Element element)
+        {
+            mg_popupProperty = mg_popupProperty ?? AppDomain.CurrentDomain.GetAssemblies()
+                .Select(a => a.GetType("Telerik.XamarinForms.Primitives.RadPopup")).FirstOrDefault(t => t != null)
+                ?.GetField("PopupProperty")?.GetValue(null) as BindableProperty;
+            return mg_popupProperty == null ? null : element.GetValue(mg_popupProperty);
+        }
 
         static PropertyInfo PropertyOf(object target, string name) =>
             target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)

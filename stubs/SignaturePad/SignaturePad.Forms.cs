@@ -1,5 +1,7 @@
 // Stand-in for Xamarin.Controls.SignaturePad.Forms's SignaturePad.Forms namespace: the signature pad view and the
 // canvas it draws on. The stand-in screen has no touch input, so no stroke is ever drawn on it and a pad stays blank.
+using System.IO;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace SignaturePad.Forms
@@ -34,6 +36,19 @@ namespace SignaturePad.Forms
         public void Clear()
         {
         }
+
+        /// <summary>The image of the strokes drawn; a blank pad, as this one always is, has none (null).</summary>
+        public Task<Stream> GetImageStreamAsync(SignatureImageFormat imageFormat)
+        {
+            return Task.FromResult<Stream>(null);
+        }
+    }
+
+    /// <summary>The formats a signature's image is made in.</summary>
+    public enum SignatureImageFormat
+    {
+        Png,
+        Jpeg
     }
 
     /// <summary>The surface of a signature pad that strokes are drawn on.</summary>

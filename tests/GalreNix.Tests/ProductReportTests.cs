@@ -64,7 +64,7 @@ namespace GalreNix.Tests
         /// <summary>
         /// The text of a PDF, one line a string drawn.
         /// </summary>
-        static string PdfText(byte[] pdf)
+        internal static string PdfText(byte[] pdf)
         {
             var text = new StringBuilder();
             void Walk(CObject o)
