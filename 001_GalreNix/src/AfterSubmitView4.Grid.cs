@@ -7,8 +7,8 @@ namespace GalreNix
     public partial class AfterSubmitView4 : ContentPage
     {
         /// <summary>
-        /// The parents of the cells that the template loaders look their resources and the grid's
-        /// commands up in: the page.
+        /// The parents that the template loaders look their resources and the grid's commands up
+        /// in: the page.
         /// </summary>
         private sealed partial class PriceTemplateLoader
         {
