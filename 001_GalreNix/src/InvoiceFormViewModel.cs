@@ -24,7 +24,7 @@ namespace GalreNix
     public class InvoiceFormViewModel : BaseViewModel
     {
         private const string TAG = "InvoiceFormViewModel";
-        private readonly FontFamily fontFamily = new FontFamily("Arial");
+        private static readonly FontFamily fontFamily = new FontFamily("Arial");
         private readonly ObservableCollection<Invoices> invoices;
         private readonly string pdfTitle;
         private readonly StopListItem stop;
@@ -84,27 +84,28 @@ namespace GalreNix
                 editor.SectionProperties.PageMargins = new Thickness(35, 35, 35, 35);
                 foreach (Invoices invoice in invoices)
                 {
-                    Customer customer = MainDefinitions.CustomerDB.GetItem(invoice.BillToCustomerId);
-                    editor.InsertTable(GetTable(new List<string[]> { new[] { pdfTitle } }));
-                    editor.InsertTable(GetHeaderValueTable(invoice));
-                    editor.InsertTable(GetAddressTable(customer));
-                    editor.InsertTable(GetInvoiceTable(invoice));
-                    editor.InsertTable(GetTable(new List<string[]> { new[] { "", "", "", "Total", invoice.TotalAmount.ToString("C2") } }));
+                    InsertForm(editor, pdfTitle, new[] { "Invoice #", "Date", "Due Date", "PO #" },
+                        new[] { invoice.RadiusInvoiceNumber, FormatDate(invoice.TxnDate), FormatDate(invoice.DueDate), invoice.PONumber },
+                        MainDefinitions.CustomerDB.GetItem(invoice.BillToCustomerId), new Radius360XQuery().GetAllInvoiceItem(invoice.Id), invoice.TotalAmount);
                 }
             }
             return document;
         }
 
-        private Table GetHeaderValueTable(Invoices invoice)
+        /// <summary>
+        /// One form of the document (an invoice, or a stop's pre-invoice): the title, its numbers
+        /// and dates under their headers, the customer's bill-to address, the lines and the total.
+        /// </summary>
+        internal static void InsertForm(RadFixedDocumentEditor editor, string pdfTitle, string[] headers, string[] values, Customer customer, List<InvoiceItemDetail> items, double total)
         {
-            return GetTable(new List<string[]>
-            {
-                new[] { "Invoice #", "Date", "Due Date", "PO #" },
-                new[] { invoice.RadiusInvoiceNumber, FormatDate(invoice.TxnDate), FormatDate(invoice.DueDate), invoice.PONumber },
-            });
+            editor.InsertTable(GetTable(new List<string[]> { new[] { pdfTitle } }));
+            editor.InsertTable(GetTable(new List<string[]> { headers, values }));
+            editor.InsertTable(GetAddressTable(customer));
+            editor.InsertTable(GetInvoiceTable(items));
+            editor.InsertTable(GetTable(new List<string[]> { new[] { "", "", "", "Total", total.ToString("C2") } }));
         }
 
-        private Table GetAddressTable(Customer customer)
+        private static Table GetAddressTable(Customer customer)
         {
             Address address = customer == null ? null : MainDefinitions.AddressDB.GetItem(customer.BillToAddressId);
             List<string[]> rows = new List<string[]> { new[] { "Bill To" }, new[] { customer?.Name ?? "" } };
@@ -116,10 +117,10 @@ namespace GalreNix
             return GetTable(rows);
         }
 
-        private Table GetInvoiceTable(Invoices invoice)
+        private static Table GetInvoiceTable(List<InvoiceItemDetail> items)
         {
             List<string[]> rows = new List<string[]> { new[] { "SKU", "Product", "Quantity", "Price", "Amount" } };
-            rows.AddRange(new Radius360XQuery().GetAllInvoiceItem(invoice.Id).Select(item => new[]
+            rows.AddRange(items.Select(item => new[]
             {
                 item.Sku, item.ProductName, item.Quantity.ToString("N2"), item.Price.ToString("C2"), (item.Price * item.Quantity).ToString("C2")
             }));
@@ -129,7 +130,7 @@ namespace GalreNix
         /// <summary>
         /// A table of text in columns of equal width, without borders; the first row is bold.
         /// </summary>
-        private Table GetTable(List<string[]> rows)
+        private static Table GetTable(List<string[]> rows)
         {
             Table table = new Table();
             table.Borders = new TableBorders(null);
@@ -148,7 +149,7 @@ namespace GalreNix
             return table;
         }
 
-        private static string FormatDate(string sDate)
+        internal static string FormatDate(string sDate)
         {
             return DateTime.TryParse(sDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? date.ToString("MM-dd-yyyy") : sDate;
         }

@@ -13,6 +13,7 @@ namespace GalreNix
     /// the two dates with the signed-in driver, or in the loader app with the driver the loader
     /// loads for. A stop opens its delivery list; a stop can be cancelled, and Undo brings the
     /// cancelled stops back; the checked (or selected) stops can be transferred to another driver.
+    /// Print All opens the pre-invoice of the open stops, a stop's Print that of the stop alone.
     /// A change is stored with Editted = 1, so Data Sync or the next update sends it.
     /// </summary>
     public class StopsViewModel : BaseViewModel
@@ -43,6 +44,8 @@ namespace GalreNix
                 TDate = toDate.ToString("MM/dd/yyyy");
                 OpenDeliveryCommand = new Command(async (o) => await OpenDeliveryExecution(o));
                 CancelStopCommand = new Command(async (o) => await CancelStopExecution(o));
+                PrintAllCommand = new Command(async () => await PrintAllExecute());
+                PrintOrderCommand = new Command(async (o) => await PrintOrderExecute(o));
                 RefreshCommand = new Command(LoadCustomerStopsList);
                 AllStopUndoCommand = new Command(AllStopUndoExecute);
                 DataSyncCommand = new Command(async () => await DataSyncExecute());
@@ -92,6 +95,8 @@ namespace GalreNix
 
         public Command OpenDeliveryCommand { get; }
         public Command CancelStopCommand { get; }
+        public Command PrintAllCommand { get; }
+        public Command PrintOrderCommand { get; }
         public Command RefreshCommand { get; }
         public Command AllStopUndoCommand { get; }
         public Command DataSyncCommand { get; }
@@ -197,9 +202,53 @@ namespace GalreNix
         /// </summary>
         public async Task OpenDelivery(StopListItem stop)
         {
-            DeliveryListView page = new DeliveryListView(stop);
+            await OpenStopsPage(new DeliveryListView(stop));
+        }
+
+        async Task OpenStopsPage(Page page)
+        {
             page.Disappearing += (s, e) => LoadCustomerStopsList();
             await Application.Current.MainPage.Navigation.PushAsync(page);
+        }
+
+        /// <summary>
+        /// The stops listed that are still to deliver.
+        /// </summary>
+        List<StopListItem> OpenStops()
+        {
+            return OrderCollection.Where(s => !s.IsDelivered).ToList();
+        }
+
+        async Task PrintAllExecute()
+        {
+            try
+            {
+                List<StopListItem> stops = OpenStops();
+                if (stops.Count > 0)
+                {
+                    await OpenStopsPage(new PreInvoiceFormView(stops));
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, RmErrorViews.vStopsViewModel, RmErrorViews.mPrintAllExecute);
+            }
+        }
+
+        async Task PrintOrderExecute(object oSender)
+        {
+            try
+            {
+                StopListItem stop = StopOf(oSender);
+                if (stop != null)
+                {
+                    await OpenStopsPage(new PreInvoiceFormView(new List<StopListItem> { stop }));
+                }
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, RmErrorViews.vStopsViewModel, RmErrorViews.mPrintOrderExecute);
+            }
         }
 
         async Task CancelStopExecution(object oSender)
@@ -243,7 +292,7 @@ namespace GalreNix
             }
         }
 
-        static void SaveStopStatus(SalesOrderLocal order, SalesOrderBase.OrderStatus eStatus)
+        internal static void SaveStopStatus(SalesOrderLocal order, SalesOrderBase.OrderStatus eStatus)
         {
             order.Status = eStatus;
             order.Editted = 1;

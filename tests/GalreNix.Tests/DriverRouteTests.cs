@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -13,10 +14,13 @@ namespace GalreNix.Tests
     public sealed class DriverSession : IDisposable
     {
         public readonly ServerSession Server = new ServerSession();
+        public readonly string Spooler = Path.Combine(Path.GetTempPath(), "galrenix-spooler-" + Guid.NewGuid().ToString("N"));
         public readonly ProgramSession Program;
 
         public DriverSession()
         {
+            // The stand-in print spooler writes its jobs where this names; the program inherits it.
+            Environment.SetEnvironmentVariable("ANDROID_PRINT_SPOOLER", Spooler);
             Program = new ProgramSession(Server);
             Program.SignIn("driver1", "driver1pass");
         }
@@ -44,8 +48,8 @@ namespace GalreNix.Tests
     }
 
     /// <summary>
-    /// The driver's day: today's route (seeded with three stops of driver1), its stops and the
-    /// delivery of a stop.
+    /// The driver's day: today's route (seeded with three stops of driver1), its stops, their
+    /// pre-invoice and the delivery of a stop. A stop printed by one test shows Printed in the others.
     /// </summary>
     public class DriverRouteTests : IClassFixture<DriverSession>
     {
@@ -74,8 +78,8 @@ namespace GalreNix.Tests
         public void StopDeliveredWithAChangedQuantityIsStoredShownAsDeliveredAndSentByUpdate()
         {
             string sStops = m_driver.ShowStops("Corner Grocery");
-            Assert.Contains("Not Printed | Corner Grocery", sStops);
-            Assert.Contains("Not Printed | Hilltop Market", sStops);
+            Assert.Contains("Printed | Corner Grocery", sStops);
+            Assert.Contains("Printed | Hilltop Market", sStops);
 
             m_driver.Program.Run("tap \"Corner Grocery\"");
             string sLines = m_driver.Program.ShowUntil("Sparkling Water", 30);
@@ -119,7 +123,7 @@ namespace GalreNix.Tests
         public void CancelledStopLeavesTheListUntilUndo()
         {
             string sStops = m_driver.ShowStops("Hilltop Market");
-            string sFirst = Regex.Match(sStops, @"\[0\] Not Printed \| ([^|]+) \|").Groups[1].Value.Trim();
+            string sFirst = Regex.Match(sStops, @"\[0\] (?:Not )?Printed \| ([^|]+) \|").Groups[1].Value.Trim();
 
             m_driver.Program.Run("tap X");
             Assert.Contains("alert \"Cancel Stop\" \"Cancel the stop of " + sFirst + "?\"", m_driver.Program.Run("show"));
@@ -128,7 +132,7 @@ namespace GalreNix.Tests
             m_driver.Program.Run("tap btnAllStopUndo");
 
             Assert.DoesNotContain(sFirst, sCancelled);
-            Assert.Contains("Not Printed | " + sFirst, m_driver.Program.Run("show"));
+            Assert.Contains("Printed | " + sFirst, m_driver.Program.Run("show"));
         }
 
         [Fact]
@@ -156,8 +160,47 @@ namespace GalreNix.Tests
                 Assert.Contains("Product_Name=Orange Juice 1L", loader.ShowUntil("Orange Juice", 30));
                 loader.Run("select menuListView \"Loader Stops\"");
                 string sLoaderStops = loader.ShowUntil("Hilltop Market", 30);
-                Assert.Contains("Not Printed | Hilltop Market", sLoaderStops);
+                Assert.Contains("Printed | Hilltop Market", sLoaderStops);
                 Assert.DoesNotContain("Lakeside Cafe", sLoaderStops);
+            }
+        }
+
+        /// <summary>
+        /// Prints the pre-invoice page that shows, goes back to the stops, and returns the printed
+        /// document's forms, one a stop.
+        /// </summary>
+        string[] PrintPreInvoice()
+        {
+            m_driver.Program.ShowUntil("page PreInvoiceFormView", 30);
+            string sJob = Path.Combine(m_driver.Spooler, "print_job_" + ((Directory.Exists(m_driver.Spooler) ? Directory.GetFiles(m_driver.Spooler).Length : 0) + 1));
+            m_driver.Program.Run("tap btnPrint");
+            Assert.True(UpdateTests.Eventually(() => File.Exists(sJob) && new FileInfo(sJob).Length > 0, 30));
+            m_driver.Program.Run("back");
+            return InvoiceTests.PdfText(sJob).Split("Pre-Invoice | ", StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        [Fact]
+        public void PrintAllPrintsThePreInvoiceOfTheOpenStopsAndTheirRowsThenShowPrinted()
+        {
+            var totals = new Dictionary<string, string> { ["Corner Grocery"] = "54.50", ["Lakeside Cafe"] = "72.60", ["Hilltop Market"] = "0.95" };
+            string[] open = totals.Keys.Where(m_driver.ShowStops("Hilltop Market").Contains).ToArray();
+
+            m_driver.Program.Run("tap \"Hilltop Market/btnPrint\"");
+            string[] single = PrintPreInvoice();
+            string sStops = m_driver.Program.ShowUntil("TStopsListGrid", 30);
+            Assert.Matches(@"Hilltop Market \| 300 Hill Ave .*Iced Tea 330ml \| 1\.00 \| \S*0\.95 \| \S*0\.95 \| .*Total \| \S*0\.95", Assert.Single(single));
+            Assert.Contains("] Printed | Hilltop Market", sStops);
+            foreach (string sOther in open.Where(c => c != "Hilltop Market"))
+                Assert.Contains("] Not Printed | " + sOther, sStops);
+
+            m_driver.Program.Run("tap btnPrintAll");
+            string[] all = PrintPreInvoice();
+            sStops = m_driver.Program.ShowUntil("TStopsListGrid", 30);
+            Assert.Equal(open.Length, all.Length);
+            foreach (string sCustomer in open)
+            {
+                Assert.Matches(@"Total \| \S*" + Regex.Escape(totals[sCustomer]), all.Single(f => f.Contains(sCustomer)));
+                Assert.Contains("] Printed | " + sCustomer, sStops);
             }
         }
     }

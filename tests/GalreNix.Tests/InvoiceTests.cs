@@ -50,7 +50,7 @@ namespace GalreNix.Tests
         /// <summary>
         /// The text that the PDF draws, in drawing order.
         /// </summary>
-        static string PdfText(string sFile)
+        internal static string PdfText(string sFile)
         {
             var text = new StringBuilder();
             void Walk(CObject item)
