@@ -19,7 +19,7 @@ namespace GalreNix
     /// <summary>
     /// The invoice form: the invoices built as a PDF from the synced tables (the title, the
     /// invoice's numbers and dates, the bill-to address, the lines and the total), shown in the
-    /// viewer and printed through IPrint.
+    /// viewer, printed through IPrint and mailed through Radius360XGlobal.SendEmail.
     /// </summary>
     public class InvoiceFormViewModel : BaseViewModel
     {
@@ -30,6 +30,9 @@ namespace GalreNix
         private readonly StopListItem stop;
         private byte[] byteArray;
         private DocumentSource stream;
+        private bool isOpenEmailPopup;
+        private string sendTo;
+        private string sendToEmails;
 
         public InvoiceFormViewModel(ObservableCollection<Invoices> invoices, string pdfTitle, StopListItem stop = null)
         {
@@ -43,6 +46,9 @@ namespace GalreNix
                 Title = pdfTitle;
                 SetDynamicProperty(EnumMenu.Pdf.ToString(), "");
                 PrintCommand = new Command(PrintExecute);
+                EmailCommand = new Command(EmailButtonExecute);
+                CancelCommand = new Command(CloseButtonExecute);
+                SendToEmailCommand = new Command(SendToEmailExecute);
                 GenerateExportAndViewDocument();
             }
             catch (Exception ex)
@@ -54,6 +60,22 @@ namespace GalreNix
         public DocumentSource Stream { get => stream; set => SetProperty(ref stream, value); }
 
         public Command PrintCommand { get; set; }
+
+        public bool IsOpenEmailPopup { get => isOpenEmailPopup; set => SetProperty(ref isOpenEmailPopup, value); }
+
+        /// <summary>
+        /// The address typed on the e-mail popup, sent along with SendToEmails.
+        /// </summary>
+        public string SendTo { get => sendTo; set => SetProperty(ref sendTo, value); }
+
+        /// <summary>
+        /// The addresses that Email Setup chooses for the invoice's customer, comma separated.
+        /// </summary>
+        public string SendToEmails { get => sendToEmails; set => SetProperty(ref sendToEmails, value); }
+
+        public Command EmailCommand { get; }
+        public Command CancelCommand { get; }
+        public Command SendToEmailCommand { get; }
 
         /// <summary>
         /// Whether the invoice is that of the stop just delivered: then the payment page and the
@@ -151,6 +173,47 @@ namespace GalreNix
         private static string FormatDate(string sDate)
         {
             return DateTime.TryParse(sDate, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) ? date.ToString("MM-dd-yyyy") : sDate;
+        }
+
+        private void EmailButtonExecute()
+        {
+            try
+            {
+                SendTo = "";
+                SendToEmails = Radius360XGlobal.GetInvoiceSetupEmails(invoices.FirstOrDefault()?.BillToCustomerId);
+                IsOpenEmailPopup = true;
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, RmErrorViews.vInvoiceFormViewModels, RmErrorViews.mIFEmailButtonExecute);
+            }
+        }
+
+        private void CloseButtonExecute()
+        {
+            IsOpenEmailPopup = false;
+        }
+
+        /// <summary>
+        /// Mails the invoice's PDF to the addresses of the popup, which closes once they are sent.
+        /// </summary>
+        private async void SendToEmailExecute()
+        {
+            try
+            {
+                string sSubject = pdfTitle + " " + string.Join(", ", invoices.Select(invoice => invoice.RadiusInvoiceNumber));
+                if (!Radius360XGlobal.SendPdfEmail(SendToEmails, SendTo, sSubject, pdfTitle + ".pdf", byteArray))
+                {
+                    await Application.Current.MainPage.DisplayAlert("", Radius360XGlobal.sAlertBlankMessage, "Ok");
+                    return;
+                }
+                CloseButtonExecute();
+                await Application.Current.MainPage.DisplayAlert("", Radius360XGlobal.sAlertMessage, "Ok");
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, RmErrorViews.vInvoiceFormViewModels, RmErrorViews.mSendToEmailExecute);
+            }
         }
 
         private void PrintExecute()

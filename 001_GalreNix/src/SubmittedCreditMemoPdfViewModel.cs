@@ -17,23 +17,32 @@ namespace GalreNix
     /// <summary>
     /// The PDF of a submitted credit memo: its customer, number and date, its lines and its total.
     /// The document is written to the app's files folder (CreditMemo_{number}.pdf), shown in the
-    /// viewer, and printed on Print.
+    /// viewer, printed on Print and mailed from the e-mail popup.
     /// </summary>
     public class SubmittedCreditMemoPdfViewModel : BaseViewModel
     {
         const string VIEW = "SubmittedCreditMemoPdfViewModel";
 
+        readonly CreditMemoProduct creditMemo;
         byte[] pdf;
+        string sFile;
         DocumentSource stream;
+        bool isOpenEmailPopup;
+        string sendTo;
+        string sendToEmails;
 
         public SubmittedCreditMemoPdfViewModel(CreditMemoProduct creditMemo)
         {
+            this.creditMemo = creditMemo;
             try
             {
                 SetDynamicProperty("SubmittedCreditMemoPdf", "");
                 Title = "Credit Memo " + creditMemo.ClientMemoNumber;
                 BackNavigationCommand = new Command(async () => await Application.Current.MainPage.Navigation.PopAsync());
                 PrintCommand = new Command(PrintExecute);
+                EmailCommand = new Command(EmailExecute);
+                CancelCommand = new Command(CancelExecute);
+                SendToEmailCommand = new Command(SendToEmailExecute);
                 GenerateExportAndViewDocument(creditMemo);
             }
             catch (Exception ex)
@@ -50,10 +59,26 @@ namespace GalreNix
         public Command BackNavigationCommand { get; }
         public Command PrintCommand { get; }
 
+        public bool IsOpenEmailPopup { get => isOpenEmailPopup; set => SetProperty(ref isOpenEmailPopup, value); }
+
+        /// <summary>
+        /// The address typed on the e-mail popup, sent along with SendToEmails.
+        /// </summary>
+        public string SendTo { get => sendTo; set => SetProperty(ref sendTo, value); }
+
+        /// <summary>
+        /// The addresses that Email Setup chooses for the memo's customer, comma separated.
+        /// </summary>
+        public string SendToEmails { get => sendToEmails; set => SetProperty(ref sendToEmails, value); }
+
+        public Command EmailCommand { get; }
+        public Command CancelCommand { get; }
+        public Command SendToEmailCommand { get; }
+
         void GenerateExportAndViewDocument(CreditMemoProduct creditMemo)
         {
             pdf = new PdfFormatProvider().Export(GenerateDocument(creditMemo, objRadius360XQuery.GetSubmittedCreditMemoLineItemList(creditMemo.CreditMemoId)));
-            string sFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments),
+            sFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments),
                 "CreditMemo_" + (string.IsNullOrEmpty(creditMemo.ClientMemoNumber) ? creditMemo.CreditMemoId : creditMemo.ClientMemoNumber) + ".pdf");
             File.WriteAllBytes(sFile, pdf);
             Stream = new ByteArrayDocumentSource(pdf, true);
@@ -93,6 +118,46 @@ namespace GalreNix
                     tableRow.Cells.AddTableCell().Blocks.AddBlock().InsertText(value ?? "");
             }
             return table;
+        }
+
+        void EmailExecute()
+        {
+            try
+            {
+                SendTo = "";
+                SendToEmails = Radius360XGlobal.GetInvoiceSetupEmails(creditMemo.CustomerId);
+                IsOpenEmailPopup = true;
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, VIEW, ErrorViews.mSEmailExecute);
+            }
+        }
+
+        void CancelExecute()
+        {
+            IsOpenEmailPopup = false;
+        }
+
+        /// <summary>
+        /// Mails the memo's PDF to the addresses of the popup, which closes once they are sent.
+        /// </summary>
+        async void SendToEmailExecute()
+        {
+            try
+            {
+                if (!Radius360XGlobal.SendPdfEmail(SendToEmails, SendTo, Title, Path.GetFileName(sFile), pdf))
+                {
+                    await Application.Current.MainPage.DisplayAlert("", Radius360XGlobal.sAlertBlankMessage, "Ok");
+                    return;
+                }
+                CancelExecute();
+                await Application.Current.MainPage.DisplayAlert("", Radius360XGlobal.sAlertMessage, "Ok");
+            }
+            catch (Exception ex)
+            {
+                AppErrorLogs(ex, VIEW, ErrorViews.mSSendToEmailExecute);
+            }
         }
 
         async void PrintExecute()

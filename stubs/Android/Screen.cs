@@ -566,6 +566,9 @@ namespace Xamarin.Forms.Platform.Android
             if (top is ContentPage content)
                 foreach (Element child in ((IElementController)content).LogicalChildren)
                     Walk(child, names, items, "");
+            // A view that the page names outside its tree, shown over it while its IsOpen is true (a popup).
+            foreach (Element overlay in names.Keys.Where(e => PropertyOf(e, "IsOpen")?.GetValue(e) as bool? == true && !items.Any(i => i.Element == e)).ToList())
+                Walk(overlay, names, items, "");
             return items;
         }
 
