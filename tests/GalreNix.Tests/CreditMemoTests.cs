@@ -8,7 +8,7 @@ namespace GalreNix.Tests
 {
     /// <summary>
     /// The driver's credit memos: a memo of returned products is saved unsent, submitted, and sent
-    /// by Update; a submitted memo's PDF is written and shown; the screen's checks.
+    /// by Update; a submitted memo's PDF is written, shown and mailed; the screen's checks.
     /// </summary>
     public class CreditMemoTests : IClassFixture<CreditMemoTests.Driver>
     {
@@ -114,7 +114,7 @@ namespace GalreNix.Tests
         }
 
         [Fact]
-        public void SubmittedMemoFetchedFromTheServerShowsItsLinesAndItsPdfIsWritten()
+        public void SubmittedMemoFetchedFromTheServerShowsItsLinesAndItsPdfIsWrittenAndMailed()
         {
             m_program.Run("select menuListView \"Submitted Credit Memos\"");
             m_program.Run("tap download.png");
@@ -125,10 +125,23 @@ namespace GalreNix.Tests
             Assert.Contains("49.20", sDetail);
 
             m_program.Run("tap \"View PDF\"");
-            Assert.Contains("Credit Memo 100", m_program.ShowUntil("pdfViewer", 30));
-            string sPdf = Path.Combine(m_program.FilesFolder, "CreditMemo_100.pdf");
-            Assert.True(File.Exists(sPdf));
-            Assert.StartsWith("%PDF", File.ReadAllText(sPdf));
+            string sPdf = Line(m_program.ShowUntil("pdfViewer", 30), "pdfViewer");
+            Assert.Contains("Credit Memo | 100\\nCustomer | Corner Grocery", sPdf);
+            Assert.Matches(@"\\nP300 \| Iced Tea 330ml \| 3\.00 \| \S*11\.40 \| \S*34\.20 \| Damaged in transit\\n", sPdf);
+            Assert.Matches(@"\\nTotal \| \S*49\.20", sPdf);
+            byte[] pdf = File.ReadAllBytes(Path.Combine(m_program.FilesFolder, "CreditMemo_100.pdf"));
+            Assert.Matches(@"Total \| \S*49\.20", InvoiceTests.PdfText(pdf));
+
+            m_program.Run("tap btnEmail");
+            m_program.Run("tap Send");
+            Answer("Please enter an email address.", "Ok");
+            m_program.Run("type RadEntry store@corner.example");
+            m_program.Run("tap Send");
+            Answer("Email sent successfully.", "Ok");
+            JObject mail = ServerRows("Email").OfType<JObject>().Last();
+            Assert.Equal("store@corner.example", (string)mail["SendTo"]);
+            Assert.Equal("CreditMemo_100.pdf", (string)mail["LstAttachment"][0]["AttachmentName"]);
+            Assert.Equal(pdf, Convert.FromBase64String((string)mail["LstAttachment"][0]["Attachment"]));
             m_program.Run("tap back.png");
             Assert.Contains("menuListView", m_program.ShowUntil("menuListView", 30));
         }

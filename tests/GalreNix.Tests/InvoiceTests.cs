@@ -1,18 +1,16 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Newtonsoft.Json.Linq;
-using PdfSharpCore.Pdf.Content;
-using PdfSharpCore.Pdf.Content.Objects;
-using PdfSharpCore.Pdf.IO;
+using Telerik.XamarinForms.PdfViewer;
 using Xunit;
 
 namespace GalreNix.Tests
 {
     /// <summary>
     /// The sales rep's Open Invoices screen (one sign-in for the class): the seeded invoices, the
-    /// chosen invoice's lines, its form printed to the stand-in printer, and the screen's refresh.
+    /// chosen invoice's lines, its form shown, printed to the stand-in printer and mailed, and the
+    /// screen's refresh.
     /// </summary>
     public class InvoiceTests : IClassFixture<InvoiceTests.SignedIn>
     {
@@ -48,27 +46,12 @@ namespace GalreNix.Tests
         }
 
         /// <summary>
-        /// The text that the PDF draws, in drawing order.
+        /// The lines of text of a PDF, as the PDF viewer shows them on the screen.
         /// </summary>
-        static string PdfText(string sFile)
-        {
-            var text = new StringBuilder();
-            void Walk(CObject item)
-            {
-                if (item is CString s)
-                    text.Append(s.Value).Append(" | ");
-                else if (item is CSequence sequence)
-                    foreach (CObject child in sequence) Walk(child);
-                else if (item is COperator op)
-                    foreach (CObject operand in op.Operands) Walk(operand);
-            }
-            foreach (var page in PdfReader.Open(sFile, PdfDocumentOpenMode.ReadOnly).Pages)
-                Walk(ContentReader.ReadContent(page));
-            return text.ToString();
-        }
+        public static string PdfText(byte[] pdf) => new RadPdfViewer { Source = new ByteArrayDocumentSource(pdf, true) }.Text;
 
         [Fact]
-        public void OpenInvoicesListsTheSeededInvoicesAndTheChosenOnesFormIsPrinted()
+        public void OpenInvoicesListsTheSeededInvoicesAndTheChosenOnesFormIsShownPrintedAndMailed()
         {
             string sScreen = OpenInvoices("N1001");
             Assert.Contains("RadiusInvoiceNumber=D5001", sScreen);
@@ -82,15 +65,35 @@ namespace GalreNix.Tests
             Assert.Matches(@"Total = +\S*91\.20", sScreen);
 
             m_session.Program.Run("tap \"View PDF\"");
-            Assert.Contains("btnPrint", m_session.Program.ShowUntil("page InvoiceFormView", 30));
+            sScreen = m_session.Program.ShowUntil("page InvoiceFormView", 30);
+            Assert.Contains("btnPrint", sScreen);
+            string sForm = sScreen.Split('\n').First(l => l.StartsWith("RadPdfViewer pdfViewer"));
+            Assert.Contains("N1001 | 01-04-2026", sForm);
+            Assert.Contains(@"\nHilltop Market\n", sForm);
+            Assert.Matches(@"\\nP200 \| Orange Juice 1L \| 2\.00 \| \S*28\.80 \| \S*57\.60\\n", sForm);
+            Assert.Matches(@"\\nTotal \| \S*91\.20""$", sForm);
+
             m_session.Program.Run("tap btnPrint");
             string sJob = Path.Combine(m_session.Spooler, "print_job_1");
             Assert.True(UpdateTests.Eventually(() => File.Exists(sJob) && new FileInfo(sJob).Length > 0, 30));
-            string sPrinted = PdfText(sJob);
+            string sPrinted = PdfText(File.ReadAllBytes(sJob));
             Assert.Contains("N1001", sPrinted);
-            Assert.Contains("Hilltop Market", sPrinted);
-            Assert.Matches(@"Orange Juice 1L \| 2\.00 \| \S*28\.80 \| \S*57\.60", sPrinted);
             Assert.Matches(@"Total \| \S*91\.20", sPrinted);
+
+            // The e-mail popup refuses to send without an address, then mails the PDF to the one typed.
+            m_session.Program.Run("tap btnEmail");
+            m_session.Program.Run("tap Send");
+            Assert.Contains("Please enter an email address.", m_session.Program.ShowUntil("alert", 30));
+            m_session.Program.Run("answer Ok");
+            m_session.Program.Run("type RadEntry buyer@hilltop.example");
+            m_session.Program.Run("tap Send");
+            Assert.Contains("Email sent successfully.", m_session.Program.ShowUntil("alert", 30));
+            m_session.Program.Run("answer Ok");
+            Assert.DoesNotContain("RadPopup", m_session.Program.Run("show"));
+            JObject mail = JArray.Parse(File.ReadAllText(Path.Combine(m_session.Server.DataFolder, "Email.json"))).OfType<JObject>().Last();
+            Assert.Equal("buyer@hilltop.example", (string)mail["SendTo"]);
+            Assert.Equal("Invoice N1001", (string)mail["Subject"]);
+            Assert.Matches(@"Total \| \S*91\.20", PdfText(Convert.FromBase64String((string)mail["LstAttachment"][0]["Attachment"])));
             m_session.Program.Run("back");
         }
 

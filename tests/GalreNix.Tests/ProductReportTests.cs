@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Newtonsoft.Json.Linq;
-using PdfSharpCore.Pdf.Content;
-using PdfSharpCore.Pdf.Content.Objects;
-using PdfSharpCore.Pdf.IO;
 using SQLite;
 using Xunit;
 
@@ -61,27 +57,7 @@ namespace GalreNix.Tests
 
         string CatalogPdf => Path.Combine(m_program.FilesFolder, "Catalog.pdf");
 
-        /// <summary>
-        /// The text of a PDF, one line a string drawn.
-        /// </summary>
-        static string PdfText(byte[] pdf)
-        {
-            var text = new StringBuilder();
-            void Walk(CObject o)
-            {
-                if (o is CString s)
-                    text.AppendLine(s.Value);
-                else if (o is CSequence sequence)
-                    foreach (CObject x in sequence)
-                        Walk(x);
-                else if (o is COperator op)
-                    foreach (CObject x in op.Operands)
-                        Walk(x);
-            }
-            foreach (var page in PdfReader.Open(new MemoryStream(pdf), PdfDocumentOpenMode.ReadOnly).Pages)
-                Walk(ContentReader.ReadContent(page));
-            return text.ToString();
-        }
+        static string PdfText(byte[] pdf) => InvoiceTests.PdfText(pdf);
 
         /// <summary>
         /// The rows of the list or grid called sName on the screen, in order.
@@ -127,7 +103,7 @@ namespace GalreNix.Tests
 
             string sPdf = PdfText(File.ReadAllBytes(CatalogPdf));
             Assert.Contains("Corner Grocery Beverages", sPdf);
-            Assert.Contains("Sparkling Water 500ml\nSKU\nP100", sPdf.Replace("\r", ""));
+            Assert.Contains("Sparkling Water 500ml\nSKU | P100", sPdf);
             Assert.Contains("$15.00", sPdf);
             Assert.Contains("$28.80", sPdf);
             Assert.DoesNotContain("Iced Tea", sPdf);
