@@ -82,7 +82,7 @@ namespace GalreNix.Tests
             m_program.Run("tap btnSubmit");
             Assert.Contains("Sales Order - Corner Grocery", m_program.ShowUntil("pdfViewer", 30));
             string sFile = Directory.GetFiles(m_program.FilesFolder, "SalesOrder_*.pdf").Single();
-            string sPdf = ProductReportTests.PdfText(File.ReadAllBytes(sFile));
+            string sPdf = InvoiceTests.PdfText(File.ReadAllBytes(sFile));
             foreach (string sText in new[] { "Corner Grocery", "PO-77", "Sparkling Water 500ml", "Orange Juice 1L", "44.40" })
                 Assert.Contains(sText, sPdf);
 
@@ -92,7 +92,7 @@ namespace GalreNix.Tests
             Assert.Contains("Email sent successfully.", m_program.ShowUntil("alert", 30));
             JObject mail = JArray.Parse(File.ReadAllText(Path.Combine(m_server.DataFolder, "Email.json"))).OfType<JObject>().Last();
             Assert.Equal("orders@corner.example", (string)mail["SendTo"]);
-            Assert.Contains("Orange Juice 1L", ProductReportTests.PdfText(Convert.FromBase64String((string)mail["LstAttachment"][0]["Attachment"])));
+            Assert.Contains("Orange Juice 1L", InvoiceTests.PdfText(Convert.FromBase64String((string)mail["LstAttachment"][0]["Attachment"])));
 
             m_program.Run("answer Ok");
             m_program.ShowUntil("page SmsPage", 30);

@@ -176,7 +176,7 @@ namespace GalreNix.Tests
             m_driver.Program.Run("tap btnPrint");
             Assert.True(UpdateTests.Eventually(() => File.Exists(sJob) && new FileInfo(sJob).Length > 0, 30));
             m_driver.Program.Run("back");
-            return InvoiceTests.PdfText(sJob).Split("Pre-Invoice | ", StringSplitOptions.RemoveEmptyEntries);
+            return InvoiceTests.PdfText(File.ReadAllBytes(sJob)).Replace("\n", " | ").Split("Pre-Invoice | ", StringSplitOptions.RemoveEmptyEntries);
         }
 
         [Fact]

@@ -68,13 +68,13 @@ namespace GalreNix.Tests
             Assert.Matches(@"Total = +\S*28\.80", m_program.ShowUntil("View PDF", 30));
             m_program.Run("tap \"View PDF\"");
             Assert.Contains("Sales Order 1006", m_program.ShowUntil("pdfViewer", 30));
-            string sPdf = InvoiceTests.PdfText(Path.Combine(m_program.FilesFolder, "SalesOrder_1006.pdf"));
+            string sPdf = InvoiceTests.PdfText(File.ReadAllBytes(Path.Combine(m_program.FilesFolder, "SalesOrder_1006.pdf")));
             Assert.Contains("Hilltop Market", sPdf);
             Assert.Matches(@"P200 \| Orange Juice 1L \| 1\.00 \| \S*28\.80 \| \S*28\.80", sPdf);
 
             m_program.Run("tap btnPrint");
             string sJob = Path.Combine(m_session.Spooler, "print_job_1");
-            Assert.True(UpdateTests.Eventually(() => File.Exists(sJob) && InvoiceTests.PdfText(sJob).Contains("CO-6"), 30));
+            Assert.True(UpdateTests.Eventually(() => File.Exists(sJob) && InvoiceTests.PdfText(File.ReadAllBytes(sJob)).Contains("CO-6"), 30));
 
             m_program.Run("tap btnEmail");
             m_program.Run("tap Send");

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Newtonsoft.Json.Linq;
-using PdfSharpCore.Pdf.Content;
-using PdfSharpCore.Pdf.Content.Objects;
-using PdfSharpCore.Pdf.IO;
 using SQLite;
 using Xunit;
 
@@ -61,27 +57,6 @@ namespace GalreNix.Tests
 
         string CatalogPdf => Path.Combine(m_program.FilesFolder, "Catalog.pdf");
 
-        /// <summary>
-        /// The text of a PDF, one line a string drawn.
-        /// </summary>
-        internal static string PdfText(byte[] pdf)
-        {
-            var text = new StringBuilder();
-            void Walk(CObject o)
-            {
-                if (o is CString s)
-                    text.AppendLine(s.Value);
-                else if (o is CSequence sequence)
-                    foreach (CObject x in sequence)
-                        Walk(x);
-                else if (o is COperator op)
-                    foreach (CObject x in op.Operands)
-                        Walk(x);
-            }
-            foreach (var page in PdfReader.Open(new MemoryStream(pdf), PdfDocumentOpenMode.ReadOnly).Pages)
-                Walk(ContentReader.ReadContent(page));
-            return text.ToString();
-        }
 
         /// <summary>
         /// The rows of the list or grid called sName on the screen, in order.
@@ -125,9 +100,9 @@ namespace GalreNix.Tests
         {
             ChooseProducts("Sparkling Water 500ml", "Orange Juice 1L");
 
-            string sPdf = PdfText(File.ReadAllBytes(CatalogPdf));
+            string sPdf = InvoiceTests.PdfText(File.ReadAllBytes(CatalogPdf));
             Assert.Contains("Corner Grocery Beverages", sPdf);
-            Assert.Contains("Sparkling Water 500ml\nSKU\nP100", sPdf.Replace("\r", ""));
+            Assert.Contains("Sparkling Water 500ml\nSKU | P100", sPdf);
             Assert.Contains("$15.00", sPdf);
             Assert.Contains("$28.80", sPdf);
             Assert.DoesNotContain("Iced Tea", sPdf);
@@ -139,7 +114,7 @@ namespace GalreNix.Tests
             m_program.Run("answer Ok");
             JObject mail = JArray.Parse(File.ReadAllText(Path.Combine(m_server.DataFolder, "Email.json"))).OfType<JObject>().Last();
             Assert.Equal("buyer@corner.example", (string)mail["SendTo"]);
-            Assert.Contains("Orange Juice 1L", PdfText(Convert.FromBase64String((string)mail["LstAttachment"][0]["Attachment"])));
+            Assert.Contains("Orange Juice 1L", InvoiceTests.PdfText(Convert.FromBase64String((string)mail["LstAttachment"][0]["Attachment"])));
 
             m_signedIn.Update(() => File.Exists(Path.Combine(m_server.DataFolder, "ProductCatalog.json"))
                 && JArray.Parse(File.ReadAllText(Path.Combine(m_server.DataFolder, "ProductCatalog.json"))).Count(r => (int)r["IsDeleted"] == 0) >= 2);
@@ -151,7 +126,7 @@ namespace GalreNix.Tests
             ChooseProducts();
 
             // A catalog without products has no page of products, and so no page header.
-            Assert.DoesNotContain("SKU", PdfText(File.ReadAllBytes(CatalogPdf)));
+            Assert.DoesNotContain("SKU", InvoiceTests.PdfText(File.ReadAllBytes(CatalogPdf)));
 
             m_program.Run("tap btnEmail");
             m_program.Run("tap btnSend");
@@ -170,7 +145,7 @@ namespace GalreNix.Tests
             {
                 ChooseProducts("Sparkling Water 500ml");
 
-                string sPdf = PdfText(File.ReadAllBytes(CatalogPdf));
+                string sPdf = InvoiceTests.PdfText(File.ReadAllBytes(CatalogPdf));
                 Assert.Contains("Sparkling Water 500ml", sPdf);
                 Assert.Contains("Case", sPdf);
                 Assert.DoesNotContain("$", sPdf);
