@@ -30,7 +30,7 @@ namespace GalreNix
             frmStyle.Setters.Add(new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.Center });
             frmStyle.Setters.Add(new Setter { Property = View.VerticalOptionsProperty, Value = LayoutOptions.Center });
             frmStyle.Setters.Add(new Setter { Property = Frame.CornerRadiusProperty, Value = 6f });
-            frmStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(4) });
+            frmStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(4) });
             frmStyle.Setters.Add(new Setter { Property = Frame.HasShadowProperty, Value = false });
             frmStyle.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = OnIdiom(52, 82, 102) });
             frmStyle.Setters.Add(new Setter { Property = VisualElement.WidthRequestProperty, Value = OnIdiom(52, 82, 102) });
@@ -295,7 +295,7 @@ namespace GalreNix
             imageEditorToolbar.SetValue(RadImageEditorToolbar.AutoGenerateItemsProperty, false);
 
             var cropItem = new CropToolbarItem();
-            cropItem.SetValue(Layout.IsClippedToBoundsProperty, true);
+            cropItem.SetValue(Xamarin.Forms.Layout.IsClippedToBoundsProperty, true);
             var cropDefinition = new CropDefinition();
             cropDefinition.SetValue(CropDefinition.AspectRatioProperty, new AspectRatioConverter().ConvertFromInvariantString("50:75"));
             cropDefinition.SetValue(CropDefinition.TextProperty, "100:150");

@@ -308,12 +308,10 @@ namespace GalreNix {
             /// Resolves a resource key the way a StaticResource lookup does: each provider in
             /// parentValues is tried in order and the first match wins, then the application
             /// resources, and a missing key throws KeyNotFoundException instead of yielding null.
-            /// Providers whose resources were never created are skipped so the lookup does not
-            /// force a dictionary into existence.
             /// </summary>
             private object FindStaticResource(string key) {
                 foreach (object parent in parentValues) {
-                    if (parent is IResourcesProvider provider && provider.IsResourcesCreated
+                    if (parent is VisualElement provider
                         && provider.Resources.TryGetValue(key, out object value)) {
                         return value;
                     }

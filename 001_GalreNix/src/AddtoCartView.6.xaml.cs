@@ -33,7 +33,7 @@ namespace GalreNix
 
                 // Registering the names lets FindByName resolve lblInfo and drpDawnArrow from the
                 // row.
-                var nameScope = new NameScope();
+                INameScope nameScope = new NameScope();
                 NameScope.SetNameScope(__top, nameScope);
                 nameScope.RegisterName("lblInfo", lblInfo);
                 nameScope.RegisterName("drpDawnArrow", drpDawnArrow);

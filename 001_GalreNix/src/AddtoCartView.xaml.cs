@@ -2,8 +2,6 @@ using System.Linq;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static GalreNix.Model.DBmodelcs;
-using static GalreNix.RadiusDTO.CustomerSummaryModel;
 using Newtonsoft.Json;
 namespace GalreNix
 {
@@ -16,6 +14,7 @@ namespace GalreNix
         public AddtoCartView(string sourcePage, Grid menuGrid, string customerId = "")
         {
             InitializeComponent();
+            SetTemplates();
             // The draggable bill summary is hidden on phones and shown on all other idioms.
             if (Device.Idiom == TargetIdiom.Phone)
             {

@@ -1,7 +1,6 @@
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using GalreNix.Models;
-using GalreNix.Services;
 using Telerik.XamarinForms.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;

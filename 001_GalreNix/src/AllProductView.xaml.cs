@@ -17,6 +17,7 @@ namespace GalreNix
             try
             {
                 InitializeComponent();
+                SetTemplates();
                 this.BindingContext = new AllProductViewModel {
                     MenuGrid = menuGrid
                 };

@@ -27,6 +27,7 @@ namespace GalreNix
         bool isChecked;
         bool isCustomerDetailOpen;
         bool productsPricePopup;
+        ObservableCollection<ProductMod> customerPriceList = new ObservableCollection<ProductMod>();
 
         public CustomerAccountViewModel()
         {
@@ -43,6 +44,7 @@ namespace GalreNix
                 SortingChangedCommand = new Command<NotifyCollectionChangedEventArgs>(CustomerOnSortingChanged);
                 CloseCustomerDetailCommand = new Command(() => IsCustomerDetailOpen = false);
                 ProductsPriceCloseCommand = new Command(() => ProductsPricePopup = false);
+                ProductsPriceCommand = new Command(async () => await ProductsPriceExecute());
                 NewOrderCommand = new Command(async () => await NewOrderExecute());
                 LoadCustomers();
             }
@@ -86,6 +88,11 @@ namespace GalreNix
         public bool IsCustomerDetailOpen { get => isCustomerDetailOpen; set => SetProperty(ref isCustomerDetailOpen, value); }
         public bool ProductsPricePopup { get => productsPricePopup; set => SetProperty(ref productsPricePopup, value); }
 
+        /// <summary>
+        /// The selected customer's products at its prices (Products Price).
+        /// </summary>
+        public ObservableCollection<ProductMod> CustomerPriceList { get => customerPriceList; set => SetProperty(ref customerPriceList, value); }
+
         public Command DataRefreshCommand { get; }
         public Command AddCommand { get; }
         public Command AddSubmitCommand { get; }
@@ -96,6 +103,7 @@ namespace GalreNix
         public Command SortingChangedCommand { get; }
         public Command CloseCustomerDetailCommand { get; }
         public Command ProductsPriceCloseCommand { get; }
+        public Command ProductsPriceCommand { get; }
         public Command NewOrderCommand { get; }
 
         #endregion
@@ -216,6 +224,21 @@ namespace GalreNix
             {
                 AppErrorLogs(ex, ErrorViews.vCustomerAccountViewModel, ErrorViews.mScheduledCallExecute);
             }
+        }
+
+        /// <summary>
+        /// The selected customer's products, each at the customer's own price, else its price
+        /// list's.
+        /// </summary>
+        async Task ProductsPriceExecute()
+        {
+            if (SelectedCustomer == null)
+            {
+                await Application.Current.MainPage.DisplayAlert("Customer", "Select a customer first.", "Ok");
+                return;
+            }
+            CustomerPriceList = new ObservableCollection<ProductMod>(objRadius360XQuery.GetCreditMemoProductList(SelectedCustomer.Id, SelectedCustomer.PriceListId, false));
+            ProductsPricePopup = true;
         }
 
         /// <summary>

@@ -22,6 +22,14 @@ namespace GalreNix
         public static bool mg_bIsRM = false;
 
         /// <summary>
+        /// An alert on the page shown, from code that holds no page.
+        /// </summary>
+        public static Task DisplayAlertAsync(string sTitle, string sMessage, string sCancel)
+        {
+            return Application.Current.MainPage.DisplayAlert(sTitle, sMessage, sCancel);
+        }
+
+        /// <summary>
         /// The sign-in steps run on the network timer that the activity starts once, ticking at
         /// the program's network delay in ms, or at this one when none is set: each tick takes one
         /// step, and the data load takes four steps a table.

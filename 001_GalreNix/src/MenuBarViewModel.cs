@@ -197,6 +197,9 @@ namespace GalreNix
                     case EnumMenu.NewOrder:
                         await NewOrderExecute();
                         break;
+                    case EnumMenu.AddProduct:
+                        await m_page.Navigation.PushAsync(new AddProductView());
+                        break;
                     default:
                         View view = CreateView(item.EnumMenu);
                         if (view != null)
@@ -257,6 +260,14 @@ namespace GalreNix
                     return new Views.InventoryView();
                 case EnumMenu.OrderGuide:
                     return new OrderGuideView();
+                case EnumMenu.UnsentOrders:
+                    return new UnsetOrderView(MenuGrid);
+                case EnumMenu.AllProduct:
+                    return new AllProductView(MenuGrid);
+                case EnumMenu.AllProductWithImg:
+                    return new AllProductWithImgView();
+                case EnumMenu.AddtoCart:
+                    return new AddtoCartView(EnumMenu.AddtoCart.ToString(), MenuGrid);
                 default:
                     return null;
             }

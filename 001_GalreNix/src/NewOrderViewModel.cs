@@ -38,7 +38,7 @@ namespace GalreNix
         /// <summary>
         /// Every line of the order; SalesCallsQueriedStopItems shows those the filter keeps.
         /// </summary>
-        List<OrderGuideItem> m_lAllItems = new List<OrderGuideItem>();
+        protected List<OrderGuideItem> m_lAllItems = new List<OrderGuideItem>();
         /// <summary>
         /// The stop's saved working order, which Save updates and Delete removes.
         /// </summary>
@@ -302,6 +302,17 @@ namespace GalreNix
             IsLoadedView = true;
         }
 
+        /// <summary>
+        /// The order is for another stop (the cart's customer): its customer's prices and lines.
+        /// </summary>
+        protected void SetStop(salesCallsQueriedStops stop)
+        {
+            SalesCallsQueriedStops = customer = stop;
+            m_cuCustomer = MainDefinitions.CustomerDB.GetItem(customer.CustomerId) ?? new Customer();
+            Title = m_cuCustomer.Name;
+            LoadSalesCallsQueriedStopItems();
+        }
+
         OrderGuideItem AddLine(orderGuideItemsSelector selector)
         {
             Product product = MainDefinitions.ProductDB.GetItem(selector.ProductId);
@@ -386,7 +397,7 @@ namespace GalreNix
             data.DiscountedRate = Math.Max(data.Price - data.DiscountAmount, 0);
         }
 
-        void UpdateLineTotal(OrderGuideItem item)
+        protected void UpdateLineTotal(OrderGuideItem item)
         {
             item.Price = item.GetSplitPrice(item.CaseQty + item.UnitQty, item);
             GetDiscount(item);
@@ -680,7 +691,7 @@ namespace GalreNix
         /// <summary>
         /// The stop's working order: saved, not yet submitted.
         /// </summary>
-        SalesOrder GetSalesOrderLocalDetail()
+        protected virtual SalesOrder GetSalesOrderLocalDetail()
         {
             return MainDefinitions.SalesOrderDB.GetItemsFromIdOfField("CustomerId", customer.CustomerId ?? "")
                 .FirstOrDefault(o => o.IsDeleted == 0 && o.Status == OrderStatus.Working);
@@ -723,8 +734,9 @@ namespace GalreNix
         /// and the units' share of a case; lines taken off the order are marked deleted. Every
         /// row stored is Editted, so the next update sends it. False, with the reason shown, when
         /// no line has a quantity or a line has no price.
+        /// fillOrder sets the order's own fields (a cart's PO number, notes and ship method).
         /// </summary>
-        public async Task<bool> InsertSalesOrderAndItem(OrderStatus eStatus)
+        public async Task<bool> InsertSalesOrderAndItem(OrderStatus eStatus, Action<SalesOrder> fillOrder = null)
         {
             List<OrderGuideItem> lines = m_lAllItems.Where(i => i.CaseQty + i.UnitQty > 0).ToList();
             if (lines.Count == 0)
@@ -747,6 +759,7 @@ namespace GalreNix
             order.ShipDate = Radius360XGlobal.FormulateDateGivenDate(SelectedDate);
             order.Editted = 1;
             order.Updated = sNow;
+            fillOrder?.Invoke(order);
             order.ConvertDates();
             MainDefinitions.SalesOrderDB.SaveItem(order);
 

@@ -10,14 +10,12 @@ using Telerik.XamarinForms.Common.Data;
 using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.Primitives;
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using static Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
 
 namespace GalreNix
 {
     public partial class ProductCartListView : IndigoContentPage 
     {
-        GARTEVIOApprovalTokenRestApi garteVioApprovalToken;
-
         private TelerikProgressDialog progressDialogView;
         private Picker ModeofTransportPicker;
         private CustomEntry entryIncrement;
@@ -635,11 +633,11 @@ namespace GalreNix
                     // A step of 0 is never kept; it is replaced by 1 after the warning.
                     if ((result1) == 0)
                     {
-                        await LoginPageViewModel.DisplayAlertAsync("Warning", "Increment cannot be 0, Will set to 1", "OK");
-                        ProductCartListViewModel.QtyIncrement = 1;
+                        await LoginViewModel.DisplayAlertAsync("Warning", "Increment cannot be 0, Will set to 1", "OK");
+                        Radius360XGlobal.QtyIncrement = 1;
                         return;
                     }
-                    ProductCartListViewModel.QtyIncrement = result1;
+                    Radius360XGlobal.QtyIncrement = result1;
                 }
                 else
                 {
@@ -647,8 +645,8 @@ namespace GalreNix
                     // previous step stays in effect.
                     if (!string.IsNullOrEmpty(((Entry)sender).Text))
                     {
-                        await LoginPageViewModel.DisplayAlertAsync("Warning", "Increment cannot be 0, Will set to 1", "OK");
-                        ProductCartListViewModel.QtyIncrement = 1;
+                        await LoginViewModel.DisplayAlertAsync("Warning", "Increment cannot be 0, Will set to 1", "OK");
+                        Radius360XGlobal.QtyIncrement = 1;
                         return;
                     }
                 }
@@ -656,8 +654,8 @@ namespace GalreNix
             }
             catch (Exception ex)
             {
-                await LoginPageViewModel.DisplayAlertAsync("Warning", "Increment cannot be 0, Will set to 1", "OK");
-                ProductCartListViewModel.QtyIncrement = 1;
+                await LoginViewModel.DisplayAlertAsync("Warning", "Increment cannot be 0, Will set to 1", "OK");
+                Radius360XGlobal.QtyIncrement = 1;
 
             }
 
@@ -676,7 +674,7 @@ namespace GalreNix
             // current culture.
             DateTime SelectedDate = Convert.ToDateTime(e.AddedItems.First().ToString());
             //get date value change whether a user select manually from calendar view or change through pond number selection change
-            ProductCartListViewModel.CalendarDateSelection(SelectedDate);
+            ((AddtoCartViewModel)BindingContext).CalendarDateSelection(SelectedDate);
         }
         #endregion
 

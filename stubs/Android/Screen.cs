@@ -701,7 +701,13 @@ namespace Xamarin.Forms.Platform.Android
                 return;
             foreach (Element child in ((IElementController)element).LogicalChildren)
                 Walk(child, names, items, indent);
+            // A popup attached to the element (Telerik's RadPopup.Popup) shows over it while it is open.
+            if (m_bpPopup != null && element.GetValue(m_bpPopup) is Element popup && PropertyOf(popup, "IsOpen")?.GetValue(popup) as bool? == true)
+                Walk(popup, names, items, indent);
         }
+
+        static readonly BindableProperty m_bpPopup = (BindableProperty)System.Type.GetType("Telerik.XamarinForms.Primitives.RadPopup, Telerik.XamarinForms.Primitives")
+            ?.GetField("PopupProperty")?.GetValue(null);
 
         static void AddRows(Element list, IEnumerable rows, object template, List<ScreenItem> items, string indent)
         {
@@ -740,6 +746,8 @@ namespace Xamarin.Forms.Platform.Android
             if (!(template is DataTemplate dataTemplate) || !(dataTemplate.CreateContent() is Element content))
                 return null;
             content.BindingContext = row;
+            // As the platform's adapter does, the row's view is the list's child.
+            content.Parent = list;
             return content;
         }
 

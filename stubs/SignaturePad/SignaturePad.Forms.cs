@@ -1,5 +1,7 @@
 // Stand-in for Xamarin.Controls.SignaturePad.Forms's SignaturePad.Forms namespace: the signature pad view and the
 // canvas it draws on. The stand-in screen has no touch input, so no stroke is ever drawn on it and a pad stays blank.
+using System.IO;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace SignaturePad.Forms
@@ -34,7 +36,18 @@ namespace SignaturePad.Forms
         public void Clear()
         {
         }
+
+        /// <summary>True while no stroke is drawn: always, with no touch input.</summary>
+        public bool IsBlank => true;
+
+        /// <summary>The strokes as an image of the format; null for a blank pad.</summary>
+        public Task<Stream> GetImageStreamAsync(SignatureImageFormat format)
+        {
+            return Task.FromResult<Stream>(null);
+        }
     }
+
+    public enum SignatureImageFormat { Png, Jpeg }
 
     /// <summary>The surface of a signature pad that strokes are drawn on.</summary>
     public class SignaturePadCanvasView : View

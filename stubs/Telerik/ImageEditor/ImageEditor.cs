@@ -1,5 +1,8 @@
 // Stand-in for Telerik.XamarinForms.ImageEditor: RadImageEditor, its toolbar, toolbar items and crop definitions.
 using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Globalization;
 using Xamarin.Forms;
 
@@ -16,7 +19,25 @@ namespace Telerik.XamarinForms.ImageEditor
             get => (ImageSource)GetValue(SourceProperty);
             set => SetValue(SourceProperty, value);
         }
+
+        /// <summary>Writes the image being edited (no edits are made here: the image of Source) to the stream.</summary>
+        public async Task SaveAsync(Stream outputStream, ImageFormat imageFormat, double scaleFactor = 1)
+        {
+            switch (Source)
+            {
+                case FileImageSource file:
+                    using (Stream input = File.OpenRead(file.File))
+                        await input.CopyToAsync(outputStream);
+                    break;
+                case StreamImageSource stream:
+                    using (Stream input = await stream.Stream(CancellationToken.None))
+                        await input.CopyToAsync(outputStream);
+                    break;
+            }
+        }
     }
+
+    public enum ImageFormat { Jpeg, Png }
 
     public class RadImageEditorToolbar : View
     {
