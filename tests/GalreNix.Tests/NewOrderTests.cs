@@ -65,7 +65,7 @@ namespace GalreNix.Tests
             return m_program.ShowUntil("TOrderGridNew", 30);
         }
 
-        static JObject[] ServerRows(ServerSession server, string sTable) =>
+        internal static JObject[] ServerRows(ServerSession server, string sTable) =>
             JArray.Parse(File.ReadAllText(Path.Combine(server.DataFolder, sTable + ".json"))).OfType<JObject>().ToArray();
 
         [Fact]
