@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GalreNix.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using GalreNix.Models;

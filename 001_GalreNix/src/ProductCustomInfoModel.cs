@@ -7,7 +7,6 @@ namespace GalreNix
     /// </summary>
     public class ProductCustomInfoModel
     {
-        public string ProductId { get; set; }
         public string ProductCustomFieldName { get; set; }
         public string ProductCustomInfoName { get; set; }
     }

@@ -42,7 +42,6 @@ namespace GalreNix
                     continue;
                 yield return new ProductCustomInfoModel
                 {
-                    ProductId = sProductId,
                     ProductCustomFieldName = MainDefinitions.ProductCustomFieldDB.GetItem(info.ProductCustomFieldId ?? "")?.CustomName,
                     ProductCustomInfoName = info.Name
                 };
