@@ -201,6 +201,9 @@ namespace GalreNix
                         // The cash sale lists the tax codes of the device, fetched first.
                         await Radius360XGlobal.RefreshTables(new CustomerTaxCodes());
                         goto default;
+                    case EnumMenu.AddProduct:
+                        await m_page.Navigation.PushAsync(new AddProductView());
+                        break;
                     default:
                         View view = CreateView(item.EnumMenu);
                         if (view != null)
@@ -277,6 +280,14 @@ namespace GalreNix
                     return new DriverPaymentsView();
                 case EnumMenu.CashSale:
                     return new CashSaleView();
+                case EnumMenu.UnsentOrders:
+                    return new UnsetOrderView(MenuGrid);
+                case EnumMenu.AllProduct:
+                    return new AllProductView(MenuGrid);
+                case EnumMenu.AllProductWithImg:
+                    return new AllProductWithImgView();
+                case EnumMenu.AddtoCart:
+                    return new AddtoCartView(EnumMenu.AddtoCart.ToString(), MenuGrid);
                 default:
                     return null;
             }

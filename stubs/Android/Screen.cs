@@ -744,6 +744,8 @@ namespace Xamarin.Forms.Platform.Android
             if (!(template is DataTemplate dataTemplate) || !(dataTemplate.CreateContent() is Element content))
                 return null;
             content.BindingContext = row;
+            // As the platform's adapter does, the row's view is the list's child.
+            content.Parent = list;
             return content;
         }
 

@@ -37,19 +37,17 @@ namespace SignaturePad.Forms
         {
         }
 
-        /// <summary>The image of the strokes drawn; a blank pad, as this one always is, has none (null).</summary>
-        public Task<Stream> GetImageStreamAsync(SignatureImageFormat imageFormat)
+        /// <summary>True while no stroke is drawn: always, with no touch input.</summary>
+        public bool IsBlank => true;
+
+        /// <summary>The strokes as an image of the format; null for a blank pad.</summary>
+        public Task<Stream> GetImageStreamAsync(SignatureImageFormat format)
         {
             return Task.FromResult<Stream>(null);
         }
     }
 
-    /// <summary>The formats a signature's image is made in.</summary>
-    public enum SignatureImageFormat
-    {
-        Png,
-        Jpeg
-    }
+    public enum SignatureImageFormat { Png, Jpeg }
 
     /// <summary>The surface of a signature pad that strokes are drawn on.</summary>
     public class SignaturePadCanvasView : View
