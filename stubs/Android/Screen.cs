@@ -719,9 +719,9 @@ namespace Xamarin.Forms.Platform.Android
                 if (content != null)
                     Walk(content, new Dictionary<Element, string>(), inner, "");
                 string shown = string.Join(" | ", inner.Where(i => !string.IsNullOrEmpty(i.Text)).Select(i => i.Text));
-                // A grid's row shows its item's values, then what the cells that the grid drew show.
+                // A grid's row shows what the cells that the grid drew show, then its item's values.
                 string text = content == null ? ItemText(rowItem)
-                    : realized != null ? ItemText(rowItem) + (shown.Length > 0 ? " | " + shown : "")
+                    : realized != null ? (shown.Length > 0 ? shown + " | " : "") + ItemText(rowItem)
                     : shown;
                 bool isSelected = selected != null && Equals(selected, rowItem)
                     || list is Picker picker && picker.SelectedIndex == index

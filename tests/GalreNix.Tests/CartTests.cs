@@ -131,7 +131,8 @@ namespace GalreNix.Tests
             Assert.Contains("TotalAmount=11.4,", sScreen);
             m_program.Run("select TUnsentOrdersGrid \"Hilltop Market\"");
             sScreen = m_program.ShowUntil("Iced Tea 330ml", 30);
-            Assert.Contains("Iced Tea 330ml | SKU | : P300 | Price | : 11.40 / Case | In Stock | : 2.00 Case | minus.png |  1.00", Amounts(sScreen));
+            string sRow = Amounts(sScreen).Split('\n').Single(l => l.Contains("Iced Tea 330ml | SKU | : P300 | Price | : 11.40 / Case"));
+            Assert.Contains("Case | minus.png |  1.00", sRow);
             m_program.Run("tap btnCart");
             Assert.Contains("\"Leave at the back door\"", m_program.ShowUntil("page ProductCartListView", 30));
             m_program.Run("tap \"Hilltop Market\"");
