@@ -233,7 +233,7 @@ namespace GalreNix
 		
 		static private Radius360XGlobal mg_rxGlobals = null;
 
-		public static LoginPage StaticMainPage = null;
+		public static Page StaticMainPage = null;
 		public static Object _AndroidContext = null;
 		public static int mg_nPlatformAssigned = -1;
 

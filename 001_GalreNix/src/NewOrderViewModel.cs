@@ -635,6 +635,8 @@ namespace GalreNix
                 BarcodeScanView.mg_btInventoryTypeScan = BarcodeScanView.BarcodeScanType.BARCODE_SCAN_TYPE_SALES_ORDER;
                 MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.OrderGuideScannerDataAvailable.ToString());
                 MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.OrderGuideScannerDataAvailable.ToString(), CallBackBarCodeScannerResult);
+                // The scanner's closing puts App.StaticMainPage back: the main page holding this order.
+                App.StaticMainPage = Application.Current.MainPage;
                 Application.Current.MainPage = new BarcodeScanView(App.mg_nPlatformAssigned);
             }
             catch (Exception ex)

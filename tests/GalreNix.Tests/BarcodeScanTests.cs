@@ -16,7 +16,7 @@ namespace GalreNix.Tests
     public class BarcodeScanTests
     {
         // An image file of the code as ZXing draws it.
-        static string ImageOf(string sText, ZXing.BarcodeFormat format)
+        internal static string ImageOf(string sText, ZXing.BarcodeFormat format)
         {
             var writer = new ZXing.BarcodeWriterPixelData { Format = format, Options = new ZXing.Common.EncodingOptions { Width = 1600, Height = 800, Margin = 200 } };
             ZXing.Rendering.PixelData data = writer.Write(sText);
@@ -24,6 +24,10 @@ namespace GalreNix.Tests
             Buffer.BlockCopy(data.Pixels, 0, argb, 0, data.Pixels.Length);
             return SavePng(Android.Graphics.Bitmap.CreateBitmap(argb, data.Width, data.Height, Android.Graphics.Bitmap.Config.Argb8888));
         }
+
+        // A white frame, without a barcode.
+        internal static string BlankImage() =>
+            SavePng(Android.Graphics.Bitmap.CreateBitmap(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat(unchecked((int)0xffffffff), 400 * 200)), 400, 200, Android.Graphics.Bitmap.Config.Argb8888));
 
         static string SavePng(Android.Graphics.Bitmap bitmap)
         {
@@ -37,9 +41,8 @@ namespace GalreNix.Tests
         public void BarcodeInTheCamerasFrameReachesThePageAndAFrameWithoutOneGivesNothing()
         {
             Assert.NotNull(AndroidDevice.FilesFolder);
-            string sBlank = SavePng(Android.Graphics.Bitmap.CreateBitmap(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat(unchecked((int)0xffffffff), 400 * 200)), 400, 200, Android.Graphics.Bitmap.Config.Argb8888));
             string sCamera = Path.Combine(AndroidDevice.FilesFolder, "camera.png");
-            File.Copy(sBlank, sCamera, true);
+            File.Copy(BlankImage(), sCamera, true);
             System.Environment.SetEnvironmentVariable("ANDROID_CAMERA_IMAGE", sCamera);
 
             var results = new System.Collections.Concurrent.BlockingCollection<NavigationMessage>();

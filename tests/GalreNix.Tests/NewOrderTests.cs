@@ -159,15 +159,18 @@ namespace GalreNix.Tests
     }
 
     /// <summary>
-    /// The order page is the template that the sign-in names: dsd1's is Template2.
+    /// The order page is the template that the sign-in names: dsd1's is Template2. The device's
+    /// camera (--camera) sees the image file that the test writes.
     /// </summary>
     public class NewOrderTemplateTests
     {
         [Fact]
-        public void Template2OrderAddsAProductFromThePriceListAndScanOpensTheScanner()
+        public void Template2OrderAddsAProductFromThePriceListAndAScannedBarcodesProduct()
         {
+            string sCamera = Path.Combine(AndroidDevice.FilesFolder, "order-camera.png");
+            File.Copy(BarcodeScanTests.BlankImage(), sCamera, true);
             using (var server = new ServerSession())
-            using (var program = new ProgramSession(server))
+            using (var program = new ProgramSession(server, "--camera \"" + sCamera + "\""))
             {
                 program.SignIn("dsd1", "dsd1pass");
                 program.Run("select menuListView \"New Order\"");
@@ -188,6 +191,19 @@ namespace GalreNix.Tests
 
                 program.Run("tap btnScan");
                 Assert.Contains("page BarcodeScanView", program.ShowUntil("BarcodeScanView", 30));
+                // A frame without a barcode: nothing is reported and the scanner goes on.
+                program.Run("wait 2");
+                sScreen = program.Run("show");
+                Assert.Contains("TextView clScanResult \"\"", sScreen);
+                Assert.Contains("TextView clError \"\"", sScreen);
+
+                File.Copy(BarcodeScanTests.ImageOf("P200", ZXing.BarcodeFormat.CODE_128), sCamera, true);
+                program.ShowUntil("clScanResult \"P200\"", 30);
+                program.Run("tap clPageTitleButton");
+                sScreen = program.Run("show");
+                Assert.Contains("page NewOrderTemp2 \"Lakeside Cafe\"", sScreen);
+                Assert.Contains("CaseQty=1,", sScreen.Split('\n').Single(l => l.Contains("Sku=P200,")));
+                Assert.Equal("56.00", NewOrderTests.Total(sScreen));
             }
         }
     }

@@ -118,12 +118,12 @@ namespace GalreNix.Tests
     {
         public readonly string FilesFolder;
 
-        public ProgramSession(ServerSession server = null) : this(Path.Combine(Path.GetTempPath(), "galrenix-files-" + Guid.NewGuid().ToString("N")), server)
+        public ProgramSession(ServerSession server = null, string sArgs = "") : this(Path.Combine(Path.GetTempPath(), "galrenix-files-" + Guid.NewGuid().ToString("N")), server, sArgs)
         {
         }
 
-        ProgramSession(string sFiles, ServerSession server)
-            : base("stubs/AndroidHost", "GalreNix.AndroidHost.dll", "--files \"" + sFiles + "\"" + (server != null ? " --server " + server.ServerName : ""))
+        ProgramSession(string sFiles, ServerSession server, string sArgs)
+            : base("stubs/AndroidHost", "GalreNix.AndroidHost.dll", "--files \"" + sFiles + "\"" + (server != null ? " --server " + server.ServerName : "") + " " + sArgs)
         {
             FilesFolder = Path.Combine(sFiles, "Documents");
         }
