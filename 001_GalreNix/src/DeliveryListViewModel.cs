@@ -33,16 +33,21 @@ namespace GalreNix
             try
             {
                 StopListItem = stopListItem;
+                // The cash sale's stop keeps the route's tax, the rate of the tax code of its buyer.
+                m_rmData.m_bCashSale = m_rmData.m_bCashSale && stopListItem.CustomerId == m_rmData.m_sSelectCustomerGUID;
                 // The SMS page and the steps after the delivery read the stop from the route model.
                 m_rmData.m_sSelectCustomerGUID = stopListItem.CustomerId;
                 m_rmData.m_sMDCalcOrderGUID = stopListItem.Id;
                 m_rmData.m_sCurrentRouteId = stopListItem.RouteId;
                 m_rmData.m_sCurrentStopId = stopListItem.Id;
                 Customer customer = MainDefinitions.CustomerDB.GetItem(stopListItem.CustomerId);
-                m_rmData.m_dbTaxRate = 0;
-                if (customer != null && !string.IsNullOrEmpty(customer.TaxCodeId) && MainDefinitions.CustomerTaxCodesDB.GetItem(customer.TaxCodeId) != null)
+                if (!m_rmData.m_bCashSale)
                 {
-                    m_rmData.SetupTaxSchedules(customer.TaxCodeId);
+                    m_rmData.m_dbTaxRate = 0;
+                    if (customer != null && !string.IsNullOrEmpty(customer.TaxCodeId) && MainDefinitions.CustomerTaxCodesDB.GetItem(customer.TaxCodeId) != null)
+                    {
+                        m_rmData.SetupTaxSchedules(customer.TaxCodeId);
+                    }
                 }
                 qtyIncrement = Radius360XGlobal.QtyIncrement.ToString(CultureInfo.InvariantCulture);
                 ApproveCommand = new Command(async (o) => await ApproveExecute(o));

@@ -8,7 +8,7 @@ namespace GalreNix.Tests
 {
     /// <summary>
     /// The driver's payments: a payment taken after a stop's delivery (its invoice, then the
-    /// payment page), Driver Payments, and the cash sale.
+    /// payment page), Driver Payments, and the cash sale (its products delivered at its stop).
     /// </summary>
     public class PaymentTests : IClassFixture<DriverSession>
     {
@@ -100,28 +100,40 @@ namespace GalreNix.Tests
         }
 
         [Fact]
-        public void CashSaleIsStoredWithTheFirstTaxCodeAndItsStopIsSentByUpdate()
+        public void CashSaleOfTwoProductsTotalsWithTheFirstTaxCodesRateAndIsStoredAndSentByUpdate()
         {
-            // Opening a stop makes today's route the current one, on which the cash sale makes its stop.
-            m_driver.ShowStops("Corner Grocery");
-            m_driver.Program.Run("tap \"Corner Grocery\"");
-            m_driver.Program.ShowUntil("btnDeliver", 30);
-            m_driver.Program.Run("tap btnBack");
             m_driver.Program.Run("select menuListView \"Cash Sale\"");
             Assert.Contains("Tax Exempt", m_driver.Program.ShowUntil("dropdownTaxCodePicker", 30));
-
             m_driver.Program.Run("type CustomerEntryBox \"Walk-in Buyer\"");
             m_driver.Program.Run("type CityEntryBox Springfield");
             m_driver.Program.Run("tap Finish");
+
+            // The sale's stop on today's route opens in the driver's order guide, the delivery page.
+            Assert.Contains("Iced Tea 330ml | 0.00 | minus.png |  0.00", m_driver.Program.ShowUntil("Iced Tea", 30));
+            m_driver.Program.Run("tap \"Sparkling Water 500ml/plus.png\"");
+            m_driver.Program.Run("tap \"Sparkling Water 500ml/plus.png\"");
+            m_driver.Program.Run("tap \"Orange Juice 1L/plus.png\"");
+            string sPage = m_driver.Program.Run("show");
+            Assert.Matches(@"Label ""Subtotal \D*58\.80""", sPage);
+            Assert.Matches(@"Label ""Tax \D*4\.70""", sPage);
+            Assert.Matches(@"lblTotal ""Total \D*63\.50""", sPage);
+            m_driver.Program.Run("tap btnDeliver");
+            m_driver.Program.ShowUntil("btnNextStop", 30);
+            m_driver.Program.Run("tap btnNextStop");
 
             using (var db = new SQLiteConnection(Path.Combine(m_driver.Program.FilesFolder, "master_driver1.sqlite")))
             {
                 Assert.Equal("d31cf719-f92a-5267-ab31-d40562a6a174", db.ExecuteScalar<string>("SELECT TaxCodeId FROM CashSales WHERE Name = 'Walk-in Buyer' AND City = 'Springfield'"));
             }
             string sTodaysRoute = (string)m_driver.ServerRows("Route").First(r => (string)r["Identifier"] == "R-TODAY")["Id"];
-            string[] customers = m_driver.ServerRows("Customer").Select(r => (string)r["Id"]).ToArray();
             m_driver.Program.Run("select menuListView Update");
-            Assert.True(UpdateTests.Eventually(() => m_driver.ServerRows("Stop").Any(r => (string)r["RouteId"] == sTodaysRoute && (int)r["Status"] == 1 && !customers.Contains((string)r["CustomerId"])), 120));
+            // The delivered order goes up after the stop and the invoice.
+            Assert.True(UpdateTests.Eventually(() => m_driver.ServerRows("SalesOrderLocal").Any(r => (string)r["TotalAmount"] == "63.50" && (int)r["Status"] == 4), 120));
+            JObject invoice = m_driver.ServerRows("Invoices").Single(r => (double)r["TotalAmount"] == 63.5);
+            Assert.DoesNotContain((string)invoice["BillToCustomerId"], m_driver.ServerRows("Customer").Select(r => (string)r["Id"]));
+            Assert.Equal(new[] { 28.8, 30.0 }, m_driver.ServerRows("InvoiceItems").Where(r => (string)r["InvoiceId"] == (string)invoice["Id"]).Select(r => (double)r["LineAmount"]).OrderBy(a => a));
+            JObject stop = m_driver.ServerRows("Stop").Single(r => (string)r["Id"] == (string)invoice["StopId"]);
+            Assert.Equal((sTodaysRoute, (string)invoice["Id"], (string)invoice["BillToCustomerId"]), ((string)stop["RouteId"], (string)stop["InvoiceId"], (string)stop["CustomerId"]));
             m_driver.Program.ShowUntil("ListView menuListView", 120);
         }
     }

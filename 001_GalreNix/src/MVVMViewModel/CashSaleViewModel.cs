@@ -2,6 +2,7 @@ namespace GalreNix.MVVMViewModel
 {
     using System;
     using System.Collections.ObjectModel;
+    using System.Linq;
     using Newtonsoft.Json;
     using GalreNix.Models;
     using Xamarin.Forms;
@@ -110,6 +111,11 @@ namespace GalreNix.MVVMViewModel
             TheRoute.m_bScrollToSelected = false;
             Logger.LogInfo("CashSaleView", "CallBackFinishButton OrderGuideViewData::mg_nListItemSelected=0 SELECTED IS (0) ZERO");
             
+            // The current route is today's route until a stop of another is opened.
+            if (TheRoute.m_sCurrentRouteId.Length == 0)
+                TheRoute.m_sCurrentRouteId = Radius360XGlobal.GetTodaysRoutes().FirstOrDefault()?.Id ?? "";
+            StopListItem OrderGuideStop = null;
+
             // Make a stop and update current GUIDs
             if (TheRoute.m_sCurrentRouteId.Length > 0)
             {
@@ -134,6 +140,7 @@ namespace GalreNix.MVVMViewModel
                 TheStop.Status = 1;
                 TheStop.Editted = 1;
                 TheStop.Updated = sUpdated;
+                OrderGuideStop = SaveOrderGuide(TheStop);
 
                 // Dates are converted before saving, as for the cash sale record.
                 TheStop.ConvertDates();
@@ -160,6 +167,40 @@ namespace GalreNix.MVVMViewModel
 
             Logger.LogInfo("CashSaleView", "CallBackFinishButton completed sending to order guide view.");
             TheRoute.m_bScrollToSelected = false;        
+            if (OrderGuideStop != null)
+                Application.Current.MainPage.Navigation.PushAsync(new DeliveryListView(OrderGuideStop));
+        }
+
+        /// <summary>
+        /// The sale's order on the stop, as the driver's order guide (the delivery page) lists it:
+        /// a line of each product in its package at the first default price list's price, none
+        /// delivered yet. The delivery stores it with the route's tax and invoices it.
+        /// </summary>
+        StopListItem SaveOrderGuide(Stop TheStop)
+        {
+            string sDriverId = Radius360XGlobal.GetDriver()?.Id ?? "";
+            SalesOrder TheOrder = new SalesOrder { TerritoryId = Radius360XGlobal.GetTerryToryId(), CustomerId = TheStop.CustomerId, ShipDate = TheStop.StartTime,
+                ShipMethodId = sDriverId, TxnDate = TheStop.StartTime, Editted = 1, Updated = TheStop.Updated };
+            TheOrder.ConvertDates();
+            TheStop.SalesOrderId = MainDefinitions.SalesOrderDB.SaveItem(TheOrder);
+            SalesOrderLocal TheLocalOrder = new SalesOrderLocal { OriginalSalesOrderId = TheStop.SalesOrderId, TerritoryId = TheOrder.TerritoryId, CustomerId = TheStop.CustomerId,
+                RouteId = TheStop.RouteId, ShipDate = TheStop.StartTime, ShipMethodId = sDriverId, TxnDate = TheStop.StartTime, Editted = 1, Updated = TheStop.Updated };
+            TheLocalOrder.ConvertDates();
+            string sLocalOrderId = MainDefinitions.SalesOrderLocalDB.SaveItem(TheLocalOrder);
+
+            PriceLists PriceList = MainDefinitions.PriceListsDB.GetItems().Where(l => l.IsDeleted == 0 && l.IsDefault).OrderBy(l => l.Precedence).FirstOrDefault();
+            int nLine = 0;
+            foreach (PriceListItems Price in MainDefinitions.PriceListItemsDB.GetItemsFromIdOfField("PriceListId", PriceList?.Id ?? "")
+                .Where(p => p.IsDeleted == 0 && p.PackageId == MainDefinitions.ProductDB.GetItem(p.ProductId)?.InventoryPackageId))
+            {
+                nLine++;
+                SalesOrderItemLocal TheLine = new SalesOrderItemLocal { SalesOrderId = sLocalOrderId, ProductId = Price.ProductId, PackageId = Price.PackageId, PriceListId = Price.PriceListId,
+                    Price = Price.Price, PriceExpected = Price.Price, RadiusLineNumber = nLine, ClientLineNumber = nLine, TxnDate = TheStop.StartTime, Editted = 1, Updated = TheStop.Updated };
+                TheLine.ConvertDates();
+                MainDefinitions.SalesOrderItemLocalDB.SaveItem(TheLine);
+            }
+            return new StopListItem { Id = sLocalOrderId, RouteId = TheStop.RouteId, SalesOrderId = TheStop.SalesOrderId, CustomerId = TheStop.CustomerId,
+                CustomerName = CustomerEntryBind, ShipMethodId = sDriverId, DriverId = sDriverId, ShipDate = TheStop.StartTime };
         }
 
 
