@@ -31,7 +31,8 @@ namespace GalreNix.MVVMViewModel
                 this.TaxCodeCollection.Add(Code.Name);
             }   
 
-            // The Finish button only writes records and route state; it does not navigate.
+            // The Finish button writes the records and route state, then opens the sale's stop in the
+            // driver's order guide, its delivery.
             FinishButtonCommand = new Command(() => FinishButtonExecute());
         }
 
