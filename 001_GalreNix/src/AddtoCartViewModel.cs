@@ -521,10 +521,10 @@ namespace GalreNix
                 }
                 if (!await Application.Current.MainPage.DisplayAlert("Submit Order", "Submit the order of " + TotalOrderGuideAmount.ToString("C2") + "?", "Yes", "No"))
                     return;
-                string sOrderId = null;
-                if (!await InsertSalesOrderAndItem(OrderStatus.Submitted, order => { SetOrderFields(order); sOrderId = order.Id; }))
+                SalesOrder submitted = null;
+                if (!await InsertSalesOrderAndItem(OrderStatus.Submitted, order => { SetOrderFields(order); submitted = order; }))
                     return;
-                SaveSalesOrderDocument(sOrderId);
+                SaveSalesOrderDocument(submitted.Id);
                 DeleteUnsentLocal();
                 ClearExecute();
                 IsDataChanged = false;
@@ -545,7 +545,7 @@ namespace GalreNix
         {
             if (string.IsNullOrEmpty(m_sSignature) || string.IsNullOrEmpty(sOrderId))
                 return;
-            var document = new StopDocument { StopId = sOrderId, DocumentNumber = sOrderId, DocumentType = "Signature", Document = m_sSignature, Updated = Radius360XGlobal.FormulateDate() };
+            var document = new StopDocument { StopId = sOrderId, DocumentNumber = sOrderId, DocumentType = "Signature", Document = m_sSignature, Editted = 1, Updated = Radius360XGlobal.FormulateDate() };
             MainLib.StopDocumentDB.SaveItem(document);
             m_sSignature = null;
         }

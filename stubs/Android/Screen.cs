@@ -354,6 +354,15 @@ namespace Xamarin.Forms.Platform.Android
                 controller.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
                 return "type: " + Title(input) + " = " + Quote(input.Text);
             }
+            // A signature pad takes strokes, as a finger draws them: each stroke's points "x,y x,y", strokes apart by ';'.
+            PropertyInfo strokesProperty = PropertyOf(item.Element, "Strokes");
+            if (strokesProperty?.PropertyType == typeof(IEnumerable<IEnumerable<Point>>))
+            {
+                strokesProperty.SetValue(item.Element, text.Split(';').Select(stroke => stroke.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
+                    .Select(point => point.Split(',').Select(xy => double.Parse(xy, CultureInfo.InvariantCulture)).ToArray())
+                    .Select(xy => new Point(xy[0], xy[1])).ToArray()).ToArray());
+                return "type: " + item.Title + " drawn, strokes: " + text.Split(';').Length;
+            }
             PropertyInfo textProperty = PropertyOf(item.Element, "Text");
             if (textProperty == null || !textProperty.CanWrite || textProperty.PropertyType != typeof(string))
                 return "type: " + item.Title + " takes no text";

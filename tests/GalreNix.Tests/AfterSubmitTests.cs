@@ -76,6 +76,7 @@ namespace GalreNix.Tests
 
             m_program.Run("tap Signature");
             Assert.Contains("SignaturePadView MainSignaturePad", m_program.Run("show"));
+            m_program.Run("type MainSignaturePad \"10,10 150,10\"");
             m_program.Run("tap stkMainSignaturePad");
             Assert.DoesNotContain("MainSignaturePad", m_program.Run("show"));
             m_program.Run("type AtxtPoNumber PO-77");
@@ -85,6 +86,8 @@ namespace GalreNix.Tests
             string sPdf = InvoiceTests.PdfText(File.ReadAllBytes(sFile));
             foreach (string sText in new[] { "Corner Grocery", "PO-77", "Sparkling Water 500ml", "Orange Juice 1L", "44.40" })
                 Assert.Contains(sText, sPdf);
+            // The signature's image.
+            Assert.Contains("/Subtype /Image", System.Text.Encoding.Latin1.GetString(File.ReadAllBytes(sFile)));
 
             m_program.Run("tap Email");
             Assert.Contains("Send Email To: orders@corner.example", m_program.Run("show"));

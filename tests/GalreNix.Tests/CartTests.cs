@@ -1,6 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using SixLabors.ImageSharp;
+using SixLabors.ImageSharp.PixelFormats;
+using SQLite;
 using Xunit;
 
 namespace GalreNix.Tests
@@ -162,6 +166,36 @@ namespace GalreNix.Tests
             Assert.Contains("Increment cannot be 0, Will set to 1", AlertAfter("type entryIncrement 0"));
             m_program.Run("answer OK");
             m_program.Run("tap \"Corner Grocery\"");
+        }
+
+        [Fact]
+        public void SignatureDrawnOnThePadIsKeptWithTheSubmittedOrderAsAPngOfTheStrokes()
+        {
+            OpenCart("Corner Grocery");
+            m_program.Run("tap \"Iced Tea 330ml/plus.png\"");
+            m_program.Run("tap btnCart");
+            m_program.ShowUntil("page ProductCartListView", 30);
+            m_program.Run("type \"Po Number\" PO-SIGNED");
+            m_program.Run("tap Signature");
+            m_program.Run("type MainSignaturePad \"10,10 80,40 150,10; 20,60 140,60\"");
+            m_program.Run("tap Done");
+            AlertAfter("tap Submit");
+            Assert.Contains("The order is submitted", AlertAfter("answer Yes"));
+            m_program.Run("answer Ok");
+
+            using (var db = new SQLiteConnection(Path.Combine(m_program.FilesFolder, "master_rep1.sqlite")))
+            {
+                byte[] png = Convert.FromBase64String(db.ExecuteScalar<string>("SELECT Document FROM StopDocument WHERE DocumentType = 'Signature'"
+                    + " AND StopId = (SELECT Id FROM SalesOrder WHERE PONumber = 'PO-SIGNED')"));
+                Assert.Equal("PNG", Image.DetectFormat(png).Name);
+                using (Image<Rgba32> image = Image.Load<Rgba32>(png))
+                {
+                    // On each stroke the pad's black, beside them its white.
+                    Assert.Equal(new Rgba32(0, 0, 0), image[45, 25]);
+                    Assert.Equal(new Rgba32(0, 0, 0), image[80, 60]);
+                    Assert.Equal(new Rgba32(255, 255, 255), image[80, 20]);
+                }
+            }
         }
 
         [Fact]
