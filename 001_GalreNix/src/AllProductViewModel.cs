@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
-using Telerik.XamarinForms.Common.Data;
 using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;
 
@@ -179,16 +178,11 @@ namespace GalreNix
         {
             try
             {
-                PropertySortDescriptor descriptor = e?.NewItems?.OfType<PropertySortDescriptor>().FirstOrDefault();
-                if (descriptor == null)
-                {
+                var sorted = DataGridSortBehaviors.Sort(ProductList, e);
+                if (sorted == null)
                     LoadSearchedOrderGuidList();
-                    return;
-                }
-                var property = typeof(OrderGuide).GetProperty(descriptor.PropertyName);
-                var sorted = descriptor.SortOrder == SortOrder.Ascending
-                    ? ProductList.OrderBy(p => property.GetValue(p)) : ProductList.OrderByDescending(p => property.GetValue(p));
-                ProductList = new ObservableCollection<OrderGuide>(sorted.ToList());
+                else
+                    ProductList = new ObservableCollection<OrderGuide>(sorted);
             }
             catch (Exception ex)
             {

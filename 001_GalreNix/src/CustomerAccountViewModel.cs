@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
-using Telerik.XamarinForms.Common.Data;
 using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;
 
@@ -171,16 +170,11 @@ namespace GalreNix
         {
             try
             {
-                PropertySortDescriptor descriptor = e?.NewItems?.OfType<PropertySortDescriptor>().FirstOrDefault();
-                if (descriptor == null)
-                {
+                var sorted = DataGridSortBehaviors.Sort(Customerlist, e);
+                if (sorted == null)
                     LoadCustomers();
-                    return;
-                }
-                var property = typeof(customerlist).GetProperty(descriptor.PropertyName);
-                var sorted = descriptor.SortOrder == SortOrder.Ascending
-                    ? Customerlist.OrderBy(c => property.GetValue(c)) : Customerlist.OrderByDescending(c => property.GetValue(c));
-                Customerlist = new ObservableCollection<customerlist>(sorted.ToList());
+                else
+                    Customerlist = new ObservableCollection<customerlist>(sorted);
             }
             catch (Exception ex)
             {

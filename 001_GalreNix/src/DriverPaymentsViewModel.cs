@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
-using Telerik.XamarinForms.Common.Data;
 using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;
 
@@ -56,15 +55,11 @@ namespace GalreNix
         {
             try
             {
-                PropertySortDescriptor descriptor = e?.NewItems?.OfType<PropertySortDescriptor>().FirstOrDefault();
-                if (descriptor == null)
-                {
+                var sorted = DataGridSortBehaviors.Sort(PaymentHistryList, e);
+                if (sorted == null)
                     LoadPayments();
-                    return;
-                }
-                var property = typeof(Radius360XQuery.DriverPayment).GetProperty(descriptor.PropertyName);
-                PaymentHistryList = new ObservableCollection<Radius360XQuery.DriverPayment>(descriptor.SortOrder == SortOrder.Ascending
-                    ? PaymentHistryList.OrderBy(p => property.GetValue(p)) : PaymentHistryList.OrderByDescending(p => property.GetValue(p)));
+                else
+                    PaymentHistryList = new ObservableCollection<Radius360XQuery.DriverPayment>(sorted);
             }
             catch (Exception ex)
             {

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
-using Telerik.XamarinForms.Common.Data;
 using Xamarin.Forms;
 
 namespace GalreNix
@@ -174,16 +173,11 @@ namespace GalreNix
         {
             try
             {
-                PropertySortDescriptor descriptor = e?.NewItems?.OfType<PropertySortDescriptor>().FirstOrDefault();
-                if (descriptor == null)
-                {
+                var sorted = DataGridSortBehaviors.Sort(ProductInventoryList, e);
+                if (sorted == null)
                     LoadSearchedProductInventory();
-                    return;
-                }
-                var property = typeof(ProductInventory).GetProperty(descriptor.PropertyName);
-                var sorted = descriptor.SortOrder == SortOrder.Ascending
-                    ? ProductInventoryList.OrderBy(x => property.GetValue(x)) : ProductInventoryList.OrderByDescending(x => property.GetValue(x));
-                ProductInventoryList = new ObservableCollection<ProductInventory>(sorted.ToList());
+                else
+                    ProductInventoryList = new ObservableCollection<ProductInventory>(sorted);
             }
             catch (Exception ex)
             {

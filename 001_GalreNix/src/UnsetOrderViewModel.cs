@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
-using Telerik.XamarinForms.Common.Data;
 using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;
 
@@ -53,16 +52,11 @@ namespace GalreNix
         {
             try
             {
-                PropertySortDescriptor descriptor = e?.NewItems?.OfType<PropertySortDescriptor>().FirstOrDefault();
-                if (descriptor == null)
-                {
+                var sorted = DataGridSortBehaviors.Sort(OrderHistoryList, e);
+                if (sorted == null)
                     LoadMoreOrderHistory();
-                    return;
-                }
-                var property = typeof(Radius360XQuery.OrderHistory).GetProperty(descriptor.PropertyName);
-                var sorted = descriptor.SortOrder == SortOrder.Ascending
-                    ? OrderHistoryList.OrderBy(o => property.GetValue(o)) : OrderHistoryList.OrderByDescending(o => property.GetValue(o));
-                OrderHistoryList = new ObservableCollection<Radius360XQuery.OrderHistory>(sorted.ToList());
+                else
+                    OrderHistoryList = new ObservableCollection<Radius360XQuery.OrderHistory>(sorted);
             }
             catch (Exception ex)
             {
