@@ -31,7 +31,6 @@ namespace GalreNix
         bool isOpenEmailPopup;
         string sendTo;
         string sendToEmails;
-        List<string> sendToEmailList = new List<string>();
 
         public AfterSubmitViewSalesOrderEmailViewModel()
         {
@@ -127,8 +126,7 @@ namespace GalreNix
         {
             try
             {
-                sendToEmailList = Radius360XGlobal.CheckSetupEmail(EmailSetupViewModel.GetSFAViewName(EnumSFAEmailScreens.SubmittedOrder.ToString()), stop.CustomerId);
-                SendToEmails = string.Join(", ", sendToEmailList);
+                SendToEmails = string.Join(", ", Radius360XGlobal.CheckSetupEmail(EmailSetupViewModel.GetSFAViewName(EnumSFAEmailScreens.SubmittedOrder.ToString()), stop.CustomerId));
                 SendTo = "";
                 IsOpenEmailPopup = true;
             }
@@ -145,22 +143,10 @@ namespace GalreNix
         {
             try
             {
-                List<string> recipients = sendToEmailList.Concat(new[] { SendTo }).Where(s => !string.IsNullOrWhiteSpace(s)).ToList();
-                if (recipients.Count == 0)
+                if (!Radius360XGlobal.SendPdfEmail(SendToEmails, SendTo, "Sales Order", "SalesOrder.pdf", pdf, "Thank you for your order. Please find the sales order attached."))
                 {
                     await Application.Current.MainPage.DisplayAlert("", Radius360XGlobal.sAlertBlankMessage, "Ok");
                     return;
-                }
-                EmailDetail detail = new EmailDetail
-                {
-                    Subject = "Sales Order",
-                    Body = "Thank you for your order. Please find the sales order attached.",
-                    LstAttachment = new List<EmailAttachment> { new EmailAttachment { Attachment = pdf, AttachmentName = "SalesOrder.pdf" } }
-                };
-                foreach (string sAddress in recipients)
-                {
-                    detail.SendTo = sAddress;
-                    Radius360XGlobal.SendEmail(detail);
                 }
                 IsOpenEmailPopup = false;
                 await Application.Current.MainPage.DisplayAlert("", Radius360XGlobal.sAlertMessage, "Ok");

@@ -20,9 +20,10 @@ namespace GalreNix
 
         /// <summary>
         /// Mails the PDF to each of the addresses (comma separated) and to the one typed, the
-        /// outcome left in sAlertMessage. False when there is no address to send to.
+        /// outcome left in sAlertMessage. False when there is no address to send to. The body,
+        /// unless given, names the subject.
         /// </summary>
-        public static bool SendPdfEmail(string sSendToEmails, string sSendTo, string sSubject, string sAttachmentName, byte[] pdf)
+        public static bool SendPdfEmail(string sSendToEmails, string sSendTo, string sSubject, string sAttachmentName, byte[] pdf, string sBody = null)
         {
             List<string> lSendTo = (sSendToEmails + "," + sSendTo).Split(',').Select(s => s.Trim()).Where(s => s.Length > 0).ToList();
             foreach (string sAddress in lSendTo)
@@ -31,7 +32,7 @@ namespace GalreNix
                 {
                     SendTo = sAddress,
                     Subject = sSubject,
-                    Body = "Please find the attached " + sSubject + ".",
+                    Body = sBody ?? "Please find the attached " + sSubject + ".",
                     LstAttachment = new List<EmailAttachment> { new EmailAttachment { Attachment = pdf, AttachmentName = sAttachmentName } },
                 });
             }

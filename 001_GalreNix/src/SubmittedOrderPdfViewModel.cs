@@ -26,7 +26,6 @@ namespace GalreNix
         DocumentSource stream;
         bool isOpenEmailPopup;
         string sendToEmails = "", sendTo = "";
-        List<string> sendToEmailList = new List<string>();
 
         public SubmittedOrderPdfViewModel(Radius360XQuery.OrderHistory orderHistory)
         {
@@ -136,8 +135,7 @@ namespace GalreNix
         {
             try
             {
-                sendToEmailList = Radius360XGlobal.CheckSetupEmail(EmailSetupViewModel.GetSFAViewName(EnumSFAEmailScreens.SubmittedOrder.ToString()), orderHistory.Customer_ID);
-                SendToEmails = string.Join(", ", sendToEmailList);
+                SendToEmails = string.Join(", ", Radius360XGlobal.CheckSetupEmail(EmailSetupViewModel.GetSFAViewName(EnumSFAEmailScreens.SubmittedOrder.ToString()), orderHistory.Customer_ID));
                 SendTo = "";
                 IsOpenEmailPopup = true;
             }
@@ -154,21 +152,10 @@ namespace GalreNix
         {
             try
             {
-                List<string> recipients = sendToEmailList.Concat(new[] { SendTo?.Trim() }).Where(s => !string.IsNullOrEmpty(s)).ToList();
-                if (recipients.Count == 0)
+                if (!Radius360XGlobal.SendPdfEmail(SendToEmails, SendTo, Title, fileName, pdf, "Please find the attached sales order."))
                 {
                     await Application.Current.MainPage.DisplayAlert("", Radius360XGlobal.sAlertBlankMessage, "Ok");
                     return;
-                }
-                foreach (string sRecipient in recipients)
-                {
-                    Radius360XGlobal.SendEmail(new EmailDetail
-                    {
-                        SendTo = sRecipient,
-                        Subject = Title,
-                        Body = "Please find the attached sales order.",
-                        LstAttachment = new List<EmailAttachment> { new EmailAttachment { Attachment = pdf, AttachmentName = fileName } }
-                    });
                 }
                 IsOpenEmailPopup = false;
                 await Application.Current.MainPage.DisplayAlert("", Radius360XGlobal.sAlertMessage, "Ok");
