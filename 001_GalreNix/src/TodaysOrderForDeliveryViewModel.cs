@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
@@ -13,31 +12,14 @@ namespace GalreNix
     /// that ship between the two dates with the chosen driver (the signed-in one at first), of one
     /// customer or of all. An order opens its quantities on the truck (TodaysOrderDetailsView).
     /// </summary>
-    public class TodaysOrderForDeliveryViewModel : BaseViewModel
+    public class TodaysOrderForDeliveryViewModel : OrderListByDateViewModel
     {
-        ObservableCollection<SalesOrderLocalMod> orderList = new ObservableCollection<SalesOrderLocalMod>();
-        DateTime fromDate = DateTime.Today;
-        DateTime toDate = DateTime.Today;
-        bool isOpenFromDateCalander;
-        bool isOpenToDateCalander;
-        List<Driver> drivers;
-        Driver selectedDriver;
-        List<Customer> customers;
-        Customer selectedCustomer;
-
         public TodaysOrderForDeliveryViewModel()
         {
             try
             {
-                drivers = MainDefinitions.DriverDB.GetItems().Where(d => d.IsDeleted == 0).ToList();
-                Driver driver = Radius360XGlobal.GetDriver();
-                selectedDriver = drivers.FirstOrDefault(d => d.Id == driver?.Id);
-                customers = MainDefinitions.CustomerDB.GetItems().Where(c => c.IsDeleted == 0).OrderBy(c => c.Name).ToList();
-                RefreshCommand = new Command(LoadOrderList);
-                FromDateOpenCalendarCommand = new Command(() => IsOpenFromDateCalander = !IsOpenFromDateCalander);
-                ToDateOpenCalendarCommand = new Command(() => IsOpenToDateCalander = !IsOpenToDateCalander);
                 SelectionChangedCommand = new Command<DataGridSelectionChangedEventArgs>(async (e) => await SelectionChangedExecute(e));
-                LoadOrderList();
+                ListOrders(DateTime.Today, DateTime.Today, MainDefinitions.DriverDB.GetItems().Where(d => d.IsDeleted == 0).ToList(), Radius360XGlobal.GetDriver()?.Id);
             }
             catch (Exception ex)
             {
@@ -45,54 +27,11 @@ namespace GalreNix
             }
         }
 
-        #region Properties
-
-        public ObservableCollection<SalesOrderLocalMod> OrderList { get => orderList; set => SetProperty(ref orderList, value); }
-
-        /// <summary>
-        /// A new date, driver or customer lists the orders again.
-        /// </summary>
-        public DateTime FromDate
-        {
-            get => fromDate;
-            set { if (SetProperty(ref fromDate, value)) LoadOrderList(); }
-        }
-
-        public DateTime ToDate
-        {
-            get => toDate;
-            set { if (SetProperty(ref toDate, value)) LoadOrderList(); }
-        }
-
-        public bool IsOpenFromDateCalander { get => isOpenFromDateCalander; set => SetProperty(ref isOpenFromDateCalander, value); }
-        public bool IsOpenToDateCalander { get => isOpenToDateCalander; set => SetProperty(ref isOpenToDateCalander, value); }
-
-        public List<Driver> Drivers { get => drivers; set => SetProperty(ref drivers, value); }
-
-        public Driver SelectedDriver
-        {
-            get => selectedDriver;
-            set { if (SetProperty(ref selectedDriver, value)) LoadOrderList(); }
-        }
-
-        public List<Customer> Customers { get => customers; set => SetProperty(ref customers, value); }
-
-        public Customer SelectedCustomer
-        {
-            get => selectedCustomer;
-            set { if (SetProperty(ref selectedCustomer, value)) LoadOrderList(); }
-        }
-
-        public Command RefreshCommand { get; }
-        public Command FromDateOpenCalendarCommand { get; }
-        public Command ToDateOpenCalendarCommand { get; }
         public Command SelectionChangedCommand { get; }
-
-        #endregion
 
         #region Functions
 
-        public void LoadOrderList()
+        public override void LoadOrderList()
         {
             try
             {

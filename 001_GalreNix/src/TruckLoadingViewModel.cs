@@ -16,18 +16,9 @@ namespace GalreNix
     /// stops then list), Release Driver ends it. An order opens its lines to be loaded
     /// (TodaysOrderDetailsView); the screen comes back with the same dates.
     /// </summary>
-    public class TruckLoadingViewModel : BaseViewModel
+    public class TruckLoadingViewModel : OrderListByDateViewModel
     {
         const string TAG = "TruckLoadingViewModel";
-        ObservableCollection<SalesOrderLocalMod> orderList = new ObservableCollection<SalesOrderLocalMod>();
-        DateTime fromDate;
-        DateTime toDate;
-        bool isOpenFromDateCalander;
-        bool isOpenToDateCalander;
-        List<Driver> drivers;
-        Driver selectedDriver;
-        List<Customer> customers;
-        Customer selectedCustomer;
 
         /// <summary>
         /// The dates as the menu or the order's page pass them ("" for today).
@@ -37,19 +28,12 @@ namespace GalreNix
             try
             {
                 Logger.LogInfo(TAG, "Truck Loading from {0} to {1}, back from an order: {2}", fDate, toDate, isBackFromDetails);
-                fromDate = ParseDate(fDate);
-                this.toDate = ParseDate(toDate);
-                drivers = MainDefinitions.LoaderDriverMapDB.GetItemsFromIdOfField("LoaderID", Radius360XGlobal.GetLoginUserGUID())
-                    .Where(m => m.IsDeleted == 0).Select(m => MainDefinitions.DriverDB.GetItem(m.DriverID)).Where(d => d != null).ToList();
-                selectedDriver = drivers.FirstOrDefault(d => d.Id == Radius360XGlobal.DriverId);
-                customers = MainDefinitions.CustomerDB.GetItems().Where(c => c.IsDeleted == 0).OrderBy(c => c.Name).ToList();
-                RefreshCommand = new Command(LoadOrderList);
                 StartLoadingCommand = new Command(async () => await StartLoadingExecute());
                 RealeaseDriverCommand = new Command(RealeaseDriverExecute);
-                FromDateOpenCalendarCommand = new Command(() => IsOpenFromDateCalander = !IsOpenFromDateCalander);
-                ToDateOpenCalendarCommand = new Command(() => IsOpenToDateCalander = !IsOpenToDateCalander);
                 SelectionChangedCommand = new Command<DataGridSelectionChangedEventArgs>(async (e) => await PickingExecute(e));
-                LoadOrderList();
+                List<Driver> drivers = MainDefinitions.LoaderDriverMapDB.GetItemsFromIdOfField("LoaderID", Radius360XGlobal.GetLoginUserGUID())
+                    .Where(m => m.IsDeleted == 0).Select(m => MainDefinitions.DriverDB.GetItem(m.DriverID)).Where(d => d != null).ToList();
+                ListOrders(ParseDate(fDate), ParseDate(toDate), drivers, Radius360XGlobal.DriverId);
             }
             catch (Exception ex)
             {
@@ -57,52 +41,9 @@ namespace GalreNix
             }
         }
 
-        #region Properties
-
-        public ObservableCollection<SalesOrderLocalMod> OrderList { get => orderList; set => SetProperty(ref orderList, value); }
-
-        /// <summary>
-        /// A new date, driver or customer lists the orders again.
-        /// </summary>
-        public DateTime FromDate
-        {
-            get => fromDate;
-            set { if (SetProperty(ref fromDate, value)) LoadOrderList(); }
-        }
-
-        public DateTime ToDate
-        {
-            get => toDate;
-            set { if (SetProperty(ref toDate, value)) LoadOrderList(); }
-        }
-
-        public bool IsOpenFromDateCalander { get => isOpenFromDateCalander; set => SetProperty(ref isOpenFromDateCalander, value); }
-        public bool IsOpenToDateCalander { get => isOpenToDateCalander; set => SetProperty(ref isOpenToDateCalander, value); }
-
-        public List<Driver> Drivers { get => drivers; set => SetProperty(ref drivers, value); }
-
-        public Driver SelectedDriver
-        {
-            get => selectedDriver;
-            set { if (SetProperty(ref selectedDriver, value)) LoadOrderList(); }
-        }
-
-        public List<Customer> Customers { get => customers; set => SetProperty(ref customers, value); }
-
-        public Customer SelectedCustomer
-        {
-            get => selectedCustomer;
-            set { if (SetProperty(ref selectedCustomer, value)) LoadOrderList(); }
-        }
-
-        public Command RefreshCommand { get; }
         public Command StartLoadingCommand { get; }
         public Command RealeaseDriverCommand { get; }
-        public Command FromDateOpenCalendarCommand { get; }
-        public Command ToDateOpenCalendarCommand { get; }
         public Command SelectionChangedCommand { get; }
-
-        #endregion
 
         #region Functions
 
@@ -112,7 +53,7 @@ namespace GalreNix
             return dtDate == DateTime.MinValue ? DateTime.Today : dtDate.Date;
         }
 
-        public void LoadOrderList()
+        public override void LoadOrderList()
         {
             try
             {
