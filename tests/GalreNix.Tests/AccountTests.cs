@@ -71,7 +71,7 @@ namespace GalreNix.Tests
                 Assert.Contains("loginButton", program.ShowUntil("loginButton", 120));
                 Assert.Contains(m_server.Log(), l => l.Contains("PUT /API/Stop/" + sId) && l.Contains("status=200"));
                 Assert.Contains("Closed with the route", File.ReadAllText(Path.Combine(m_server.DataFolder, "Stop.json")));
-                Assert.Contains(JArray.Parse(File.ReadAllText(Path.Combine(m_server.DataFolder, "Route.json"))),
+                Assert.Contains(m_server.Rows("Route"),
                     r => ((DateTime)r["StartTime"]).Date == DateTime.Today && (int)r["Status"] == Radius360XGlobal.ROUTE_STATUS_CLOSED && (string)r["EndTime"] != "");
             }
         }

@@ -11,12 +11,12 @@ namespace GalreNix.Tests
     /// total, the signature and P.O. number, the order's PDF, its e-mail to the addresses of Email
     /// Setup and its SMS.
     /// </summary>
-    public class AfterSubmitTests : IClassFixture<NewOrderTests.SignedIn>
+    public class AfterSubmitTests : IClassFixture<SalesRepSession>
     {
         readonly ServerSession m_server;
         readonly ProgramSession m_program;
 
-        public AfterSubmitTests(NewOrderTests.SignedIn signedIn)
+        public AfterSubmitTests(SalesRepSession signedIn)
         {
             m_server = signedIn.Server;
             m_program = signedIn.Program;
@@ -93,7 +93,7 @@ namespace GalreNix.Tests
             Assert.Contains("Send Email To: orders@corner.example", m_program.Run("show"));
             m_program.Run("tap \"Send Email\"");
             Assert.Contains("Email sent successfully.", m_program.ShowUntil("alert", 30));
-            JObject mail = JArray.Parse(File.ReadAllText(Path.Combine(m_server.DataFolder, "Email.json"))).OfType<JObject>().Last();
+            JObject mail = m_server.Rows("Email").Last();
             Assert.Equal("orders@corner.example", (string)mail["SendTo"]);
             Assert.Contains("Orange Juice 1L", InvoiceTests.PdfText(Convert.FromBase64String((string)mail["LstAttachment"][0]["Attachment"])));
 
@@ -105,8 +105,7 @@ namespace GalreNix.Tests
 
             // The P.O. number given after the submit goes with the submitted order on Update.
             m_program.Run("select menuListView Update");
-            Assert.True(UpdateTests.Eventually(() => File.Exists(Path.Combine(m_server.DataFolder, "SalesOrder.json"))
-                && JArray.Parse(File.ReadAllText(Path.Combine(m_server.DataFolder, "SalesOrder.json"))).Any(o => (string)o["PONumber"] == "PO-77" && (int)o["Status"] == 1), 120));
+            Assert.True(UpdateTests.Eventually(() => m_server.Rows("SalesOrder").Any(o => (string)o["PONumber"] == "PO-77" && (int)o["Status"] == 1), 120));
             m_program.ShowUntil("ListView menuListView", 120);
         }
 

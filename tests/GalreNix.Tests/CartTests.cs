@@ -15,13 +15,13 @@ namespace GalreNix.Tests
     /// submitted as an order that Update sends, the Customers screen's Products Price, and Add
     /// Product.
     /// </summary>
-    public class CartTests : IClassFixture<NewOrderTests.SignedIn>
+    public class CartTests : IClassFixture<SalesRepSession>
     {
         const string LAKESIDE_ID = "40de2cd9-23b7-598f-95b6-5534cb9b4804";
         readonly ServerSession m_server;
         readonly ProgramSession m_program;
 
-        public CartTests(NewOrderTests.SignedIn signedIn)
+        public CartTests(SalesRepSession signedIn)
         {
             m_server = signedIn.Server;
             m_program = signedIn.Program;
@@ -110,10 +110,10 @@ namespace GalreNix.Tests
             m_program.ShowUntil("page DashBoardPage", 30);
             Update();
 
-            JObject order = NewOrderTests.ServerRows(m_server, "SalesOrder").Single(o => (string)o["PONumber"] == "PO-CART");
+            JObject order = m_server.Rows("SalesOrder").Single(o => (string)o["PONumber"] == "PO-CART");
             Assert.Equal(LAKESIDE_ID, (string)order["CustomerId"]);
             Assert.Equal(1, (int)order["Status"]);
-            JObject[] items = NewOrderTests.ServerRows(m_server, "SalesOrderItem").Where(i => (string)i["SalesOrderId"] == (string)order["Id"]).ToArray();
+            JObject[] items = m_server.Rows("SalesOrderItem").Where(i => (string)i["SalesOrderId"] == (string)order["Id"]).ToArray();
             Assert.Equal(new[] { 1.0, 2.0 }, items.Select(i => (double)i["Quantity"]).OrderBy(q => q));
             Assert.Equal(67.0, items.Sum(i => (double)i["Total"]), 2);
         }
@@ -229,7 +229,7 @@ namespace GalreNix.Tests
             m_program.ShowUntil("page DashBoardPage", 30);
             Update();
 
-            JObject product = NewOrderTests.ServerRows(m_server, "Product").Single(p => (string)p["Sku"] == "P900");
+            JObject product = m_server.Rows("Product").Single(p => (string)p["Sku"] == "P900");
             Assert.Equal("Ginger Ale 330ml", (string)product["Name"]);
             Assert.Equal("ebe3e060-e660-5743-b21b-f7a08f565a51", (string)product["InventoryPackageId"]);
         }

@@ -10,39 +10,15 @@ namespace GalreNix.Tests
     /// The driver's credit memos: a memo of returned products is saved unsent, submitted, and sent
     /// by Update; a submitted memo's PDF is written, shown and mailed; the screen's checks.
     /// </summary>
-    public class CreditMemoTests : IClassFixture<CreditMemoTests.Driver>
+    public class CreditMemoTests : IClassFixture<DriverSession>
     {
-        public class Driver : IDisposable
-        {
-            public readonly ServerSession Server = new ServerSession();
-            public readonly ProgramSession Program;
-
-            public Driver()
-            {
-                Program = new ProgramSession(Server);
-                Program.SignIn("driver1", "driver1pass");
-            }
-
-            public void Dispose()
-            {
-                Program.Dispose();
-                Server.Dispose();
-            }
-        }
-
         readonly ServerSession m_server;
         readonly ProgramSession m_program;
 
-        public CreditMemoTests(Driver driver)
+        public CreditMemoTests(DriverSession driver)
         {
             m_server = driver.Server;
             m_program = driver.Program;
-        }
-
-        JArray ServerRows(string sTable)
-        {
-            string sFile = Path.Combine(m_server.DataFolder, sTable + ".json");
-            return File.Exists(sFile) ? JArray.Parse(File.ReadAllText(sFile)) : new JArray();
         }
 
         void Answer(string sAlert, string sButton)
@@ -103,12 +79,12 @@ namespace GalreNix.Tests
             Assert.Contains("SyncStatus=Pending", m_program.Run("show"));
 
             m_program.Run("select menuListView Update");
-            Assert.True(UpdateTests.Eventually(() => ServerRows("CreditMemo").Any(m => (string)m["ClientMemoNumber"] == "101"), 120));
-            JObject memo = ServerRows("CreditMemo").OfType<JObject>().First(m => (string)m["ClientMemoNumber"] == "101");
+            Assert.True(UpdateTests.Eventually(() => m_server.Rows("CreditMemo").Any(m => (string)m["ClientMemoNumber"] == "101"), 120));
+            JObject memo = m_server.Rows("CreditMemo").First(m => (string)m["ClientMemoNumber"] == "101");
             Assert.Equal(1, (int)memo["Status"]);
             Assert.Equal(82.0, (double)memo["TotalAmount"]);
-            Assert.True(UpdateTests.Eventually(() => ServerRows("CreditMemoLineItem").Count(l => (string)l["CreditMemoId"] == (string)memo["Id"]) == 2, 60));
-            Assert.True(UpdateTests.Eventually(() => (int)ServerRows("Driver")[0]["CreditMemoSerialNumber"] == 101, 60));
+            Assert.True(UpdateTests.Eventually(() => m_server.Rows("CreditMemoLineItem").Count(l => (string)l["CreditMemoId"] == (string)memo["Id"]) == 2, 60));
+            Assert.True(UpdateTests.Eventually(() => (int)m_server.Rows("Driver")[0]["CreditMemoSerialNumber"] == 101, 60));
             Assert.True(UpdateTests.Eventually(() => m_program.Run("select menuListView \"Submitted Credit Memos\"") != null
                 && Line(m_program.Run("show"), "ClientMemoNumber=101,").Contains("SyncStatus=Sent"), 60));
         }
@@ -138,7 +114,7 @@ namespace GalreNix.Tests
             m_program.Run("type RadEntry store@corner.example");
             m_program.Run("tap Send");
             Answer("Email sent successfully.", "Ok");
-            JObject mail = ServerRows("Email").OfType<JObject>().Last();
+            JObject mail = m_server.Rows("Email").Last();
             Assert.Equal("store@corner.example", (string)mail["SendTo"]);
             Assert.Equal("CreditMemo_100.pdf", (string)mail["LstAttachment"][0]["AttachmentName"]);
             Assert.Equal(pdf, Convert.FromBase64String((string)mail["LstAttachment"][0]["Attachment"]));

@@ -62,7 +62,7 @@ namespace GalreNix.Tests
                 program.Run("tap btnDataRefresh");
 
                 Assert.True(UpdateTests.Eventually(() => File.ReadAllText(Path.Combine(server.DataFolder, "Customer.json")).Contains("Depot Diner"), 60));
-                JObject customer = JArray.Parse(File.ReadAllText(Path.Combine(server.DataFolder, "Customer.json"))).OfType<JObject>().First(c => (string)c["Name"] == "Depot Diner");
+                JObject customer = server.Rows("Customer").First(c => (string)c["Name"] == "Depot Diner");
                 Assert.Equal((string)customer["ShipToAddressId"], (string)customer["BillToAddressId"]);
                 Assert.Contains("9 Depot St", File.ReadAllText(Path.Combine(server.DataFolder, "Address.json")));
             }

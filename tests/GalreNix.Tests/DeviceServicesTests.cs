@@ -9,29 +9,11 @@ namespace GalreNix.Tests
     /// The Android head's device services as the signed-in sales rep meets them: the renderers of
     /// the pickers and entries.
     /// </summary>
-    public class DeviceServicesTests : IClassFixture<DeviceServicesTests.SalesRep>
+    public class DeviceServicesTests : IClassFixture<SalesRepSession>
     {
-        public class SalesRep : IDisposable
-        {
-            public readonly ServerSession Server = new ServerSession();
-            public readonly ProgramSession Program;
-
-            public SalesRep()
-            {
-                Program = new ProgramSession(Server);
-                Program.SignIn("rep1", "rep1pass");
-            }
-
-            public void Dispose()
-            {
-                Program.Dispose();
-                Server.Dispose();
-            }
-        }
-
         readonly ProgramSession m_program;
 
-        public DeviceServicesTests(SalesRep rep)
+        public DeviceServicesTests(SalesRepSession rep)
         {
             m_program = rep.Program;
         }

@@ -16,13 +16,13 @@ namespace GalreNix.Tests
     /// their totals, an invoice's documents shown and uploaded, the checks of an invoice without
     /// documents; and, on the device, the list's driver rule and its sorting.
     /// </summary>
-    public class DriverInvoiceTests : IClassFixture<CreditMemoTests.Driver>
+    public class DriverInvoiceTests : IClassFixture<DriverSession>
     {
         readonly ServerSession m_server;
         readonly ProgramSession m_program;
 
-        // The signed-in driver of the credit memo tests, signed in anew for this class.
-        public DriverInvoiceTests(CreditMemoTests.Driver driver)
+        // The driver, signed in for this class.
+        public DriverInvoiceTests(DriverSession driver)
         {
             m_server = driver.Server;
             m_program = driver.Program;

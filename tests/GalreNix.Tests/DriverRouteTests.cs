@@ -9,20 +9,12 @@ using Xunit;
 namespace GalreNix.Tests
 {
     /// <summary>
-    /// The stand-in server and the program signed in as driver1, shared by the tests of a class.
+    /// The driver driver1, signed in.
     /// </summary>
-    public sealed class DriverSession : IDisposable
+    public sealed class DriverSession : SignedInSession
     {
-        public readonly ServerSession Server = new ServerSession();
-        public readonly string Spooler = Path.Combine(Path.GetTempPath(), "galrenix-spooler-" + Guid.NewGuid().ToString("N"));
-        public readonly ProgramSession Program;
-
-        public DriverSession()
+        public DriverSession() : base("driver1", "driver1pass")
         {
-            // The stand-in print spooler writes its jobs where this names; the program inherits it.
-            Environment.SetEnvironmentVariable("ANDROID_PRINT_SPOOLER", Spooler);
-            Program = new ProgramSession(Server);
-            Program.SignIn("driver1", "driver1pass");
         }
 
         /// <summary>
@@ -32,18 +24,6 @@ namespace GalreNix.Tests
         {
             Program.Run("select menuListView Deliveries");
             return Program.ShowUntil(sStop, 30);
-        }
-
-        /// <summary>
-        /// The server's rows of a table.
-        /// </summary>
-        public JObject[] ServerRows(string sTable) =>
-            JArray.Parse(File.ReadAllText(Path.Combine(Server.DataFolder, sTable + ".json"))).OfType<JObject>().ToArray();
-
-        public void Dispose()
-        {
-            Program.Dispose();
-            Server.Dispose();
         }
     }
 
@@ -96,11 +76,11 @@ namespace GalreNix.Tests
             Assert.Contains("CustomerName=Corner Grocery", m_driver.Program.ShowUntil("Corner Grocery", 30));
 
             m_driver.Program.Run("select menuListView Update");
-            Assert.True(UpdateTests.Eventually(() => m_driver.ServerRows("SalesOrderItemLocal").Any(r => (string)r["Identifier"] == "SO3-1" && (double)r["QtyDelivered"] == 4), 120));
-            JObject order = m_driver.ServerRows("SalesOrderLocal").First(r => (string)r["Identifier"] == "SO3");
+            Assert.True(UpdateTests.Eventually(() => m_driver.Server.Rows("SalesOrderItemLocal").Any(r => (string)r["Identifier"] == "SO3-1" && (double)r["QtyDelivered"] == 4), 120));
+            JObject order = m_driver.Server.Rows("SalesOrderLocal").First(r => (string)r["Identifier"] == "SO3");
             Assert.Equal(4, (int)order["Status"]);
             Assert.Equal(1, (int)order["IsDeleted"]);
-            Assert.True(UpdateTests.Eventually(() => m_driver.ServerRows("Invoices").Any(r => (string)r["RadiusInvoiceNumber"] == "D5003" && (double)r["TotalAmount"] == 69.5), 60));
+            Assert.True(UpdateTests.Eventually(() => m_driver.Server.Rows("Invoices").Any(r => (string)r["RadiusInvoiceNumber"] == "D5003" && (double)r["TotalAmount"] == 69.5), 60));
         }
 
         [Fact]
@@ -147,8 +127,8 @@ namespace GalreNix.Tests
 
             Assert.DoesNotContain("Lakeside Cafe", m_driver.Program.Run("show"));
             m_driver.Program.Run("tap btnDataSync");
-            Assert.True(UpdateTests.Eventually(() => (string)m_driver.ServerRows("SalesOrderLocal").First(r => (string)r["Identifier"] == "SO4")["ShipMethodId"]
-                == (string)m_driver.ServerRows("Driver").First(r => (string)r["Identifier"] == "driver2")["Id"], 60));
+            Assert.True(UpdateTests.Eventually(() => (string)m_driver.Server.Rows("SalesOrderLocal").First(r => (string)r["Identifier"] == "SO4")["ShipMethodId"]
+                == (string)m_driver.Server.Rows("Driver").First(r => (string)r["Identifier"] == "driver2")["Id"], 60));
             using (var loader = new ProgramSession(m_driver.Server))
             {
                 loader.SignIn("loader1", "loader1pass");

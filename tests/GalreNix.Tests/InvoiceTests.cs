@@ -12,32 +12,11 @@ namespace GalreNix.Tests
     /// chosen invoice's lines, its form shown, printed to the stand-in printer and mailed, and the
     /// screen's refresh.
     /// </summary>
-    public class InvoiceTests : IClassFixture<InvoiceTests.SignedIn>
+    public class InvoiceTests : IClassFixture<SalesRepSession>
     {
-        public class SignedIn : IDisposable
-        {
-            public readonly ServerSession Server = new ServerSession();
-            public readonly string Spooler = Path.Combine(Path.GetTempPath(), "galrenix-spooler-" + Guid.NewGuid().ToString("N"));
-            public readonly ProgramSession Program;
+        readonly SalesRepSession m_session;
 
-            public SignedIn()
-            {
-                // The stand-in print spooler writes its jobs where this names; the program inherits it.
-                Environment.SetEnvironmentVariable("ANDROID_PRINT_SPOOLER", Spooler);
-                Program = new ProgramSession(Server);
-                Program.SignIn("rep1", "rep1pass");
-            }
-
-            public void Dispose()
-            {
-                Program.Dispose();
-                Server.Dispose();
-            }
-        }
-
-        readonly SignedIn m_session;
-
-        public InvoiceTests(SignedIn session) => m_session = session;
+        public InvoiceTests(SalesRepSession session) => m_session = session;
 
         string OpenInvoices(string sText)
         {
@@ -90,7 +69,7 @@ namespace GalreNix.Tests
             Assert.Contains("Email sent successfully.", m_session.Program.ShowUntil("alert", 30));
             m_session.Program.Run("answer Ok");
             Assert.DoesNotContain("RadPopup", m_session.Program.Run("show"));
-            JObject mail = JArray.Parse(File.ReadAllText(Path.Combine(m_session.Server.DataFolder, "Email.json"))).OfType<JObject>().Last();
+            JObject mail = m_session.Server.Rows("Email").Last();
             Assert.Equal("buyer@hilltop.example", (string)mail["SendTo"]);
             Assert.Equal("Invoice N1001", (string)mail["Subject"]);
             Assert.Matches(@"Total \| \S*91\.20", PdfText(Convert.FromBase64String((string)mail["LstAttachment"][0]["Attachment"])));

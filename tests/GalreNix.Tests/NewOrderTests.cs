@@ -12,31 +12,13 @@ namespace GalreNix.Tests
     /// customer's products with their prices, quantities and totals, the order saved and sent by
     /// Update, the order guide, and the quantities the code refuses.
     /// </summary>
-    public class NewOrderTests : IClassFixture<NewOrderTests.SignedIn>
+    public class NewOrderTests : IClassFixture<SalesRepSession>
     {
-        public class SignedIn : IDisposable
-        {
-            public readonly ServerSession Server = new ServerSession();
-            public readonly ProgramSession Program;
-
-            public SignedIn()
-            {
-                Program = new ProgramSession(Server);
-                Program.SignIn("rep1", "rep1pass");
-            }
-
-            public void Dispose()
-            {
-                Program.Dispose();
-                Server.Dispose();
-            }
-        }
-
         const string CORNER_ID = "48fd51a9-f18b-5808-b758-ff2ff150581e";
         readonly ServerSession m_server;
         readonly ProgramSession m_program;
 
-        public NewOrderTests(SignedIn signedIn)
+        public NewOrderTests(SalesRepSession signedIn)
         {
             m_server = signedIn.Server;
             m_program = signedIn.Program;
@@ -67,9 +49,6 @@ namespace GalreNix.Tests
             return program.ShowUntil("TOrderGridNew", 30);
         }
 
-        internal static JObject[] ServerRows(ServerSession server, string sTable) =>
-            JArray.Parse(File.ReadAllText(Path.Combine(server.DataFolder, sTable + ".json"))).OfType<JObject>().ToArray();
-
         [Fact]
         public void BlankOrderListsThePricesTotalsTwoItemsAndTheSavedOrderReachesTheServerOnUpdate()
         {
@@ -87,10 +66,10 @@ namespace GalreNix.Tests
             m_program.Run("back");
             m_program.Run("select menuListView Update");
 
-            Assert.True(UpdateTests.Eventually(() => ServerRows(m_server, "SalesOrderItem").Count(i => (double)i["Total"] == 14.4) == 1, 90));
-            JObject order = ServerRows(m_server, "SalesOrder").Single(o => (string)o["CustomerId"] == CORNER_ID && (string)o["Identifier"] == "");
+            Assert.True(UpdateTests.Eventually(() => m_server.Rows("SalesOrderItem").Count(i => (double)i["Total"] == 14.4) == 1, 90));
+            JObject order = m_server.Rows("SalesOrder").Single(o => (string)o["CustomerId"] == CORNER_ID && (string)o["Identifier"] == "");
             Assert.Equal(0, (int)order["Status"]);
-            JObject[] items = ServerRows(m_server, "SalesOrderItem").Where(i => (string)i["SalesOrderId"] == (string)order["Id"]).ToArray();
+            JObject[] items = m_server.Rows("SalesOrderItem").Where(i => (string)i["SalesOrderId"] == (string)order["Id"]).ToArray();
             Assert.Equal(new[] { 0.5, 2.0 }, items.Select(i => (double)i["Quantity"]).OrderBy(q => q));
             Assert.Equal(44.4, items.Sum(i => (double)i["Total"]), 2);
 

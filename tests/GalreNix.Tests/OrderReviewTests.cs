@@ -13,12 +13,12 @@ namespace GalreNix.Tests
     /// sent, an order's lines, its PDF written, printed and mailed, the change of an open order),
     /// Open Sales Orders with its refresh from the server, and Sample Order.
     /// </summary>
-    public class OrderReviewTests : IClassFixture<InvoiceTests.SignedIn>
+    public class OrderReviewTests : IClassFixture<SalesRepSession>
     {
-        readonly InvoiceTests.SignedIn m_session;
+        readonly SalesRepSession m_session;
         readonly ProgramSession m_program;
 
-        public OrderReviewTests(InvoiceTests.SignedIn session)
+        public OrderReviewTests(SalesRepSession session)
         {
             m_session = session;
             m_program = session.Program;
@@ -82,7 +82,7 @@ namespace GalreNix.Tests
             m_program.Run("type RadEntry buyer@hilltop.example");
             m_program.Run("tap Send");
             Answer("Email sent successfully.", "Ok");
-            JObject mail = Assert.Single(NewOrderTests.ServerRows(m_session.Server, "Email"), m => (string)m["SendTo"] == "buyer@hilltop.example");
+            JObject mail = Assert.Single(m_session.Server.Rows("Email"), m => (string)m["SendTo"] == "buyer@hilltop.example");
             Assert.Equal("SalesOrder_1006.pdf", (string)mail["LstAttachment"][0]["AttachmentName"]);
             Assert.DoesNotContain("RadPopup", m_program.Run("show"));
             m_program.Run("tap back.png");

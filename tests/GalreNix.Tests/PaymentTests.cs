@@ -54,13 +54,13 @@ namespace GalreNix.Tests
             Assert.Contains("Name=Check, Notation=1234, Description=Invoice D5002, TotalAmount=20", m_driver.Program.Run("show"));
 
             m_driver.Program.Run("select menuListView Update");
-            Assert.True(UpdateTests.Eventually(() => m_driver.ServerRows("CollectionDistribution").Any(r => (string)r["InvoiceNumber"] == "D5002" && (double)r["Amount"] == 20), 120));
-            JObject distribution = m_driver.ServerRows("CollectionDistribution").First(r => (string)r["InvoiceNumber"] == "D5002");
-            JObject collection = m_driver.ServerRows("Collection").First(r => (string)r["Id"] == (string)distribution["CollectionId"]);
+            Assert.True(UpdateTests.Eventually(() => m_driver.Server.Rows("CollectionDistribution").Any(r => (string)r["InvoiceNumber"] == "D5002" && (double)r["Amount"] == 20), 120));
+            JObject distribution = m_driver.Server.Rows("CollectionDistribution").First(r => (string)r["InvoiceNumber"] == "D5002");
+            JObject collection = m_driver.Server.Rows("Collection").First(r => (string)r["Id"] == (string)distribution["CollectionId"]);
             Assert.Equal("1234", (string)collection["Notation"]);
             Assert.Equal(20, (double)collection["Amount"]);
-            Assert.Equal((string)m_driver.ServerRows("Stop").First(r => (string)r["Identifier"] == "STOP-4")["Id"], (string)collection["StopId"]);
-            Assert.True(UpdateTests.Eventually(() => m_driver.ServerRows("Invoices").Any(r => (string)r["RadiusInvoiceNumber"] == "D5002" && (double)r["CurrentBalance"] == 37.6), 60));
+            Assert.Equal((string)m_driver.Server.Rows("Stop").First(r => (string)r["Identifier"] == "STOP-4")["Id"], (string)collection["StopId"]);
+            Assert.True(UpdateTests.Eventually(() => m_driver.Server.Rows("Invoices").Any(r => (string)r["RadiusInvoiceNumber"] == "D5002" && (double)r["CurrentBalance"] == 37.6), 60));
             m_driver.Program.ShowUntil("ListView menuListView", 120);
         }
 
@@ -125,14 +125,14 @@ namespace GalreNix.Tests
             {
                 Assert.Equal("d31cf719-f92a-5267-ab31-d40562a6a174", db.ExecuteScalar<string>("SELECT TaxCodeId FROM CashSales WHERE Name = 'Walk-in Buyer' AND City = 'Springfield'"));
             }
-            string sTodaysRoute = (string)m_driver.ServerRows("Route").First(r => (string)r["Identifier"] == "R-TODAY")["Id"];
+            string sTodaysRoute = (string)m_driver.Server.Rows("Route").First(r => (string)r["Identifier"] == "R-TODAY")["Id"];
             m_driver.Program.Run("select menuListView Update");
             // The delivered order goes up after the stop and the invoice.
-            Assert.True(UpdateTests.Eventually(() => m_driver.ServerRows("SalesOrderLocal").Any(r => (string)r["TotalAmount"] == "63.50" && (int)r["Status"] == 4), 120));
-            JObject invoice = m_driver.ServerRows("Invoices").Single(r => (double)r["TotalAmount"] == 63.5);
-            Assert.DoesNotContain((string)invoice["BillToCustomerId"], m_driver.ServerRows("Customer").Select(r => (string)r["Id"]));
-            Assert.Equal(new[] { 28.8, 30.0 }, m_driver.ServerRows("InvoiceItems").Where(r => (string)r["InvoiceId"] == (string)invoice["Id"]).Select(r => (double)r["LineAmount"]).OrderBy(a => a));
-            JObject stop = m_driver.ServerRows("Stop").Single(r => (string)r["Id"] == (string)invoice["StopId"]);
+            Assert.True(UpdateTests.Eventually(() => m_driver.Server.Rows("SalesOrderLocal").Any(r => (string)r["TotalAmount"] == "63.50" && (int)r["Status"] == 4), 120));
+            JObject invoice = m_driver.Server.Rows("Invoices").Single(r => (double)r["TotalAmount"] == 63.5);
+            Assert.DoesNotContain((string)invoice["BillToCustomerId"], m_driver.Server.Rows("Customer").Select(r => (string)r["Id"]));
+            Assert.Equal(new[] { 28.8, 30.0 }, m_driver.Server.Rows("InvoiceItems").Where(r => (string)r["InvoiceId"] == (string)invoice["Id"]).Select(r => (double)r["LineAmount"]).OrderBy(a => a));
+            JObject stop = m_driver.Server.Rows("Stop").Single(r => (string)r["Id"] == (string)invoice["StopId"]);
             Assert.Equal((sTodaysRoute, (string)invoice["Id"], (string)invoice["BillToCustomerId"]), ((string)stop["RouteId"], (string)stop["InvoiceId"], (string)stop["CustomerId"]));
             m_driver.Program.ShowUntil("ListView menuListView", 120);
         }

@@ -15,15 +15,10 @@ namespace GalreNix.Tests
     /// </summary>
     public class ProductReportTests : IClassFixture<ProductReportTests.SignedIn>
     {
-        public class SignedIn : IDisposable
+        public class SignedIn : SalesRepSession
         {
-            public readonly ServerSession Server = new ServerSession();
-            public readonly ProgramSession Program;
-
             public SignedIn()
             {
-                Program = new ProgramSession(Server);
-                Program.SignIn("rep1", "rep1pass");
                 Update(() => Server.Log().Any(l => l.Contains("GET /API/ProductCatalogs")));
             }
 
@@ -35,12 +30,6 @@ namespace GalreNix.Tests
                 Program.Run("select menuListView Update");
                 Assert.True(UpdateTests.Eventually(done, 120));
                 Program.ShowUntil("ListView menuListView", 120);
-            }
-
-            public void Dispose()
-            {
-                Program.Dispose();
-                Server.Dispose();
             }
         }
 
@@ -112,12 +101,11 @@ namespace GalreNix.Tests
             m_program.Run("tap btnSend");
             Assert.Contains("Email sent successfully.", m_program.ShowUntil("alert", 30));
             m_program.Run("answer Ok");
-            JObject mail = JArray.Parse(File.ReadAllText(Path.Combine(m_server.DataFolder, "Email.json"))).OfType<JObject>().Last();
+            JObject mail = m_server.Rows("Email").Last();
             Assert.Equal("buyer@corner.example", (string)mail["SendTo"]);
             Assert.Contains("Orange Juice 1L", InvoiceTests.PdfText(Convert.FromBase64String((string)mail["LstAttachment"][0]["Attachment"])));
 
-            m_signedIn.Update(() => File.Exists(Path.Combine(m_server.DataFolder, "ProductCatalog.json"))
-                && JArray.Parse(File.ReadAllText(Path.Combine(m_server.DataFolder, "ProductCatalog.json"))).Count(r => (int)r["IsDeleted"] == 0) >= 2);
+            m_signedIn.Update(() => m_server.Rows("ProductCatalog").Count(r => (int)r["IsDeleted"] == 0) >= 2);
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace GalreNix.Tests
@@ -92,6 +93,15 @@ namespace GalreNix.Tests
         public string ServerName => "localhost:" + Port;
 
         /// <summary>
+        /// The server's rows of a table; none before the table's file is written.
+        /// </summary>
+        public JObject[] Rows(string sTable)
+        {
+            string sFile = Path.Combine(DataFolder, sTable + ".json");
+            return File.Exists(sFile) ? JArray.Parse(File.ReadAllText(sFile)).OfType<JObject>().ToArray() : new JObject[0];
+        }
+
+        /// <summary>
         /// The server's log lines so far.
         /// </summary>
         public string[] Log()
@@ -166,6 +176,41 @@ namespace GalreNix.Tests
             Run("type passwordEntry " + sPassword);
             Run("tap loginButton");
             return ShowUntil("menuListView", 180);
+        }
+    }
+
+    /// <summary>
+    /// The stand-in server and the program signed in as one user, shared by the tests of a class.
+    /// The stand-in print spooler writes the program's jobs in Spooler.
+    /// </summary>
+    public abstract class SignedInSession : IDisposable
+    {
+        public readonly ServerSession Server = new ServerSession();
+        public readonly string Spooler = Path.Combine(Path.GetTempPath(), "galrenix-spooler-" + Guid.NewGuid().ToString("N"));
+        public readonly ProgramSession Program;
+
+        protected SignedInSession(string sUser, string sPassword)
+        {
+            // The stand-in print spooler writes its jobs where this names; the program inherits it.
+            Environment.SetEnvironmentVariable("ANDROID_PRINT_SPOOLER", Spooler);
+            Program = new ProgramSession(Server);
+            Program.SignIn(sUser, sPassword);
+        }
+
+        public void Dispose()
+        {
+            Program.Dispose();
+            Server.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// The sales rep rep1, signed in.
+    /// </summary>
+    public class SalesRepSession : SignedInSession
+    {
+        public SalesRepSession() : base("rep1", "rep1pass")
+        {
         }
     }
 }

@@ -11,40 +11,19 @@ namespace GalreNix.Tests
     /// weekly or monthly days stored as ScheduledCalls rows and sent on Update. One sign-in of rep1
     /// for the class; each test starts and ends on the dashboard.
     /// </summary>
-    public class ScheduleCallTests : IClassFixture<ScheduleCallTests.SignedIn>
+    public class ScheduleCallTests : IClassFixture<SalesRepSession>
     {
         const string LAKESIDE_SALES_CALL = "2990e231-1af6-5be2-a16c-c39e500c466d";
         const string HILLTOP_SALES_CALL = "7dfb7e64-5beb-5b11-87fc-cdc34b0387f4";
 
-        public class SignedIn : IDisposable
-        {
-            public readonly ServerSession Server = new ServerSession();
-            public readonly ProgramSession Program;
+        readonly SalesRepSession m_session;
 
-            public SignedIn()
-            {
-                Program = new ProgramSession(Server);
-                Program.SignIn("rep1", "rep1pass");
-            }
-
-            public void Dispose()
-            {
-                Program.Dispose();
-                Server.Dispose();
-            }
-        }
-
-        readonly SignedIn m_session;
-
-        public ScheduleCallTests(SignedIn session) => m_session = session;
+        public ScheduleCallTests(SalesRepSession session) => m_session = session;
 
         ProgramSession Program => m_session.Program;
 
-        JObject[] ServerScheduledCalls(string sSalesCallId)
-        {
-            string sFile = Path.Combine(m_session.Server.DataFolder, "ScheduledCalls.json");
-            return File.Exists(sFile) ? JArray.Parse(File.ReadAllText(sFile)).OfType<JObject>().Where(r => (string)r["SalesCallId"] == sSalesCallId).ToArray() : new JObject[0];
-        }
+        JObject[] ServerScheduledCalls(string sSalesCallId) =>
+            m_session.Server.Rows("ScheduledCalls").Where(r => (string)r["SalesCallId"] == sSalesCallId).ToArray();
 
         string OpenScheduleCall(string sCustomer)
         {

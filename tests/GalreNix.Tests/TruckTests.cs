@@ -19,7 +19,7 @@ namespace GalreNix.Tests
             m_driver = driver;
         }
 
-        JObject ServerLine(string sIdentifier) => m_driver.ServerRows("SalesOrderItemLocal").First(r => (string)r["Identifier"] == sIdentifier);
+        JObject ServerLine(string sIdentifier) => m_driver.Server.Rows("SalesOrderItemLocal").First(r => (string)r["Identifier"] == sIdentifier);
 
         /// <summary>
         /// Opens a screen of the menu and shows it once it holds the text; the menu takes no choice

@@ -40,8 +40,7 @@ namespace GalreNix.Tests
 
         internal static string ServerCustomerName(ServerSession server, string sId)
         {
-            JArray rows = JArray.Parse(File.ReadAllText(Path.Combine(server.DataFolder, "Customer.json")));
-            return (string)rows.First(r => (string)r["Id"] == sId)["Name"];
+            return (string)server.Rows("Customer").First(r => (string)r["Id"] == sId)["Name"];
         }
 
         /// <summary>
