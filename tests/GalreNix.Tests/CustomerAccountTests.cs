@@ -64,7 +64,8 @@ namespace GalreNix.Tests
                 Assert.True(UpdateTests.Eventually(() => File.ReadAllText(Path.Combine(server.DataFolder, "Customer.json")).Contains("Depot Diner"), 60));
                 JObject customer = server.Rows("Customer").First(c => (string)c["Name"] == "Depot Diner");
                 Assert.Equal((string)customer["ShipToAddressId"], (string)customer["BillToAddressId"]);
-                Assert.Contains("9 Depot St", File.ReadAllText(Path.Combine(server.DataFolder, "Address.json")));
+                // Data Refresh sends the addresses after the customers.
+                Assert.True(UpdateTests.Eventually(() => File.ReadAllText(Path.Combine(server.DataFolder, "Address.json")).Contains("9 Depot St"), 60));
             }
         }
     }
