@@ -44,8 +44,12 @@ namespace Android.Print
             if (layout.Info == null)
                 return;
             Directory.CreateDirectory(Path.GetDirectoryName(job.SpoolFile));
-            using (var destination = new ParcelFileDescriptor(job.SpoolFile))
+            // The spool file shows only once it is whole: it is written under another name, then renamed.
+            string sPartFile = job.SpoolFile + ".part";
+            using (var destination = new ParcelFileDescriptor(sPartFile))
                 adapter.OnWrite(new[] { PageRange.AllPages }, destination, new CancellationSignal(), new SpoolerWriteResult());
+            File.Delete(job.SpoolFile);
+            File.Move(sPartFile, job.SpoolFile);
         }
 
         sealed class SpoolerLayoutResult : PrintDocumentAdapter.LayoutResultCallback
