@@ -17,7 +17,7 @@ namespace Android.Print
         internal PrintManager(Context context) { m_context = context; }
 
         // The spooler's folder of the stand-in device: $ANDROID_PRINT_SPOOLER, or a folder under the temp directory.
-        static string SpoolerRoot =>
+        internal static string SpoolerRoot =>
             System.Environment.GetEnvironmentVariable("ANDROID_PRINT_SPOOLER")
             ?? Path.Combine(Path.GetTempPath(), "android-print-spooler");
 

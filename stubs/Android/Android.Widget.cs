@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Android.Widget (no device): widgets keep their state in memory and draw nothing;
-// a spinner's selection is changed through SetSelection and reported to its listener.
+// a spinner's selection is changed through SetSelection (a new adapter's first item at the next layout) and reported to
+// its listener.
 using System;
 using Android.Content;
 using Android.Graphics;
@@ -67,16 +68,33 @@ namespace Android.Widget
 
         public virtual void SetSelection(int position) => Select(position);
 
+        int m_nReportedPosition = -1;
+
         internal void Select(int position)
         {
             if (RawAdapter == null || position < 0 || position >= RawAdapter.Count || position == SelectedItemPosition)
                 return;
             SelectedItemPosition = position;
-            OnItemSelectedListener?.OnItemSelected(this, SelectedView, position, SelectedItemId);
+            ReportSelection();
         }
 
-        internal void ResetSelection(ISpinnerAdapter adapter) =>
+        void ReportSelection()
+        {
+            m_nReportedPosition = SelectedItemPosition;
+            OnItemSelectedListener?.OnItemSelected(this, SelectedView, SelectedItemPosition, SelectedItemId);
+        }
+
+        // A new adapter selects its first item, which Android's next layout pass reports to the listener.
+        internal void ResetSelection(ISpinnerAdapter adapter)
+        {
             SelectedItemPosition = adapter != null && adapter.Count > 0 ? 0 : -1;
+            m_nReportedPosition = -1;
+            new OS.Handler(OS.Looper.MainLooper).Post(() =>
+            {
+                if (SelectedItemPosition >= 0 && SelectedItemPosition != m_nReportedPosition)
+                    ReportSelection();
+            });
+        }
     }
 
     public class Spinner : AdapterView

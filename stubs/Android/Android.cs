@@ -1,5 +1,5 @@
 // Stand-in for Mono.Android's small namespaces (no device): Android (Manifest, Resource), Android.Runtime,
-// Android.OS, Android.Util, Android.Text, Android.Telephony, Android.Bluetooth.
+// Android.OS, Android.Util, Android.Text, Android.Telephony, Android.Bluetooth (a bonded printer with the launcher's --printer).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -313,21 +313,78 @@ namespace Android.Telephony
 
 namespace Android.Bluetooth
 {
-    // No Bluetooth peer on the stand-in device: DefaultAdapter is null.
+    // The device has a Bluetooth adapter only when $ANDROID_BLUETOOTH_PRINTER (the launcher's --printer) names a
+    // printer's address: the adapter is bonded to that one printer. Without it, DefaultAdapter is null.
     public sealed class BluetoothAdapter : Java.Lang.Object
     {
+        internal const string PRINTER_NAME = "Microflash 4te";
+
+        static readonly BluetoothAdapter mg_adapter = new BluetoothAdapter();
+
         BluetoothAdapter() { }
 
-        public static BluetoothAdapter DefaultAdapter => null;
+        internal static string PrinterAddress => System.Environment.GetEnvironmentVariable("ANDROID_BLUETOOTH_PRINTER");
 
-        public ICollection<BluetoothDevice> BondedDevices => new List<BluetoothDevice>();
+        public static BluetoothAdapter DefaultAdapter => string.IsNullOrEmpty(PrinterAddress) ? null : mg_adapter;
+
+        public ICollection<BluetoothDevice> BondedDevices => new List<BluetoothDevice> { new BluetoothDevice(PrinterAddress) };
+
+        // As on Android, any well-formed address gives a device (six upper-case hex pairs apart by ':'), near or not.
+        public BluetoothDevice GetRemoteDevice(string address)
+        {
+            if (address == null || !System.Text.RegularExpressions.Regex.IsMatch(address, "^([0-9A-F]{2}:){5}[0-9A-F]{2}$"))
+                throw new Java.Lang.IllegalArgumentException(address + " is not a valid Bluetooth address");
+            return new BluetoothDevice(address);
+        }
     }
 
     public sealed class BluetoothDevice : Java.Lang.Object
     {
-        BluetoothDevice() { }
+        internal BluetoothDevice(string address) { Address = address; }
 
-        public string Address => null;
-        public string Name => null;
+        public string Address { get; }
+        public string Name => Address == BluetoothAdapter.PrinterAddress ? BluetoothAdapter.PRINTER_NAME : null;
+
+        public BluetoothSocket CreateRfcommSocketToServiceRecord(Java.Util.UUID uuid) => new BluetoothSocket(this, uuid);
+    }
+
+    // A socket of RFCOMM: it connects only to the bonded printer's serial port profile. What the printer receives goes
+    // to the print spooler's folder, one file a connection (bluetooth_N), shown once whole: written under another
+    // name, renamed when the socket closes.
+    public sealed class BluetoothSocket : Java.Lang.Object
+    {
+        static readonly Guid SERIAL_PORT_PROFILE = new Guid("00001101-0000-1000-8000-00805F9B34FB");
+        static int mg_nLastConnection;
+
+        readonly BluetoothDevice m_device;
+        readonly Java.Util.UUID m_uuid;
+        string m_sFile;
+
+        internal BluetoothSocket(BluetoothDevice device, Java.Util.UUID uuid)
+        {
+            m_device = device;
+            m_uuid = uuid;
+        }
+
+        public System.IO.Stream OutputStream { get; private set; }
+
+        public void Connect()
+        {
+            if (m_device.Address != BluetoothAdapter.PrinterAddress || m_uuid.Value != SERIAL_PORT_PROFILE)
+                throw new Java.IO.IOException("read failed, socket might closed or timeout, read ret: -1");
+            System.IO.Directory.CreateDirectory(Print.PrintManager.SpoolerRoot);
+            m_sFile = System.IO.Path.Combine(Print.PrintManager.SpoolerRoot, "bluetooth_" + Interlocked.Increment(ref mg_nLastConnection));
+            OutputStream = System.IO.File.Create(m_sFile + ".part");
+        }
+
+        public void Close()
+        {
+            if (OutputStream == null)
+                return;
+            OutputStream.Dispose();
+            OutputStream = null;
+            System.IO.File.Delete(m_sFile);
+            System.IO.File.Move(m_sFile + ".part", m_sFile);
+        }
     }
 }

@@ -91,6 +91,11 @@ namespace Java.Lang
     }
 
     public class NullPointerException : RuntimeException { }
+
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message) { }
+    }
 }
 
 namespace Java.Lang.Annotation { internal static class Placeholder { } }
@@ -128,6 +133,11 @@ namespace Java.IO
 
         protected override void Dispose(bool disposing) => Close();
     }
+
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException(string message) : base(message) { }
+    }
 }
 
 namespace Java.Nio
@@ -159,6 +169,15 @@ namespace Java.Util
     public interface IComparator : Android.Runtime.IJavaObject
     {
         int Compare(Object lhs, Object rhs);
+    }
+
+    public sealed class UUID : Object
+    {
+        internal readonly Guid Value;
+
+        UUID(Guid value) { Value = value; }
+
+        public static UUID FromString(string name) => new UUID(Guid.Parse(name));
     }
 
     public static class Arrays

@@ -12,9 +12,10 @@ namespace GalreNix.AndroidHost
 {
     public static class Program
     {
-        const string USAGE = "usage: GalreNix.AndroidHost [--files DIR] [--server HOST:PORT] [--camera IMAGE]   (the app's files go to DIR/Documents, default ~/.galrenix;\n"
+        const string USAGE = "usage: GalreNix.AndroidHost [--files DIR] [--server HOST:PORT] [--camera IMAGE] [--printer ADDRESS]   (the app's files go to DIR/Documents, default ~/.galrenix;\n"
             + "  --server sets the app's ServerName setting, e.g. localhost:5000 for stubs/Server on this machine;\n"
-            + "  --camera gives the device a back camera whose every frame is the image file IMAGE, read anew each time)";
+            + "  --camera gives the device a back camera whose every frame is the image file IMAGE, read anew each time;\n"
+            + "  --printer gives the device a Bluetooth adapter bonded to one printer at ADDRESS, e.g. 00:11:22:AA:BB:CC)";
 
         public static int Main(string[] args)
         {
@@ -28,6 +29,8 @@ namespace GalreNix.AndroidHost
                     sServer = args[++i];
                 else if (args[i] == "--camera" && i + 1 < args.Length)
                     Environment.SetEnvironmentVariable("ANDROID_CAMERA_IMAGE", Path.GetFullPath(args[++i]));
+                else if (args[i] == "--printer" && i + 1 < args.Length)
+                    Environment.SetEnvironmentVariable("ANDROID_BLUETOOTH_PRINTER", args[++i]);
                 else
                 {
                     Console.Error.WriteLine(USAGE);

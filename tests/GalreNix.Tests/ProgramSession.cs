@@ -189,11 +189,11 @@ namespace GalreNix.Tests
         public readonly string Spooler = Path.Combine(Path.GetTempPath(), "galrenix-spooler-" + Guid.NewGuid().ToString("N"));
         public readonly ProgramSession Program;
 
-        protected SignedInSession(string sUser, string sPassword)
+        protected SignedInSession(string sUser, string sPassword, string sArgs = "")
         {
             // The stand-in print spooler writes its jobs where this names; the program inherits it.
             Environment.SetEnvironmentVariable("ANDROID_PRINT_SPOOLER", Spooler);
-            Program = new ProgramSession(Server);
+            Program = new ProgramSession(Server, sArgs);
             Program.SignIn(sUser, sPassword);
         }
 

@@ -109,6 +109,7 @@ namespace EltaRia.Droid
             DependencyService.Register<IDeviceOrientation, GalreNix.Droid.DeviceOrientation_Android>();
             DependencyService.Register<ITextToSpeech, GalreNix.Droid.TextToSpeech_Android>();
             DependencyService.Register<ICameraListings, GalreNix.Droid.Droid_CameraListings>();
+            DependencyService.Register<IONeilPrinter, GalreNix.Droid.ONeilPrinter_Android>();
             DependencyService.Register<GalreNix.Interfaces.IFirebaseAnalytics, EltaRia.Droid.Services.FirebaseAnalyticsService>();
             
             m_bUseUpdateTimer                       = false;
