@@ -278,11 +278,13 @@ namespace GalreNix
 
         /// <summary>
         /// Opens the dashboard, and has the activity start the updates of the user's data at the
-        /// user's update frequency.
+        /// user's update frequency. The stored login flag lets push messages act
+        /// (MyFirebaseMessagingService).
         /// </summary>
         public void SetLoggedIn()
         {
             IsBusy = false;
+            Xamarin.Essentials.SecureStorage.SetAsync("IsuserLoggedIn", "Yes");
             Application.Current.MainPage = new NavigationPage(new DashBoardPage());
             MessagingCenter.Send(new NavigationMessage() { Parameter = "" }, NavigationMessage.eNavigationMessage.NAV_InitializeModelData.ToString());
         }

@@ -395,6 +395,7 @@ namespace GalreNix
             Radius360XGlobal.UPDATE_SYNC(true);
             LoginViewModel.mg_bIsSFA = false;
             LoginViewModel.mg_bIsRM = false;
+            Xamarin.Essentials.SecureStorage.SetAsync("IsuserLoggedIn", "No");
         }
     }
 }

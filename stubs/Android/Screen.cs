@@ -17,7 +17,7 @@ namespace Xamarin.Forms.Platform.Android
     /// <summary>
     /// The screen of the shown activity. Pages appear and disappear as the shown page changes (checked every
     /// frame while the activity is resumed), and the alerts that pages raise wait here for an answer.
-    /// Commands: show, tap, type, pick, select, answer, back, wait (the launcher handles quit).
+    /// Commands: show, tap, type, pick, select, answer, back, wait, push (the launcher handles quit).
     /// </summary>
     public sealed class Screen
     {
@@ -64,6 +64,11 @@ namespace Xamarin.Forms.Platform.Android
                         return "wait: give the seconds, e.g. wait 2";
                     Thread.Sleep(TimeSpan.FromSeconds(seconds));
                     return "wait: " + rest + " s";
+                case "push":
+                    // A push message comes to the app from outside, not through the main thread.
+                    var service = global::Firebase.Messaging.FirebaseMessagingService.Deliver(m_activity.GetType().Assembly, Unquote(rest));
+                    return service == null ? "push: the app has no service for com.google.firebase.MESSAGING_EVENT"
+                        : "push: " + Quote(Unquote(rest)) + " delivered to " + service.Name;
                 default:
                     return OnMainThread(() => ExecuteOnMainThread(command, rest));
             }
@@ -140,7 +145,7 @@ namespace Xamarin.Forms.Platform.Android
                     case "select": return Choose("select", rest);
                     case "answer": return Answer(rest);
                     case "back": return Back();
-                    default: return "unknown command \"" + command + "\" (show, tap, type, pick, select, answer, back, wait, quit)";
+                    default: return "unknown command \"" + command + "\" (show, tap, type, pick, select, answer, back, wait, push, quit)";
                 }
             }
             finally

@@ -181,18 +181,21 @@ namespace GalreNix.Tests
 
     /// <summary>
     /// The stand-in server and the program signed in as one user, shared by the tests of a class.
-    /// The stand-in print spooler writes the program's jobs in Spooler.
+    /// The stand-in print spooler writes the program's jobs in Spooler; the stand-in device's shared
+    /// storage is ExternalStorage.
     /// </summary>
     public abstract class SignedInSession : IDisposable
     {
         public readonly ServerSession Server = new ServerSession();
         public readonly string Spooler = Path.Combine(Path.GetTempPath(), "galrenix-spooler-" + Guid.NewGuid().ToString("N"));
+        public readonly string ExternalStorage = Path.Combine(Path.GetTempPath(), "galrenix-storage-" + Guid.NewGuid().ToString("N"));
         public readonly ProgramSession Program;
 
         protected SignedInSession(string sUser, string sPassword)
         {
-            // The stand-in print spooler writes its jobs where this names; the program inherits it.
+            // The stand-ins' print spooler and shared storage are where these name; the program inherits them.
             Environment.SetEnvironmentVariable("ANDROID_PRINT_SPOOLER", Spooler);
+            Environment.SetEnvironmentVariable("ANDROID_EXTERNAL_STORAGE", ExternalStorage);
             Program = new ProgramSession(Server);
             Program.SignIn(sUser, sPassword);
         }

@@ -11,7 +11,8 @@ namespace EltaRia.Droid
     /// <summary>
     /// Keeps the layout (1), master (2) and program (3) databases in the app's files folder. The
     /// layout and master files are per login; the program file is shared. Copies "to the SD
-    /// folder" and the external log go to the External folder beside them. The app ships no
+    /// folder" go to the public Documents directory, where SQLite3Importer_Android reads them;
+    /// the external log goes to the External folder beside the databases. The app ships no
     /// database resources, so a copy from resources leaves an empty database whose tables the
     /// stores create on first open.
     /// </summary>
@@ -170,8 +171,10 @@ namespace EltaRia.Droid
 
         void CopyToExternal(string sPath, EventHandler finished)
         {
+            string sFolder = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDocuments).Path;
+            Directory.CreateDirectory(sFolder);
             if (File.Exists(sPath))
-                File.Copy(sPath, Path.Combine(GetFolder(EXTERNAL_FOLDER_NAME), Path.GetFileName(sPath)), true);
+                File.Copy(sPath, Path.Combine(sFolder, Path.GetFileName(sPath)), true);
             finished?.Invoke(this, EventArgs.Empty);
         }
 
