@@ -47,7 +47,7 @@ namespace Android.Content.Res
     public class Resources : Java.Lang.Object
     {
         // The app's resource table: the ids that aapt gave its resources, as its Resource class (Resource.Id,
-        // Resource.Layout, Resource.Drawable) holds them. The entry name of an id, or null.
+        // Resource.Layout, Resource.Drawable, Resource.Raw) holds them. The entry name of an id, or null.
         internal static string GetResourceEntryName(string type, int id)
         {
             foreach (var field in ResourceFields(type))
@@ -66,13 +66,23 @@ namespace Android.Content.Res
         }
 
         // The source of a layout, as the app's build packs it (an embedded resource "layout.NAME").
-        internal static System.IO.Stream OpenLayout(string name)
+        internal static System.IO.Stream OpenLayout(string name) => OpenPacked("layout." + name);
+
+        // The bytes of a raw resource (Resources/raw/NAME.EXT), as the app's build packs it (an embedded resource "raw.NAME").
+        public virtual System.IO.Stream OpenRawResource(int id)
+        {
+            string name = GetResourceEntryName("Raw", id);
+            return (name == null ? null : OpenPacked("raw." + name))
+                ?? throw new Java.Lang.RuntimeException("Resource ID #0x" + id.ToString("x") + " is not a raw resource of this app");
+        }
+
+        static System.IO.Stream OpenPacked(string logicalName)
         {
             foreach (var assembly in System.AppDomain.CurrentDomain.GetAssemblies())
             {
                 if (assembly.IsDynamic)
                     continue;
-                var stream = assembly.GetManifestResourceStream("layout." + name);
+                var stream = assembly.GetManifestResourceStream(logicalName);
                 if (stream != null)
                     return stream;
             }

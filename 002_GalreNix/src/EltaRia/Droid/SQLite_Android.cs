@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Threading.Tasks;
+using Android.Content;
 using GalreNix;
 using SQLite;
 
@@ -11,9 +12,10 @@ namespace EltaRia.Droid
     /// <summary>
     /// Keeps the layout (1), master (2) and program (3) databases in the app's files folder. The
     /// layout and master files are per login; the program file is shared. Copies "to the SD
-    /// folder" and the external log go to the External folder beside them. The app ships no
-    /// database resources, so a copy from resources leaves an empty database whose tables the
-    /// stores create on first open.
+    /// folder" and the external log go to the External folder beside them. The app ships one
+    /// database resource, the demo master database (Resources/raw/master_dsd.db); the layout and
+    /// program copies from resources leave an empty database whose tables the stores create on
+    /// first open.
     /// </summary>
     public class SQLite_Android : ISQLite
     {
@@ -126,7 +128,9 @@ namespace EltaRia.Droid
 
         public void copyMasterDSDDatabaseFromResources(string sLoginName, object AndroidContext = null)
         {
-            ResetToEmptyDatabase(MASTER, sLoginName);
+            using (Stream input = ((Context)AndroidContext).Resources.OpenRawResource(GalreNix.Droid.Resource.Raw.master_dsd))
+            using (FileStream output = File.Create(GetConnectionFileName(MASTER, -1, sLoginName)))
+                input.CopyTo(output);
         }
 
         public void copyProgramDSDDatabaseFromResources(string sLoginName, object AndroidContext = null)
