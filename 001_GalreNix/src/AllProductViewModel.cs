@@ -18,7 +18,7 @@ namespace GalreNix
     /// </summary>
     public class AllProductViewModel : BaseViewModel
     {
-        readonly GenericItem[] productTables = { new Product(), new ProductImages(), new Packages(), new ProductTypes(), new AccountInventory() };
+        readonly GenericItem[] productTables = { new Warehouse(), new Product(), new ProductImages(), new Packages(), new ProductTypes(), new AccountInventory() };
         readonly GenericItem[] priceTables = { new PriceLists(), new PriceListItems(), new CustomerPriceList() };
         List<OrderGuide> m_lAllProducts = new List<OrderGuide>();
         ObservableCollection<OrderGuide> productList = new ObservableCollection<OrderGuide>();

@@ -88,6 +88,17 @@ namespace GalreNix.Tests
         }
 
         [Fact]
+        public void AllProductsSyncFetchesTheWarehousesAndAPickedOneShowsItsStock()
+        {
+            m_program.Run("select menuListView Products");
+            m_program.ShowUntil("productGrid", 30);
+            m_program.Run("tap productSync");
+            m_program.ShowUntil("East Depot", 60);
+            m_program.Run("pick cmbWarehouse \"East Depot\"");
+            Assert.Contains("P200 | Orange Juice 1L | Orange Juice 1L | Case | 28.80 | 10.00", Amounts(m_program.ShowUntil("| 10.00", 30)));
+        }
+
+        [Fact]
         public void TwoProductsInTheCartMakeTheTotalAndTheSubmittedOrderReachesTheServerOnUpdate()
         {
             string sScreen = OpenCart("Lakeside Cafe");
