@@ -117,7 +117,7 @@ namespace Android.Hardware.Camera2
             if (cameraId != CAMERA_ID || ImageFile == null)
                 throw new CameraAccessException("no camera with id " + cameraId);
             var device = new FileCameraDevice();
-            OnHandler(handler, () => callback.OnOpened(device));
+            device.OnHandler(handler, () => callback.OnOpened(device));
         }
 
         // Runs the callback on the handler's thread (the main thread for none), as the camera service does.
@@ -127,20 +127,28 @@ namespace Android.Hardware.Camera2
     // The camera whose frames come from the image file.
     sealed class FileCameraDevice : CameraDevice
     {
+        volatile bool closed;
+
         public override CaptureRequest.Builder CreateCaptureRequest(CameraTemplate templateType) => new CaptureRequest.Builder();
 
         public override void CreateCaptureSession(IList<Surface> outputs, CameraCaptureSession.StateCallback callback, Handler handler)
         {
-            var session = new FileCaptureSession();
-            CameraManager.OnHandler(handler, () => callback.OnConfigured(session));
+            var session = new FileCaptureSession(this);
+            OnHandler(handler, () => callback.OnConfigured(session));
         }
 
-        public override void Close() { }
+        // As on Android, no callback of the device or of its sessions comes once the device is closed.
+        internal void OnHandler(Handler handler, Action action) => CameraManager.OnHandler(handler, () => { if (!closed) action(); });
+
+        public override void Close() => closed = true;
     }
 
     sealed class FileCaptureSession : CameraCaptureSession
     {
+        readonly FileCameraDevice device;
         bool closed;
+
+        internal FileCaptureSession(FileCameraDevice device) { this.device = device; }
 
         public override int Capture(CaptureRequest request, CaptureCallback listener, Handler handler)
         {
@@ -151,7 +159,7 @@ namespace Android.Hardware.Camera2
                 if (file != null && target.Reader != null)
                     target.Reader.Deliver(System.IO.File.ReadAllBytes(file));
             if (listener != null)
-                CameraManager.OnHandler(handler, () => listener.OnCaptureCompleted(this, request, new TotalCaptureResult()));
+                device.OnHandler(handler, () => listener.OnCaptureCompleted(this, request, new TotalCaptureResult()));
             return 0;
         }
 

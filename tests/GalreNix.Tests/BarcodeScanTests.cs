@@ -73,5 +73,39 @@ namespace GalreNix.Tests
                 System.Environment.SetEnvironmentVariable("ANDROID_CAMERA_IMAGE", null);
             }
         }
+
+        [Fact]
+        public void ScannerClosedRightAfterACaptureHearsNothingMoreFromTheCamera()
+        {
+            string sCamera = Path.Combine(AndroidDevice.FilesFolder, "camera.png");
+            File.Copy(BlankImage(), sCamera, true);
+            System.Environment.SetEnvironmentVariable("ANDROID_CAMERA_IMAGE", sCamera);
+            // The main thread's loop writes what an action on it throws to stderr.
+            TextWriter stderr = Console.Error;
+            var errors = new StringWriter();
+            Console.SetError(errors);
+            try
+            {
+                var main = new Handler(Looper.MainLooper);
+                main.Post(() => Platform.CreateRendererWithContext(new BarcodeScanView(4), new Android.App.Activity()).View.Layout(0, 0, 1080, 1920));
+                Thread.Sleep(2000);
+                // The main thread is held while the scanner's timer asks for its next picture; the
+                // app's closing, queued behind that, closes the camera right after the capture.
+                var held = new ManualResetEventSlim();
+                main.Post(held.Wait);
+                Thread.Sleep(1000);
+                main.Post(() => MessagingCenter.Send(new NavigationMessage(), NavigationMessage.eNavigationMessage.ClosingApplication.ToString()));
+                held.Set();
+                var done = new ManualResetEventSlim();
+                main.Post(() => main.Post(done.Set)); // after what the actions before it have queued
+                Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
+                Assert.DoesNotContain("Unhandled exception on the main thread", errors.ToString());
+            }
+            finally
+            {
+                Console.SetError(stderr);
+                System.Environment.SetEnvironmentVariable("ANDROID_CAMERA_IMAGE", null);
+            }
+        }
     }
 }
