@@ -99,7 +99,7 @@ namespace GalreNix.Tests
 
             m_program.Run("answer Ok");
             m_program.ShowUntil("page SmsPage", 30);
-            m_program.ShowUntil("\"Send\"", 30);
+            Assert.DoesNotContain("No Internet Connection", m_program.ShowUntil("\"Send\"", 30));
             m_program.Run("tap Send");
             Assert.StartsWith("page DashBoardPage", m_program.ShowUntil("page DashBoardPage", 30));
 
