@@ -1,3 +1,5 @@
+// Part of GalreNix.Server, the stand-in for the company back end (Program.cs): the login service's
+// users (Accounts.json), each user's install (Devices.json) and the bearer tokens.
 using System.Collections.Concurrent;
 using System.Net;
 using System.Security.Cryptography;

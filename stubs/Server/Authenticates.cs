@@ -1,3 +1,5 @@
+// Part of GalreNix.Server, the stand-in for the company back end (Program.cs): the login service's
+// reply (AuthLogin.asmx/UserLoginNEW).
 namespace GalreNix.Server
 {
     /// <summary>

@@ -1,3 +1,5 @@
+// Part of GalreNix.Server, the stand-in for the company back end (Program.cs): the login form, the
+// token and the /API requests, each client's rows kept apart.
 using System.Globalization;
 using System.Text;
 using Microsoft.AspNetCore.WebUtilities;
@@ -287,10 +289,13 @@ namespace GalreNix.Server
             return string.IsNullOrEmpty(sClient) ? SEED_CLIENT_ID : sClient;
         }
 
-        /// <summary>The rows of the signed-in user's client.</summary>
+        /// <summary>
+        /// The rows of the signed-in user's client. The layout tables' seed rows (captions of the
+        /// menu, buttons and grid columns, no ClientId) are every client's.
+        /// </summary>
         static List<JObject> Visible(Account a, string sTable, List<JObject> lstRows)
         {
-            return lstRows.Where(r => ClientOf(sTable, r) == a.ClientID).ToList();
+            return lstRows.Where(r => ClientOf(sTable, r) == a.ClientID || sTable.StartsWith("Master") && r["ClientId"] == null).ToList();
         }
 
         static string[] Segments(HttpContext ctx)

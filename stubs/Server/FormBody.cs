@@ -1,3 +1,5 @@
+// Part of GalreNix.Server, the stand-in for the company back end (Program.cs): the form bodies that
+// the client posts to the login service and the token.
 using System.Net;
 
 namespace GalreNix.Server

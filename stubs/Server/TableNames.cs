@@ -1,3 +1,5 @@
+// Part of GalreNix.Server, the stand-in for the company back end (Program.cs): the table names that
+// the client's /API paths use.
 using System.Text.RegularExpressions;
 
 namespace GalreNix.Server

@@ -1,3 +1,5 @@
+// Part of GalreNix.Server, the stand-in for the company back end (Program.cs): the back end's
+// tables, kept as JSON files in the data folder.
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;

@@ -43,10 +43,12 @@ namespace GalreNix.Tests
             using (var program = new ProgramSession(m_server))
             {
                 program.SignIn("other1", "other1pass");
-                program.Run("select menuListView \"Customer Account\"");
+                program.Run("select menuListView Customers");
                 string sScreen = program.ShowUntil("btnDataRefresh", 30);
 
                 Assert.DoesNotContain("Lakeside Cafe", sScreen);
+                // The layout's seed rows are every client's: the buttons have their captions.
+                Assert.Contains("btnScheduledCall \"Schedule Call\"", sScreen);
                 Assert.Contains(m_server.Log(), l => l.Contains("GET /API/Customers") && l.Contains("user=other1") && l.Contains("out=0"));
                 Assert.DoesNotContain(m_server.Log(), l => l.Contains("GET /API/Customers") && l.Contains("user=other1") && !l.Contains("out=0"));
             }
