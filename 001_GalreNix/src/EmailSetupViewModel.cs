@@ -169,7 +169,8 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Stores the listed rows; each is flagged Editted so that the next update sends it.
+        /// Stores the listed rows on the device, where the screens that mail or text read them. Each
+        /// is flagged Editted, but no update sends EmailSetup rows.
         /// </summary>
         private async void SaveExecute()
         {

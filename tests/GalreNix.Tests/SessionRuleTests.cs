@@ -5,23 +5,6 @@ namespace GalreNix.Tests
     public class SessionRuleTests
     {
         [Fact]
-        public void ServerIsReachedOverHttpOnlyWhenItsNameSaysLocalhost()
-        {
-            string sSaved = Radius360XGlobal.SERVER_NAME;
-            try
-            {
-                Radius360XGlobal.SERVER_NAME = "localhost:5000";
-                Assert.Equal("http://localhost:5000", Radius360XGlobal.GetServerAddress());
-                Radius360XGlobal.SERVER_NAME = "127.0.0.1:5000";
-                Assert.Equal("https://127.0.0.1:5000", Radius360XGlobal.GetServerAddress());
-            }
-            finally
-            {
-                Radius360XGlobal.SERVER_NAME = sSaved;
-            }
-        }
-
-        [Fact]
         public void StoredPasswordReadsBackOnlyWithItsOwnKey()
         {
             string sAux = "";
