@@ -146,13 +146,20 @@ namespace GalreNix
         /// Starts the update from idle. bFromTimer is false when the caller opened the activity's
         /// progress dialog for it (MainFunctions.UpdateData, OneTimeUpdateData), and true when
         /// nothing waits on screen (the update timers, a push message). A call while an update runs
-        /// is logged and ignored, except that a dialog it opened is closed at the end.
+        /// is logged and ignored, except that a dialog it opened is closed at the end. The demo
+        /// user's update contacts no server and ends at once.
         /// </summary>
         public void UpdateServerDataInitiate(bool bFromTimer)
         {
             try
             {
-                if (ServerDataState() == (int)UPDATESERVER_STATE.UPDATESERVER_IDLE)
+                // The demo user works offline: its update has nothing to do and ends at once.
+                if (Radius360XGlobal.IsDemoUser())
+                {
+                    m_bStopServerProgress = !bFromTimer;
+                    SendUpdateFinished();
+                }
+                else if (ServerDataState() == (int)UPDATESERVER_STATE.UPDATESERVER_IDLE)
                 {
                     m_bStopServerProgress = !bFromTimer;
                     m_nDiagramNdx = 0;

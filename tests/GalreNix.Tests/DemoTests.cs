@@ -8,13 +8,17 @@ namespace GalreNix.Tests
     public class DemoTests
     {
         [Fact]
-        public void DemoOpensTheShippedDatabaseTakesAnOrderAndKeepsItForTheNextDemo()
+        public void DemoOpensTheShippedDatabaseUpdatesOfflineTakesAnOrderAndKeepsItForTheNextDemo()
         {
             using (var program = new ProgramSession())
             {
                 program.ShowUntil("demoButton", 60);
                 program.Run("tap demoButton");
                 Assert.Contains("Sales Rep - demo", program.ShowUntil("menuListView", 60));
+
+                // The demo's update contacts no server: it ends at once and closes its dialog.
+                program.Run("select menuListView Update");
+                Assert.Contains("menuListView", program.ShowUntil("menuListView", 10));
 
                 program.Run("select menuListView \"Customer Account\"");
                 string sScreen = program.ShowUntil("Customer=Lakeside Cafe", 30);

@@ -9,7 +9,7 @@ namespace Telerik.XamarinForms.DataControls
 {
     /// <summary>
     /// A list of the items of ItemsSource, each shown through ItemTemplate (a ListViewTemplateCell).
-    /// Tapping an item selects it: every change of SelectedItem to an item raises ItemTapped.
+    /// Tapping an item selects it: every set of SelectedItem to an item, the selected one included, raises ItemTapped.
     /// </summary>
     public class RadListView : View
     {
@@ -20,8 +20,7 @@ namespace Telerik.XamarinForms.DataControls
             BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(RadListView), null);
 
         public static readonly BindableProperty SelectedItemProperty =
-            BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(RadListView), null, BindingMode.TwoWay,
-                propertyChanged: OnSelectedItemChanged);
+            BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(RadListView), null, BindingMode.TwoWay);
 
         public static readonly BindableProperty VerticalScrollBarVisibilityProperty =
             BindableProperty.Create(nameof(VerticalScrollBarVisibility), typeof(ScrollBarVisibility), typeof(RadListView), ScrollBarVisibility.Default);
@@ -43,22 +42,18 @@ namespace Telerik.XamarinForms.DataControls
         public object SelectedItem
         {
             get => GetValue(SelectedItemProperty);
-            set => SetValue(SelectedItemProperty, value);
+            set
+            {
+                SetValue(SelectedItemProperty, value);
+                if (value != null)
+                    ItemTapped?.Invoke(this, new ItemTapEventArgs(value));
+            }
         }
 
         public ScrollBarVisibility VerticalScrollBarVisibility
         {
             get => (ScrollBarVisibility)GetValue(VerticalScrollBarVisibilityProperty);
             set => SetValue(VerticalScrollBarVisibilityProperty, value);
-        }
-
-        static void OnSelectedItemChanged(BindableObject bindable, object oldValue, object newValue)
-        {
-            if (newValue != null)
-            {
-                var list = (RadListView)bindable;
-                list.ItemTapped?.Invoke(list, new ItemTapEventArgs(newValue));
-            }
         }
     }
 
