@@ -27,6 +27,7 @@ namespace GalreNix
             County = "";
             State = "";
             PostalCode = "";
+            Country = "";
             Latitude = "";
             Longitude = "";
             MainAddress = "";

@@ -38,6 +38,7 @@ namespace GalreNix
 			ProductId = string.Empty;
 			PriceListId = string.Empty;
 			Identifier = string.Empty;
+			PackageId = string.Empty;
 			Updated = string.Empty;
 			lUpdated = 0;
 			IsDeleted = 0 ;
