@@ -27,6 +27,7 @@ namespace GalreNix
             var panGesture = new PanGestureRecognizer();
             panGesture.PanUpdated += PanGestureRecognizer_PanUpdated;
             this.GestureRecognizers = panGesture;
+            billSummary.GestureRecognizers.Add(panGesture);
             vm = new AddtoCartViewModel(sourcePage, customerId);
             // The span count is set from the view model first; it is replaced on the first size
             // change.
