@@ -36,8 +36,8 @@ namespace GalreNix
             AddField("VersionCode", "int");
             AddField("FileName", "string");
             AddField("Extension", "string");
-            // Current is registered as an "int" field, but SetInt32Value and GetInt32Value below
-            // do not handle it, so by-name access reaches only the base.
+            // Current is registered as an "int" field and is handled by SetInt32Value and
+            // GetInt32Value below.
             AddField("Current", "int");
             AddField("Updated", "string");
             AddField("lUpdated", "long");
@@ -51,7 +51,7 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Covers VersionCode, Editted and IsDeleted, then always calls the base setter.
+        /// Covers VersionCode, Current, Editted and IsDeleted, then always calls the base setter.
         /// </summary>
         public override void SetInt32Value(string sName, int nValue)
         {
@@ -66,6 +66,10 @@ namespace GalreNix
             if (sName.CompareTo("IsDeleted") == 0)
             {
                 IsDeleted = nValue;
+            }
+            if (sName.CompareTo("Current") == 0)
+            {
+                Current = nValue;
             }
             base.SetInt32Value(sName, nValue);
         }
@@ -156,7 +160,7 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Current is not among the names checked here.
+        /// Current is among the names checked here.
         /// </summary>
         public override int GetInt32Value(string sName)
         {
@@ -171,6 +175,10 @@ namespace GalreNix
             if (sName.CompareTo("IsDeleted") == 0)
             {
                 return IsDeleted;
+            }
+            if (sName.CompareTo("Current") == 0)
+            {
+                return Current;
             }
             return base.GetInt32Value(sName);
         }
@@ -233,7 +241,7 @@ namespace GalreNix
             set;
         }
         /// <summary>
-        /// Int flag. Registered as a field, but read and written only through the property.
+        /// Int flag. Registered as a field and reachable through the by-name accessors.
         /// </summary>
         public int Current
         {
