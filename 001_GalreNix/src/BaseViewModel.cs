@@ -65,9 +65,8 @@ namespace GalreNix
             {
                 this.NetworkBarVisibility = true;
             }
-            // The subscriber key is a plain string, so every instance subscribes under the same
-            // key, and an Unsubscribe with that key removes the handlers of all of them.
-            MessagingCenter.Subscribe<string, bool>("NETWORK_STATUS", "NetworkCall",
+            // These handlers are keyed to this instance, so they go away with it.
+            MessagingCenter.Subscribe<string, bool>(this, "NetworkCall",
                 (args, sender) =>
                 {
                     // Here "sender" is the bool payload: true means connected and hides the bar.
@@ -80,17 +79,17 @@ namespace GalreNix
                     }
                 });
             // The payload is shown as it is, so the sender decides how the sync time is formatted.
-            MessagingCenter.Subscribe<string, string>("SYNCSTATUS", "UpdateSyncTime",
+            MessagingCenter.Subscribe<string, string>(this, "UpdateSyncTime",
             (args, sender) =>
             {
                 UpdatedTime = sender;
             });
-            MessagingCenter.Subscribe<string>("STARTLOAD", "startloading",
+            MessagingCenter.Subscribe<string>(this, "startloading",
                 (args) =>
                 {
                     this.IsLoadingMoreItems = true;
                 });
-            MessagingCenter.Subscribe<string>("EndLOAD", "endloading",
+            MessagingCenter.Subscribe<string>(this, "endloading",
                 (args) =>
                 {
                     this.IsLoadingMoreItems = false;
@@ -274,9 +273,9 @@ namespace GalreNix
             }
             catch (Exception ex1)
             {
-                // A failure while logging is logged again under the same view name, unless that
-                // name is "FullDataStateEnum".
-                if (viewName != "FullDataStateEnum")
+                // A failure while logging is logged once more under the same view name, unless
+                // that name is "FullDataStateEnum".
+                if (viewName != "FullDataStateEnum" && methodName != "AppErrorLogs")
                 {
                     AppErrorLogs(ex1, viewName, "AppErrorLogs");
                 }
