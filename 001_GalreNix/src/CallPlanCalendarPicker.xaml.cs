@@ -38,7 +38,7 @@ namespace GalreNix
                 NewDateSelectedEvent(this, dtSelectedDate);
         }
         public event EventHandler<DateTime> NewDateSelectedEvent;
-        public DateTime SelectedDate { get => dtSelectedDate; set => dtSelectedDate = value; }
+        public DateTime SelectedDate { get => m_dtSelectedDate; set => m_dtSelectedDate = value; }
 
         DateTime dtSelectedDate;
 
@@ -156,6 +156,7 @@ namespace GalreNix
         private void MCalendarDeliveryBase_DeliveryDateSelected(object sender, DateTime e)
         {
             DeliveryDate = e;
+            SelectedDate = e;
   
             if (DeliveryDateSelected != null)
                 DeliveryDateSelected(this, DeliveryDate);
