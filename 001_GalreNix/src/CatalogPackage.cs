@@ -25,8 +25,8 @@ namespace GalreNix
             lUpdated = 0;
             IsDeleted = 0;
 
-            // IsDeleted is registered as "int", but SetInt32Value and GetInt32Value below do not
-            // handle it. That field is served only by the base.
+            // IsDeleted is registered as "int" and is handled by SetInt32Value and GetInt32Value
+            // below.
             AddField("CatalogId", "string");
             AddField("PackageId", "string");
             AddField("DisplayOrder", "int");
@@ -38,8 +38,8 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Only Editted and DisplayOrder are copied into properties here. Every other int goes to
-        /// the base alone.
+        /// Only Editted, DisplayOrder and IsDeleted are copied into properties here. Every other int
+        /// goes to the base alone.
         /// </summary>
         public override void SetInt32Value(string sName, int nValue)
         {
@@ -50,6 +50,10 @@ namespace GalreNix
             if (sName.CompareTo("DisplayOrder") == 0)
             {
                 this.DisplayOrder = nValue;
+            }
+            if (sName.CompareTo("IsDeleted") == 0)
+            {
+                this.IsDeleted = nValue;
             }
             base.SetInt32Value(sName, nValue);
         }
@@ -122,6 +126,10 @@ namespace GalreNix
             if (sName.CompareTo("DisplayOrder") == 0)
             {
                 return DisplayOrder;
+            }
+            if (sName.CompareTo("IsDeleted") == 0)
+            {
+                return IsDeleted;
             }
             return base.GetInt32Value(sName);
         }
