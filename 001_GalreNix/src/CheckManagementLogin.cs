@@ -279,6 +279,7 @@ namespace GalreNix
                             if (Management_READ_RESPONSE((int)eCheckState) == true)
                             {
                                 m_bCMLTakeActionBusy = false;
+                                m_bCMLLoginGood = true;
                                 Logger.LogInfo(TAG, "Check Management User Management Data obtained properly");
                                 // The credential map is cleared on both success and failure so the
                                 // values do not stay in the static map after a reply.
@@ -303,18 +304,24 @@ namespace GalreNix
                         case CHECK_STATE.CHECK_CLOSE_SOCKET:
                         case CHECK_STATE.CHECK_CLOSE_SOCKET_IDLE:
                         case CHECK_STATE.CHECK_ERROR:
-                            // Every idle, close and error state ends here and sends the screens
-                            // either a good or an invalid result. Even a CHECK_IDLE tick that
-                            // never ran a check reports "good".
+                            // Every idle, close and error state ends here. The screens get an
+                            // invalid result when the password was refused, a good result only
+                            // once after a login that succeeded, and a no-connection result when
+                            // a check closed without either (no connection, no reply in time).
                             Boolean bClose = Common_CLOSE_OR_FAIL((int)eCheckState);
                             m_bCMLTakeActionBusy = false;
                             if (mg_bCML_INValidPasword == true)
                             {
                                 MessagingCenter.Send(new NavigationMessage() { Parameter = "Close Socket" }, NavigationMessage.eNavigationMessage.CallBackViewCheckManagementInvalidToken.ToString());
                             }
-                            else
+                            else if (m_bCMLLoginGood == true)
                             {
+                                m_bCMLLoginGood = false;
                                 MessagingCenter.Send(new NavigationMessage() { Parameter = "Close Socket" }, NavigationMessage.eNavigationMessage.CallBackViewCheckManagementTokenGood.ToString());
+                            }
+                            else if (bClose == true)
+                            {
+                                MessagingCenter.Send(new NavigationMessage() { Parameter = "Close Socket" }, NavigationMessage.eNavigationMessage.CallBackViewInternetNotWorking.ToString());
                             }
                             return bClose;
                     }
@@ -376,6 +383,7 @@ namespace GalreNix
                         mg_msGetManagementTokenUserMap["password"] = mg_sPassword;
                         mg_msGetManagementTokenUserMap["aux_password"] = mg_sAuxPassword;
                     }
+                    m_bCMLLoginGood = false;
                     GoToServerDataState((int)CHECK_STATE.CHECK_OPEN_SOCKET);
                     Radius360XGlobal.mg_bPollingInternet = true;
 
@@ -464,10 +472,10 @@ namespace GalreNix
                     mg_trRequest.msInternetMap.Clear();
                     return;
                 }
-                // The values are added without URL encoding, so an '&' or '=' in the user name or
-                // password changes how the form body is split.
+                // The user name and password are URL-encoded, so an '&' or '=' in them does not
+                // change how the form body is split.
                 sCommon = "UserName=";
-                sCommon += mg_msGetManagementTokenUserMap["userName"];
+                sCommon += WebUtility.UrlEncode(mg_msGetManagementTokenUserMap["userName"]);
                 sCommon += "&Password=";
                 if (mg_msGetManagementTokenUserMap.ContainsKey("password") == false)
                 {
@@ -483,7 +491,7 @@ namespace GalreNix
                 // building the request body.
                 sTmp = Radius360XGlobal.DeryptGivenString(mg_msGetManagementTokenUserMap["password"], mg_msGetManagementTokenUserMap["aux_password"]);
                 
-                sCommon += sTmp;
+                sCommon += WebUtility.UrlEncode(sTmp);
                 sCommon += "&AppID=7&Salt=";
                 string sSalt = "";
                 using (var sha = SHA512.Create())
@@ -746,8 +754,8 @@ namespace GalreNix
                         m_nContentLength = mg_trRequest.nStaticContentLength;
                     }
                     // Parsing waits until the gathered data reaches the expected length. Until
-                    // then a 200 still returns DONE without filling any account fields.
-                    if (m_sWSAInternetData.Length >= m_nContentLength)
+                    // then a 200 returns STILL_READING without filling any account fields.
+                    if (Encoding.UTF8.GetByteCount(m_sWSAInternetData) >= m_nContentLength)
                     {
                         var auth = Newtonsoft.Json.JsonConvert.DeserializeObject<Authenticates>(m_sWSAInternetData);
                         // IsProgramIdMatched is compared to the string "1". A second POST is then
@@ -766,12 +774,12 @@ namespace GalreNix
                             sURIConfirm += "/Auth/WebServices/AuthLogin.asmx/UserLoginNEW";
                             string sDataConfirm;
                             sDataConfirm = "UserName=";
-                            sDataConfirm += Radius360XGlobal.GetLoginUserName();
+                            sDataConfirm += WebUtility.UrlEncode(Radius360XGlobal.GetLoginUserName());
                             sDataConfirm += "&Password=";
                             string sOrderPassword = Radius360XGlobal.GetLoginUserPassword();
                             string sOrderAuxPassword = Radius360XGlobal.GetLoginUserAuxPassword();
                             string sTmp = Radius360XGlobal.DeryptGivenString(sOrderPassword, sOrderAuxPassword);
-                            sDataConfirm += sTmp;
+                            sDataConfirm += WebUtility.UrlEncode(sTmp);
                             sDataConfirm += "&AppID=7&Salt=";
                             string sSaltConfirm = "";
                             using (SHA512 sha = SHA512.Create())
@@ -826,8 +834,12 @@ namespace GalreNix
                         mg_CML_BusinessPhone = auth.BusinessPhone;
                         mg_CML_MobilePhone = auth.MobilePhone;
                     }
-                    // DONE is returned on every 200, even one with too little data to parse. The
-                    // caller maps DONE to success.
+                    else
+                    {
+                        return ((int)READINTERNETRESPONSE_RESPONSE.READINTERNETRESPONSE_RESPONSE_STILL_READING);
+                    }
+                    // DONE is returned only after the data has been parsed. The caller maps DONE
+                    // to success.
                     return ((int)READINTERNETRESPONSE_RESPONSE.READINTERNETRESPONSE_RESPONSE_DONE);
                 }
                 else
@@ -1011,6 +1023,7 @@ namespace GalreNix
         // Private Class Variables
         private Boolean m_bPasswordSet;
         private Boolean m_bCMLTakeActionBusy;
+        private Boolean m_bCMLLoginGood;
         private int m_nCheckDelayCounter;
         private readonly object m_lockManagementPollForReadTest = new object();
     }

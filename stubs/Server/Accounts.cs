@@ -83,8 +83,8 @@ namespace GalreNix.Server
         }
 
         /// <summary>
-        /// The account whose name and password match, else null. The login form arrives without
-        /// URL encoding and the token form with it, so each value is tried as sent and decoded.
+        /// The account whose name and password match, else null. Each value is tried as sent and
+        /// URL-decoded.
         /// </summary>
         public Account Check(string sUserName, string sPassword)
         {

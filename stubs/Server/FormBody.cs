@@ -5,9 +5,8 @@ using System.Net;
 namespace GalreNix.Server
 {
     /// <summary>
-    /// A form body split on '&amp;' and the first '=' of each pair. Values are kept as sent: the
-    /// login form is not URL-encoded by the client, so a '+' or '%' in it is meant literally.
-    /// A name sent twice keeps every value in order.
+    /// A form body split on '&amp;' and the first '=' of each pair. Values are kept as sent, still
+    /// URL-encoded. A name sent twice keeps every value in order.
     /// </summary>
     public class FormBody
     {
