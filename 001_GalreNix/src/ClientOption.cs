@@ -27,15 +27,13 @@ namespace GalreNix
             AdditionalStatus = 0;
             RequiredStatus = 0;
 
-            // OptionIndex is registered and handled by SetInt32Value, but GetInt32Value does not
-            // return it. Reading it by name goes to the base.
+            // OptionIndex is registered and handled by SetInt32Value and GetInt32Value.
             AddField("OptionIndex", "int");
             AddField("Name", "string");
             AddField("Message", "string");
             AddField("OptionEnum", "string");
             AddField("Status", "int");
-            // Identifier is registered, but neither SetStringValue nor GetStringValue handles it,
-            // so its property is not filled by name.
+            // Identifier is registered and handled by SetStringValue and GetStringValue.
             AddField("Identifier", "string");
             AddField("Editted", "int");
             AddField("IsDeleted", "int");
@@ -112,6 +110,10 @@ namespace GalreNix
             {
                 this.Updated = sValue;
             }
+            if (sName.CompareTo("Identifier") == 0)
+            {
+                this.Identifier = sValue;
+            }
             base.SetStringValue(sName, sValue);
         }
         public override string GetStringValue(string sName)
@@ -132,6 +134,10 @@ namespace GalreNix
             {
                 return Updated;
             }
+            if (sName.CompareTo("Identifier") == 0)
+            {
+                return Identifier;
+            }
             return base.GetStringValue(sName);
         }
 
@@ -144,6 +150,10 @@ namespace GalreNix
             if (sName.CompareTo("Status") == 0)
             {
                 return Status;
+            }
+            if (sName.CompareTo("OptionIndex") == 0)
+            {
+                return OptionIndex;
             }
             if (sName.CompareTo("Editted") == 0)
             {
