@@ -287,8 +287,9 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Sets up the scratch row once per edit cycle; Update and Insert clear the flag so the
-        /// next setter starts from a blank row again.
+        /// Sets up the scratch row once per edit cycle from the row at nIndex, or blank when there
+        /// is none. Insert starts a new scratch row; after Update the scratch row keeps its Id and
+        /// the next setter goes on from it.
         /// </summary>
         public void initializeEmptyRow(int nIndex)
         {
@@ -328,11 +329,17 @@ namespace GalreNix
                     }
 
 
-                    m_dcEmptyRow.StopId = "";
-                    m_dcEmptyRow.CollectionTypeId = "";
-                    m_dcEmptyRow.Notation = "";
-                    m_dcEmptyRow.Amount = 0.0;
-                    m_dcEmptyRow.Updated = "";
+                    bool bHasRow = m_vsCollectionGUID.Count > 0 && nIndex >= 0 && m_vdcDescriptionRow.Count > nIndex;
+                    m_dcEmptyRow.StopId = bHasRow ? m_vdcDescriptionRow[nIndex].StopId : "";
+                    m_dcEmptyRow.CollectionTypeId = bHasRow ? m_vdcDescriptionRow[nIndex].CollectionTypeId : "";
+                    m_dcEmptyRow.Notation = bHasRow ? m_vdcDescriptionRow[nIndex].Notation : "";
+                    m_dcEmptyRow.Amount = bHasRow ? m_vdcDescriptionRow[nIndex].Amount : 0.0;
+                    m_dcEmptyRow.Updated = bHasRow ? m_vdcDescriptionRow[nIndex].Updated : "";
+                    m_dcEmptyRow.AdjAmount = bHasRow ? m_vdcDescriptionRow[nIndex].AdjAmount : 0.0;
+                    m_dcEmptyRow.AdjNote = bHasRow ? m_vdcDescriptionRow[nIndex].AdjNote : "";
+                    m_dcEmptyRow.Identifier = bHasRow ? m_vdcDescriptionRow[nIndex].Identifier : "";
+                    m_dcEmptyRow.TxnDate = bHasRow ? m_vdcDescriptionRow[nIndex].TxnDate : "";
+                    m_dcEmptyRow.Editted = bHasRow ? m_vdcDescriptionRow[nIndex].Editted : 0;
 
                     m_bEmptyRowInitialized = true;
                 }
@@ -412,9 +419,10 @@ namespace GalreNix
 
                     m_dcEmptyRow.Id = sGUIDCollection;
                     m_vsCollectionGUID.Add(sGUIDCollection);
-                    // The same scratch object is added to the list, so later setter calls also
-                    // change this stored row until initializeEmptyRow rebuilds the scratch row.
+                    // The scratch object is added to the list and a new scratch row takes its
+                    // place, so later setter calls do not change this stored row.
                     m_vdcDescriptionRow.Add(m_dcEmptyRow);
+                    m_dcEmptyRow = new Collection();
                 }
             }
         }
