@@ -571,11 +571,11 @@ namespace GalreNix
                     {
                         bStockUnitSetDb = true;
                     }
-                    // Together with the test above, this is true for any non-empty id, including
-                    // R360ZeroGUID.
-                    if (m_sCollectionDistGUID.Length > 0)
+                    // Together with the test above, this is true only for a non-empty id other
+                    // than R360ZeroGUID.
+                    if (m_sCollectionDistGUID.Length == 0)
                     {
-                        bStockUnitSetDb = true;
+                        bStockUnitSetDb = false;
                     }
                 }
 
