@@ -127,10 +127,12 @@ namespace GalreNix{
                     else
                     {
                         Text = string.Format("{0:0.00}", 0);
-                        // With an empty price this divides 0 by UnitCount; a UnitCount of 0 gives
-                        // NaN rather than an exception. Price itself is not recomputed in this
-                        // branch.
-                        item.UnitPrice = Math.Round(Convert.ToDouble(Text) / item.UnitCount, 2);
+                        // An empty price is stored as a changed price of zero and Price is
+                        // recomputed; a UnitCount of zero or less makes the unit price equal the
+                        // case price.
+                        item.ChangedPrice = 0;
+                        item.Price = item.GetSplitPrice(item.CaseQty + item.UnitQty, item);
+                        item.UnitPrice = item.UnitCount <= 0 ? item.Price : Math.Round(Convert.ToDouble(Text) / item.UnitCount, 2);
                         item.TotalPriceUnit = Math.Round(item.UnitQty, 2) * Math.Round(item.UnitPrice, 2);
                         item.TotalPriceCase = item.CaseQty * item.Price;
                         item.IsSave = true;
