@@ -57,11 +57,11 @@ namespace GalreNix
                 // A null new value leaves the control untouched.
                 if (nValueIn != null)
                 {
-                    if (uc.CustomImageNameText != null)
+                    if (oldValue is string)
                     {
                         // The text is only reassigned and the image refreshed when the value
                         // actually differs, which stops this handler from looping on its own set.
-                        if (string.Compare(uc.CustomImageNameText, nValueIn) != 0)
+                        if (string.Compare((string)oldValue, nValueIn) != 0)
                         {
                             uc.CustomImageNameText = nValueIn;
                             uc.UpdateImage();
