@@ -289,8 +289,7 @@ namespace GalreNix
         /// <summary>
         /// Finds the first allocation for the product that is live today, then fetches the concrete
         /// record: by customer when that allocation names a real customer id, otherwise by the
-        /// current territory. The nested record is taken as found, without a second date check
-        /// here.
+        /// current territory. The nested record is also limited to allocations live today.
         /// </summary>
         public string CheckAllocationQty(string dText, ProductMod orderGuideItem)
         {
@@ -306,11 +305,15 @@ namespace GalreNix
                 // territory scope.
                 if (!string.IsNullOrEmpty(allocation.CustomerId) && !allocation.CustomerId.Contains("00000000-0000-0000-0000-000000000000"))
                 {
-                    allocation = MainDefinitions.AllocationDB.GetItemsFromIdOfTwoField("ProductId", orderGuideItem.Id, "CustomerId", orderGuideItem.CustomerId)?.FirstOrDefault();
+                    allocation = MainDefinitions.AllocationDB.GetItemsFromIdOfTwoField("ProductId", orderGuideItem.Id, "CustomerId", orderGuideItem.CustomerId)?.Where(x =>
+            !string.IsNullOrEmpty(x.StartDate) && Convert.ToDateTime(x.StartDate).Date <= DateTime.UtcNow.Date && !string.IsNullOrEmpty(x.EndDate) && Convert.ToDateTime(x.EndDate).Date >= DateTime.UtcNow.Date)
+                                .FirstOrDefault();
                 }
                 else
                 {
-                    allocation = MainDefinitions.AllocationDB.GetItemsFromIdOfTwoField("ProductId", orderGuideItem.Id, "TerritoryId", Radius360XGlobal.GetTerryToryId())?.FirstOrDefault();
+                    allocation = MainDefinitions.AllocationDB.GetItemsFromIdOfTwoField("ProductId", orderGuideItem.Id, "TerritoryId", Radius360XGlobal.GetTerryToryId())?.Where(x =>
+            !string.IsNullOrEmpty(x.StartDate) && Convert.ToDateTime(x.StartDate).Date <= DateTime.UtcNow.Date && !string.IsNullOrEmpty(x.EndDate) && Convert.ToDateTime(x.EndDate).Date >= DateTime.UtcNow.Date)
+                                .FirstOrDefault();
                 }
             }
             dText = CheckAllocateQty(dText, orderGuideItem, allocation);

@@ -304,12 +304,13 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Only the first allocation record for the product is used, and it applies only if today's
-        /// UTC date lies between its start and end dates, inclusive.
+        /// Only the first allocation record for the product whose start and end dates hold today's
+        /// UTC date, inclusive, is used.
         /// </summary>
         public string CheckAllocationQty(string dText, OrderGuideItem orderGuideItem)
         {
-            var _Allocations = MainDefinitions.AllocationDB.GetItemsFromIdOfField("ProductId", orderGuideItem.ProductId);
+            var _Allocations = MainDefinitions.AllocationDB.GetItemsFromIdOfField("ProductId", orderGuideItem.ProductId)?.Where(x =>
+            { DateTime.TryParse(x.StartDate, out DateTime dtStart); DateTime.TryParse(x.EndDate, out DateTime dtEnd); return dtStart.Date <= DateTime.UtcNow.Date && dtEnd.Date >= DateTime.UtcNow.Date; });
             if(_Allocations != null && _Allocations.Count() > 0)
             {
                 DateTime startDate;
