@@ -178,9 +178,14 @@ namespace GalreNix
                     }
                     else
                     {
-                        // An emptied entry is reset to 0.00 but the totals are left as they were.
+                        // An emptied entry is reset to 0.00 and repriced like any zero quantity.
                         double value = 0;
                         Text = string.Format("{0:0.00}", value);
+                        data.Price = data.GetSplitPrice(value, data);
+                        model.GetDiscount(data);
+                        data.TotalPriceCase = Math.Round(value * data.DiscountedRate, 2);
+                        data.TotalPrice = (data.TotalPriceUnit) + (data.TotalPriceCase);
+                        data.IsSave = true;
                     }
 
                     // Add-to-cart screens refresh their draggable list, and every other screen
@@ -255,10 +260,9 @@ namespace GalreNix
                             Text = model.CheckAllocationQty(Text, data);
 
 
-                            // The split price uses the decremented value from before the stock
-                            // checks, while the case total below uses Text after them, so the two
-                            // can differ when a check caps the quantity.
-                            data.Price = data.GetSplitPrice(value, data);
+                            // The split price and the case total below both use Text after the
+                            // stock checks.
+                            data.Price = data.GetSplitPrice(Convert.ToDouble(Text), data);
                             model.GetDiscount(data);
                             data.TotalPriceCase = Math.Round(Convert.ToDouble(Text) * data.DiscountedRate, 2);
                             data.TotalPrice = (data.TotalPriceUnit) + (data.TotalPriceCase);
@@ -310,7 +314,7 @@ namespace GalreNix
                         Text = string.Format("{0:0.00}", value);
                         Text = model.CheckCaseandUnitQtyInventory(Text, data);
                         Text = model.CheckAllocationQty(Text, data);
-                        data.Price = data.GetSplitPrice(value, data);
+                        data.Price = data.GetSplitPrice(Convert.ToDouble(Text), data);
                         model.GetDiscount(data);
                     }
                     else

@@ -157,6 +157,9 @@ namespace GalreNix
                     {
                         double value = 0;
                         Text = string.Format("{0:0.00}", value);
+                        data.TotalPriceUnit = Math.Round(value * data.UnitPrice, 2);
+                        data.TotalPrice = (data.TotalPriceUnit) + (data.TotalPriceCase);
+                        data.IsSave = true;
                     }
                 }
             }

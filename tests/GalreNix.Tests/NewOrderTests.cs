@@ -88,8 +88,8 @@ namespace GalreNix.Tests
             Assert.Contains("Enter a quantity for at least one item.", m_program.ShowUntil("alert", 30));
             m_program.Run("answer Ok");
 
-            Assert.Contains("\"0.00\"", m_program.Run("type \"P100/WhiteBGEntry\" abc"));
-            Assert.Contains("\"0.00\"", m_program.Run("type \"P100/WhiteBGEntry\" -1"));
+            Assert.Contains("\" 0.00\"", m_program.Run("type \"P100/WhiteBGEntry\" abc"));
+            Assert.Contains("\" 0.00\"", m_program.Run("type \"P100/WhiteBGEntry\" -1"));
 
             // P300 has 8 cases in stock: the client option's message, and the cases cut to 8.
             Assert.Contains("\" 8.00\"", m_program.Run("type \"P300/WhiteBGEntry\" 10"));
@@ -97,6 +97,9 @@ namespace GalreNix.Tests
             Assert.Contains("alert \"Alert\" \"Not enough stock on hand - P300.\"", sScreen);
             Assert.Equal("91.20", Total(sScreen));
             m_program.Run("answer Ok");
+            // An emptied quantity is a zero one: the line's total goes with it.
+            m_program.Run("type \"P300/WhiteBGEntry\" \"\"");
+            Assert.Equal("0.00", Total(m_program.Run("show")));
             m_program.Run("back");
         }
 
