@@ -287,10 +287,9 @@ namespace GalreNix
                                     // Negative availability becomes zero. Example: 3 on hand with
                                     // 5 on sales orders gives -2, which is stored as 0.00.
                                     AvalibleQty = AvalibleQty < 1 ? 0 : AvalibleQty;
-                                    // The cap goes into UnitQty even though the combined case and
-                                    // unit quantity was compared, and the returned text reflects
-                                    // that cap.
-                                    model.UnitQty = AvalibleQty.Value;
+                                    // The cap goes into UnitQty as the stock left after the case
+                                    // quantity, and the returned text reflects that cap.
+                                    model.UnitQty = Math.Max(0.0, AvalibleQty.Value - model.CaseQty);
                                     dText = string.Format("{0:0.00}", model.UnitQty);
                                 }
                             }
@@ -339,6 +338,7 @@ namespace GalreNix
                         {
                             orderGuideItem.UnitQty = 0;
                             orderGuideItem.CaseQty = 0;
+                            orderGuideItem.TotalPriceCase = 0;
                             dText = string.Format("{0:0.00}", 0);
 
                             Device.BeginInvokeOnMainThread(async () => await Application.Current.MainPage.DisplayAlert("Alert", "You have used all allocated Qty for "+ orderGuideItem.Sku, "Ok"));

@@ -522,6 +522,7 @@ namespace GalreNix
             {
                 item.UnitQty = 0;
                 item.CaseQty = 0;
+                item.TotalPriceUnit = 0;
                 dText = string.Format("{0:0.00}", 0);
                 Device.BeginInvokeOnMainThread(async () => await Application.Current.MainPage.DisplayAlert("Alert", "You have used all allocated Qty for " + item.Sku, "Ok"));
             }
