@@ -45,13 +45,13 @@ namespace GalreNix
 			{
 				var shortDate = (string)value;
 
-				// When parsing fails, dtValue is DateTime.MinValue, so the method returns one day
-				// after it.
-				DateTime.TryParse(shortDate, out var dtValue);
+				// When parsing fails, a placeholder string is returned, not a DateTime.
+				if (!DateTime.TryParse(shortDate, out var dtValue))
+					return "--/--/--";
 
-				// Adds one day to the parsed date. For example, "2/3/2020" gives 2/4/2020 under a
+				// Returns the parsed date. For example, "2/3/2020" gives 2/3/2020 under a
 				// month-first culture.
-				return dtValue.AddDays(1);
+				return dtValue;
 			}
 			else
 			{
