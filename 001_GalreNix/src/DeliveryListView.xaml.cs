@@ -129,9 +129,9 @@ namespace GalreNix
             var item = cb.BindingContext as ProductDetailDelList;
             if (item != null)
             {
-                // The colour here is taken from DeliveryPriceNote before it is cleared on the next
-                // lines, not from the text just picked.
-                item.ApproveBackgroundColor = vm.GetApproveBackColor(item.DeliveryPriceNote, true);
+                // The colour here is taken from the text just picked, before DeliveryPriceNote is
+                // cleared on the next lines.
+                item.ApproveBackgroundColor = vm.GetApproveBackColor(cb.Text, true);
                 item.DeliveryPriceNotes = cb.Text;
                 item.DeliveryPriceNote = "";
                 // Only a price note copies its Note into DeliveryPriceNotes, and the row is then
