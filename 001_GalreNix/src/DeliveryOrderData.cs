@@ -269,9 +269,9 @@ namespace GalreNix
                     if (dcDescriptionRow != null)
                     {
                         Logger.LogInfo(TAG, "GetOrderRowInternal Item found");
-                        // The row was found by its own Id, yet the Id is overwritten with
-                        // m_sOrderGUID, so the two must agree before this runs.
-                        m_dcDescriptionRow.Id = m_sOrderGUID;
+                        // The row was found by its own Id, and keeps the Id of the record that
+                        // was read.
+                        m_dcDescriptionRow.Id = dcDescriptionRow.Id;
                         m_dcDescriptionRow.StopID = dcDescriptionRow.StopID;
                         m_dcDescriptionRow.DeliveryDate = dcDescriptionRow.DeliveryDate;
                         m_dcDescriptionRow.OrderNumber = dcDescriptionRow.OrderNumber;
