@@ -324,7 +324,7 @@ namespace GalreNix
 
         /// <summary>
         /// Loads the item either by index within the order's item list (index and row count both
-        /// set) or as the first row of the order (index -1 with a known item GUID).
+        /// set) or as the order's row matching the known item GUID (index -1).
         /// </summary>
         public void GetDeliveryOrderItemRow(string sDeliveryOrderGUID, int nRowCount)
         {
@@ -410,9 +410,13 @@ namespace GalreNix
                 case DeliveryOrderItemNew.EXISTING_ORDER:
                     if (rowOrderItemList != null)
                     {
-                        // Takes the first item of the order, not a row matched by the item GUID,
-                        // so with several items the fields may come from a different item.
-                        orderItemSelectRow rowItemOrder = rowOrderItemList[0];
+                        // Takes the row of the order whose Id matches the item GUID.
+                        orderItemSelectRow rowItemOrder = rowOrderItemList.Find(r => string.Equals(r.Id, m_sDeliveryOrderItemGUID, StringComparison.OrdinalIgnoreCase));
+                        if (rowItemOrder == null)
+                        {
+                            Logger.LogError(TAG, "GetDeliveryOrderItemRow item UID not found in delivery order");
+                            break;
+                        }
                         Logger.LogError(TAG, "GetDeliveryOrderItemRow DeliveryOrderItemNew.EXISTING_ORDER");
                         m_dcOrderItemRow.Id = m_sDeliveryOrderItemGUID;
                         m_dcOrderItemRow.DeliveryOrderID = sDeliveryOrderGUID;
