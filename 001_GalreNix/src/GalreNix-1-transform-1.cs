@@ -230,6 +230,7 @@ namespace GalreNix
 		private const string CLASS_NAME = "App";
 
 		static System.Diagnostics.Stopwatch stopWatch = new System.Diagnostics.Stopwatch();
+		static int timerGeneration = 0;
 		
 		static private Radius360XGlobal mg_rxGlobals = null;
 
@@ -598,14 +599,18 @@ namespace GalreNix
 		}
 
 		/// <summary>
-		/// Each call adds another repeating one-second Device timer that returns true and is never
-		/// stopped. StopTimer only stops and resets the stopwatch, so those timers go on sending
-		/// messages.
+		/// Each call adds a repeating one-second Device timer and retires any earlier one. StopTimer
+		/// stops and resets the stopwatch and retires the running timer.
 		/// </summary>
 		public static void StartTimer()
 		{
 			stopWatch.Start();
+			int generation = ++timerGeneration;
 			Device.StartTimer(new TimeSpan(0, 0, 1), () => {
+				if (generation != timerGeneration)
+				{
+					return false;
+				}
 				// Only the Hours component is shown, not the total, so the display wraps after 24
 				// hours. At 1 h 2 m 5 s the text reads "1 : 2 : 5", with no zero padding.
 				var elapseHours = stopWatch.Elapsed.Hours.ToString();
@@ -622,6 +627,7 @@ namespace GalreNix
 
 		public static void StopTimer()
 		{
+			timerGeneration++;
 			stopWatch.Stop();
 			stopWatch.Reset();
 			MessagingCenter.Send(new NavigationMessage()
