@@ -106,7 +106,7 @@ namespace GalreNix
 
 
                     TimeSpan tsToWait = new TimeSpan(0, 0, 0, 0, 200000);
-                    string ifModifiedSinceDate = DateTime.UtcNow.AddHours(-1.0).ToString("ddd, dd MMM yyyy HH:mm:ss zzzz");
+                    string ifModifiedSinceDate = DateTime.UtcNow.AddHours(-1.0).ToString("r");
                     client.Timeout = tsToWait;
                     client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", strLoginToken);
                     strRequestUri = "/API/" + target_table;
@@ -217,7 +217,7 @@ namespace GalreNix
                     UpdateDataCommon.ClearWaitingForServer();
 
                     suggestedFileName = response.Content.Headers.ContentDisposition.FileName;
-                    setCommonsContentLength((int)response.Content.Headers.ContentLength);
+                    setCommonsContentLength((int)(response.Content.Headers.ContentLength ?? 0));
 
                     CancellationToken cancellationToken = new CancellationToken();
                     streamResult = await response.Content.ReadAsStreamAsync().ConfigureAwait(false);
@@ -254,7 +254,7 @@ namespace GalreNix
                         }
                     }
 
-                    setCommonStaticContentLength((int)response.Content.Headers.ContentLength);
+                    setCommonStaticContentLength((int)(response.Content.Headers.ContentLength ?? totalBytesRead));
                     setCommonsStatusCode(response.StatusCode);
 
                     fillBytesRequestCommons();

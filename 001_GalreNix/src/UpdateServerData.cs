@@ -519,7 +519,7 @@ namespace GalreNix
         /// </summary>
         static string ModifiedSince(GenericItem giTable)
         {
-            string sIfModifiedSince = DateTime.UtcNow.AddHours(-1.0).ToString("ddd, dd MMM yyyy HH:mm:ss zzzz");
+            string sIfModifiedSince = DateTime.UtcNow.AddHours(-1.0).ToString("r");
             List<Radius360SyncStatusLocal> radius360SyncStatusLocal = MainLib.Radius360SyncStatusLocalDB.GetItemsFromIdOfField("TableName", giTable.m_sRadiusSyncTableName);
             if ((radius360SyncStatusLocal != null) && (radius360SyncStatusLocal.Count > 0))
             {
