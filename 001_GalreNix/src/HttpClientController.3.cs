@@ -38,9 +38,9 @@ namespace GalreNix
                         // The first item's Id is passed alongside the whole batch; every item, not
                         // just the first, is in the serialized JSON body.
                         String invoice_response = await HTTP_BULK_PUT(invoices_items[0].Id, target_table, JsonConvert.SerializeObject(invoices_items));
-                        // Here a "Bad Request" response is not singled out, so it reaches
-                        // DeserializeObject like any other non-empty text.
-                        if (!String.IsNullOrEmpty(invoice_response))
+                        // Here a "Bad Request" response is simply skipped: nothing is cleared, so
+                        // the rows stay pending and are retried as they are.
+                        if (!String.IsNullOrEmpty(invoice_response) && invoice_response != "Bad Request")
                         {
                             // The response is expected to be a JSON array of accepted ids. A JSON
                             // object also satisfies IEnumerable, so its properties would be
@@ -126,7 +126,7 @@ namespace GalreNix
                     else
                     {
                         String salesOrders_response = await HTTP_BULK_PUT(salesOrders_items[0].Id, target_table, JsonConvert.SerializeObject(salesOrders_items));
-                        if (!String.IsNullOrEmpty(salesOrders_response))
+                        if (!String.IsNullOrEmpty(salesOrders_response) && salesOrders_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(salesOrders_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -197,7 +197,7 @@ namespace GalreNix
                     else
                     {
                         String stop_response = await HTTP_BULK_PUT(stop_items[0].Id, target_table, JsonConvert.SerializeObject(stop_items));
-                        if (!String.IsNullOrEmpty(stop_response))
+                        if (!String.IsNullOrEmpty(stop_response) && stop_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(stop_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -222,7 +222,7 @@ namespace GalreNix
                     else
                     {
                         String collection_response = await HTTP_BULK_PUT(Collection_items[0].Id, target_table, JsonConvert.SerializeObject(Collection_items));
-                        if (!String.IsNullOrEmpty(collection_response))
+                        if (!String.IsNullOrEmpty(collection_response) && collection_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(collection_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -361,7 +361,7 @@ namespace GalreNix
                     else
                     {
                         String allocation_response = await HTTP_BULK_PUT(Allocation_items[0].Id, target_table, JsonConvert.SerializeObject(Allocation_items));
-                        if (!String.IsNullOrEmpty(allocation_response))
+                        if (!String.IsNullOrEmpty(allocation_response) && allocation_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(allocation_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -474,7 +474,7 @@ namespace GalreNix
                     else
                     {
                         String Territory_response = await HTTP_BULK_PUT(Territory_items[0].Id, target_table, JsonConvert.SerializeObject(Territory_items));
-                        if (!String.IsNullOrEmpty(Territory_response))
+                        if (!String.IsNullOrEmpty(Territory_response) && Territory_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(Territory_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -499,7 +499,7 @@ namespace GalreNix
                     else
                     {
                         String Route_response = await HTTP_BULK_PUT(Route_items[0].Id, target_table, JsonConvert.SerializeObject(Route_items));
-                        if (!String.IsNullOrEmpty(Route_response))
+                        if (!String.IsNullOrEmpty(Route_response) && Route_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(Route_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -524,7 +524,7 @@ namespace GalreNix
                     else
                     {
                         String StopDocument_response = await HTTP_BULK_PUT(StopDocument_items[0].Id, target_table, JsonConvert.SerializeObject(StopDocument_items));
-                        if (!String.IsNullOrEmpty(StopDocument_response))
+                        if (!String.IsNullOrEmpty(StopDocument_response) && StopDocument_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(StopDocument_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -576,7 +576,7 @@ namespace GalreNix
                     else
                     {
                         String Address_response = await HTTP_BULK_PUT(address_items[0].Id, target_table, JsonConvert.SerializeObject(address_items));
-                        if (!String.IsNullOrEmpty(Address_response))
+                        if (!String.IsNullOrEmpty(Address_response) && Address_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(Address_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -601,7 +601,7 @@ namespace GalreNix
                     else
                     {
                         String Customer_response = await HTTP_BULK_PUT(customer_items[0].Id, target_table, JsonConvert.SerializeObject(customer_items));
-                        if (!String.IsNullOrEmpty(Customer_response))
+                        if (!String.IsNullOrEmpty(Customer_response) && Customer_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(Customer_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -626,7 +626,7 @@ namespace GalreNix
                     else
                     {
                         String LoaderDriverMap_response = await HTTP_BULK_PUT(loaderDriverMap_items[0].Id, target_table, JsonConvert.SerializeObject(loaderDriverMap_items));
-                        if (!String.IsNullOrEmpty(LoaderDriverMap_response))
+                        if (!String.IsNullOrEmpty(LoaderDriverMap_response) && LoaderDriverMap_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(LoaderDriverMap_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -652,7 +652,7 @@ namespace GalreNix
                     else
                     {
                         String CreditMemo_response = await HTTP_BULK_PUT(CreditMemo_items[0].Id, target_table, JsonConvert.SerializeObject(CreditMemo_items));
-                        if (!String.IsNullOrEmpty(CreditMemo_response))
+                        if (!String.IsNullOrEmpty(CreditMemo_response) && CreditMemo_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(CreditMemo_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -719,7 +719,7 @@ namespace GalreNix
                     else
                     {
                         String Driver_response = await HTTP_BULK_PUT(driver_items[0].Id, target_table, JsonConvert.SerializeObject(driver_items));
-                        if (!String.IsNullOrEmpty(Driver_response))
+                        if (!String.IsNullOrEmpty(Driver_response) && Driver_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(Driver_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -799,7 +799,7 @@ namespace GalreNix
                     else
                     {
                         String scheduled_call_response = await HTTP_BULK_PUT(scheduledCalls_list[0].Id, target_table, JsonConvert.SerializeObject(scheduledCalls_list));
-                        if (!String.IsNullOrEmpty(scheduled_call_response))
+                        if (!String.IsNullOrEmpty(scheduled_call_response) && scheduled_call_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(scheduled_call_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -824,7 +824,7 @@ namespace GalreNix
                     else
                     {
                         String catalog_response = await HTTP_BULK_PUT(catalog_list[0].Id, target_table, JsonConvert.SerializeObject(catalog_list));
-                        if (!String.IsNullOrEmpty(catalog_response))
+                        if (!String.IsNullOrEmpty(catalog_response) && catalog_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(catalog_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -849,7 +849,7 @@ namespace GalreNix
                     else
                     {
                         String catalog_field_response = await HTTP_BULK_PUT(catalog_field_list[0].Id, target_table, JsonConvert.SerializeObject(catalog_field_list));
-                        if (!String.IsNullOrEmpty(catalog_field_response))
+                        if (!String.IsNullOrEmpty(catalog_field_response) && catalog_field_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(catalog_field_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -874,7 +874,7 @@ namespace GalreNix
                     else
                     {
                         String catalog_field_response = await HTTP_BULK_PUT(catalog_price_list[0].Id, target_table, JsonConvert.SerializeObject(catalog_price_list));
-                        if (!String.IsNullOrEmpty(catalog_field_response))
+                        if (!String.IsNullOrEmpty(catalog_field_response) && catalog_field_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(catalog_field_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -899,7 +899,7 @@ namespace GalreNix
                     else
                     {
                         String catalog_package_response = await HTTP_BULK_PUT(catalog_package_list[0].Id, target_table, JsonConvert.SerializeObject(catalog_package_list));
-                        if (!String.IsNullOrEmpty(catalog_package_response))
+                        if (!String.IsNullOrEmpty(catalog_package_response) && catalog_package_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(catalog_package_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -924,7 +924,7 @@ namespace GalreNix
                     else
                     {
                         String customer_custom_field_response = await HTTP_BULK_PUT(customer_custom_field_list[0].Id, target_table, JsonConvert.SerializeObject(customer_custom_field_list));
-                        if (!String.IsNullOrEmpty(customer_custom_field_response))
+                        if (!String.IsNullOrEmpty(customer_custom_field_response) && customer_custom_field_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(customer_custom_field_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -949,7 +949,7 @@ namespace GalreNix
                     else
                     {
                         String customer_custom_info_response = await HTTP_BULK_PUT(customer_custom_info_list[0].Id, target_table, JsonConvert.SerializeObject(customer_custom_info_list));
-                        if (!String.IsNullOrEmpty(customer_custom_info_response))
+                        if (!String.IsNullOrEmpty(customer_custom_info_response) && customer_custom_info_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(customer_custom_info_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -974,7 +974,7 @@ namespace GalreNix
                     else
                     {
                         String customer_custom_map_response = await HTTP_BULK_PUT(customer_custom_map_list[0].Id, target_table, JsonConvert.SerializeObject(customer_custom_map_list));
-                        if (!String.IsNullOrEmpty(customer_custom_map_response))
+                        if (!String.IsNullOrEmpty(customer_custom_map_response) && customer_custom_map_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(customer_custom_map_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -999,7 +999,7 @@ namespace GalreNix
                     else
                     {
                         String product_custom_field_response = await HTTP_BULK_PUT(product_custom_field_list[0].Id, target_table, JsonConvert.SerializeObject(product_custom_field_list));
-                        if (!String.IsNullOrEmpty(product_custom_field_response))
+                        if (!String.IsNullOrEmpty(product_custom_field_response) && product_custom_field_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(product_custom_field_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -1024,7 +1024,7 @@ namespace GalreNix
                     else
                     {
                         String product_custom_info_response = await HTTP_BULK_PUT(product_custom_info_list[0].Id, target_table, JsonConvert.SerializeObject(product_custom_info_list));
-                        if (!String.IsNullOrEmpty(product_custom_info_response))
+                        if (!String.IsNullOrEmpty(product_custom_info_response) && product_custom_info_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(product_custom_info_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -1049,7 +1049,7 @@ namespace GalreNix
                     else
                     {
                         String product_map_info_response = await HTTP_BULK_PUT(product_map_info_list[0].Id, target_table, JsonConvert.SerializeObject(product_map_info_list));
-                        if (!String.IsNullOrEmpty(product_map_info_response))
+                        if (!String.IsNullOrEmpty(product_map_info_response) && product_map_info_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(product_map_info_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -1074,7 +1074,7 @@ namespace GalreNix
                     else
                     {
                         String salesOrderDocument_response = await HTTP_BULK_PUT(salesOrderDocument_list[0].Id, target_table, JsonConvert.SerializeObject(salesOrderDocument_list));
-                        if (!String.IsNullOrEmpty(salesOrderDocument_response))
+                        if (!String.IsNullOrEmpty(salesOrderDocument_response) && salesOrderDocument_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(salesOrderDocument_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -1101,7 +1101,7 @@ namespace GalreNix
                         // The response variable name does not match the table; the bulk PUT and
                         // the flag clearing both use SalesOrderItemLocalMerged.
                         String salesOrder_response = await HTTP_BULK_PUT(salesOrderItemLocalMerged_list[0].Id, target_table, JsonConvert.SerializeObject(salesOrderItemLocalMerged_list));
-                        if (!String.IsNullOrEmpty(salesOrder_response))
+                        if (!String.IsNullOrEmpty(salesOrder_response) && salesOrder_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(salesOrder_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -1130,7 +1130,7 @@ namespace GalreNix
                         // differs from target_table only in this case.
                         var target_table_noWarehouse = "AccountInventories";
                         String accountInventory_response = await HTTP_BULK_PUT(AccountInventory_list[0].Id, target_table_noWarehouse, JsonConvert.SerializeObject(AccountInventory_list));
-                        if (!String.IsNullOrEmpty(accountInventory_response))
+                        if (!String.IsNullOrEmpty(accountInventory_response) && accountInventory_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(accountInventory_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -1155,7 +1155,7 @@ namespace GalreNix
                     else
                     {
                         String InvoiceImage_response = await HTTP_BULK_PUT(invoiceImage_list[0].Id, target_table, JsonConvert.SerializeObject(invoiceImage_list));
-                        if (!String.IsNullOrEmpty(InvoiceImage_response))
+                        if (!String.IsNullOrEmpty(InvoiceImage_response) && InvoiceImage_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(InvoiceImage_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
@@ -1182,7 +1182,7 @@ namespace GalreNix
                     else
                     {
                         String invoiceStop_response = await HTTP_BULK_PUT(invoiceStop_list[0].Id, target_table, JsonConvert.SerializeObject(invoiceStop_list));
-                        if (!String.IsNullOrEmpty(invoiceStop_response))
+                        if (!String.IsNullOrEmpty(invoiceStop_response) && invoiceStop_response != "Bad Request")
                         {
                             var ids_inserted = JsonConvert.DeserializeObject(invoiceStop_response) as System.Collections.IEnumerable;
                             if (ids_inserted != null)
