@@ -155,9 +155,8 @@ namespace GalreNix
                             imgCounter++;
                         }
 
-                        // .Result blocks the calling thread until the upload finishes, despite the
-                        // method being async.
-                        var response = HTTPPUT_IMG.PostAsync(relativePath, formdata).Result;
+                        // The upload is awaited without blocking the calling thread.
+                        var response = await HTTPPUT_IMG.PostAsync(relativePath, formdata).ConfigureAwait(false);
                         if (response.IsSuccessStatusCode)
                         {
                             // The body read is neither awaited nor used, and the method always
@@ -187,8 +186,8 @@ namespace GalreNix
             _radius360X.ResetTable(target_table, col1, col2, col3);
         }
         /// <summary>
-        /// async void: callers cannot await this or observe its exceptions, and a failed PostAsync
-        /// is not caught here.
+        /// async void: callers cannot await this or observe its exceptions, so a failed PostAsync
+        /// is caught and logged here, and ends the check.
         /// </summary>
         public static async void CheckForMultipleDeviceLogin()
         {
@@ -247,7 +246,16 @@ namespace GalreNix
                     }
                 }
             };
-            HttpResponseMessage response = await _client.PostAsync(relativePath, formContent).ConfigureAwait(false);
+            HttpResponseMessage response;
+            try
+            {
+                response = await _client.PostAsync(relativePath, formContent).ConfigureAwait(false);
+            }
+            catch (Exception e)
+            {
+                Logger.LogError(S_TAG, "CheckForMultipleDeviceLogin Error: {0}", e.Message);
+                return;
+            }
             if (response != null)
             {
                 // An Unauthorized response resets the token but still reads the body and updates
