@@ -402,8 +402,8 @@ namespace GalreNix
 
         /// <summary>
         /// Copies the stored row into the in-memory row. If the row Id is the zero GUID, it loads
-        /// by m_sInvoiceGUID. Otherwise it loads by the row's own Id and then sets the row Id to
-        /// m_sInvoiceGUID. A failed lookup leaves every field unchanged and only logs.
+        /// by m_sInvoiceGUID. Otherwise it loads by the row's own Id, which it keeps. A failed
+        /// lookup leaves every field unchanged and only logs.
         /// </summary>
         public void GetInvoiceRowInternal()
         {
@@ -475,7 +475,7 @@ namespace GalreNix
                     {
                         Logger.LogInfo(TAG, "GetInvoiceRowInternal Item found");
 
-                        m_dcDescriptionRow.Id = m_sInvoiceGUID;
+                        m_dcDescriptionRow.Id = dcT.Id;
 
                         m_dcDescriptionRow.StopId = dcT.StopId;
                         m_dcDescriptionRow.BillToCustomerId = dcT.BillToCustomerId;
@@ -489,9 +489,9 @@ namespace GalreNix
 
                         m_dcDescriptionRow.CurrentBalance = dcT.CurrentBalance;
                         m_dcDescriptionRow.TotalAmount = dcT.TotalAmount;
-                        // On this path BalanceOverdue is set to 0 instead of copied from the
-                        // stored row. The path through m_sInvoiceGUID above copies it.
-                        m_dcDescriptionRow.BalanceOverdue = 0;
+                        // BalanceOverdue is copied from the stored row, as on the path
+                        // through m_sInvoiceGUID above.
+                        m_dcDescriptionRow.BalanceOverdue = dcT.BalanceOverdue;
 
                         m_dcDescriptionRow.TxnDate = dcT.TxnDate;
                         m_dcDescriptionRow.DueDate = dcT.DueDate;
@@ -950,6 +950,8 @@ namespace GalreNix
                 // afterwards, so IsProcessRow and Update refuse this row until a new Id is set.
                 if (sGUIDOGInvoice.Length == 0)
                 {
+                    m_bEmptyRowInitialized = true;
+                    m_dcDescriptionRow.Id = m_sInvoiceGUID;
                     this.setDecrementedInvoiceNumberToDBR();
                     Logger.LogError(TAG, "Insert Inserting a new Invoice FAILURE No GUID Returned!");
                 }
@@ -976,6 +978,8 @@ namespace GalreNix
 
                 if (sGUIDOGInvoice.Length == 0)
                 {
+                    m_bEmptyRowInitialized = true;
+                    m_dcDescriptionRow.Id = m_sInvoiceGUID;
                     this.setDecrementedInvoiceNumberToDBR();
                     Logger.LogError(TAG, "Insert Inserting a new Invoice FAILURE No GUID Returned!");
                 }
