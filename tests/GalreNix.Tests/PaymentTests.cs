@@ -135,6 +135,25 @@ namespace GalreNix.Tests
             JObject stop = m_driver.Server.Rows("Stop").Single(r => (string)r["Id"] == (string)invoice["StopId"]);
             Assert.Equal((sTodaysRoute, (string)invoice["Id"], (string)invoice["BillToCustomerId"]), ((string)stop["RouteId"], (string)stop["InvoiceId"], (string)stop["CustomerId"]));
             m_driver.Program.ShowUntil("ListView menuListView", 120);
+
+            // The tax code picked is the sale's: a tax-exempt sale has no tax.
+            m_driver.Program.Run("select menuListView \"Cash Sale\"");
+            // The new sale's page, not the last one's, which shows until it is replaced.
+            m_driver.Program.ShowUntil("CustomerEntryBox \"\"", 30);
+            m_driver.Program.Run("pick dropdownTaxCodePicker \"Tax Exempt\"");
+            m_driver.Program.Run("type CustomerEntryBox \"Exempt Buyer\"");
+            m_driver.Program.Run("type CityEntryBox Springfield");
+            m_driver.Program.Run("tap Finish");
+            m_driver.Program.ShowUntil("Iced Tea", 30);
+            m_driver.Program.Run("tap \"Sparkling Water 500ml/plus.png\"");
+            Assert.Matches(@"Label ""Tax \D*0\.00""", m_driver.Program.Run("show"));
+            m_driver.Program.Run("tap btnDeliver");
+            m_driver.Program.ShowUntil("btnNextStop", 30);
+            m_driver.Program.Run("tap btnNextStop");
+            using (var db = new SQLiteConnection(Path.Combine(m_driver.Program.FilesFolder, "master_driver1.sqlite")))
+            {
+                Assert.Equal("a2eaf23e-95dd-574c-bd9c-8717672ae55d", db.ExecuteScalar<string>("SELECT TaxCodeId FROM CashSales WHERE Name = 'Exempt Buyer'"));
+            }
         }
     }
 }

@@ -75,9 +75,10 @@ namespace GalreNix.MVVMViewModel
             string sEndTime = Radius360XGlobal.FormulateAddToDate(0, 0, 0, 1, 0, 0);
             string sGuid = "";
 
-            // The sale and the tax lookup always use the first tax code's Id, whatever the picker
+            // The sale and the tax lookup use the Id of the tax code whose name the picker
             // shows; TaxCodeSelectedItem only reaches the route.
-            string sTaxCodeGUIDSelected = this.CustomerTaxCodes[0].Id;
+            int nTaxCodeIndex = this.TaxCodeCollection.IndexOf(TaxCodeSelectedName);
+            string sTaxCodeGUIDSelected = this.CustomerTaxCodes[nTaxCodeIndex < 0 ? 0 : nTaxCodeIndex].Id;
           
             RouteModel TheRoute = new RouteModel();
 
