@@ -484,8 +484,6 @@ namespace GalreNix
                 if (lc.GetProgramValidCount() == 0)
                     {
                     initACopyDatabasesFromResources(AndroidContext);
-                    // we are done copying 
-                    MessagingCenter.Send<NavigationMessage>(new NavigationMessage(), NavigationMessage.eNavigationMessage.AppCopyAAssetsComplete.ToString());
                     }
                 else
                     {   // we are done copying 
@@ -495,8 +493,6 @@ namespace GalreNix
             else
                 {
                 initACopyDatabasesFromResources(AndroidContext);
-                // we are done copying 
-                MessagingCenter.Send<NavigationMessage>(new NavigationMessage(), NavigationMessage.eNavigationMessage.AppCopyAAssetsComplete.ToString());
                 }
             }
         /// <summary>
@@ -511,8 +507,6 @@ namespace GalreNix
                 if (lc.GetProgramValidCount() == 0)
                     {
                     initBCopyDatabasesFromResources(AndroidContext);
-                    // we are done copying 
-                    MessagingCenter.Send<NavigationMessage>(new NavigationMessage(), NavigationMessage.eNavigationMessage.HomeViewCopyAssetsComplete.ToString());
                     }
                 else
                     {   // we are done copying 
@@ -522,8 +516,6 @@ namespace GalreNix
             else
                 {
                 initBCopyDatabasesFromResources(AndroidContext);
-                // we are done copying 
-                MessagingCenter.Send<NavigationMessage>(new NavigationMessage(), NavigationMessage.eNavigationMessage.HomeViewCopyAssetsComplete.ToString());
                 }
             }
         public void PerformDatabaseACheckAndCopyIfNeeded(object AndroidContext)
