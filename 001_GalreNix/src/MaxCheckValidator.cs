@@ -37,11 +37,15 @@ namespace GalreNix
 			{
 				if (!string.IsNullOrEmpty(Text))
 				{
-					validvalue = Convert.ToDouble(e.NewTextValue) >= (dCurrentQty = Convert.ToDouble(Text)) ? true : false;
+					double dNewQty;
+					if (double.TryParse(e.NewTextValue, out dNewQty) && double.TryParse(Text, out dCurrentQty))
+					{
+						validvalue = dNewQty >= dCurrentQty ? true : false;
 
-					//Explanation for the Ternary Operator used below,please refer this link
-					// https://bytes.com/topic/c-sharp/answers/234363-ternary-operator-use
-					((Entry)sender).TextColor = validvalue ? Color.Default : Color.Red;
+						//Explanation for the Ternary Operator used below,please refer this link
+						// https://bytes.com/topic/c-sharp/answers/234363-ternary-operator-use
+						((Entry)sender).TextColor = validvalue ? Color.Default : Color.Red;
+					}
 				}
 			}
 		}
