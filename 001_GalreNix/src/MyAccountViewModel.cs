@@ -20,7 +20,7 @@ namespace GalreNix
             var user = MainDefinitions.UsersDB.GetItemsFromIdOfField("UserName", Radius360XGlobal.GetLoginUserName()).FirstOrDefault();
             var password = Radius360XGlobal.DeryptGivenString(user.Password, user.AuxPassword);
             var encryptedPassword = Encrypt(password);
-            MyAccountUrl = "https://myaccount.companyportal.example/Auth/Login.aspx?TxtUname=" + user.UserName + "&contxtpwd=" + encryptedPassword;
+            MyAccountUrl = "https://myaccount.companyportal.example/Auth/Login.aspx?TxtUname=" + Uri.EscapeDataString(user.UserName) + "&contxtpwd=" + Uri.EscapeDataString(encryptedPassword);
         }
         public string Encrypt(string encryptString)
         {
