@@ -60,13 +60,15 @@ namespace GalreNix
             {
                 // Same rule as the list popup: the price is the text after the first '$', or the
                 // whole text when there is no '$'. Unlike the constructor, this handler has no
-                // try/catch, so a parse failure here is not logged.
-                var amt = val.Text.Substring(val.Text.IndexOf('$') + 1);
-                selectedItem.Price = Convert.ToDouble(amt);
+                // try/catch; no text, or text without a number, leaves Price as it was.
+                var amt = val.Text?.Substring(val.Text.IndexOf('$') + 1);
+                if (double.TryParse(amt, out double parsedPrice))
+                    selectedItem.Price = parsedPrice;
                 if (e.AddedItems != null)
                 {
                     PricePicker pricePicker = val.SelectedItem as PricePicker;
-                    selectedItem.PriceListItemId = pricePicker.PriceListItemId;
+                    if (pricePicker != null)
+                        selectedItem.PriceListItemId = pricePicker.PriceListItemId;
                 }
 
             }
