@@ -347,6 +347,8 @@ namespace GalreNix
 
                     sFields += ")";
 
+					try
+					{
 				 	database.BeginTransaction();
 				
 	  				nPoints = 0;
@@ -382,6 +384,13 @@ namespace GalreNix
 					database.Commit(); //Should always close a Commit
 
 					internalClose();
+					}
+					catch
+					{
+						database.Rollback();
+						internalClose();
+						throw;
+					}
 				}
 			}
 

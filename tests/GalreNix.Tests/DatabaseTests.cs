@@ -64,5 +64,17 @@ namespace GalreNix.Tests
             Assert.Null(db.GetItem("absent"));
             Assert.Equal("", db.GetItem("n").Name);
         }
+
+        [Fact]
+        public void BulkInsertThatFailsStoresNoneOfItsRowsAndTheNextOneIsStored()
+        {
+            AndroidDevice.NewUser();
+            var db = MainDefinitions.User_RolesDB;
+
+            Assert.ThrowsAny<SQLiteException>(() => db.SaveManyItems(new List<User_Roles> { new User_Roles { id = 1 }, new User_Roles { id = 1 } }, false));
+            db.SaveManyItems(new List<User_Roles> { new User_Roles { id = 2 } }, false);
+
+            Assert.Equal(new[] { 2 }, db.GetItems().Select(r => r.id));
+        }
     }
 }
