@@ -380,7 +380,8 @@ namespace GalreNix
             this.TotalCaseUnitQty = GetTotalCaseUnitQty(); //Included since this is the initial value, and the total price triggers the total case/unit calculation
             this.Price = price;
             this.ChangedPrice = price;
-            this.Price = GetSplitPrice(caseQty, this);
+            double dSplitPrice = GetSplitPrice(caseQty, this);
+            if (dSplitPrice != 0) this.Price = dSplitPrice;
             this.TotalPrice = totalPrice;
             // prices and lstPrice must be non-null; the collection constructor throws on null.
             this.Prices = new ObservableCollection<string>(prices);
@@ -393,11 +394,12 @@ namespace GalreNix
             this.TotalPriceCase = totalPriceCase;
             this.TotalPriceUnit = totalPriceUnit;
             this.UnitPrice = unitPrice;
-            // oGISelector defaults to null but is dereferenced here, so callers must always pass
-            // it.
-            this.CustomerId = oGISelector.CustomerId;
+            // oGISelector defaults to null; the selector values are only copied when it is given.
+            this.CustomerId = oGISelector?.CustomerId;
             this.SelectedWarehouse = accountInventory;
             this.ProductImageFile = productImageFile;
+            if (oGISelector != null)
+            {
             this.PriceListId = oGISelector.PriceListId;
             this.PackageId = oGISelector.PackageId;
             this.BackOrderQty = oGISelector.BackOrderQty;
@@ -423,6 +425,7 @@ namespace GalreNix
             // Set last among pricing values because it recomputes TotalPriceCase from CaseQty and
             // the rate, replacing the totalPriceCase argument assigned earlier, and sets IsSave.
             DiscountedRate = oGISelector.DiscountedRate;
+            }
             SalesTaxCodeRefFullName = salesTaxCodeRefFullName;
             this.FillProductImageFilePathName();
         }
