@@ -38,8 +38,7 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// There is no branch for Identifier in either string accessor, so it is served by the base
-        /// class.
+        /// Identifier has its own branch in both string accessors.
         /// </summary>
         public override void SetInt32Value(string sName, int nValue)
         {
@@ -60,6 +59,7 @@ namespace GalreNix
         public override void SetStringValue(string sName, string sValue)
         {
             if (sName.CompareTo("ModuleName") == 0) { ModuleName = sValue; }
+            if (sName.CompareTo("Identifier") == 0) { Identifier = sValue; }
             if (sName.CompareTo("Formula") == 0) { Formula = sValue; }
             if (sName.CompareTo("Updated") == 0) { Updated = sValue; }
             //
@@ -70,6 +70,7 @@ namespace GalreNix
         public override string GetStringValue(string sName)
         {
             if (sName.CompareTo("ModuleName") == 0) { return (ModuleName); }
+            if (sName.CompareTo("Identifier") == 0) { return (Identifier); }
             if (sName.CompareTo("Formula") == 0) { return (Formula); }
             if (sName.CompareTo("Updated") == 0) { return (Updated); }
             //
