@@ -54,6 +54,8 @@ namespace GalreNix
             ProductGroups = inv.ProductGroups;
             ProductTypes = inv.ProductTypes;
             PrefVendorRefFullName = inv.PrefVendorRefFullName;
+            QtyOnSalesOrder = inv.QtyOnSalesOrder;
+            ReserveQty = inv.ReserveQty;
         }
     }
 }
