@@ -267,17 +267,6 @@ namespace GalreNix
         public void AddRenewStatNow(string sName, string sTimestamp, int nStatus)
         {
             int nCount2 = MainLib.RMRenewStatsDB.GetCount();
-            int nStatusFromName = -1;
-            if (nCount2 > 0) nStatusFromName = GetStatusFromName(sName);
-            // GetStatusFromName returns a status, not an index, and GetId reads that number as an
-            // index. Example: status 1 reads m_vStats[1].
-            if (nStatusFromName != -1) //  already exists and save it
-            {
-                string sGUID = GetId(nStatusFromName);
-                SetRenewStatsUpdated(sGUID, sTimestamp, nStatus);
-                return;
-            }
-
             string sLoginName = Radius360XGlobal.GetLoginUserName();
             if (sLoginName != null && sLoginName.Length > 0)
             {
@@ -285,6 +274,13 @@ namespace GalreNix
                 if (progs != null && progs.Count > 0)
                 {
                     string sProgramId = progs[0].Id;
+                    string sGUID = "";
+                    if (nCount2 > 0) sGUID = GetGUIDFromName(sName, sProgramId);
+                    if (sGUID.Length > 0) //  already exists and save it
+                    {
+                        SetRenewStatsUpdated(sGUID, sTimestamp, nStatus);
+                        return;
+                    }
 
                     RMRenewStats renewStatsRadiusServer = new RMRenewStats();
                     RenewStat renewStatsUse = new RenewStat();
