@@ -307,11 +307,10 @@ namespace GalreNix
             stringBuilder.Append(" Where ");
             stringBuilder.Append(MainDefinitions.TerritoryDB.m_sTableName);
             stringBuilder.Append(".Id='");
-            // The territory is found by matching its Name to the login user name. At least one
-            // such territory must exist, because FirstOrDefault returns null on an empty list and
-            // .Id is then read from it.
+            // The territory is found by matching its Name to the login user name. When no such
+            // territory exists, an empty Id is written and no rows match.
             List<Territory> territoryList = MainDefinitions.TerritoryDB.GetItemsFromIdOfField("Name", Radius360XGlobal.GetLoginUserName()) as List<Territory>;
-            stringBuilder.Append(territoryList.FirstOrDefault().Id);
+            stringBuilder.Append(territoryList?.FirstOrDefault()?.Id);
             stringBuilder.Append("'");
             stringBuilder.Append(IsDeleted0Col("And", MainDefinitions.SalesCallsDB.m_sTableName));
             stringBuilder.Append(" Order By ");

@@ -51,6 +51,12 @@ namespace GalreNix.Tests
                 Assert.Contains("btnScheduledCall \"Schedule Call\"", sScreen);
                 Assert.Contains(m_server.Log(), l => l.Contains("GET /API/Customers") && l.Contains("user=other1") && l.Contains("out=0"));
                 Assert.DoesNotContain(m_server.Log(), l => l.Contains("GET /API/Customers") && l.Contains("user=other1") && !l.Contains("out=0"));
+
+                // No territory bears other1's name: the cart still works, with no customer to pick.
+                program.Run("select menuListView \"Add to Cart\"");
+                program.ShowUntil("comboBox", 30);
+                program.Run("tap btnCart");
+                Assert.Contains("alert \"\" \"Please select a customer.\"", program.ShowUntil("alert", 30));
             }
         }
 
