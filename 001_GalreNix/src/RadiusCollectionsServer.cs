@@ -611,10 +611,9 @@ namespace GalreNix
 
         /// <summary>
         /// This checks each incoming type against every stored collection type. An incoming type is
-        /// returned in the result list if any single compared field equals the same field of any
-        /// stored type: Id, Identifier, Name, DisplaySequence, CertifiedFunds, NotationRequired,
-        /// NotationName or NotationFormat. Types with no such match are appended to typesListInsert
-        /// instead. If typesListInsert is null, an empty list comes back and nothing is classified.
+        /// returned in the result list if its Id, Identifier or Name equals the same field of any
+        /// stored type. Types with no such match are appended to typesListInsert instead. If
+        /// typesListInsert is null, an empty list comes back and nothing is classified.
         /// </summary>
         public static List<CollectionTypes> CheckNoDuplicates(List<CollectionTypes> typesList, ref List<CollectionTypes> typesListInsert)
         {
@@ -632,23 +631,13 @@ namespace GalreNix
                 bool flag = false;
                 foreach (CollectionTypes collectionTypes2 in typesList2)
                 {
-                    // Equals is called on the incoming type's strings, so a null Id, Identifier,
-                    // Name, NotationName or NotationFormat on an incoming item throws here.
+                    // Equals is called on the incoming type's strings, so a null Id, Identifier or
+                    // Name on an incoming item throws here.
                     if (collectionTypes1.Id.Equals((object)collectionTypes2.Id))
                         flag = true;
                     if (collectionTypes1.Identifier.Equals((object)collectionTypes2.Identifier))
                         flag = true;
                     if (collectionTypes1.Name.Equals((object)collectionTypes2.Name))
-                        flag = true;
-                    if (collectionTypes1.DisplaySequence == collectionTypes2.DisplaySequence)
-                        flag = true;
-                    if (collectionTypes1.CertifiedFunds == collectionTypes2.CertifiedFunds)
-                        flag = true;
-                    if (collectionTypes1.NotationRequired == collectionTypes2.NotationRequired)
-                        flag = true;
-                    if (collectionTypes1.NotationName.Equals((object)collectionTypes2.NotationName))
-                        flag = true;
-                    if (collectionTypes1.NotationFormat.Equals((object)collectionTypes2.NotationFormat))
                         flag = true;
                 }
                 if (flag)
