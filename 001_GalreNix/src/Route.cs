@@ -64,8 +64,8 @@ namespace GalreNix
             base.SetInt64Value(sName, lValue);
         }
         /// <summary>
-        /// Identifier is registered as a field but is not handled by name here or in
-        /// GetStringValue, so generic string access goes only to the base for it.
+        /// Identifier is registered as a field and is handled by name here and in
+        /// GetStringValue, like the other string fields.
         /// </summary>
         public override void SetStringValue(string sName, string sValue)
         {
@@ -74,6 +74,7 @@ namespace GalreNix
             if (sName.CompareTo("StartTime") == 0) this.StartTime = sValue;
             if (sName.CompareTo("EndTime") == 0) this.EndTime = sValue;
             if (sName.CompareTo("Updated") == 0) this.Updated = sValue;
+            if (sName.CompareTo("Identifier") == 0) this.Identifier = sValue;
             base.SetStringValue(sName, sValue);
         }
 
@@ -84,6 +85,7 @@ namespace GalreNix
             if (sName.CompareTo("StartTime") == 0) return StartTime;
             if (sName.CompareTo("EndTime") == 0) return EndTime;
             if (sName.CompareTo("Updated") == 0) return Updated;
+            if (sName.CompareTo("Identifier") == 0) return Identifier;
             return base.GetStringValue(sName);
         }
         public override double GetDoubleValue(string sName)
