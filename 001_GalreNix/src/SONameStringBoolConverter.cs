@@ -20,9 +20,9 @@ namespace GalreNix
         {
             if (value is string str)
             {
-				// The match is case-sensitive: "Pickup" and "PICK UP" are not matched, so they
-				// return true, the same as a delivery.
-				if (str == "pickup" || str == "pick-up")
+				// The match ignores case, so "Pickup" and "PICK UP" are matched as a pickup
+				// and return false.
+				if (string.Equals(str, "pickup", StringComparison.OrdinalIgnoreCase) || string.Equals(str, "pick-up", StringComparison.OrdinalIgnoreCase) || string.Equals(str, "pick up", StringComparison.OrdinalIgnoreCase))
 				{
 					return false;
 				}
@@ -48,8 +48,8 @@ namespace GalreNix
 		/// <param name="culture">The culture to use in the converter.</param>
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // Gives upper-case labels that Convert would not match back, so a value that goes out
-            // and back through the converter does not return as it was.
+            // Gives upper-case labels that Convert matches back regardless of case, so a value
+            // that goes out and back through the converter returns as it was.
             if (value is bool result)
             {
                 if (result == true)
