@@ -454,7 +454,7 @@ namespace GalreNix
                         if (itemOrder != null)
                         {
                             Logger.LogInfo(TAG, "GetOrderRowInternal Item found");
-                            m_dcDescriptionRow.Id = m_sOrderGUID;
+                            m_dcDescriptionRow.Id = itemOrder.Id;
                             m_dcDescriptionRow.RadiusOrderNumber = itemOrder.RadiusOrderNumber;
                             m_dcDescriptionRow.Status = itemOrder.Status;
                             m_dcDescriptionRow.CustomerId = itemOrder.CustomerId;
