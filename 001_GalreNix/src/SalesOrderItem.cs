@@ -523,7 +523,7 @@ namespace GalreNix
         /// 
         /// Get the Sales Order Items object based on the itemOption.
         /// 
-        /// Load the member variable m_dcOrderItemRow based upon index number or the array index 0.
+        /// Load the member variable m_dcOrderItemRow based upon index number or the item whose Id is m_sSalesOrderItemGUID.
         /// 1. use index number if nItemIndex is not -1 and nRowCount is not -1
         /// 2. set itemOption to NEW_ORDER if m_sSalesOrderItemGUID is GUID ZERO
         /// 3. set itemOption to EXISTING_ORDER if m_sSalesOrderItemGUID is not GUID ZERO
@@ -617,10 +617,14 @@ namespace GalreNix
                 case ItemNew.EXISTING_ORDER:
                     if (dtItem != null)
                     {
-                        // For an existing order the first item of the order is taken. Its Id is
-                        // then overwritten with this object's item GUID, so the loaded row keeps
-                        // pointing at this line's record.
-                        SalesOrderItem dItem = dtItem[0];
+                        // For an existing order the item whose Id matches this object's item GUID
+                        // is taken. Its Id is then set to this object's item GUID, so the loaded
+                        // row keeps pointing at this line's record.
+                        SalesOrderItem dItem = dtItem.Find(x => string.Equals(x.Id, m_sSalesOrderItemGUID, StringComparison.OrdinalIgnoreCase));
+                        if (dItem == null)
+                        {
+                            break;
+                        }
 
                         Logger.LogError(TAG, "GetSalesOrderItemRow ItemNew.EXISTING_ORDER");
                         dItem.Id = m_sSalesOrderItemGUID;
