@@ -152,15 +152,24 @@ namespace GalreNix
             MainLib.CloseMasterDatatables();
             await Task.Delay(200);
 
-            //Getting product image records to be used in deleting product image jpeg files.
-            List<ProductImages> lp1 = (List<ProductImages>)MainDefinitions.ProductImagesDB.GetItems();
+            try
+            {
+                //Getting product image records to be used in deleting product image jpeg files.
+                List<ProductImages> lp1 = (List<ProductImages>)MainDefinitions.ProductImagesDB.GetItems();
 
-            //Deleting product image jpeg files and reseting product image database.
-            await DependencyService.Get<ISQLite>().ResetDemoProductImageFiles(lp1, AndroidContext);
-            await Task.Delay(200);
-
-            //Initilizing main lib database.
-            MainLib.InitilizeMainLibDatabase();
+                //Deleting product image jpeg files and reseting product image database.
+                await DependencyService.Get<ISQLite>().ResetDemoProductImageFiles(lp1, AndroidContext);
+                await Task.Delay(200);
+            }
+            catch (Exception xe)
+            {
+                Logger.LogError(TAG, "ResetDemoDatabasesClicked An exception has occured: {0}", xe.Message);
+            }
+            finally
+            {
+                //Initilizing main lib database.
+                MainLib.InitilizeMainLibDatabase();
+            }
         }
     }
 }
