@@ -127,7 +127,7 @@ namespace GalreNix
             _popover.Content = new Label()
             {
                 Margin = 20,
-                Text = $"{e.Cell.EditValue.ToString()}",
+                Text = $"{e.Cell.EditValue?.ToString()}",
                 TextColor = Color.Black
             };
             _popover.ShowToast(e.Cell.EditValue);
