@@ -282,10 +282,10 @@ namespace GalreNix
                             break;
                     }
 
-                    // Heights are added to the current row height, so completing the entry twice
-                    // grows the row twice: 100 becomes 300, then 500.
-                    order.RowHeight = order.RowHeight + DesiredHeightBottles;
-                    order.RowHeightOrder = order.RowHeightOrder + DesiredHeightBottles;
+                    // Heights replace the current row height, so completing the entry again keeps
+                    // the row at the same height.
+                    order.RowHeight = DesiredHeightBottles;
+                    order.RowHeightOrder = DesiredHeightBottles;
 
                     var parentView = ((Xamarin.Forms.Grid)this.Parent).Parent;
                     ((TodaysOrderView)parentView).ExpandCollapseRows(sender);
@@ -339,8 +339,8 @@ namespace GalreNix
                             break;
                     }
 
-                    order.RowHeight = order.RowHeight + DesiredHeightTanks;
-                    order.RowHeightOrder = order.RowHeightOrder + DesiredHeightTanks;
+                    order.RowHeight = DesiredHeightTanks;
+                    order.RowHeightOrder = DesiredHeightTanks;
                     
                     var parentView = ((Xamarin.Forms.Grid)this.Parent).Parent;
                     ((TodaysOrderView)parentView).ExpandCollapseRows(sender);
@@ -399,12 +399,12 @@ namespace GalreNix
                     order.ContainerViewBottles = order.ContainerViewBottles == false ? true : false;
                     break;
                 case (int)ProdType.Tank:
-                    //Check if bottles container is visible, set desired height 
-                    DesiredHeightBottles = containerBottles.IsVisible == true ? 200 : 0;
+                    //Check if tanks container is visible, set desired height 
+                    DesiredHeightBottles = containerTanks.IsVisible == false ? 200 : 0;
                     containerTanks.IsVisible = containerTanks.IsVisible == false ? true : false;
                     containerBottles.IsVisible = false;
                     gridProductCountWeight.IsVisible = false;
-                    order.ContainerViewBottles = order.ContainerViewBottles == false ? true : false;
+                    order.ContainerViewTanks = order.ContainerViewTanks == false ? true : false;
                     break;
                 case (int)ProdType.Weight:
                     DesiredHeightBottles = gridProductCountWeight.IsVisible == false ? 175 : 0;
@@ -418,8 +418,7 @@ namespace GalreNix
                     break;
             }
 
-            // Row heights are replaced here rather than added, unlike the entry completion
-            // handlers.
+            // Row heights are replaced here rather than added.
             order.RowHeight = DesiredHeightBottles;
 
             order.RowHeightOrder = DesiredHeightBottles;
@@ -465,7 +464,7 @@ namespace GalreNix
                         order.ContainerViewBottles = order.ContainerViewBottles == false ? true : false;
                         break;
                     case 4:
-                        DesiredHeightTanks = gridProductCountWeight.IsVisible == true ? 175 : 0;
+                        DesiredHeightTanks = gridProductCountWeight.IsVisible == false ? 175 : 0;
                         gridProductCountWeight.IsVisible = gridProductCountWeight.IsVisible == false ? true : false;
                         containerBottles.IsVisible = false;
                         containerTanks.IsVisible = false;
@@ -534,8 +533,8 @@ namespace GalreNix
                             break;
                     }
 
-                    order.RowHeight = order.RowHeight + DesiredHeightBottles;
-                    order.RowHeightOrder = order.RowHeightOrder + DesiredHeightBottles;
+                    order.RowHeight = DesiredHeightBottles;
+                    order.RowHeightOrder = DesiredHeightBottles;
 
                     var parentView = ((Xamarin.Forms.Grid)this.Parent).Parent;
                     ((TodaysOrderView)parentView).ExpandCollapseRows(sender);
