@@ -25,6 +25,7 @@ namespace GalreNix
         private GenericItem[] invoiceTables = new GenericItem[] { new SalesOrder(), new SalesOrderItem(), new SalesOrderLocal(), new SalesOrderItemLocal(), new Route(), new Stop(), new StopDocument(), new Invoices(), new InvoiceItems(), new InvoiceStop(), new InvoiceImage(), new Collection(), new CollectionDistribution(), new CreditMemo(), new CreditMemoLineItem() };
         private ObservableCollection<Radius360XQuery.Invoice> invoiceListDB = new ObservableCollection<Radius360XQuery.Invoice>();
         private string invoiceSearchBarText = string.Empty;
+        private string appliedSearchText = string.Empty;
         private ObservableCollection<InvoiceItemDetail> invoiceItems;
         private double total;
         private LoadOnDemandCollection<Radius360XQuery.Invoice> invoiceList;
@@ -69,7 +70,8 @@ namespace GalreNix
 
         private void GetItemCount()
         {
-            itemCount = objRadius360XQuery.Invoices(0, 0, InvoiceSearchBarText, true, driverId).Count();
+            appliedSearchText = InvoiceSearchBarText;
+            itemCount = objRadius360XQuery.Invoices(0, 0, appliedSearchText, true, driverId).Count();
         }
 
         public string InvoiceSearchBarText
@@ -238,7 +240,7 @@ namespace GalreNix
                     skipamt = currentCount * batchCount;
                 }
 
-                temList = objRadius360XQuery.Invoices(skipamt, batchCount, InvoiceSearchBarText, false, driverId);
+                temList = objRadius360XQuery.Invoices(skipamt, batchCount, appliedSearchText, false, driverId);
                 foreach (Radius360XQuery.Invoice item in temList)
                     invoiceListDB.Add(item);
                 if (temList != null && batchCount == temList.Count())

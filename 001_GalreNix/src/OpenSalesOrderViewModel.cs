@@ -114,7 +114,8 @@ namespace GalreNix
             // This runs the same query as paging, with the final flag set to true and zero start
             // and size, and counts every row that matches the current dates and search text.
             // Paging stops once that many rows have loaded.
-            totalIitemCount = objRadius360XQuery.GetOpenSalesOrder(0, 0, ProductSearchBarText, sDate, eDate, true).Count();
+            appliedSearchText = ProductSearchBarText;
+            totalIitemCount = objRadius360XQuery.GetOpenSalesOrder(0, 0, appliedSearchText, sDate, eDate, true).Count();
         }
 
         void DatePickerCancelExecute()
@@ -295,6 +296,7 @@ namespace GalreNix
         }
 
         string productSearchBarText = string.Empty;
+        string appliedSearchText = string.Empty;
         public string ProductSearchBarText
         {
             get
@@ -379,7 +381,7 @@ namespace GalreNix
                 // any time on that day fall inside the range. A ToDate of midnight on the 15th
                 // becomes 23:59:59.9999999 on the 15th.
                 var eDate = ToDate.AddDays(1).AddTicks(-1);
-                result = objRadius360XQuery.GetOpenSalesOrder(start, batchCount, ProductSearchBarText, sDate, eDate, false);
+                result = objRadius360XQuery.GetOpenSalesOrder(start, batchCount, appliedSearchText, sDate, eDate, false);
                 if (result != null && batchCount == result.Count())
                 {
                     // A full page adds batchCount; a short page adds only what came back, so

@@ -31,6 +31,7 @@ namespace GalreNix
         private Radius360XQuery objRadius360XQuery;
         private string viewModel = string.Empty;
         private string productSearchBarText = string.Empty;
+        private string appliedSearchText = string.Empty;
         private LoadOnDemandCollection<OrderHistory> trfOrderList;
         private ObservableCollection<Order> trfOrderItems = new ObservableCollection<Order>();
         private bool popupOrderHistoryDetailIsOpen;
@@ -47,7 +48,7 @@ namespace GalreNix
                 viewModel = "LoaderTransferViewModel";
                 ItemCount();
                 // The collection calls LoadTrfOrderList whenever the grid needs more rows, using
-                // the search text at that moment.
+                // the search text in effect when the list was last built.
                 TrfOrderList = new LoadOnDemandCollection<OrderHistory>(LoadTrfOrderList);
                 SearchBtnCommand = new Command(() => {
                     SearchBtnExecute();
@@ -246,7 +247,8 @@ namespace GalreNix
         {
             // Passing true with zero offset and size asks for the whole filtered set only to count
             // it; the count must be taken before paging starts.
-            itemCount = objRadius360XQuery.GetTrfOrder(0, 0, ProductSearchBarText, true).Count();
+            appliedSearchText = ProductSearchBarText;
+            itemCount = objRadius360XQuery.GetTrfOrder(0, 0, appliedSearchText, true).Count();
         }
 
         IEnumerable LoadTrfOrderList(CancellationToken arg)
@@ -270,7 +272,7 @@ namespace GalreNix
                     currentPos = currentCount * batchCount;
                 }
 
-                listOfItems = objRadius360XQuery.GetTrfOrder(currentPos, batchCount, ProductSearchBarText, false);
+                listOfItems = objRadius360XQuery.GetTrfOrder(currentPos, batchCount, appliedSearchText, false);
 
                 // A full page adds exactly ten; a short last page adds only what came back, so a
                 // total of 23 ends at 10, 20, 23.
