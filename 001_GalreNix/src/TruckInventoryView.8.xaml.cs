@@ -66,13 +66,13 @@ namespace GalreNix
                     // "SystemInventoryTypeId" data type.
                     TruckInventoryNote = ProcessNoteCachedData.GetCachedProcessNote(truckInventory.SystemInventoryID, dataType);
                     comboBoxProcessNote.SelectedItem = TruckInventoryNote;
-                    comboBoxProcessNote.SelectedIndex = 0;
-                    // A null result from the cache lookup throws here. The catch block below then
-                    // reports it.
-                    comboBoxProcessNote.Text = TruckInventoryNote.SearchText;
+                    if (TruckInventoryNote == null)
+                        comboBoxProcessNote.SelectedIndex = 0;
+                    // A null result from the cache lookup leaves the picker text empty.
+                    comboBoxProcessNote.Text = TruckInventoryNote?.SearchText ?? string.Empty;
 
-                    string _search_text = TruckInventoryNote.SearchText;
-                    string _search_query = _search_text.Substring(0, 1);
+                    string _search_text = TruckInventoryNote?.SearchText;
+                    string _search_query = string.IsNullOrEmpty(_search_text) ? string.Empty : _search_text.Substring(0, 1);
                 }
             }
             catch (Exception ex)
