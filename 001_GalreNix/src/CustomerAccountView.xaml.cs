@@ -41,9 +41,9 @@ namespace GalreNix
             nameScope.RegisterName("progBar", progBar);
             progBar.StyleId = "progBar";
 
-            DataGridNumericalColumn CreateNumericalColumn(string propertyName, string headerPath, bool applyHeaderStyle)
+            DataGridTextColumn CreateTextColumn(string propertyName, string headerPath, bool applyHeaderStyle)
             {
-                var column = new DataGridNumericalColumn();
+                var column = new DataGridTextColumn();
                 column.SetValue(DataGridTypedColumn.PropertyNameProperty, propertyName);
                 if (applyHeaderStyle)
                     column.HeaderStyle = (DataGridColumnHeaderStyle)resources["ColumnHeaderStyle"];
@@ -160,16 +160,16 @@ namespace GalreNix
             selectionBehavior.SetBinding(EventToCommandBehavior.CommandProperty, "SelectionChangedCommand");
             customerGrid.Behaviors.Add(selectionBehavior);
 
-            customerGrid.Columns.Add(CreateNumericalColumn("Customer", "DynamicGridProperty.Column1", true));
-            customerGrid.Columns.Add(CreateNumericalColumn("Acct", "DynamicGridProperty.Column2", false));
-            customerGrid.Columns.Add(CreateNumericalColumn("Contact", "DynamicGridProperty.Column3", true));
-            customerGrid.Columns.Add(CreateNumericalColumn("Phone", "DynamicGridProperty.Column4", true));
-            customerGrid.Columns.Add(CreateNumericalColumn("Email", "DynamicGridProperty.Column5", true));
-            customerGrid.Columns.Add(CreateNumericalColumn("MainAddress", "DynamicGridProperty.Column6", true));
-            customerGrid.Columns.Add(CreateNumericalColumn("City", "DynamicGridProperty.Column7", true));
-            customerGrid.Columns.Add(CreateNumericalColumn("State", "DynamicGridProperty.Column8", true));
+            customerGrid.Columns.Add(CreateTextColumn("Customer", "DynamicGridProperty.Column1", true));
+            customerGrid.Columns.Add(CreateTextColumn("Acct", "DynamicGridProperty.Column2", false));
+            customerGrid.Columns.Add(CreateTextColumn("Contact", "DynamicGridProperty.Column3", true));
+            customerGrid.Columns.Add(CreateTextColumn("Phone", "DynamicGridProperty.Column4", true));
+            customerGrid.Columns.Add(CreateTextColumn("Email", "DynamicGridProperty.Column5", true));
+            customerGrid.Columns.Add(CreateTextColumn("MainAddress", "DynamicGridProperty.Column6", true));
+            customerGrid.Columns.Add(CreateTextColumn("City", "DynamicGridProperty.Column7", true));
+            customerGrid.Columns.Add(CreateTextColumn("State", "DynamicGridProperty.Column8", true));
 
-            var notesColumn = CreateNumericalColumn("Notes", "DynamicGridProperty.Column9", true);
+            var notesColumn = CreateTextColumn("Notes", "DynamicGridProperty.Column9", true);
             var notesCellStyle = new DataGridTextCellStyle();
             notesCellStyle.TextMargin = (Thickness)resources["textMargin"];
             notesColumn.SetValue(DataGridTypedColumn.CellContentStyleProperty, notesCellStyle);
@@ -275,7 +275,7 @@ namespace GalreNix
             priceGrid.SetValue(RadDataGrid.AutoGenerateColumnsProperty, false);
             priceGrid.SetValue(RadDataGrid.LoadOnDemandBufferItemsCountProperty, 0);
 
-            priceGrid.Columns.Add(CreateNumericalColumn("Sku", "DynamicGridDetailProperty.Column1", true));
+            priceGrid.Columns.Add(CreateTextColumn("Sku", "DynamicGridDetailProperty.Column1", true));
 
             var detailColumn2 = CreateTemplateColumn("DynamicGridDetailProperty.Column2");
             detailColumn2.SetValue(DataGridColumn.SizeModeProperty, DataGridColumnSizeMode.Fixed);
@@ -295,7 +295,7 @@ namespace GalreNix
             detailColumn3.SetValue(DataGridColumn.CellContentTemplateProperty, detailColumn3Template);
             priceGrid.Columns.Add(detailColumn3);
 
-            var dateColumn = CreateNumericalColumn("Date", "DynamicGridDetailProperty.Column6", true);
+            var dateColumn = CreateTextColumn("Date", "DynamicGridDetailProperty.Column6", true);
             var dateCellStyle = new DataGridTextCellStyle();
             dateCellStyle.HorizontalTextAlignment = TextAlignment.Start;
             dateColumn.SetValue(DataGridTypedColumn.CellContentStyleProperty, dateCellStyle);

@@ -98,11 +98,11 @@ namespace GalreNix
             AddMemoColumn(new DataGridNumericalColumn { CanUserSort = true }, "RadiusMemoNumber", "Column1");
             AddMemoColumn(new DataGridNumericalColumn(), "ClientMemoNumber", "Column2");
             AddMemoColumn(new DataGridNumericalColumn(), "AccountNumber", "Column3");
-            AddMemoColumn(new DataGridNumericalColumn(), "CustomerName", "Column4");
+            AddMemoColumn(new DataGridTextColumn(), "CustomerName", "Column4");
             AddMemoColumn(new DataGridDateColumn(), "TxnDate", "Column5", "{0:MM/dd/yyyy}");
             AddMemoColumn(new DataGridDateColumn(), "TxnDate", "Column6", "{0:MM/dd/yyyy}");
             AddMemoColumn(new DataGridNumericalColumn(), "PONumber", "Column8");
-            AddMemoColumn(new DataGridNumericalColumn(), "ShipMethodName", "Column9");
+            AddMemoColumn(new DataGridTextColumn(), "ShipMethodName", "Column9");
 
             var totalAmountColumn = new DataGridNumericalColumn
             {
@@ -110,7 +110,7 @@ namespace GalreNix
             };
             AddMemoColumn(totalAmountColumn, "TotalAmount", "Column7", "{0:C2}");
 
-            var syncStatusColumn = new DataGridNumericalColumn
+            var syncStatusColumn = new DataGridTextColumn
             {
                 PropertyName = "SyncStatus",
                 HeaderStyle = (DataGridColumnHeaderStyle)FindResource("ColumnHeaderStyle"),

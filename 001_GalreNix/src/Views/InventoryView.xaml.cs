@@ -290,7 +290,7 @@ namespace GalreNix.Views
             availableQtyColumn.SetBinding(DataGridColumn.IsVisibleProperty, "DynamicGridProperty.Column9IsVisible");
             dataGrid.Columns.Add(availableQtyColumn);
 
-            var brandsColumn = new DataGridNumericalColumn
+            var brandsColumn = new DataGridTextColumn
             {
                 PropertyName = "ProductBrands",
                 HeaderStyle = columnHeaderStyle
@@ -299,7 +299,7 @@ namespace GalreNix.Views
             brandsColumn.SetBinding(DataGridColumn.IsVisibleProperty, "DynamicGridProperty.Column5IsVisible");
             dataGrid.Columns.Add(brandsColumn);
 
-            var groupsColumn = new DataGridNumericalColumn
+            var groupsColumn = new DataGridTextColumn
             {
                 PropertyName = "ProductGroups",
                 HeaderStyle = columnHeaderStyle
@@ -308,7 +308,7 @@ namespace GalreNix.Views
             groupsColumn.SetBinding(DataGridColumn.IsVisibleProperty, "DynamicGridProperty.Column6IsVisible");
             dataGrid.Columns.Add(groupsColumn);
 
-            var typesColumn = new DataGridNumericalColumn
+            var typesColumn = new DataGridTextColumn
             {
                 PropertyName = "ProductTypes",
                 HeaderStyle = columnHeaderStyle
@@ -317,7 +317,7 @@ namespace GalreNix.Views
             typesColumn.SetBinding(DataGridColumn.IsVisibleProperty, "DynamicGridProperty.Column7IsVisible");
             dataGrid.Columns.Add(typesColumn);
 
-            var vendorColumn = new DataGridNumericalColumn
+            var vendorColumn = new DataGridTextColumn
             {
                 PropertyName = "PrefVendorRefFullName",
                 HeaderStyle = columnHeaderStyle
