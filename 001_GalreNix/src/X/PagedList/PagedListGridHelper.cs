@@ -340,10 +340,10 @@ namespace X.PagedList
             {
                 ((Button)oListItem).Clicked += (s, e) =>
                 {
-                    // The event carries a fixed 0; this button's ClassId is never read.
+                    // The event carries a fixed 1; this button's ClassId is never read.
                     if (FirstButtonHelperClicked != null)
                     {
-                        FirstButtonHelperClicked(null, 0);
+                        FirstButtonHelperClicked(null, 1);
                     }
                 };
             }
