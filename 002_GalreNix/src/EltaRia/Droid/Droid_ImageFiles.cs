@@ -156,6 +156,7 @@ namespace EltaRia.Droid
             {
                 // JPEG drops any transparency the source had.
                 bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 100, memory);
+                memory.Position = 0;
 
                 Block block = cell.Blocks.AddBlock();
                 block.VerticalAlignment = VerticalAlignment.Center;
@@ -165,6 +166,7 @@ namespace EltaRia.Droid
                 block.InsertImage(memory);
                 var imageSize = block.Measure();
                 block.Clear();
+                memory.Position = 0;
 
                 // Any path containing "logo.jpg" gets a 90-point box; every other image gets 75.
                 if (productImgPath.Contains("logo.jpg"))
@@ -196,9 +198,8 @@ namespace EltaRia.Droid
 
                             imageHeight = imageSize.Height / aspectRatio2;
                         }
-                        // Reuses the stream the first insert already read, so whether the image
-                        // data is read again depends on how InsertImage handles the stream
-                        // position.
+                        // Reuses the stream the first insert already read; it was rewound after
+                        // the measuring insert so the image data is read again from the start.
                         block.InsertImage(memory, imageWidth, imageHeight);
                     }
                 }
