@@ -13,21 +13,19 @@ namespace GalreNix.Tests
     /// </summary>
     public class FullDatabaseTests
     {
-        [Fact]
-        public void DownloadedDatabaseBecomesTheMasterWithTheSessionsPasswordAndRoles()
+        /// <summary>
+        /// The user's full database, holding the Users row given, one RM role and one customer, as
+        /// the server sends it.
+        /// </summary>
+        static void Download(string sUser, Users user)
         {
-            string sUser = AndroidDevice.NewUser();
-            Radius360XGlobal.SetLoginUserPassword("secret", "aux");
-            Radius360XGlobal.SetLoginUserGUID("");
-            MainDefinitions.CustomerDB.SaveItem(new Customer { Name = "Only On The Device" });
-
             string sDownload = Path.Combine(Path.GetTempPath(), sUser + "-download.sqlite");
             using (var db = new SQLiteConnection(sDownload))
             {
                 db.CreateTable<Users>();
                 db.CreateTable<User_Roles>();
                 db.CreateTable<Customer>();
-                db.Insert(new Users { Id = "u-42", UserName = sUser, Password = "", TMID = 7, UMClientId = 1001 });
+                db.Insert(user);
                 db.Insert(new User_Roles { TMID = 7, Client_Id = 1001, Application = "RM" });
                 db.Insert(new Customer { Id = "c-1", Name = "From The Server" });
             }
@@ -36,6 +34,17 @@ namespace GalreNix.Tests
                 archive.CreateEntryFromFile(sDownload, "full.sqlite");
 
             DependencyService.Get<ISQLite>().ProcessSqliteFile(zip, "BYTES_DATABASE", "full.sqlite", sUser);
+        }
+
+        [Fact]
+        public void DownloadedDatabaseBecomesTheMasterWithTheSessionsPasswordAndRoles()
+        {
+            string sUser = AndroidDevice.NewUser();
+            Radius360XGlobal.SetLoginUserPassword("secret", "aux");
+            Radius360XGlobal.SetLoginUserGUID("");
+            MainDefinitions.CustomerDB.SaveItem(new Customer { Name = "Only On The Device" });
+
+            Download(sUser, new Users { Id = "u-42", UserName = sUser, Password = "", TMID = 7, UMClientId = 1001 });
 
             Assert.Equal(new[] { "From The Server" }, MainDefinitions.CustomerDB.GetItems().Select(c => c.Name).ToArray());
             Users user = MainDefinitions.UsersDB.GetItems().Single(u => u.UserName == sUser);
@@ -44,6 +53,20 @@ namespace GalreNix.Tests
             Assert.False(LoginViewModel.mg_bIsSFA);
             Assert.Equal("u-42", Radius360XGlobal.GetLoginUserGUID());
             Assert.Equal("u-42", MainLib.r360statsDB.GetItemsFromIdOfField("loginusername", sUser).Single().userguid);
+        }
+
+        [Fact]
+        public void DownloadWithoutTheSignedInUserKeepsTheSessionsUserAndStoresNoBlankOne()
+        {
+            string sUser = AndroidDevice.NewUser();
+            Radius360XGlobal.SetLoginUserPassword("secret", "aux");
+            Radius360XGlobal.SetLoginUserGUID("u-7");
+
+            Download(sUser, new Users { Id = "u-43", UserName = "someone else", Password = "", TMID = 7, UMClientId = 1001 });
+
+            Assert.Equal(sUser, Radius360XGlobal.GetLoginUserName());
+            Assert.Equal("u-7", Radius360XGlobal.GetLoginUserGUID());
+            Assert.DoesNotContain(MainDefinitions.UsersDB.GetItems(), u => string.IsNullOrEmpty(u.UserName));
         }
     }
 }

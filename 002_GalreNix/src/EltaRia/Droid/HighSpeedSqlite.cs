@@ -133,7 +133,7 @@ namespace EltaRia.Droid
                             {
                                 Users uiItem = GetUserByName( Radius360XGlobal.GetLoginUserName() );
 
-                                if ( null != uiItem )
+                                if ( null != uiItem && !String.IsNullOrEmpty( uiItem.Id ) )
                                 {
                                     // A stored GUID that differs from the new database's Id is
                                     // overwritten, and the new user is recorded in the stats.
@@ -369,15 +369,13 @@ namespace EltaRia.Droid
 
                 Users uiItem = GetUserByName( Radius360XGlobal.GetLoginUserName() );
 
-                // Always true, because the lookup returns a blank user when nothing matches.
-                if ( null != uiItem )
+                // The lookup returns a blank user when nothing matches, so that user is skipped.
+                if ( null != uiItem && !String.IsNullOrEmpty( uiItem.UserName ) )
                 {
                     // The downloaded copy does not hold the credentials this session logged in
                     // with, so they are written back from memory.
                     uiItem.AuxPassword = Radius360XGlobal.GetLoginUserAuxPassword();
                     uiItem.Password = Radius360XGlobal.GetLoginUserPassword();
-                    // SaveItem on the blank user can add an empty row when the login name is not
-                    // found.
                     MainDefinitions.UsersDB.SaveItem( uiItem );
                     SetLoginAppAndUserName( uiItem );
                 }
@@ -385,6 +383,8 @@ namespace EltaRia.Droid
             catch (Exception e)
             {
                 Logger.LogError("HighSpeedSqlite", "SaveAsMasterDatabase Error copying database: {0}", e.Message);
+                // With no master database left, the caller does not go on as if it were saved.
+                if ( !File.Exists( sSqliteFilename ) ) throw;
             }
         }
     }
