@@ -115,6 +115,11 @@ namespace EltaRia.Droid
             m_bUseUpdateTimer                       = false;
 
             networkThreads                          = new GalreNix.NetworkThreads_Android();
+            // A recreated activity takes over the polling timers that the last one started.
+            if (mg_tmUpdatePollingTimer != null)
+            {
+                SetInternetTimer(((int)mg_tmUpdatePollingTimer.Interval).ToString());
+            }
             // Set to true here, but SetGlobalUserName below overwrites it with whether a current
             // user was found.
             mg_bHaveNetworkDelay                    = true;
@@ -431,8 +436,8 @@ namespace EltaRia.Droid
         /// <summary>
         /// Starts two repeating timers with the delay given as a string of milliseconds. A string
         /// that cannot be parsed falls back to 600 ms, and an empty or null string starts nothing.
-        /// Earlier timers are not stopped before new ones are created, so each call adds another
-        /// pair of running timers.
+        /// Earlier timers are stopped and disposed before new ones are created, so only one pair
+        /// of timers runs at a time.
         /// </summary>
         public void SetInternetTimer(object navParameter)
         {
@@ -447,6 +452,17 @@ namespace EltaRia.Droid
                 if (Int32.TryParse(sDelay, out iTemp))
                 {
                     iDelayNumeric           = iTemp;
+                }
+
+                if (mg_tmUpdatePollingTimer != null)
+                {
+                    mg_tmUpdatePollingTimer.Stop();
+                    mg_tmUpdatePollingTimer.Dispose();
+                }
+                if (mg_tmInternetPollingTimer != null)
+                {
+                    mg_tmInternetPollingTimer.Stop();
+                    mg_tmInternetPollingTimer.Dispose();
                 }
 
                 mg_tmUpdatePollingTimer 	        = new System.Timers.Timer(iDelayNumeric);
@@ -951,6 +967,22 @@ namespace EltaRia.Droid
         public void InitializeUpdateDataTimer()
         {
             Radius360XGlobal.StartUpdateServerInternet(true);
+        }
+
+        /// <summary>
+        /// Releases the repeating update timer bound to this instance, so the next
+        /// SetupPollingServerTimer call builds it again for the current instance.
+        /// </summary>
+        protected override void OnDestroy()
+        {
+            if (mg_tmUpdateDataTimer != null)
+            {
+                mg_tmUpdateDataTimer.Stop();
+                mg_tmUpdateDataTimer.Elapsed        -= UpdateDataStaticMainPage;
+                mg_tmUpdateDataTimer.Dispose();
+                mg_tmUpdateDataTimer                = null;
+            }
+            base.OnDestroy();
         }
 
         /// <summary>
