@@ -12,8 +12,8 @@ namespace EltaRia.Droid
         public override void OnMessageReceived(RemoteMessage message)
         {
             Android.Util.Log.Debug(TAG, "From: " + message.From);
-            Android.Util.Log.Debug(TAG, "Notification Message Body: " + message.GetNotification().Body);
-            string szNotificationMessage = message.GetNotification().Body;
+            Android.Util.Log.Debug(TAG, "Notification Message Body: " + message.GetNotification()?.Body);
+            string szNotificationMessage = message.GetNotification()?.Body;
             // Offline, the message is dropped without any action or retry.
             if (GalreNix.Radius360XGlobal.IsConnection())
             {
