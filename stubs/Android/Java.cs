@@ -16,18 +16,9 @@ namespace Java.Lang
 
         protected virtual void Dispose(bool disposing) { }
 
-        // A Java array holding the given items.
-        public static Object FromArray<T>(T[] value) => new JavaArray<T>(value);
-
         public static implicit operator Object(int value) => Integer.ValueOf(value);
 
         public static explicit operator int(Object value) => ((Number)value).IntValue();
-    }
-
-    sealed class JavaArray<T> : Object
-    {
-        internal readonly T[] Items;
-        internal JavaArray(T[] items) { Items = items; }
     }
 
     public sealed class Class : Object

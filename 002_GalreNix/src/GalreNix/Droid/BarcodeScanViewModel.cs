@@ -158,17 +158,13 @@ namespace GalreNix.Droid
                 byte_index = 0;
                 for (col_index = 0; col_index < width; col_index++)
                 {
-                    // BitConverter uses the machine's byte order, so on little-endian hardware an
-                    // ARGB int is written as B, G, R, A, not in the R, G, B, A order the PNG
-                    // header declares.
-                    byte[] current = System.BitConverter.GetBytes(rows[row_index][col_index]);
-                    if (current.Length > 3)
-                    {
-                        byte_row[byte_index++] = current[0];
-                        byte_row[byte_index++] = current[1];
-                        byte_row[byte_index++] = current[2];
-                        byte_row[byte_index++] = current[3];
-                    }
+                    // Channels are taken from the packed ARGB int by shifting, so the bytes are
+                    // written in the R, G, B, A order the PNG header declares.
+                    int current = rows[row_index][col_index];
+                    byte_row[byte_index++] = (byte)((current >> 16) & 0xFF);
+                    byte_row[byte_index++] = (byte)((current >> 8) & 0xFF);
+                    byte_row[byte_index++] = (byte)(current & 0xFF);
+                    byte_row[byte_index++] = (byte)((current >> 24) & 0xFF);
                 }
 
                 png_ptr.png_write_row(byte_row);
@@ -182,10 +178,7 @@ namespace GalreNix.Droid
 
         public Android.Graphics.Bitmap ToImage(byte[] array)
         {
-            using (Java.Lang.Object obj = Java.Lang.Object.FromArray(array))
-            {
-                return (Android.Graphics.Bitmap)obj;
-            }
+            return Android.Graphics.BitmapFactory.DecodeByteArray(array, 0, array.Length);
         }
 
         /// <summary>
