@@ -69,6 +69,8 @@ namespace Android.Media
         public int Write(byte[] audioData, int offsetInBytes, int sizeInBytes) => sizeInBytes;
 
         public void Play() { }
+
+        public void Release() { }
     }
 
     public abstract class Image : Java.Lang.Object

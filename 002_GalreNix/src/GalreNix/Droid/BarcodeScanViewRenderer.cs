@@ -47,6 +47,17 @@ namespace GalreNix.Droid
         CameraDroid _camera;
 
         byte[] generatedSnd = new byte[2 * numSamples];
+        AudioTrack m_track;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_track != null)
+            {
+                m_track.Release();
+                m_track = null;
+            }
+            base.Dispose(disposing);
+        }
 
         public BarcodeScanViewRenderer(Android.Content.Context context) : base(context)
         {
@@ -226,6 +237,11 @@ namespace GalreNix.Droid
         /// </summary>
         void PlaySound()
         {
+            if (m_track != null)
+            {
+                m_track.Release();
+                m_track = null;
+            }
             if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.M)
             {
                 AudioTrack track1 = new AudioTrack.Builder().
@@ -243,6 +259,7 @@ namespace GalreNix.Droid
                     SetBufferSizeInBytes(generatedSnd.Length).
                     SetTransferMode(AudioTrackMode.Static).Build();
 
+                m_track = track1;
                 track1.Write(generatedSnd, 0, generatedSnd.Length);
                 track1.Play();
             }
@@ -251,6 +268,7 @@ namespace GalreNix.Droid
                 // Before Marshmallow the older constructor is used with Stream mode, with the
                 // buffer just large enough for the whole sound.
                 AudioTrack track1 = new AudioTrack(Android.Media.Stream.Music, sampleRate, ChannelOut.Mono, Android.Media.Encoding.Pcm16bit, generatedSnd.Length, AudioTrackMode.Stream);
+                m_track = track1;
                 track1.Write(generatedSnd, 0, generatedSnd.Length);
                 track1.Play();
             }
