@@ -273,12 +273,13 @@ namespace GalreNix.Droid
 
         /// <summary>
         /// Returning true tells the TextureView that the SurfaceTexture is released here. The
-        /// camera device itself is not closed on this path.
+        /// camera device is closed on this path as well.
         /// </summary>
         public bool SurfaceTextureNowDestroyed(SurfaceTexture surface)
         {
             // Stop the background thread to gracefully finish Camera use and data processing
             StopBackgroundThread();
+            CloseCamera();
             return true;
         }
 
@@ -408,8 +409,8 @@ namespace GalreNix.Droid
 
         /// <summary>
         /// Takes the first camera that is not front-facing and has a stream map, then returns. If
-        /// none is found, _cameraId stays as it was and _imageReader is not made. OpenCamera still
-        /// goes on to call _manager.OpenCamera with that id.
+        /// none is found, _cameraId stays as it was and _imageReader is not made. OpenCamera does
+        /// not open a camera while that id is null.
         /// </summary>
         private void SetUpCameraOutputs(int width, int height)
         {
@@ -578,6 +579,7 @@ namespace GalreNix.Droid
                     _imageReader.Close();
                     _imageReader = null;
                 }
+                _captureBuilder = null;
                 OpeningCamera = false;
                 _manager = null;
                 _cameraActive = false;
@@ -614,6 +616,11 @@ namespace GalreNix.Droid
 
             OpeningCamera = true;
             SetUpCameraOutputs(width, height);
+            if (_cameraId == null)
+            {
+                OpeningCamera = false;
+                return;
+            }
             _manager.OpenCamera(_cameraId, _cameraStateListener, null);
             
             _cameraActive = true;
