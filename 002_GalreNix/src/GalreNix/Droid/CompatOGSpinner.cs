@@ -44,6 +44,7 @@ namespace GalreNix.Droid
             // Set before the base call opens the dropdown, so IsShowing is already true while it
             // is up.
             IsShowing = true;
+            m_bOpenInitiated = true;
             return base.PerformClick();
         }
 
