@@ -162,11 +162,9 @@ namespace GalreNix.Droid
 
             try
             {
-                using (FileStream fs = File.Open(sFileFullPath, FileMode.Open))
+                using (FileStream fs = File.Open(sFileFullPath, FileMode.Open, FileAccess.Read))
                 {
                     Bitmap imageFileBM = BitmapFactory.DecodeStream(fs);
-                    // This writes PNG data into the stream the file was read from.
-                    imageFileBM.Compress(Bitmap.CompressFormat.Png, 100, fs);
 
                     using (MemoryStream ms = new MemoryStream())
                     {
