@@ -381,7 +381,7 @@ namespace GalreNix.Droid
 
                 TextSpoken.Text = e;
 
-                PrepareAndStartCamera();
+                RestartCamera();
 
                 decodeTimerCallback();
             }
