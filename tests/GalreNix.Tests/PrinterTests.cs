@@ -55,6 +55,7 @@ namespace GalreNix.Tests
             Assert.Equal(new byte[] { 27, 64, 27, 69, 90, 123, 125, 123, 76, 80, 125, 27, 86 }, vbPage.Take(13));
             Assert.Equal(new byte[] { 27, 64 }, vbPage.Skip(vbPage.Length - 2));
             Assert.True(vbPage.Length > 17 && (vbPage.Length - 17) % 104 == 0, vbPage.Length + " bytes");
+            Assert.Equal((vbPage.Length - 17) / 104, vbPage[13] * 256 + vbPage[14]);
             Assert.Contains((byte)0xFF, vbPage.Skip(15));
         }
     }

@@ -402,10 +402,9 @@ namespace GalreNix.Droid
 
         public void PreFixN1N2()
         {
-            // The line count sent is height minus 2. Example: height 300 gives 298, sent as n1 =
-            // 0x01, n2 = 0x2A. Heights below 2 give a negative number, which the cast wraps into
-            // n2.
-            int number = m_nImageHeight - 2;
+            // The line count sent is the image height, one per encoded row. Example: height 300
+            // is sent as n1 = 0x01, n2 = 0x2C.
+            int number = m_nImageHeight;
             // Counts up to 255 fit in n2 alone with n1 = 0, which matches the high/low split
             // below.
             if (number <= 255)
