@@ -160,6 +160,8 @@ namespace GalreNix.Droid
         public void CloseImporter()
         {
             // Close the importer
+            FinalizeDBInput();
+            FinalizeOutDBOutput();
             try
             {
                 // The output handle is closed only when the input open succeeded, because both
@@ -177,6 +179,8 @@ namespace GalreNix.Droid
             // fields.
             m_db = null;
             m_outdb = null;
+            m_stmtPrepDB = null;
+            m_stmtPrepOutDB = null;
         }
         /// <summary>
         /// dbPercent is sent unscaled. Subscribers must register under the enum name string
