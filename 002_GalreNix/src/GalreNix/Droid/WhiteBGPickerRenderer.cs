@@ -163,9 +163,18 @@ namespace GalreNix.Droid
                     if (picker.Id == this.Element.Id)
                     {
                         int nSelection = picker.SelectedIndex;
-                        // Setting the selection programmatically makes the spinner report through
-                        // OnItemSelected, which pushes the value back to the element.
+                        // Setting the selection moves the spinner; a non-zero index is pushed back to
+                        // the element here, since OnItemSelected skips the element's current index.
                         this._SpinnerControl.SetSelection(nSelection);
+
+                        if (nSelection > 0 && nSelection < this.Element.Items.Count)
+                        {
+                            string sSel = this.Element.Items[nSelection];
+
+                            ((IElementController)this.Element).SetValueFromRenderer(WhiteBGPicker.SelectedTextProperty, sSel);
+                            this._Adapter.SelectedText = sSel;
+                            this.Element.FireSelectedChange();
+                        }
                     }
                 }
             }
