@@ -57,13 +57,14 @@ namespace GalreNix.Droid
                 _SpinnerControl.IsShowing = false;
 
                 string sSelOld = this.Element.SelectedText;
-                // This indexes Source before the null checks below, so it expects Source to be set
-                // and to contain the position.
-                string sNewSel = this.Element.Source[position];
+                // The new text comes from Source when it is set, otherwise from PriceSource.
+                string sNewSel = this.Element.Source != null ? this.Element.Source[position]
+                    : (this.Element.PriceSource != null && this.Element.PriceSource.Count > position
+                        ? WhiteBGPlatPicker.FormatAPriceListString(this.Element.PriceSource[position]) : null);
 
                 // On platform 4 a blank entry counts as the item at index 1 when the old and new
                 // text are compared.
-                if (m_nPlatform == 4 && sNewSel == "")
+                if (m_nPlatform == 4 && sNewSel == "" && this.Element.Source != null)
                     sNewSel = this.Element.Source[1];
 
                 if (this.Element.SelectedIndex != position && position != 0)
