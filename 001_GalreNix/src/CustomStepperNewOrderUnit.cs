@@ -157,6 +157,9 @@ namespace GalreNix
                     {
                         double value = 0;
                         Text = string.Format("{0:0.00}", value);
+                        data.TotalPriceUnit = Math.Round(value * data.UnitPrice, 2);
+                        data.TotalPrice = (data.TotalPriceUnit) + (data.TotalPriceCase);
+                        data.IsSave = true;
                     }
                 }
             }
@@ -284,10 +287,9 @@ namespace GalreNix
                                     // Negative availability becomes zero. Example: 3 on hand with
                                     // 5 on sales orders gives -2, which is stored as 0.00.
                                     AvalibleQty = AvalibleQty < 1 ? 0 : AvalibleQty;
-                                    // The cap goes into UnitQty even though the combined case and
-                                    // unit quantity was compared, and the returned text reflects
-                                    // that cap.
-                                    model.UnitQty = AvalibleQty.Value;
+                                    // The cap goes into UnitQty as the stock left after the case
+                                    // quantity, and the returned text reflects that cap.
+                                    model.UnitQty = Math.Max(0.0, AvalibleQty.Value - model.CaseQty);
                                     dText = string.Format("{0:0.00}", model.UnitQty);
                                 }
                             }
@@ -304,12 +306,13 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Only the first allocation record for the product is used, and it applies only if today's
-        /// UTC date lies between its start and end dates, inclusive.
+        /// Only the first allocation record for the product whose start and end dates hold today's
+        /// UTC date, inclusive, is used.
         /// </summary>
         public string CheckAllocationQty(string dText, OrderGuideItem orderGuideItem)
         {
-            var _Allocations = MainDefinitions.AllocationDB.GetItemsFromIdOfField("ProductId", orderGuideItem.ProductId);
+            var _Allocations = MainDefinitions.AllocationDB.GetItemsFromIdOfField("ProductId", orderGuideItem.ProductId)?.Where(x =>
+            { DateTime.TryParse(x.StartDate, out DateTime dtStart); DateTime.TryParse(x.EndDate, out DateTime dtEnd); return dtStart.Date <= DateTime.UtcNow.Date && dtEnd.Date >= DateTime.UtcNow.Date; });
             if(_Allocations != null && _Allocations.Count() > 0)
             {
                 DateTime startDate;
@@ -335,6 +338,7 @@ namespace GalreNix
                         {
                             orderGuideItem.UnitQty = 0;
                             orderGuideItem.CaseQty = 0;
+                            orderGuideItem.TotalPriceCase = 0;
                             dText = string.Format("{0:0.00}", 0);
 
                             Device.BeginInvokeOnMainThread(async () => await Application.Current.MainPage.DisplayAlert("Alert", "You have used all allocated Qty for "+ orderGuideItem.Sku, "Ok"));
