@@ -10,7 +10,7 @@ namespace GalreNix
     /// The senders of the sync engine: each sends the request that a state machine left in
     /// UpdateDataCommon.mg_trRequest (see UpdateDataCommon.SendInternetRequest) and fills the
     /// shared response, which the machine's poll-for-read state waits for. HTTP_GET_BYTES, the
-    /// download sender, is in HttpClientController.2.
+    /// download sender, is in HttpClientController.Transfers.cs.
     /// </summary>
     public partial class HttpClientController
     {

@@ -5,7 +5,7 @@ namespace GalreNix
 {
     public partial class InvoiceView : ContentView
     {
-        // The named views of the layout (InvoiceView.2.xaml.cs sets them).
+        // The named views of the layout (InvoiceView.Layout.cs sets them).
         private Button BtnClear;
         private Span lblTotal;
 

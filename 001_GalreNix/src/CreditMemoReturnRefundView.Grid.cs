@@ -72,8 +72,8 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// The loader of a product custom info cell (CreditMemoReturnRefundView.10) finds this view
-        /// among the values it is given.
+        /// The loader of a product custom info cell (CreditMemoReturnRefundView.CustomInfo.cs) finds
+        /// this view among the values it is given.
         /// </summary>
         private sealed partial class ProductCustomInfoTemplate
         {
