@@ -5,7 +5,7 @@ using Xamarin.Forms.Internals;
 
 namespace GalreNix {
     public partial class AddtoCartView {
-        private sealed partial class aia {
+        private sealed partial class ProductCardTemplate {
             internal object LoadDataTemplate() {
                 ListViewTemplateCell cell = new ListViewTemplateCell();
                 INameScope nameScope = new NameScope();

@@ -9,7 +9,7 @@ namespace GalreNix
 {
     public partial class AfterSubmitView4 : ContentPage
     {
-        object LoadDataTemplate2()
+        object LoadCaseQtyCell()
         {
             var stackLayout = new StackLayout
             {
@@ -28,7 +28,7 @@ namespace GalreNix
             return stackLayout;
         }
 
-        object LoadDataTemplate3()
+        object LoadPriceCell()
         {
             var customDecimalPrice = new CustomDecimalPrice
             {

@@ -50,7 +50,7 @@ namespace GalreNix
             throw new KeyNotFoundException("Can not find the object referenced by " + name);
         }
 
-        private sealed partial class aji
+        private sealed partial class DiscountGridSaveButtonTemplate
         {
             internal object LoadDataTemplate() {
                 var saveImage = new SoundImageA19();
@@ -85,11 +85,11 @@ namespace GalreNix
                 return layout;
             }
         }
-        private sealed class ajj
+        private sealed class DiscountGridAvailableQtyTemplate
         {
             internal object[] parentValues;
             internal AfterSubmitView4 root;
-        public ajj() {}
+        public DiscountGridAvailableQtyTemplate() {}
             internal object LoadDataTemplate() {
                 var label = new Label();
                 var nameScope = new NameScope();
@@ -107,11 +107,11 @@ namespace GalreNix
                 return label;
             }
         }
-        private sealed partial class ajk
+        private sealed partial class DiscountGridCellTemplate
         {
             internal object[] parentValues;
             internal AfterSubmitView4 root;
-        public ajk() {}
+        public DiscountGridCellTemplate() {}
         }
     }
 }

@@ -20,7 +20,7 @@ namespace GalreNix
             internal object[] parentValues;
         }
 
-        private sealed partial class aji
+        private sealed partial class DiscountGridSaveButtonTemplate
         {
             internal object[] parentValues;
         }
@@ -45,16 +45,16 @@ namespace GalreNix
             switch (eTemplate)
             {
                 case ETemplate.Template2:
-                    AddTemplateColumn(grid, "", new DataTemplate(new aji { parentValues = parents }.LoadDataTemplate));
+                    AddTemplateColumn(grid, "", new DataTemplate(new DiscountGridSaveButtonTemplate { parentValues = parents }.LoadDataTemplate));
                     grid.Columns.Add(new DataGridTextColumn { HeaderText = "SKU", PropertyName = "Sku" });
                     AddTemplateColumn(grid, "Description", CreateProductDescriptionTemplate());
-                    AddTemplateColumn(grid, "Case", new DataTemplate(LoadDataTemplate2));
-                    AddTemplateColumn(grid, "Price", new DataTemplate(LoadDataTemplate3));
+                    AddTemplateColumn(grid, "Case", new DataTemplate(LoadCaseQtyCell));
+                    AddTemplateColumn(grid, "Price", new DataTemplate(LoadPriceCell));
                     AddTemplateColumn(grid, "Price List", new DataTemplate(new PriceTemplateLoader { parentValues = parents }.LoadDataTemplate));
                     AddTemplateColumn(grid, "Discount %", CreateDiscountTemplate());
                     AddTemplateColumn(grid, "Discount", CreateDiscountAmountTemplate());
                     AddTemplateColumn(grid, "Net Price", CreateDiscountedRateTemplate());
-                    AddTemplateColumn(grid, "Available", new DataTemplate(new ajj { parentValues = parents, root = this }.LoadDataTemplate));
+                    AddTemplateColumn(grid, "Available", new DataTemplate(new DiscountGridAvailableQtyTemplate { parentValues = parents, root = this }.LoadDataTemplate));
                     AddTemplateColumn(grid, "Case Total", CreateTotalPriceCaseTemplate());
                     AddTemplateColumn(grid, "Back Order", CreateBackOrderQtyTemplate());
                     AddTemplateColumn(grid, "Reason", CreateBackQtyReasonTemplate());

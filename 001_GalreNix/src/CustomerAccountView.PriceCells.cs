@@ -37,21 +37,21 @@ namespace GalreNix
         /// The loaders of the price grid's template columns (InitializeComponent): each makes a
         /// cell of its column from the templates below.
         /// </summary>
-        class alh
+        class NameColumnLoader
         {
             public CustomerAccountView root;
             public object[] parentValues;
             public object LoadDataTemplate() => root.CreateNameTemplate().CreateContent();
         }
 
-        class ali
+        class DescriptionColumnLoader
         {
             public CustomerAccountView root;
             public object[] parentValues;
             public object LoadDataTemplate() => root.CreateDescriptionTemplate().CreateContent();
         }
 
-        class alj
+        class PackagePriceColumnLoader
         {
             public CustomerAccountView root;
             public object[] parentValues;

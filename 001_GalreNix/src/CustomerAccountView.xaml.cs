@@ -280,7 +280,7 @@ namespace GalreNix
             var detailColumn2 = CreateTemplateColumn("DynamicGridDetailProperty.Column2");
             detailColumn2.SetValue(DataGridColumn.SizeModeProperty, DataGridColumnSizeMode.Fixed);
             detailColumn2.SetValue(DataGridColumn.WidthProperty, 250d);
-            var detailColumn2Loader = new alh { root = this };
+            var detailColumn2Loader = new NameColumnLoader { root = this };
             var detailColumn2Template = new DataTemplate(detailColumn2Loader.LoadDataTemplate);
             detailColumn2Loader.parentValues = new object[] { detailColumn2Template, detailColumn2, priceGrid, productsPriceLayout, productsPriceFrame, productsPriceOverlay, rootGrid, this };
             detailColumn2.SetValue(DataGridColumn.CellContentTemplateProperty, detailColumn2Template);
@@ -289,7 +289,7 @@ namespace GalreNix
             var detailColumn3 = CreateTemplateColumn("DynamicGridDetailProperty.Column3");
             detailColumn3.SetValue(DataGridColumn.SizeModeProperty, DataGridColumnSizeMode.Fixed);
             detailColumn3.SetValue(DataGridColumn.WidthProperty, 300d);
-            var detailColumn3Loader = new ali { root = this };
+            var detailColumn3Loader = new DescriptionColumnLoader { root = this };
             var detailColumn3Template = new DataTemplate(detailColumn3Loader.LoadDataTemplate);
             detailColumn3Loader.parentValues = new object[] { detailColumn3Template, detailColumn3, priceGrid, productsPriceLayout, productsPriceFrame, productsPriceOverlay, rootGrid, this };
             detailColumn3.SetValue(DataGridColumn.CellContentTemplateProperty, detailColumn3Template);
@@ -302,7 +302,7 @@ namespace GalreNix
             priceGrid.Columns.Add(dateColumn);
 
             var detailColumn5 = CreateTemplateColumn("DynamicGridDetailProperty.Column5");
-            var detailColumn5Loader = new alj { root = this };
+            var detailColumn5Loader = new PackagePriceColumnLoader { root = this };
             var detailColumn5Template = new DataTemplate(detailColumn5Loader.LoadDataTemplate);
             detailColumn5Loader.parentValues = new object[] { detailColumn5Template, detailColumn5, priceGrid, productsPriceLayout, productsPriceFrame, productsPriceOverlay, rootGrid, this };
             detailColumn5.SetValue(DataGridColumn.CellContentTemplateProperty, detailColumn5Template);

@@ -15,12 +15,12 @@ namespace GalreNix
             AddTemplateColumn(TOrderGridNew, "", CreateSaveOrderGuideItemTemplate());
             AddTemplateColumn(TOrderGridNew, "SKU", CreateSkuCellTemplate());
             AddTemplateColumn(TOrderGridNew, "Description", new DataTemplate(LoadProductDescriptionTemplate));
-            AddTemplateColumn(TOrderGridNew, "Package", new DataTemplate(LoadDataTemplate));
-            AddTemplateColumn(TOrderGridNew, "Case", new DataTemplate(LoadDataTemplate1));
-            AddTemplateColumn(TOrderGridNew, "Unit", new DataTemplate(LoadDataTemplate2));
+            AddTemplateColumn(TOrderGridNew, "Package", new DataTemplate(LoadPackageCell));
+            AddTemplateColumn(TOrderGridNew, "Case", new DataTemplate(LoadCaseQtyCell));
+            AddTemplateColumn(TOrderGridNew, "Unit", new DataTemplate(LoadUnitQtyCell));
             AddTemplateColumn(TOrderGridNew, "Price List", new DataTemplate(LoadPriceCellTemplate));
-            AddTemplateColumn(TOrderGridNew, "Price", new DataTemplate(LoadDataTemplate3));
-            AddTemplateColumn(TOrderGridNew, "Unit Price", new DataTemplate(LoadDataTemplate4));
+            AddTemplateColumn(TOrderGridNew, "Price", new DataTemplate(LoadPriceCell));
+            AddTemplateColumn(TOrderGridNew, "Unit Price", new DataTemplate(LoadUnitPriceCell));
             AddTemplateColumn(TOrderGridNew, "Warehouse", new DataTemplate(new WarehouseSelectorTemplate(this).LoadDataTemplate));
             AddTemplateColumn(TOrderGridNew, "Discount %", DiscountCellTemplate);
             AddTemplateColumn(TOrderGridNew, "Discount", DiscountAmountCellTemplate);
@@ -30,16 +30,16 @@ namespace GalreNix
             TOrderGridNew.Columns.Add(new DataGridNumericalColumn { HeaderText = "Total", PropertyName = "TotalPrice", CellContentFormat = "{0:C2}" });
             AddTemplateColumn(TOrderGridNew, "Back Order", CreateBackOrderQtyTemplate());
             AddTemplateColumn(TOrderGridNew, "Reason", CreateBackQtyReasonTemplate());
-            AddTemplateColumn(TOrderGridNew, "Vendor", new DataTemplate(new apy().LoadDataTemplate));
-            AddTemplateColumn(TOrderGridNew, "", new DataTemplate(new apz { root = this }.LoadDataTemplate));
+            AddTemplateColumn(TOrderGridNew, "Vendor", new DataTemplate(new OrderGridVendorTemplate().LoadDataTemplate));
+            AddTemplateColumn(TOrderGridNew, "", new DataTemplate(new OrderGridProductInfoTemplate { root = this }.LoadDataTemplate));
 
             AddTemplateColumn(productGrid, "", CreateSelectionTemplate());
             AddTemplateColumn(productGrid, "SKU", CreateSkuTemplate());
             AddTemplateColumn(productGrid, "Name", CreateProductNameTemplate());
             AddTemplateColumn(productGrid, "Qty", new DataTemplate(new QuantityCellTemplate().LoadDataTemplate));
-            AddTemplateColumn(productGrid, "Available", new DataTemplate(new aqh().LoadDataTemplate));
-            AddTemplateColumn(productGrid, "Vendor", new DataTemplate(new aqi { root = this }.LoadDataTemplate));
-            AddTemplateColumn(productGrid, "", new DataTemplate(new aqj { root = this }.LoadDataTemplate));
+            AddTemplateColumn(productGrid, "Available", new DataTemplate(new ProductGridAvailableQtyTemplate().LoadDataTemplate));
+            AddTemplateColumn(productGrid, "Vendor", new DataTemplate(new ProductGridVendorTemplate { root = this }.LoadDataTemplate));
+            AddTemplateColumn(productGrid, "", new DataTemplate(new ProductGridProductInfoTemplate { root = this }.LoadDataTemplate));
 
             AddTemplateColumn(productGridFromPriceList, "", CreateSkuRadioButtonTemplate());
             AddTemplateColumn(productGridFromPriceList, "SKU", CreateProductSkuLabelTemplate());
@@ -51,7 +51,7 @@ namespace GalreNix
             AddTemplateColumn(productGridFromPriceList, "Vendor", new DataTemplate(new PreferredVendorCellTemplate().LoadDataTemplate));
             AddTemplateColumn(productGridFromPriceList, "", new DataTemplate(new ProductInfoCellTemplate { root = this }.LoadDataTemplate));
 
-            priceListView.ItemTemplate = new DataTemplate(new aqa { root = this }.LoadDataTemplate);
+            priceListView.ItemTemplate = new DataTemplate(new PriceListItemTemplate { root = this }.LoadDataTemplate);
             taxListView.ItemTemplate = CreateSalesTaxTemplate();
         }
 

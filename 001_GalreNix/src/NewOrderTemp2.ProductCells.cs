@@ -13,7 +13,7 @@ namespace GalreNix
 {
     public partial class NewOrderTemp2 : global::Xamarin.Forms.ContentPage
     {
-        private sealed partial class aqh
+        private sealed partial class ProductGridAvailableQtyTemplate
         {
             internal object[] parentValues;
             internal object LoadDataTemplate()
@@ -52,7 +52,7 @@ namespace GalreNix
             }
         }
 
-        private sealed class aqi
+        private sealed class ProductGridVendorTemplate
         {
             internal object[] parentValues;
             internal NewOrderTemp2 root;
@@ -71,7 +71,7 @@ namespace GalreNix
             }
         }
 
-        private sealed class aqj
+        private sealed class ProductGridProductInfoTemplate
         {
             internal object[] parentValues;
             internal NewOrderTemp2 root;
@@ -109,7 +109,7 @@ namespace GalreNix
             }
         }
 
-        private sealed partial class aqk
+        private sealed partial class ProductGridCellTemplate
         {
             internal object[] parentValues;
             internal NewOrderTemp2 root;

@@ -12,7 +12,7 @@ namespace GalreNix
         /// Each method returns a fresh view tree per call, as a data template factory must; cached
         /// controls would be shared between rows.
         /// </summary>
-        object LoadDataTemplate()
+        object LoadPackageCell()
         {
             var rootGrid = new Grid { VerticalOptions = LayoutOptions.FillAndExpand };
             // Every cell template binds the same TruckQtyColor path, so all cells of a row share
@@ -33,7 +33,7 @@ namespace GalreNix
             return rootGrid;
         }
 
-        object LoadDataTemplate1()
+        object LoadCaseQtyCell()
         {
             var rootGrid = new Grid
             {
@@ -53,7 +53,7 @@ namespace GalreNix
             return rootGrid;
         }
 
-        object LoadDataTemplate2()
+        object LoadUnitQtyCell()
         {
             var rootGrid = new Grid { Margin = 4 };
             rootGrid.SetBinding(VisualElement.BackgroundColorProperty, new Binding { Path = "TruckQtyColor" });
@@ -66,7 +66,7 @@ namespace GalreNix
             return rootGrid;
         }
 
-        object LoadDataTemplate3()
+        object LoadPriceCell()
         {
             var rootGrid = new Grid { Margin = 4 };
             rootGrid.SetBinding(VisualElement.BackgroundColorProperty, new Binding { Path = "TruckQtyColor" });
@@ -86,7 +86,7 @@ namespace GalreNix
             return rootGrid;
         }
 
-        object LoadDataTemplate4()
+        object LoadUnitPriceCell()
         {
             var rootGrid = new Grid();
             rootGrid.SetBinding(VisualElement.BackgroundColorProperty, new Binding { Path = "TruckQtyColor" });

@@ -4,7 +4,7 @@ namespace GalreNix {
     
     
     public partial class NewOrderTemp2 : global::Xamarin.Forms.ContentPage {
-        private sealed partial class apy {
+        private sealed partial class OrderGridVendorTemplate {
             internal object[] parentValues;
             internal object LoadDataTemplate() {
                 var grid = new Grid();
@@ -42,11 +42,11 @@ namespace GalreNix {
             }
         }
         
-        private sealed class apz {
+        private sealed class OrderGridProductInfoTemplate {
             internal object[] parentValues;
             internal NewOrderTemp2 root;
 
-            public apz() {
+            public OrderGridProductInfoTemplate() {
             }
 
             internal object LoadDataTemplate() {
@@ -79,11 +79,11 @@ namespace GalreNix {
             }
         }
         
-        private sealed class aqa {
+        private sealed class PriceListItemTemplate {
             internal object[] parentValues;
             internal NewOrderTemp2 root;
 
-            public aqa() {
+            public PriceListItemTemplate() {
             }
 
             internal object LoadDataTemplate() {
@@ -103,10 +103,10 @@ namespace GalreNix {
             }
         }
         
-        private sealed partial class aqb {
+        private sealed partial class OrderGridCellTemplate {
             internal object[] parentValues;
             internal NewOrderTemp2 root;
-            public aqb() {
+            public OrderGridCellTemplate() {
             }
         }
     }

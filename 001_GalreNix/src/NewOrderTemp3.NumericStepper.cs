@@ -7,7 +7,7 @@ using Telerik.XamarinForms.Input.NumericInput;
 namespace GalreNix {
 	public partial class NewOrderTemp3 : ContentPage
     {
-		private sealed partial class arb {
+		private sealed partial class NumericStepperTemplate {
 			/// <summary>
 			/// Builds the visual tree of a numeric input template: minus button, entry and plus
 			/// button in one row; the TemplateBindings only resolve once this grid is applied as a

@@ -8,7 +8,7 @@ namespace GalreNix
 {
     public partial class TruckInventoryView
     {
-        private sealed partial class axn
+        private sealed partial class NumericInputTemplate
         {
             internal object[] parentValues;
 
