@@ -52,24 +52,24 @@ namespace GalreNix
         {
             try
             {
-                var nValueIn = newValue as string;
+                var sValueIn = newValue as string;
                 var uc = bindable as CustomImageButton;
                 // A null new value leaves the control untouched.
-                if (nValueIn != null)
+                if (sValueIn != null)
                 {
                     if (oldValue is string)
                     {
                         // The text is only reassigned and the image refreshed when the value
                         // actually differs, which stops this handler from looping on its own set.
-                        if (string.Compare((string)oldValue, nValueIn) != 0)
+                        if (string.Compare((string)oldValue, sValueIn) != 0)
                         {
-                            uc.CustomImageNameText = nValueIn;
+                            uc.CustomImageNameText = sValueIn;
                             uc.UpdateImage();
                         }
                     }
                     else
                     {
-                        uc.CustomImageNameText = nValueIn;
+                        uc.CustomImageNameText = sValueIn;
                         uc.UpdateImage();
                     }
                 }

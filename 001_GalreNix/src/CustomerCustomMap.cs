@@ -346,4 +346,4 @@ namespace GalreNix
 
 	} // end of public class CustomerCustomMap
 
-} // end of namespace Radius360X
+} // end of namespace GalreNix

@@ -61,4 +61,4 @@ namespace GalreNix
 	}
 	}
 
-} // end of namespace Radius360X
+} // end of namespace GalreNix

@@ -230,4 +230,4 @@ namespace GalreNix
 
 	} // end of public class CustomerPriceList
 
-} // end of namespace Radius360X
+} // end of namespace GalreNix

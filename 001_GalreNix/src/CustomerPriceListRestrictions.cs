@@ -190,4 +190,4 @@ namespace GalreNix
 
 	} // end of public class CustomerPriceListRestrictions
 
-} // end of namespace Radius360X
+} // end of namespace GalreNix

@@ -21,4 +21,4 @@ namespace GalreNix
 
 	} // end of public class
 
-} // end of namespace Radius360X
+} // end of namespace GalreNix

@@ -196,4 +196,4 @@ namespace GalreNix
 
 	} // end of public class CustomerTaxCodes
 
-} // end of namespace Radius360X
+} // end of namespace GalreNix

@@ -188,4 +188,4 @@ namespace GalreNix
 
 	} // end of public class CustomerTerms
 
-} // end of namespace Radius360X
+} // end of namespace GalreNix

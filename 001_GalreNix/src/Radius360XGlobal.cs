@@ -56,7 +56,7 @@ namespace GalreNix
         {
             public string program = "program";
         }
-        public FileNames SKB = new FileNames();
+        public FileNames DatabaseFileNames = new FileNames();
 
         public class SMSState
         {

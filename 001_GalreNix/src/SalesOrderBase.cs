@@ -64,12 +64,10 @@ namespace GalreNix
       {
         for (int i = 0; i < SOIItems.Count; i++)
         {
-          // Despite the names, dQuantity holds the price and dOQAmount the quantity; the product
-          // is the same either way.
-          double dQuantity = SOIItems[i].Price;
-          double dOQAmount = SOIItems[i].Quantity;
+          double dPrice = SOIItems[i].Price;
+          double dQuantity = SOIItems[i].Quantity;
 
-          double dLineTotal = dQuantity * dOQAmount;
+          double dLineTotal = dPrice * dQuantity;
 
           dTempAmount += dLineTotal;
         }

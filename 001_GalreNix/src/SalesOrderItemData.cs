@@ -873,4 +873,4 @@ namespace GalreNix
             return this;
         }
     }
-} // end of namespace Radius360X
+} // end of namespace GalreNix

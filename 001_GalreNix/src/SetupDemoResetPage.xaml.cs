@@ -155,10 +155,10 @@ namespace GalreNix
             try
             {
                 //Getting product image records to be used in deleting product image jpeg files.
-                List<ProductImages> lp1 = (List<ProductImages>)MainDefinitions.ProductImagesDB.GetItems();
+                List<ProductImages> productImages = (List<ProductImages>)MainDefinitions.ProductImagesDB.GetItems();
 
                 //Deleting product image jpeg files and reseting product image database.
-                await DependencyService.Get<ISQLite>().ResetDemoProductImageFiles(lp1, AndroidContext);
+                await DependencyService.Get<ISQLite>().ResetDemoProductImageFiles(productImages, AndroidContext);
                 await Task.Delay(200);
             }
             catch (Exception xe)

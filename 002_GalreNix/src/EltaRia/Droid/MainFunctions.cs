@@ -45,7 +45,7 @@ namespace EltaRia.Droid
         /// <summary>
         /// Delay in milliseconds before the one-time update shows its progress dialog (500 ms).
         /// </summary>
-        private const int BARCODE_RESULT_TIMER_DELAY                              = 500;
+        private const int UPDATE_DIALOG_DELAY                                     = 500;
 
         private GalreNix.NetworkThreads_Android networkThreads;
         private bool   m_bUseUpdateTimer;
@@ -150,17 +150,16 @@ namespace EltaRia.Droid
 
             // The user who signed in last is looked up in the program database of the app's
             // files folder.
-            SetFileLocationAndGUID(new SQLiteFiles_Droid().GetFileLocation());
+            SetFileLocation(new SQLiteFiles_Droid().GetFileLocation());
             SetGlobalUserName(m_sFileLocation);
             // LoadApplication receives this activity so the shared app can call back into it.
             LoadApplication(new GalreNix.App(4, this));
         }
 
         /// <summary>
-        /// Sets the folder SetGlobalUserName searches for the database. Despite the name, only the
-        /// location is stored.
+        /// Sets the folder SetGlobalUserName searches for the database.
         /// </summary>
-        public void SetFileLocationAndGUID(string sFileLocation)
+        public void SetFileLocation(string sFileLocation)
         {
             m_sFileLocation                          = sFileLocation;
         }
@@ -177,7 +176,7 @@ namespace EltaRia.Droid
             {
                 try
                 {
-                    SetOneTimeUpdateDataTimer();
+                    RunOneTimeUpdateData();
                 }
                 catch (Exception ex)
                 {
@@ -346,8 +345,8 @@ namespace EltaRia.Droid
         }
 
         /// <summary>
-        /// Opens the program database in sDirPath, named after SKB.program with a .sqlite
-        /// extension, and stores the login name of the row marked as current user. The static
+        /// Opens the program database in sDirPath, named after DatabaseFileNames.program with a
+        /// .sqlite extension, and stores the login name of the row marked as current user. The static
         /// network-delay flag always ends up recording whether such a row was found, including when
         /// the folder is missing or the query fails.
         /// </summary>
@@ -360,10 +359,10 @@ namespace EltaRia.Droid
             if (Directory.Exists(sDirPath))
             {                
                 Logger.LogInfo("MainPage", "MainPage: Directory {0} exists.", sDirPath);
-                Radius360XGlobal                            rd360xd     = new Radius360XGlobal();
+                Radius360XGlobal                            globals     = new Radius360XGlobal();
                 string                                      sDB         = "";
 
-                sDB                                     = rd360xd.SKB.program;
+                sDB                                     = globals.DatabaseFileNames.program;
                 sDB                                     = sDB + sFileExt;
 
                 string strDBName                        = System.IO.Path.Combine(sDirPath, sDB);
@@ -664,12 +663,12 @@ namespace EltaRia.Droid
         }
 
         /// <summary>
-        /// Runs the update at once. In spite of the name, no timer is set here; the only timer is
-        /// the short dialog delay inside OneTimeUpdateData.
+        /// Runs the update at once; the only timer is the short dialog delay inside
+        /// OneTimeUpdateData.
         /// </summary>
-        public void SetOneTimeUpdateDataTimer()
+        public void RunOneTimeUpdateData()
         {
-            Logger.LogInfo("MainActivity", "Setting OneTimeUpdateData timer. At SetOneTimeUpdateDataTimer().");
+            Logger.LogInfo("MainActivity", "Running OneTimeUpdateData. At RunOneTimeUpdateData().");
             OneTimeUpdateData();
         }
 
@@ -688,7 +687,7 @@ namespace EltaRia.Droid
                         // The dialog opens after 500 ms, and returning false makes this a single
                         // run. The server update below starts right away and does not wait for the
                         // dialog.
-                        Device.StartTimer(TimeSpan.FromMilliseconds(BARCODE_RESULT_TIMER_DELAY), () =>
+                        Device.StartTimer(TimeSpan.FromMilliseconds(UPDATE_DIALOG_DELAY), () =>
                         {
                             if (!m_bUpdateSignalOperated)
                             {

@@ -54,7 +54,7 @@ namespace EltaRia.Droid
 
         public string GetProgramFileName(string sLoginName)
         {
-            return new Radius360XGlobal().SKB.program + FILE_EXT;
+            return new Radius360XGlobal().DatabaseFileNames.program + FILE_EXT;
         }
 
         public string GetLayoutFileName(string sLoginName)

@@ -14,7 +14,7 @@ namespace GalreNix.Droid
     {
         private ManualResetEvent stopEvent;
         private Thread thread;
-        private string threadNameModiker;
+        private string m_sThreadName;
         private RCodeLib.RCodeReturnResult _result;
         private Bitmap m_capturedImage;
         private Bitmap m_DecodedBitmap;
@@ -28,7 +28,7 @@ namespace GalreNix.Droid
 
         public RCodeThread()
         {
-            threadNameModiker = "RCodeThread";
+            m_sThreadName = "RCodeThread";
             m_DecodedBitmap = null;
         }
 
@@ -61,7 +61,7 @@ namespace GalreNix.Droid
                 lock (sync)
                 {
                     thread = new Thread(WorkerThread);
-                    thread.Name = threadNameModiker;
+                    thread.Name = m_sThreadName;
                     thread.Start();
                 }
             }
@@ -130,7 +130,7 @@ namespace GalreNix.Droid
 
         private RCodeLib.RCodeReturnResult ScanBitmap(Bitmap writeableBmp)
         {
-            RCodeLib.BarcodeReader lector = new RCodeLib.BarcodeReader()
+            RCodeLib.BarcodeReader reader = new RCodeLib.BarcodeReader()
             {
                 AutoRotate = true,
                 Options =
@@ -139,7 +139,7 @@ namespace GalreNix.Droid
                 }
             };
 
-            RCodeLib.RCodeReturnResult result = lector.Decode(writeableBmp);
+            RCodeLib.RCodeReturnResult result = reader.Decode(writeableBmp);
             return result;
         }
 
@@ -151,7 +151,7 @@ namespace GalreNix.Droid
         /// <summary>
         /// Returns the full captured image. The cropped, scaled image is GetDecodedBitmap.
         /// </summary>
-        public Bitmap GetDecodedImage()
+        public Bitmap GetCapturedImage()
         {
             return m_capturedImage;
         }
