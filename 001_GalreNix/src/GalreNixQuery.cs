@@ -46,7 +46,6 @@ namespace GalreNix
                 SalesOrderIdentifier = string.Empty;
                 Editted = 0;
                 Editted_Synced = string.Empty;
-                //h82
                 DocStatus = string.Empty;
                 SalesTerritoryId = string.Empty;
             }
@@ -104,7 +103,7 @@ namespace GalreNix
                 SalesOrder_Id = "";
                 RadiusLineNumber = 0;
                 RadiusOrderNumber = "";
-                ClientOrderNumber = "";            //mn01
+                ClientOrderNumber = "";
                 PONumber = "";
                 Product_Id = "";
                 Product_Sku = "";
@@ -132,7 +131,7 @@ namespace GalreNix
             public string SalesOrder_Id { get; set; }
             public int RadiusLineNumber { get; set; }
             public string RadiusOrderNumber { get; set; }
-            public string ClientOrderNumber { get; set; }     //mn01
+            public string ClientOrderNumber { get; set; }
             public string PONumber { get; set; }
             public string Product_Id { get; set; }
             public string Product_Sku { get; set; }
@@ -170,16 +169,16 @@ namespace GalreNix
             public string SalesOrderId { get; set; }
         }
 
-        public class ProductPrice : GenericItem   //#h67 9/1
+        public class ProductPrice : GenericItem
         {
             public ProductPrice()
             {
                 PriceListId = "";
-                PriceListItemId = "";  //h67 9/12
+                PriceListItemId = "";
                 PriceWithPriceCode = "";
             }
             public string PriceListId { get; set; }
-            public string PriceListItemId { get; set; }  //h67 9/12
+            public string PriceListItemId { get; set; }
             public string PriceWithPriceCode { get; set; }
         }
 
@@ -202,7 +201,7 @@ namespace GalreNix
     /// Used as the row shape for a check on whether a table exists. The lower-case property has to
     /// stay "name" so it matches the selected column by name.
     /// </summary>
-    public class tableExistsQueryClass       //h61
+    public class tableExistsQueryClass
     {
         public tableExistsQueryClass()
         {
@@ -220,7 +219,7 @@ namespace GalreNix
     /// row is read into. Z has no constraint, so the query's column names have to line up with Z's
     /// property names for any values to come back.
     /// </summary>
-    public class GalreNixQueryDual<T, Z> : GenericDB<T> where T : GenericItem, new()       //h61
+    public class GalreNixQueryDual<T, Z> : GenericDB<T> where T : GenericItem, new()
     {
         public GalreNixQueryDual()
         {
@@ -238,7 +237,7 @@ namespace GalreNix
         }
     }
 
-    #region h15d2 - Get Valid Local Data to be used for Online Queries  #h61 #330
+    #region Get Valid Local Data to be used for Online Queries
 
     public class salesCallsRMQueried : GenericItem
     {
@@ -250,9 +249,9 @@ namespace GalreNix
             RotationWeek = 0;
             RotationDay = 0;
             RouteSequence = 0;
-            ScheduledCallsId = ""; // #h62, 11/19
+            ScheduledCallsId = "";
             Updated = "";
-            SubmittedShipDate = "";      // mn01 1/9  OK
+            SubmittedShipDate = "";
             SalesOrderId = "";
         }
         public string TypeCode { get; set; }
@@ -261,13 +260,13 @@ namespace GalreNix
         public int RotationWeek { get; set; }
         public int RotationDay { get; set; }
         public int RouteSequence { get; set; }
-        public string ScheduledCallsId { get; set; } // #h62, 11/19
+        public string ScheduledCallsId { get; set; }
         public string Updated { get; set; }
-        public string SubmittedShipDate { get; set; }      // mn01 1/9  OK
-        public string SalesOrderId { get; set; }      // mn01 2/7
+        public string SubmittedShipDate { get; set; }
+        public string SalesOrderId { get; set; }
     }
 
-    public class driversRMQueried : GenericItem    //h82
+    public class driversRMQueried : GenericItem
     {
         /// <summary>
         /// Id belongs to GenericItem and is reset here as well. That way a row read without an Id
@@ -279,31 +278,31 @@ namespace GalreNix
             DriverId = ""; // Id - YOU may call it DriverId, but actually It is Id 
             CustomerId = "";
             RouteSequence = 0;
-            ScheduledDriverId = ""; // #h62
+            ScheduledDriverId = "";
             Updated = "";
             SubmittedShipDate = "";
-            ShipDate = ""; // mn01 1/9
-            TxnDate = ""; // mn01 1/9
-            ConfirmationDate = ""; // mn01 1/9
-            Status = 0; // mn01 1/9
+            ShipDate = "";
+            TxnDate = "";
+            ConfirmationDate = "";
+            Status = 0;
             TerritoryId = "";
             SalesOrderId = "";
         }
         public string DriverId { get; set; }
         public string CustomerId { get; set; }
         public int RouteSequence { get; set; }
-        public string ScheduledDriverId { get; set; } // #h62, 11/19
+        public string ScheduledDriverId { get; set; }
         public string Updated { get; set; }
         public string SubmittedShipDate { get; set; }
-        public string ShipDate { get; set; } // mn01 1/9  OK 
-        public string TxnDate { get; set; } // mn01 1/9  OK
-        public string ConfirmationDate { get; set; } // mn01 1/9  OK
-        public int Status { get; set; } // mn01 1/9  OK
+        public string ShipDate { get; set; }
+        public string TxnDate { get; set; }
+        public string ConfirmationDate { get; set; }
+        public int Status { get; set; }
         public string TerritoryId { get; set; }
         public string SalesOrderId { get; set; }
     }
 
-    public class driversQueried : GenericItem    //h82
+    public class driversQueried : GenericItem
     {
         /// <summary>
         /// SalesOrderId and the fields from PoNumber down to Options are not set here, so they stay
@@ -315,34 +314,33 @@ namespace GalreNix
             DriverId = "";
             CustomerId = "";
             RouteSequence = 0;
-            ShipDate = ""; // h61 normal pull
+            ShipDate = ""; // normal pull
             ShipMethodId = "";
             SubmittedShipDate = "";
             TxnDate = "";
             ConfirmationDate = "";
             Status = 0;
-            ScheduledDriverId = ""; // #h62
+            ScheduledDriverId = "";
             TerritoryId = "";
             Updated = "";
         }
         public string DriverId { get; set; }
         public string CustomerId { get; set; }
         public int RouteSequence { get; set; }
-        public string ShipDate { get; set; } // h61 normal pull
+        public string ShipDate { get; set; } // normal pull
         public string ShipMethodId { get; set; }
         public string SubmittedShipDate { get; set; }
         public string TxnDate { get; set; }
         public string ConfirmationDate { get; set; }
         public int Status { get; set; }        
-        public string ScheduledDriverId { get; set; } // #h62
+        public string ScheduledDriverId { get; set; }
         /// <summary>
         /// Unlike the other text fields, this one starts as null.
         /// </summary>
-        public string SalesOrderId { get; set; } // #h62
+        public string SalesOrderId { get; set; }
         public string TerritoryId { get; set; }
         public string Updated { get; set; }
 
-        // mn01
         public string PoNumber { get; set; }
         public string RadiusOrderNumber { get; set; }
         public string ClientOrderNumber { get; set; }
@@ -357,7 +355,7 @@ namespace GalreNix
         public SalesOrderBase.OrderOptions Options { get; set; }
     }
 
-    public class salesCallsQueried : GenericItem // #h28
+    public class salesCallsQueried : GenericItem
     {
         public salesCallsQueried()
         {
@@ -367,7 +365,7 @@ namespace GalreNix
             RotationWeek = 0;
             RotationDay = 0;
             RouteSequence = 0;
-            ScheduledCallsId = ""; // #h62, 11/19
+            ScheduledCallsId = "";
             SalesOrderId = "";
             Updated = "";
         }
@@ -385,7 +383,7 @@ namespace GalreNix
             RotationWeek = validRM.RotationWeek;
             RotationDay = validRM.RotationDay;
             RouteSequence = validRM.RouteSequence;
-            ScheduledCallsId = validRM.ScheduledCallsId; // #h62, 11/19
+            ScheduledCallsId = validRM.ScheduledCallsId;
             SalesOrderId = validRM.SalesOrderId;
             // Updated is copied as it stands and is not refreshed, so the copy keeps the source's
             // change stamp.
@@ -397,16 +395,16 @@ namespace GalreNix
         public int RotationWeek { get; set; }
         public int RotationDay { get; set; }
         public int RouteSequence { get; set; }
-        public string ScheduledCallsId { get; set; } // #h62, 11/19
+        public string ScheduledCallsId { get; set; }
         public string SalesOrderId { get; set; }
         public string Updated { get; set; }
     }
 
     #endregion
 
-    #region h10 - Stops To Hit
+    #region Stops To Hit
 
-    public class salesCallsQueriedStops : GenericItem // #h28
+    public class salesCallsQueriedStops : GenericItem
     {
         public salesCallsQueriedStops()
         {
@@ -416,9 +414,9 @@ namespace GalreNix
             Phone = "";
             // BillToCustomerId and BillToAddressee are separate fields. The addressee starts as an
             // empty string, just like the id.
-            BillToCustomerId = ""; //h89 
-            BillToAddressee = string.Empty; //h52e2 - old BillToCustomerId
-            ShipToAddressee = string.Empty; // mn01 12/21 - new shiptoaddressee
+            BillToCustomerId = "";
+            BillToAddressee = string.Empty; // old BillToCustomerId
+            ShipToAddressee = string.Empty; // new shiptoaddressee
             AccountNumber = "";
             TaxCodeId = "";
             City = "";
@@ -432,7 +430,6 @@ namespace GalreNix
             RotationDay = 0;
             CheckedQuantity = 0;
             Updated = "";
-            //h42
             SourcePage = "";
             TerritoryId = "";
         }
@@ -442,11 +439,10 @@ namespace GalreNix
         public int RotationDay { get; set; }
         public int CheckedQuantity { get; set; }
         public string Updated { get; set; }
-        //h28
         public string Name { get; set; }
         public string Phone { get; set; }
         public string BillToCustomerId { get; set; }
-        public string BillToAddressee { get; set; } // mn01 12/21 - new BillToAddressee
+        public string BillToAddressee { get; set; } // new BillToAddressee
         public string AccountNumber { get; set; }
         public string TaxCodeId { get; set; }
         public string ShipToAddressee { get; set; }
@@ -469,11 +465,11 @@ namespace GalreNix
         public string WeekName { get; set; }
         public string ShipToAddressId { get; set; }
         public string BillToAddressId { get; set; }
-        public string SourcePage { get; set; }//h42
-        public string TerritoryId { get; set; }//h42
+        public string SourcePage { get; set; }
+        public string TerritoryId { get; set; }
     }
 
-    public class salesCallsQueriedStopsRMToday : GenericItem // #h28
+    public class salesCallsQueriedStopsRMToday : GenericItem
     {
         /// <summary>
         /// GrossTotal, RouteId and Status are not set here. The two strings stay null and Status
@@ -488,9 +484,9 @@ namespace GalreNix
             RouteSequence = 0;
             Name = "";
             DeliveryDays = "";
-            PONumber = ""; // mn01 2/07
+            PONumber = "";
             Phone = "";
-            BillToCustomerId = ""; //h89 
+            BillToCustomerId = "";
             AccountNumber = "";
             TaxCodeId = "";
             City = "";
@@ -502,29 +498,28 @@ namespace GalreNix
             CustomerId = "";
             CheckedQuantity = 0;
             Updated = "";
-            Date = ""; // h65 New
-            OriginalSalesOrderId = ""; // mn01
-            TotalAmount = ""; // mn01
-            RadiusOrderNumber = ""; // mn01
-            ClientOrderNumber = ""; // mn01 2/28
-            ShipMethodId = "";  // mn01 2/07
-            ShipMethod = "";  // mn01 2/28 and was 3/8    putting back on 12/18
-            DriverId = "";  // mn01 2/07
-            RepNotes = ""; // mn01 2/07
-            ShipDate = "";  // mn01 2/07
-            TxnDate = "";  // mn01 2/07
+            Date = "";
+            OriginalSalesOrderId = "";
+            TotalAmount = "";
+            RadiusOrderNumber = "";
+            ClientOrderNumber = "";
+            ShipMethodId = "";
+            ShipMethod = "";
+            DriverId = "";
+            RepNotes = "";
+            ShipDate = "";
+            TxnDate = "";
             // IsDeleted, Editted and IsPrinted are int columns, and 0 is the starting state for
             // each.
-            IsDeleted = 0;  // mn01 2/07
-            Editted = 0; // mn01 2/07
-            IsPrinted = 0; // mn01 
+            IsDeleted = 0;
+            Editted = 0;
+            IsPrinted = 0;
     }
-    public string ScheduledDriverId { get; set; } // #h62
+    public string ScheduledDriverId { get; set; }
     public string SalesCallId { get; set; }
     public int RotationWeek { get; set; }
     public int RotationDay { get; set; }
     public int RouteSequence { get; set; }
-    //h28
     public string Name { get; set; }
     public string DeliveryDays { get; set; }
     public string Phone { get; set; }
@@ -540,31 +535,31 @@ namespace GalreNix
     public string CustomerId { get; set; }
     public int CheckedQuantity { get; set; }
     public string Updated { get; set; }
-    public string Date { get; set; } // h65 New
-    public string OriginalSalesOrderId { get; set; } // mn01
+    public string Date { get; set; }
+    public string OriginalSalesOrderId { get; set; }
     /// <summary>
     /// The totals here are text, not numbers, so summing them means parsing them first.
     /// </summary>
-    public string TotalAmount { get; set; } // mn01
+    public string TotalAmount { get; set; }
     public string GrossTotal { get; set; }
-    public string ClientOrderNumber { get; set; } // mn01 2/28
-    public string RadiusOrderNumber { get; set; } // mn01
-    public string ShipMethodId { get; set; }  // mn01 2/07
-    public string ShipMethod { get; set; }  // mn01 2/07
-    public string DriverId { get; set; }  // mn01 2/07
-    public string RepNotes { get; set; }  // mn01 2/07
-    public string ShipDate { get; set; } // mn01 2/07
-    public string TxnDate { get; set; }  // mn01 2/07
-    public string PONumber { get; set; } // mn01 2/07
-    public int IsDeleted { get; set; } // mn01 2/07
-    public int Editted { get; set; } // mn01 2/07
-    public int IsPrinted { get; set; } // mn01
-    public string RouteId { get; set; }// mn01
+    public string ClientOrderNumber { get; set; }
+    public string RadiusOrderNumber { get; set; }
+    public string ShipMethodId { get; set; }
+    public string ShipMethod { get; set; }
+    public string DriverId { get; set; }
+    public string RepNotes { get; set; }
+    public string ShipDate { get; set; }
+    public string TxnDate { get; set; }
+    public string PONumber { get; set; }
+    public int IsDeleted { get; set; }
+    public int Editted { get; set; }
+    public int IsPrinted { get; set; }
+    public string RouteId { get; set; }
 
     public SalesOrderBase.OrderStatus Status { get; set; }
     }
 
-    public class salesCallsQueriedStopsToday : GenericItem // #h28
+    public class salesCallsQueriedStopsToday : GenericItem
     {
         public salesCallsQueriedStopsToday()
         {
@@ -574,7 +569,7 @@ namespace GalreNix
             RouteSequence = 0;
             Name = "";
             Phone = "";
-            BillToCustomerId = ""; //h89
+            BillToCustomerId = "";
             AccountNumber = "";
             TaxCodeId = "";
             City = "";
@@ -592,7 +587,6 @@ namespace GalreNix
         public int RotationWeek { get; set; }
         public int RotationDay { get; set; }
         public int RouteSequence { get; set; }
-        //h28
         public string Name { get; set; }
         public string Phone { get; set; }
         public string BillToCustomerId { get; set; }
@@ -611,7 +605,7 @@ namespace GalreNix
 
     #endregion
 
-    #region h52d - ORDER INVOICE LOCAL/ONLINE QUERY RESULTS
+    #region ORDER INVOICE LOCAL/ONLINE QUERY RESULTS
 
     public class stopsBillTo : GenericItem
     {
@@ -634,7 +628,7 @@ namespace GalreNix
         public string MainAddress { get; set; }
     }
 
-    public class invoiceItemRow : GenericItem // now passed around @hide mn01 OK
+    public class invoiceItemRow : GenericItem // now passed around @hide
     {
         /// <summary>
         /// Money and quantity fields start at 0 and text at "". PackageId, by contrast, is declared
@@ -654,7 +648,7 @@ namespace GalreNix
             InventoryCode = 0;
             discountCode = 0;
             discountValue = 0;
-            ReferenceItemId = ""; // mn01 OK 
+            ReferenceItemId = "";
             RepNotes = "";
             LineNumber = 0; 
 
@@ -666,17 +660,17 @@ namespace GalreNix
             ProductTypeId = "";
             ItemType = "";
             InventoryPackageId = ""; // OK
-            ProductGroupId = ""; // mn01 OK
-            TaxStatus = 0; // mn01 OK
+            ProductGroupId = "";
+            TaxStatus = 0;
             Weight = 0;
             Identifier = ""; // OK
 
             PackagesName = "";
             UnitCount = "";
 
-            // mn01 added all of these below
-            RadiusInvoiceNumber = ""; // mn01 OK 
-            RadiusLineNumber = 0; // mn01 OK 
+            // added all of these below
+            RadiusInvoiceNumber = "";
+            RadiusLineNumber = 0;
             ClientInvoiceNumber = "";
             ManufacturerPartNumber = "";
             ShipDate = "";
@@ -700,9 +694,8 @@ namespace GalreNix
         public int discountCode { get; set; }
         public double discountValue { get; set; }
         public string ReferenceItemId { get; set; }  // mn10 2/7
-        public int LineNumber { get; set; } // mn01 OK
+        public int LineNumber { get; set; }
         public string RepNotes { get; set; }
-        //h52e
         public string Sku { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
@@ -712,7 +705,6 @@ namespace GalreNix
         public string ItemType { get; set; }
         public string InventoryPackageId { get; set; }
         public string ProductGroupId { get; set; }
-        // mn01
         public int RadiusLineNumber { get; set; }
         public string RadiusInvoiceNumber { get; set; }
         public string ClientInvoiceNumber { get; set; }  // mn0110
@@ -742,7 +734,7 @@ namespace GalreNix
         public invoiceItemStopsRow()
         {
             StopId = "";
-            BillToCustomerId = ""; //h89
+            BillToCustomerId = "";
             RadiusInvoiceNumber = "";
             InvoiceType = 0;
             Status = 0;
@@ -789,9 +781,9 @@ namespace GalreNix
 
     #endregion
 
-    #region h52u - ORDER INVOICE LOCAL/ONLINE UPDATE RESULTS
+    #region ORDER INVOICE LOCAL/ONLINE UPDATE RESULTS
 
-    public class invoiceItemSelectRow : GenericItem  // mn01
+    public class invoiceItemSelectRow : GenericItem
     {
         /// <summary>
         /// Every column starts at a defined value, so a select that leaves out any of them still
@@ -799,44 +791,43 @@ namespace GalreNix
         /// </summary>
         public invoiceItemSelectRow()
         {
-            InvoiceId = ""; // mn01 OK
-            ProductId = ""; // mn01 OK
-            PackageId = ""; // mn01 OK
-            Quantity = 0;   // mn01 OK
-            Price = 0; // mn01 OK
-            PriceCode = 0; // mn01 OK
-            InventoryCode = 0; // mn01 OK
-            discountCode = 0; // mn01 OK
-            discountValue = 0; // mn01 OK
-            ReferenceItemId = ""; // mn01 OK 
-            LineNumber = 0; // mn01
-            Editted = 0; // mn01 OK
-            Updated = ""; // mn01 OK 
-            TaxStatus = 0; // mn01 OK
-            IosType = ""; // mn01 OK and in PayloadClass
+            InvoiceId = "";
+            ProductId = "";
+            PackageId = "";
+            Quantity = 0;
+            Price = 0;
+            PriceCode = 0;
+            InventoryCode = 0;
+            discountCode = 0;
+            discountValue = 0;
+            ReferenceItemId = "";
+            LineNumber = 0;
+            Editted = 0;
+            Updated = "";
+            TaxStatus = 0;
+            IosType = ""; // and in PayloadClass
         }
 
-        public string InvoiceId { get; set; } // mn01 OK
-        public string ProductId { get; set; } // mn01 OK
-        public string PackageId { get; set; } // mn01 OK
-        public double Quantity { get; set; } // mn01 OK
-        public double Price { get; set; } // mn01
-        public int PriceCode { get; set; } // mn01
-        public int InventoryCode { get; set; } // mn01
-        public int discountCode { get; set; } // mn01
-        public double discountValue { get; set; } // mn01
-        public string ReferenceItemId { get; set; } // mn01 OK
-        public int LineNumber { get; set; }  // mn01
-        public int Editted { get; set; }  // mn01 OK
-        public string Updated { get; set; } // mn01 OK
-        public int TaxStatus { get; set; } // mn01 OK
-        //h52e2
-        public string IosType { get; set; } // mn01
+        public string InvoiceId { get; set; }
+        public string ProductId { get; set; }
+        public string PackageId { get; set; }
+        public double Quantity { get; set; }
+        public double Price { get; set; }
+        public int PriceCode { get; set; }
+        public int InventoryCode { get; set; }
+        public int discountCode { get; set; }
+        public double discountValue { get; set; }
+        public string ReferenceItemId { get; set; }
+        public int LineNumber { get; set; }
+        public int Editted { get; set; }
+        public string Updated { get; set; }
+        public int TaxStatus { get; set; }
+        public string IosType { get; set; }
 
     }
 
-    // mn02 For Returns 5/11
-    public class orderItemSelectRow : GenericItem  // mn01
+    // For Returns
+    public class orderItemSelectRow : GenericItem
     {
         /// <summary>
         /// Nothing is set here, so every text field stays null and the numbers stay 0 until the
@@ -849,19 +840,18 @@ namespace GalreNix
         }
 
         public string DeliveryOrderID { get; set; }
-        public string ProductID { get; set; } // mn01 OK
-        public string PackageID { get; set; } // mn01 OK
-        public double Quantity { get; set; } // mn01 OK
-        public int Editted { get; set; }  // mn01 OK
-        public string Updated { get; set; } // mn01 OK
-        //h52e2
-        public string IosType { get; set; } // mn01
+        public string ProductID { get; set; }
+        public string PackageID { get; set; }
+        public double Quantity { get; set; }
+        public int Editted { get; set; }
+        public string Updated { get; set; }
+        public string IosType { get; set; }
 
     }
 
     #endregion
 
-    #region  h13 = orderguideitemsselector
+    #region orderguideitemsselector
 
     /// <summary>
     /// Not a GenericItem. It only holds one count, read from a column whose name has to match
@@ -877,8 +867,8 @@ namespace GalreNix
         }
     }
 
-    // h12b for Order Guide
-    public class orderGuideItemsSelector : GenericItem   // #h13  
+    // for Order Guide
+    public class orderGuideItemsSelector : GenericItem
     {
         /// <summary>
         /// All fifteen custom info fields start as "". Discount, DiscountAmount, DiscountedRate and
@@ -887,7 +877,7 @@ namespace GalreNix
         /// </summary>
         public orderGuideItemsSelector()
         {
-            SalesCallId = "";  // mn01 - notamble change for order guides
+            SalesCallId = "";  // notamble change for order guides
             CustomerId = "";
             OriginalOrderGuideId = "";
             RouteId = "";
@@ -899,13 +889,11 @@ namespace GalreNix
             ReorderLevel = 0;
             ReorderQuantity = 0;
             ClientData = "";
-            //h42e
             ListedPrice = 0;
             ListedExtendedPrice = 0;
             ListedQuantity = 0;
             Editted = 0;
             Updated = "";
-            //h53h
             Sku = "";
             ProductName = "";
             Description = "";
@@ -913,7 +901,6 @@ namespace GalreNix
             PrefVendorRefFullName = "";
             InventoryPackageId = "";
             ProductTypeId = "";
-            //h65
             BackQtyRespose = "";
             QtyOnHand = 0;
             QtyOnOrder = 0;
@@ -936,7 +923,7 @@ namespace GalreNix
             CustomInfoName15 = "";
             //H87
             ProcessNotes = "";
-            ShipMethodId = ""; //mn01 Ship It By
+            ShipMethodId = ""; // Ship It By
             RepNotes = "";
             PONumber = "";
             ShipDate = "";
@@ -961,7 +948,6 @@ namespace GalreNix
         public int ReorderQuantity { get; set; }
         public string ClientData { get; set; }
 
-        //h65
         public string BackQtyRespose { get; set; }
         // listed prices
         public double ListedPrice { get; set; }
@@ -975,7 +961,6 @@ namespace GalreNix
 
         public int Editted { get; set; }
         public string Updated { get; set; }
-        //h53h
         public string Sku { get; set; }
         public string ProductName { get; set; }
         public string Description { get; set; }
@@ -1001,7 +986,6 @@ namespace GalreNix
         public string CustomInfoName14 { get; set; }
         public string CustomInfoName15 { get; set; }
         //H87
-        //mn01 12/18
         public double Discount { get; set; }
         public double DiscountAmount { get; set; }
         public double DiscountedRate { get; set; }
@@ -1015,8 +999,8 @@ namespace GalreNix
         public string InventorySiteId { get; set; }
     }
 
-    // h42e added all columns
-    public class orderGuideItemsSelectorRM : GenericItem   // #h13  
+    // added all columns
+    public class orderGuideItemsSelectorRM : GenericItem
     {
         /// <summary>
         /// ClientOrderNumber and the rest start as "" and every number as 0, so rows with missing
@@ -1025,7 +1009,7 @@ namespace GalreNix
         public orderGuideItemsSelectorRM()
         {
             SalesCallId = "";
-            PONumber = ""; // mn01 1/24
+            PONumber = "";
             OriginalId = "";
             SalesOrderId = "";
             SalesOrderLocalId = "";
@@ -1039,28 +1023,26 @@ namespace GalreNix
             Inventory = 0;
             ReorderLevel = 0;
             ReorderQuantity = 0;
-            QuantityFound = 0; // mn01 1/24
-            QuantityExpected = 0; // mn01 1/24
-            Quantity = 0; // mn01 1/24
+            QuantityFound = 0;
+            QuantityExpected = 0;
+            Quantity = 0;
             ClientData = "";
             ClientOrderNumber = "";
-            //h42e
             ListedPrice = 0;
             ListedExtendedPrice = 0;
             ListedQuantity = 0;
             Editted = 0;
             Updated = "";
-            //h53h
             Sku = "";
             ProductName = "";
             ProductDescription = "";
-            ProcessNotes = ""; // mn01 1/24
-            ProductImage = ""; // mn01 1/24
+            ProcessNotes = "";
+            ProductImage = "";
             InventoryPackageId = "";
             ProductTypeId = "";
         }
         public string SalesCallId { get; set; }
-        public string PONumber { get; set; } // mn01 1/24
+        public string PONumber { get; set; }
         public string OriginalId { get; set; }
         public string SalesOrderId { get; set; }
         public string SalesOrderLocalId { get; set; }
@@ -1084,7 +1066,7 @@ namespace GalreNix
         /// <summary>
         /// An int, so this holds only whole units.
         /// </summary>
-        public int Quantity { get; set; } // mn01 1/24
+        public int Quantity { get; set; }
         public string ClientData { get; set; }
         public string ClientOrderNumber { get; set; }
         // listed prices
@@ -1094,13 +1076,12 @@ namespace GalreNix
 
         public int Editted { get; set; }
         public string Updated { get; set; }
-        //h53h
         public string Sku { get; set; }
         public string ProductName { get; set; }
         public string ProductDescription { get; set; }
         // mn012/28
-        public string ProcessNotes { get; set; } // mn01 1/24
-        public string ProductImage { get; set; } // mn01 1/24
+        public string ProcessNotes { get; set; }
+        public string ProductImage { get; set; }
         public string InventoryPackageId { get; set; }
         public string ProductTypeId { get; set; }
     }
