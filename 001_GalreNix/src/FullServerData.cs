@@ -258,7 +258,7 @@ namespace GalreNix
             }
             m_hpProgress.nContentLength = FullDataStateDiagram.Length;
             m_hpProgress.nWSALength = m_nBlockNdx;
-            m_hpProgress.dbPercent = (double)m_nBlockNdx / (double)FullDataStateDiagram.Length;
+            m_hpProgress.dbPercent = (double)m_nBlockNdx / FullDataStateDiagram.Length;
             mg_trRequest.sProgressMessage = m_hpProgress.sMessage;
             SendProgress(m_hpProgress);
             return Common_Final_SEND_REQUEST(state);

@@ -235,7 +235,7 @@ namespace GalreNix
             {
                 SubscribeUnSubscribeMessages(false);
                 MainLib.InitilizeMainLibDatabase();
-                Users user = ((List<Users>)MainDefinitions.UsersDB.GetItems()).FirstOrDefault(u => String.Compare(u.UserName, Radius360XGlobal.GetLoginUserName(), StringComparison.OrdinalIgnoreCase) == 0);
+                Users user = MainDefinitions.UsersDB.GetItems().FirstOrDefault(u => String.Compare(u.UserName, Radius360XGlobal.GetLoginUserName(), StringComparison.OrdinalIgnoreCase) == 0);
                 if (user != null)
                 {
                     user.Password = Radius360XGlobal.GetLoginUserPassword();

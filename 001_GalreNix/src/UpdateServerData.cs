@@ -354,7 +354,7 @@ namespace GalreNix
             }
             m_hpProgress.nContentLength = m_nCloseNdx;
             m_hpProgress.nWSALength = m_nDiagramNdx;
-            m_hpProgress.dbPercent = (double)m_nDiagramNdx / (double)m_nCloseNdx;
+            m_hpProgress.dbPercent = (double)m_nDiagramNdx / m_nCloseNdx;
             mg_trRequest.sProgressMessage = m_hpProgress.sMessage;
             SendProgress(m_hpProgress);
             if (Common_Final_SEND_REQUEST(state))

@@ -404,19 +404,18 @@ namespace GalreNix.Droid
         {
             // The line count sent is the image height, one per encoded row. Example: height 300
             // is sent as n1 = 0x01, n2 = 0x2C.
-            int number = m_nImageHeight;
             // Counts up to 255 fit in n2 alone with n1 = 0, which matches the high/low split
             // below.
-            if (number <= 255)
+            if (m_nImageHeight <= 255)
             {
                 PrinterCoding.Add((byte)0); // n1 = 00
-                PrinterCoding.Add((byte)number);    // n2
+                PrinterCoding.Add((byte)m_nImageHeight);    // n2
                 return;
             }
 
-            byte highValue = (byte)(number >> 8); // high byte
+            byte highValue = (byte)(m_nImageHeight >> 8); // high byte
 
-            byte lowValue = (byte)(number & 0xFF);   // low byte
+            byte lowValue = (byte)(m_nImageHeight & 0xFF);   // low byte
             PrinterCoding.Add(highValue); // n1
             PrinterCoding.Add(lowValue);    // n2
         }
