@@ -155,7 +155,7 @@ namespace GalreNix
         /// Platform callback for each scan result; only the first result is forwarded until the
         /// flag is reset.
         /// </summary>
-        public void BarCodeFound(BarcodeRCodeLibResult result)
+        public void BarCodeFound(BarcodeZXingResult result)
         {
             // The reset result forwards nothing; it only rearms the page for the next scan.
             if (result.BarcodeResultType.Equals("RESET_BARCODE_SCANNER"))

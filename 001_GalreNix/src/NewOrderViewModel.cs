@@ -669,7 +669,7 @@ namespace GalreNix
                     MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.OrderGuideScannerDataAvailable.ToString());
                     return;
                 }
-                string sBarcode = (message.ParameterMessage as BarcodeRCodeLibResult)?.BarcodeResultText;
+                string sBarcode = (message.ParameterMessage as BarcodeZXingResult)?.BarcodeResultText;
                 OrderGuideItem item = m_lAllItems.FirstOrDefault(i => string.Equals(i.Sku, sBarcode, StringComparison.OrdinalIgnoreCase));
                 if (item == null)
                 {

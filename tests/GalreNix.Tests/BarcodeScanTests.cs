@@ -11,7 +11,7 @@ namespace GalreNix.Tests
     /// <summary>
     /// The barcode pipeline as the Android head joins it: BarcodeScanView's renderer opens the
     /// camera (the stand-in's frames are an image file), each still capture goes through the image
-    /// listener and RCodeThread to the decoder, and the result reaches the page, which hands it on.
+    /// listener and ZXingThread to the decoder, and the result reaches the page, which hands it on.
     /// </summary>
     public class BarcodeScanTests
     {
@@ -63,7 +63,7 @@ namespace GalreNix.Tests
 
                 File.Copy(ImageOf("4006381333931", ZXing.BarcodeFormat.EAN_13), sCamera, true);
                 Assert.True(results.TryTake(out NavigationMessage found, TimeSpan.FromSeconds(20)), "no barcode was reported");
-                var result = (BarcodeRCodeLibResult)found.ParameterMessage;
+                var result = (BarcodeZXingResult)found.ParameterMessage;
                 Assert.Equal(0, found.Parameter);
                 Assert.Equal(("4006381333931", "EAN_13"), (result.BarcodeResultText, result.BarcodeResultType));
             }

@@ -78,7 +78,7 @@ namespace GalreNix.Droid
         private string _cameraId;
         private LensFacing lensFacing;
         private Activity activity;
-        private BarcodeRCodeLibResult m_bccResult;
+        private BarcodeZXingResult m_bccResult;
 
         private string m_sTextScanResult;
         private string m_sErrorText;
@@ -193,7 +193,7 @@ namespace GalreNix.Droid
         /// </summary>
         private void HandleBackButton()
         {
-            BarcodeRCodeLibResult bccResult = new BarcodeRCodeLibResult();
+            BarcodeZXingResult bccResult = new BarcodeZXingResult();
             bccResult.BarcodeResultText = "N/A";
             bccResult.BarcodeResultType = "PAGE_CLOSING_MESSAGE";
             bccResult.BarcodeCheckBoxChecked = false;
@@ -880,8 +880,8 @@ namespace GalreNix.Droid
                 imageReader.OnBarcodeFoundBitmap += Ph_OnBarcodeFoundBitmap;
                 // Error text event
                 imageReader.OnErrorText += Ph_OnErrorText;
-                // RCode Text event
-                imageReader.OnRCodeText += Ph_OnRCodeText;
+                // ZXing Text event
+                imageReader.OnZXingText += Ph_OnZXingText;
                 // Overlay Text event
                 imageReader.OnCreatedOverlayBitmap += Ph_OnCreatedOverlayBitmap;
             }
@@ -918,10 +918,10 @@ namespace GalreNix.Droid
             StopBackgroundThread();
         }
 
-        private void Ph_OnRCodeText(object sender, string e)
+        private void Ph_OnZXingText(object sender, string e)
         {
             m_sTextScanResult = e;
-            Logger.LogInfo("BarcodeScanViewRenderer", "Ph_OnRCodeText set scan result to: {0}", e);
+            Logger.LogInfo("BarcodeScanViewRenderer", "Ph_OnZXingText set scan result to: {0}", e);
 
             try
             {
@@ -933,7 +933,7 @@ namespace GalreNix.Droid
             catch (InterruptedException ex)
             {
                 m_sExceptionText = ex.Message;
-                Logger.LogError("BarcodeScanViewRenderer", "Ph_OnRCodeText ERROR: {0}", ex.Message);
+                Logger.LogError("BarcodeScanViewRenderer", "Ph_OnZXingText ERROR: {0}", ex.Message);
             }
 
             try
@@ -1029,7 +1029,7 @@ namespace GalreNix.Droid
         /// further results until DecodeTimerCallback clears it, so each decode produces one sound
         /// and one BarCodeFound call. The UI work is posted to the main thread.
         /// </summary>
-        private void Ph_OnBarcodeFound(object sender, BarcodeRCodeLibResult e)
+        private void Ph_OnBarcodeFound(object sender, BarcodeZXingResult e)
         {
             if (!_imageDecoded)
             {
@@ -1071,7 +1071,7 @@ namespace GalreNix.Droid
                 {
                     m_bResetScanner = true;
 
-                    BarcodeRCodeLibResult bccResult = new BarcodeRCodeLibResult();
+                    BarcodeZXingResult bccResult = new BarcodeZXingResult();
                     bccResult.BarcodeResultText = "N/A";
                     bccResult.BarcodeResultType = "RESET_BARCODE_SCANNER";
 
@@ -1122,7 +1122,7 @@ namespace GalreNix.Droid
                 {
                     m_bResetScanner = true;
 
-                    BarcodeRCodeLibResult bccResult = new BarcodeRCodeLibResult();
+                    BarcodeZXingResult bccResult = new BarcodeZXingResult();
                     bccResult.BarcodeResultText = "N/A";
                     bccResult.BarcodeResultType = "RESET_BARCODE_SCANNER";
 

@@ -24,7 +24,7 @@ namespace GalreNix.Droid
 {
     /// <summary>
     /// Until an overlay bitmap is produced, each frame is spent building the overlay. After that,
-    /// each frame is decoded on RCodeThread.
+    /// each frame is decoded on ZXingThread.
     /// </summary>
     public class ImageAvailableListener : Java.Lang.Object, ImageReader.IOnImageAvailableListener
     {
@@ -32,7 +32,7 @@ namespace GalreNix.Droid
         private bool                                            m_bOverlayPlaced;
         private BarcodeScanViewModel                            m_vmViewModel;
         private Bitmap                                          m_OverlayBitmap;
-        private RCodeThread                                     m_tRCode;
+        private ZXingThread                                     m_tZXing;
         private double                                          shadowBoxHorizontalPercent;
         private double                                          shadowBoxVerticalPercent;
         private int                                             _openCameraWidth;
@@ -44,7 +44,7 @@ namespace GalreNix.Droid
         /// <summary>
         /// Barcode found event with the barcode result.
         /// </summary>
-        public event EventHandler<BarcodeRCodeLibResult>           OnBarcodeFound;
+        public event EventHandler<BarcodeZXingResult>           OnBarcodeFound;
         /// <summary>
         /// Barcode found event with the barcode bitmap from the preview image.
         /// </summary>
@@ -54,7 +54,7 @@ namespace GalreNix.Droid
         /// </summary>
         public event EventHandler<Bitmap>                          OnCreatedOverlayBitmap;
         public event EventHandler<string>                          OnErrorText;
-        public event EventHandler<string>                          OnRCodeText;
+        public event EventHandler<string>                          OnZXingText;
 
 
         public ImageAvailableListener()
@@ -91,11 +91,11 @@ namespace GalreNix.Droid
 
                     m_vmViewModel.InitializePreviewControl(m_mImage.Width + 100, m_mImage.Height);
 
-                    if (m_tRCode.GetThreadResult() != null)
+                    if (m_tZXing.GetThreadResult() != null)
                     {
-                        m_tRCode.Stop();
+                        m_tZXing.Stop();
                     }
-                    m_tRCode.Start(m_bmBitmap, shadowBoxHorizontalPercent, shadowBoxVerticalPercent);
+                    m_tZXing.Start(m_bmBitmap, shadowBoxHorizontalPercent, shadowBoxVerticalPercent);
 
                 }
                 else
@@ -163,11 +163,11 @@ namespace GalreNix.Droid
 
                 m_vmViewModel.OnWindowLoaded();
 
-                m_tRCode = new RCodeThread();
-                m_tRCode.OnRCodeThreadText += M_tRCode_OnRCodeThreadText;
+                m_tZXing = new ZXingThread();
+                m_tZXing.OnZXingThreadText += M_tZXing_OnZXingThreadText;
                 // Attached once under the null check, so repeated initialization never adds
                 // duplicate handlers.
-                m_tRCode.OnThreadBarcodeFound += M_tRCode_OnThreadBarcodeFound;
+                m_tZXing.OnThreadBarcodeFound += M_tZXing_OnThreadBarcodeFound;
 
             }
             _openCameraWidth = openCamWidth;
@@ -178,13 +178,13 @@ namespace GalreNix.Droid
             }
         }
 
-        private void M_tRCode_OnThreadBarcodeFound(object sender, BarcodeRCodeLibResult e)
+        private void M_tZXing_OnThreadBarcodeFound(object sender, BarcodeZXingResult e)
         {
             if(OnBarcodeFoundBitmap != null )
             {
                 // The bitmap event is raised before the result event, so a result listener can
                 // already hold the decoded bitmap.
-                m_DecodedBitmap = m_tRCode.GetDecodedBitmap();
+                m_DecodedBitmap = m_tZXing.GetDecodedBitmap();
                 OnBarcodeFoundBitmap(this, m_DecodedBitmap);
             }
             if(OnBarcodeFound != null )
@@ -193,11 +193,11 @@ namespace GalreNix.Droid
             }
         }
 
-        private void M_tRCode_OnRCodeThreadText(object sender, string e)
+        private void M_tZXing_OnZXingThreadText(object sender, string e)
         {
-            if(OnRCodeText != null )
+            if(OnZXingText != null )
             {
-                OnRCodeText(this, e);
+                OnZXingText(this, e);
             }
         }
         /// <summary>
@@ -206,8 +206,8 @@ namespace GalreNix.Droid
         /// <returns></returns>
         public bool IsDecoderRunning()
         {
-            // Requires InitializePreviewControl to have run first; before that m_tRCode is null.
-            return  m_tRCode.IsRunning;
+            // Requires InitializePreviewControl to have run first; before that m_tZXing is null.
+            return  m_tZXing.IsRunning;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace GalreNix.Droid
         private string m_sErrorText;
         private string m_sExceptionText;
 
-        private BarcodeRCodeLibResult m_bccResult;
+        private BarcodeZXingResult m_bccResult;
         private bool m_bResetScanner;
         private bool m_bContinuous;
 
@@ -207,7 +207,7 @@ namespace GalreNix.Droid
         {
             // The page is told scanning is closing before MainPage is replaced, while it is still
             // the current page. The camera is then released so it is not left held.
-            BarcodeRCodeLibResult m_barcodeClosingResult = new BarcodeRCodeLibResult();
+            BarcodeZXingResult m_barcodeClosingResult = new BarcodeZXingResult();
 
             m_barcodeClosingResult.BarcodeResultText = "N/A";
             m_barcodeClosingResult.BarcodeResultType = "PAGE_CLOSING_MESSAGE";
@@ -508,7 +508,7 @@ namespace GalreNix.Droid
                 ph.OnBarcodeFound += Ph_OnBarcodeFound;
                 ph.OnBarcodeFoundBitmap += Ph_OnBarcodeFoundBitmap;
                 ph.OnErrorText += Ph_OnErrorText;
-                ph.OnRCodeText += Ph_OnRCodeText;
+                ph.OnZXingText += Ph_OnZXingText;
                 ph.OnCreatedOverlayBitmap += Ph_OnCreatedOverlayBitmap;
             }
 
@@ -530,12 +530,12 @@ namespace GalreNix.Droid
             }
         }
 
-        private void Ph_OnRCodeText(object sender, string e)
+        private void Ph_OnZXingText(object sender, string e)
         {
             // The text is stored first so the UI action reads the latest value. Views are changed
             // only through RunOnUiThread.
             m_sTextScanResult = e;
-            Logger.LogInfo("BarcodeScanViewRenderer", "Ph_OnRCodeText set scan result to: {0}", e);
+            Logger.LogInfo("BarcodeScanViewRenderer", "Ph_OnZXingText set scan result to: {0}", e);
             try
             {
                 (thisContext as Activity).RunOnUiThread(() =>
@@ -605,7 +605,7 @@ namespace GalreNix.Droid
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Ph_OnBarcodeFound(object sender, BarcodeRCodeLibResult e)
+        private void Ph_OnBarcodeFound(object sender, BarcodeZXingResult e)
         {
             // Only the first result is accepted until decodeTimerCallback clears _imageDecoded.
             // The sound is played on the calling thread, before the UI update.
@@ -641,7 +641,7 @@ namespace GalreNix.Droid
                 if(!m_bResetScanner)
                 {
                     m_bResetScanner = true;
-                    BarcodeRCodeLibResult barcodeCReset = new BarcodeRCodeLibResult();
+                    BarcodeZXingResult barcodeCReset = new BarcodeZXingResult();
 
                     barcodeCReset.BarcodeResultText = "N/A";
                     barcodeCReset.BarcodeResultType = "RESET_BARCODE_SCANNER";
@@ -691,7 +691,7 @@ namespace GalreNix.Droid
             if (!m_bResetScanner)
             {
                 m_bResetScanner = true;
-                BarcodeRCodeLibResult barcodeFReset = new BarcodeRCodeLibResult();
+                BarcodeZXingResult barcodeFReset = new BarcodeZXingResult();
 
                 barcodeFReset.BarcodeResultText = "N/A";
                 barcodeFReset.BarcodeResultType = "RESET_BARCODE_SCANNER";

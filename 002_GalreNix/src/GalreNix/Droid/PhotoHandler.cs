@@ -22,13 +22,13 @@ namespace GalreNix.Droid
         private bool m_bOverlayPlaced;
 
         private BarcodeScanViewModel m_vmViewModel;
-        private RCodeThread m_tRCode;
+        private ZXingThread m_tZXing;
 
-        public event EventHandler<BarcodeRCodeLibResult> OnBarcodeFound = null;
+        public event EventHandler<BarcodeZXingResult> OnBarcodeFound = null;
         public event EventHandler<Bitmap> OnBarcodeFoundBitmap = null;
         public event EventHandler<Bitmap> OnCreatedOverlayBitmap = null;
         public event EventHandler<string> OnErrorText = null;
-        public event EventHandler<string> OnRCodeText = null;
+        public event EventHandler<string> OnZXingText = null;
 
         public PhotoHandler(Context cont, bool bOverlayPlaced)
         {
@@ -38,20 +38,20 @@ namespace GalreNix.Droid
 
             _context = cont;
             m_vmViewModel.OnWindowLoaded();
-            m_tRCode = new RCodeThread();
-            m_tRCode.OnRCodeThreadText += M_tRCode_OnRCodeThreadText;
-            m_tRCode.OnThreadBarcodeFound += M_tRCode_OnThreadBarcodeFound;
+            m_tZXing = new ZXingThread();
+            m_tZXing.OnZXingThreadText += M_tZXing_OnZXingThreadText;
+            m_tZXing.OnThreadBarcodeFound += M_tZXing_OnThreadBarcodeFound;
         }
 
         /// <summary>
         /// Runs on the decoder's worker thread, so handlers of both events are not called on the UI
         /// thread.
         /// </summary>
-        private void M_tRCode_OnThreadBarcodeFound(object sender, BarcodeRCodeLibResult e)
+        private void M_tZXing_OnThreadBarcodeFound(object sender, BarcodeZXingResult e)
         {
             if (OnBarcodeFoundBitmap != null)
             {
-                m_DecodedBitmap = m_tRCode.GetDecodedBitmap();
+                m_DecodedBitmap = m_tZXing.GetDecodedBitmap();
                 OnBarcodeFoundBitmap(this, m_DecodedBitmap);
             }
 
@@ -61,17 +61,17 @@ namespace GalreNix.Droid
             }
         }
 
-        private void M_tRCode_OnRCodeThreadText(object sender, string e)
+        private void M_tZXing_OnZXingThreadText(object sender, string e)
         {
-            if (OnRCodeText != null)
+            if (OnZXingText != null)
             {
-                OnRCodeText(this, e);   
+                OnZXingText(this, e);   
             }
         }
 
         public bool IsDecoderRunning()
         {
-            return m_tRCode.IsRunning;
+            return m_tZXing.IsRunning;
         }
 
         public void OnPictureTaken(byte[] data, Android.Hardware.Camera camera)
@@ -89,11 +89,11 @@ namespace GalreNix.Droid
                     // A run that already has a result is stopped first. A run still decoding with
                     // no result is left alone, and Start then returns without starting, so this
                     // picture is dropped.
-                    if (m_tRCode.GetThreadResult() != null)
+                    if (m_tZXing.GetThreadResult() != null)
                     {
-                        m_tRCode.Stop();
+                        m_tZXing.Stop();
                     }
-                    m_tRCode.Start(m_CameraBitmap, m_vmViewModel.shadowBoxHorizontalPercent, m_vmViewModel.shadowBoxVerticalPercent);
+                    m_tZXing.Start(m_CameraBitmap, m_vmViewModel.shadowBoxHorizontalPercent, m_vmViewModel.shadowBoxVerticalPercent);
                 }
                 else
                 {

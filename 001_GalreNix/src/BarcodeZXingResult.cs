@@ -6,7 +6,7 @@ namespace GalreNix
     /// ("RESET_BARCODE_SCANNER", "PAGE_CLOSING_MESSAGE"), and whether the scan page's continuous
     /// check box was checked.
     /// </summary>
-    public class BarcodeRCodeLibResult
+    public class BarcodeZXingResult
     {
         public string BarcodeResultText { get; set; } = "";
         public string BarcodeResultType { get; set; } = "";

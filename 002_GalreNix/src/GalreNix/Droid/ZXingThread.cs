@@ -10,25 +10,25 @@ namespace GalreNix.Droid
     /// Runs one decode of a captured image on its own thread. A new run only starts once the
     /// previous one has ended.
     /// </summary>
-    public class RCodeThread
+    public class ZXingThread
     {
         private ManualResetEvent stopEvent;
         private Thread thread;
         private string m_sThreadName;
-        private RCodeLib.RCodeReturnResult _result;
+        private ZXing.Result _result;
         private Bitmap m_capturedImage;
         private Bitmap m_DecodedBitmap;
         private double shadowBoxHorizontalPercent;
         private double shadowBoxVerticalPercent;
 
-        public event EventHandler<string> OnRCodeThreadText = null;
-        public event EventHandler<BarcodeRCodeLibResult> OnThreadBarcodeFound = null;
+        public event EventHandler<string> OnZXingThreadText = null;
+        public event EventHandler<BarcodeZXingResult> OnThreadBarcodeFound = null;
 
         object sync = new object();
 
-        public RCodeThread()
+        public ZXingThread()
         {
-            m_sThreadName = "RCodeThread";
+            m_sThreadName = "ZXingThread";
             m_DecodedBitmap = null;
         }
 
@@ -128,9 +128,9 @@ namespace GalreNix.Droid
             stopEvent = null;
         }
 
-        private RCodeLib.RCodeReturnResult ScanBitmap(Bitmap writeableBmp)
+        private ZXing.Result ScanBitmap(Bitmap writeableBmp)
         {
-            RCodeLib.BarcodeReader reader = new RCodeLib.BarcodeReader()
+            ZXing.BarcodeReader reader = new ZXing.BarcodeReader()
             {
                 AutoRotate = true,
                 Options =
@@ -139,11 +139,11 @@ namespace GalreNix.Droid
                 }
             };
 
-            RCodeLib.RCodeReturnResult result = reader.Decode(writeableBmp);
+            ZXing.Result result = reader.Decode(writeableBmp);
             return result;
         }
 
-        public RCodeLib.RCodeReturnResult GetThreadResult()
+        public ZXing.Result GetThreadResult()
         {
             return _result;
         }
@@ -214,9 +214,9 @@ namespace GalreNix.Droid
                     return;
 
                 // Events are raised on this worker thread.
-                if (OnRCodeThreadText != null)
+                if (OnZXingThreadText != null)
                 {
-                    OnRCodeThreadText(this, _result.Text);
+                    OnZXingThreadText(this, _result.Text);
                 }
 
                 if (stopEvent.WaitOne(0, false))
@@ -224,7 +224,7 @@ namespace GalreNix.Droid
 
                 if (OnThreadBarcodeFound != null)
                 {
-                    BarcodeRCodeLibResult bcr = new BarcodeRCodeLibResult();
+                    BarcodeZXingResult bcr = new BarcodeZXingResult();
                     bcr.BarcodeResultText = _result.Text;
                     bcr.BarcodeResultType = _result.BarcodeFormat.ToString();
 
