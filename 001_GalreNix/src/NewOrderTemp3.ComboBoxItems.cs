@@ -16,7 +16,7 @@ using Telerik.XamarinForms.Input.CollectionPickers;
 
 using Newtonsoft.Json;
 
-using Telerik.XamarinForms.ChartView;
+using Telerik.XamarinForms.Chart;
 using Telerik.XamarinForms.DataVisualization.Commands;
 using Xamarin.Forms.Xaml.Diagnostics;
 using System.Net.Mail;

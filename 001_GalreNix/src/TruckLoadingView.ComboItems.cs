@@ -4,7 +4,7 @@ using Telerik.XamarinForms.Input;
 using Telerik.XamarinForms.DataGrid;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Json;
-using Telerik.XamarinForms.DataGridCommands;
+using Telerik.XamarinForms.DataGrid.Commands;
 using Telerik.XamarinForms.DataControls;
 using Telerik.XamarinForms.DataControls.ListView;
 using Telerik.XamarinForms.Primitives;

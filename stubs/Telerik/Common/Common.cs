@@ -71,7 +71,7 @@ namespace Telerik.XamarinForms
     internal static class NamespacePlaceholder { }
 }
 
-namespace Telerik.XamarinForms.ChartView
+namespace Telerik.XamarinForms.Chart
 {
     // Named only in using directives (there is no chart assembly among the stand-ins).
     internal static class NamespacePlaceholder { }

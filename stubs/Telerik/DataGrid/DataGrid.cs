@@ -509,9 +509,3 @@ namespace Telerik.XamarinForms.DataGrid.BatchEditing
     // Named only in using directives.
     internal static class NamespacePlaceholder { }
 }
-
-namespace Telerik.XamarinForms.DataGridCommands
-{
-    // Named only in using directives.
-    internal static class NamespacePlaceholder { }
-}
