@@ -1,4 +1,4 @@
-// Stand-in for the X.PagedList classes that 001_GalreNix/src/X/PagedList lacks (BasePagedList, PagedList,
+// Stand-in for the X.PagedList classes that GalreNix/src/X/PagedList lacks (BasePagedList, PagedList,
 // StaticPagedList, PagedListRenderOptionsBase). Compiled into the GalreNix assembly beside the vendored part,
 // whose IPagedList and PagedListMetaData they build on.
 using System;
