@@ -12,7 +12,7 @@ namespace GalreNix
         /// the bound property, so style changes must be made in all three to keep the columns
         /// alike.
         /// </summary>
-        object LoadDataTemplate ()
+        object LoadCustomerNameCell ()
         {
             StackLayout root = new StackLayout ()
             {
@@ -47,7 +47,7 @@ namespace GalreNix
             return root;
         }
 
-        object LoadDataTemplate1 ()
+        object LoadSONumberCell ()
         {
             StackLayout root1 = new StackLayout ()
             {
@@ -78,7 +78,7 @@ namespace GalreNix
             return root1;
         }
 
-        object LoadDataTemplate2 ()
+        object LoadShipMethodCell ()
         {
             StackLayout root1 = new StackLayout ()
             {
