@@ -293,10 +293,10 @@ namespace GalreNix
         /// </summary>
         public string CheckAllocationQty(string dText, ProductMod orderGuideItem)
         {
+            bool LiveToday(Allocation x) => !string.IsNullOrEmpty(x.StartDate) && Convert.ToDateTime(x.StartDate).Date <= DateTime.UtcNow.Date
+                && !string.IsNullOrEmpty(x.EndDate) && Convert.ToDateTime(x.EndDate).Date >= DateTime.UtcNow.Date;
             Allocation allocation = new Allocation();
-            var allocationWithCustomerId = MainDefinitions.AllocationDB.GetItemsFromIdOfField("ProductId", orderGuideItem.Id)?.Where(x =>
-            !string.IsNullOrEmpty(x.StartDate) && Convert.ToDateTime(x.StartDate).Date <= DateTime.UtcNow.Date && !string.IsNullOrEmpty(x.EndDate) && Convert.ToDateTime(x.EndDate).Date >= DateTime.UtcNow.Date)
-                                .FirstOrDefault();
+            var allocationWithCustomerId = MainDefinitions.AllocationDB.GetItemsFromIdOfField("ProductId", orderGuideItem.Id)?.Where(LiveToday).FirstOrDefault();
             allocation = allocationWithCustomerId;
 
             if (allocation != null)
@@ -305,15 +305,11 @@ namespace GalreNix
                 // territory scope.
                 if (!string.IsNullOrEmpty(allocation.CustomerId) && !allocation.CustomerId.Contains("00000000-0000-0000-0000-000000000000"))
                 {
-                    allocation = MainDefinitions.AllocationDB.GetItemsFromIdOfTwoField("ProductId", orderGuideItem.Id, "CustomerId", orderGuideItem.CustomerId)?.Where(x =>
-            !string.IsNullOrEmpty(x.StartDate) && Convert.ToDateTime(x.StartDate).Date <= DateTime.UtcNow.Date && !string.IsNullOrEmpty(x.EndDate) && Convert.ToDateTime(x.EndDate).Date >= DateTime.UtcNow.Date)
-                                .FirstOrDefault();
+                    allocation = MainDefinitions.AllocationDB.GetItemsFromIdOfTwoField("ProductId", orderGuideItem.Id, "CustomerId", orderGuideItem.CustomerId)?.Where(LiveToday).FirstOrDefault();
                 }
                 else
                 {
-                    allocation = MainDefinitions.AllocationDB.GetItemsFromIdOfTwoField("ProductId", orderGuideItem.Id, "TerritoryId", Radius360XGlobal.GetTerryToryId())?.Where(x =>
-            !string.IsNullOrEmpty(x.StartDate) && Convert.ToDateTime(x.StartDate).Date <= DateTime.UtcNow.Date && !string.IsNullOrEmpty(x.EndDate) && Convert.ToDateTime(x.EndDate).Date >= DateTime.UtcNow.Date)
-                                .FirstOrDefault();
+                    allocation = MainDefinitions.AllocationDB.GetItemsFromIdOfTwoField("ProductId", orderGuideItem.Id, "TerritoryId", Radius360XGlobal.GetTerryToryId())?.Where(LiveToday).FirstOrDefault();
                 }
             }
             dText = CheckAllocateQty(dText, orderGuideItem, allocation);

@@ -311,39 +311,25 @@ namespace GalreNix
         /// </summary>
         public string CheckAllocationQty(string dText, OrderGuideItem orderGuideItem)
         {
-            var _Allocations = MainDefinitions.AllocationDB.GetItemsFromIdOfField("ProductId", orderGuideItem.ProductId)?.Where(x =>
+            // If a date cannot be parsed it becomes DateTime.MinValue, so a bad start date counts
+            // as already started and a bad end date counts as already expired.
+            var _allocation = MainDefinitions.AllocationDB.GetItemsFromIdOfField("ProductId", orderGuideItem.ProductId)?.FirstOrDefault(x =>
             { DateTime.TryParse(x.StartDate, out DateTime dtStart); DateTime.TryParse(x.EndDate, out DateTime dtEnd); return dtStart.Date <= DateTime.UtcNow.Date && dtEnd.Date >= DateTime.UtcNow.Date; });
-            if(_Allocations != null && _Allocations.Count() > 0)
+            if (_allocation != null)
             {
-                DateTime startDate;
-                // If a date cannot be parsed it becomes DateTime.MinValue, so a bad start date
-                // counts as already started and a bad end date counts as already expired.
-                DateTime.TryParse(_Allocations.FirstOrDefault().StartDate, out startDate);
-
-
-                DateTime endDate;
-                DateTime.TryParse(_Allocations.FirstOrDefault().EndDate, out endDate);
-
-                if (startDate.Date <= DateTime.UtcNow.Date)
+                var totalAllocation = _allocation.AllocatedQty - _allocation.SoldQty;
+                var combinedTotal = orderGuideItem.CaseQty + orderGuideItem.UnitQty;
+                // Exceeding what is left of the allocation zeroes both case and unit
+                // quantity, not just the excess. Example: 10 allocated with 8 sold leaves
+                // 2, so 3 cases and no units clears the line.
+                if (totalAllocation < combinedTotal)
                 {
-                    if (endDate.Date >= DateTime.UtcNow.Date)
-                    {
-                        var _allocation = _Allocations.FirstOrDefault();
-                        var totalAllocation = _allocation.AllocatedQty - _allocation.SoldQty;
-                        var combinedTotal = orderGuideItem.CaseQty + orderGuideItem.UnitQty;
-                        // Exceeding what is left of the allocation zeroes both case and unit
-                        // quantity, not just the excess. Example: 10 allocated with 8 sold leaves
-                        // 2, so 3 cases and no units clears the line.
-                        if (totalAllocation < combinedTotal)
-                        {
-                            orderGuideItem.UnitQty = 0;
-                            orderGuideItem.CaseQty = 0;
-                            orderGuideItem.TotalPriceCase = 0;
-                            dText = string.Format("{0:0.00}", 0);
+                    orderGuideItem.UnitQty = 0;
+                    orderGuideItem.CaseQty = 0;
+                    orderGuideItem.TotalPriceCase = 0;
+                    dText = string.Format("{0:0.00}", 0);
 
-                            Device.BeginInvokeOnMainThread(async () => await Application.Current.MainPage.DisplayAlert("Alert", "You have used all allocated Qty for "+ orderGuideItem.Sku, "Ok"));
-                        }
-                    }
+                    Device.BeginInvokeOnMainThread(async () => await Application.Current.MainPage.DisplayAlert("Alert", "You have used all allocated Qty for "+ orderGuideItem.Sku, "Ok"));
                 }
             }
             return dText;
