@@ -51,12 +51,23 @@ namespace GalreNix.Droid
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && m_track != null)
+            if (disposing)
+            {
+                ReleaseTrack();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Releases the beep's native audio track, if one is held.
+        /// </summary>
+        void ReleaseTrack()
+        {
+            if (m_track != null)
             {
                 m_track.Release();
                 m_track = null;
             }
-            base.Dispose(disposing);
         }
 
         public BarcodeScanViewRenderer(Android.Content.Context context) : base(context)
@@ -237,11 +248,7 @@ namespace GalreNix.Droid
         /// </summary>
         void PlaySound()
         {
-            if (m_track != null)
-            {
-                m_track.Release();
-                m_track = null;
-            }
+            ReleaseTrack();
             if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.M)
             {
                 AudioTrack track1 = new AudioTrack.Builder().
