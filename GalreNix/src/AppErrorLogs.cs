@@ -123,11 +123,11 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Returns the text form of lInserted, not lUpdated.
+        /// Returns the text form of lUpdated.
         /// </summary>
         public string UpdatedCalc()
         {
-            return LQDate.GetStringFromInt64DateTicks(lInserted);
+            return LQDate.GetStringFromInt64DateTicks(lUpdated);
         }
     }
 }

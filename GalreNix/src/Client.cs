@@ -30,8 +30,8 @@ namespace GalreNix
             AddField("ShortName", "string");
             AddField("TimeZone", "string");
             AddField("RotationStartUtc", "string");
-            // ShipDateOffset is stored as a double. RotationWeeks is never registered, so it is
-            // not read or written through the field accessors.
+            AddField("RotationWeeks", "int");
+            // ShipDateOffset is stored as a double.
             AddField("ShipDateOffset", "double");
             AddField("Identifier", "string");
             AddField("IsDeleted", "int");
@@ -49,6 +49,10 @@ namespace GalreNix
 
         public override void SetInt32Value(string sName, int nValue)
         {
+            if (sName.CompareTo("RotationWeeks") == 0)
+            {
+                this.RotationWeeks = nValue;
+            }
             if (sName.CompareTo("IsDeleted") == 0)
             {
                 this.IsDeleted = nValue;
@@ -128,6 +132,10 @@ namespace GalreNix
         }
         public override int GetInt32Value(string sName)
         {
+            if (sName.CompareTo("RotationWeeks") == 0)
+            {
+                return RotationWeeks;
+            }
             if (sName.CompareTo("IsDeleted") == 0)
             {
                 return IsDeleted;

@@ -196,15 +196,12 @@ namespace GalreNix
                 {
                     if (!string.IsNullOrEmpty(Text))
                     {
-                        // Zero or negative input is left as typed and the total is not recomputed;
-                        // only positive values are reformatted to two decimals.
+                        // Zero or negative input is left as typed; only positive values are
+                        // reformatted to two decimals.
                         if(Convert.ToDouble(Text) > 0)
                         {
                             var number = Convert.ToDouble(Text);
                             Text = string.Format("{0:0.00}", number);
-                            // The total uses Quantity from the bound item, which relies on the
-                            // Text binding having already updated it.
-                            productList.TotalPrice = productList.Price * productList.Quantity;
                         }
                     }
                     else
@@ -213,6 +210,9 @@ namespace GalreNix
                         var number = 0.0;
                         Text = string.Format("{0:0.00}", number);
                     }
+                    // The total uses Quantity from the bound item, which relies on the Text
+                    // binding having already updated it.
+                    productList.TotalPrice = productList.Price * productList.Quantity;
                     // Tax is recalculated on every unfocus of a product row, whatever branch ran.
                     delViewModel.TaxCalculation(false);
                 }
@@ -306,15 +306,15 @@ namespace GalreNix
 
                         number = number + Radius360XGlobal.QtyIncrement;
                         Text = string.Format("{0:0.00}", number);
-                        productList.TotalPrice = productList.Price * productList.Quantity;                    }
+                    }
                     else
                     {
-                        // An empty value starts from zero, so the first tap gives one increment;
-                        // the total is not recomputed in this branch.
+                        // An empty value starts from zero, so the first tap gives one increment.
                         var number = Convert.ToDouble(0);
                         number = number + Radius360XGlobal.QtyIncrement;
                         Text = string.Format("{0:0.00}", number);
                     }
+                    productList.TotalPrice = productList.Price * productList.Quantity;
                     // Tax is recalculated after every plus tap on a product row.
                     delViewModel.TaxCalculation(false);
                 }

@@ -129,8 +129,7 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// Only positive values update TotalPrice and tax. An emptied field is reset to "0.00"
-        /// while TotalPrice keeps its previous amount.
+        /// Updates TotalPrice and tax. An emptied field is reset to "0.00" and its TotalPrice to 0.
         /// </summary>
         private void Entry_Unfocused(object sender, FocusEventArgs e)
         {
@@ -141,7 +140,7 @@ namespace GalreNix
                 {
                     if (!string.IsNullOrEmpty(Text))
                     {
-                        if (Convert.ToDouble(Text) > 0)
+                        if (Convert.ToDouble(Text) >= 0)
                         {
                             var nOQtyNumber = Convert.ToDouble(this.Text);
                             this.Text = string.Format("{0:0.00}", nOQtyNumber);
@@ -157,6 +156,8 @@ namespace GalreNix
                     {
                         var nOQtyNumber = (double)0;
                         this.Text = string.Format("{0:0.00}", nOQtyNumber);
+                        context.TotalPrice = nOQtyNumber * context.Price;
+                        SetTotalAmount(sender);
                     }
                 }
             }
@@ -219,8 +220,7 @@ namespace GalreNix
         }
 
         /// <summary>
-        /// An empty field steps to the increment, but TotalPrice and tax are not updated in that
-        /// branch.
+        /// An empty field steps to the increment.
         /// </summary>
         private void PlusBtn_Clicked(object sender, EventArgs e)
         {
@@ -242,6 +242,8 @@ namespace GalreNix
                         var nOQtyNumber = Convert.ToDouble(0);
                         nOQtyNumber += Radius360XGlobal.QtyIncrement;
                         this.Text = string.Format("{0:0.00}", nOQtyNumber);
+                        context.TotalPrice = nOQtyNumber * context.Price;
+                        SetTotalAmount(sender);
                     }
                 }
 

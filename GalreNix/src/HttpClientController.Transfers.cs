@@ -416,7 +416,7 @@ namespace GalreNix
 
             return;
         }
-        public static void FTP_PUT_BINARY_FILE(string sFtpUrl, string sFTPPath, string sFullyQualifiedDevicePath)
+        public static bool FTP_PUT_BINARY_FILE(string sFtpUrl, string sFTPPath, string sFullyQualifiedDevicePath)
         {
             try
             {
@@ -438,6 +438,7 @@ namespace GalreNix
                 {
                     Logger.LogInfo(S_TAG, "FTP_PUT_BINARY_FILE: Upload File Complete, status: {0}", response.StatusDescription);
                 }
+                return true;
             }
             catch (HttpRequestException e)
             {
@@ -458,10 +459,12 @@ namespace GalreNix
                     Logger.LogError(S_TAG, "FTP_PUT_BINARY_FILE Error InvalidOperationException Inner Exception: {0}", e.InnerException.Message);
                 }
             }
-            catch
+            catch (Exception e)
             {
-                Logger.LogError(S_TAG, "FTP_PUT_BINARY_FILE Error: Uncaught Exception");
+                Logger.LogError(S_TAG, "FTP_PUT_BINARY_FILE ftp: {0}, ftpPath: {1}, devicePath: {2}", sFtpUrl, sFTPPath, sFullyQualifiedDevicePath);
+                Logger.LogError(S_TAG, "FTP_PUT_BINARY_FILE Error: {0}", e.Message);
             }
+            return false;
         }
 
         static void SetRadiusSyncStatusLocal(string tableName, int nItemCounterReceived, string msg)

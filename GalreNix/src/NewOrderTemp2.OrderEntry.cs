@@ -90,15 +90,12 @@ namespace GalreNix
 
         protected override void OnBindingContextChanged()
         {
-            // This replaces the instance made in the constructor; ScanCode_Returned and SaveData
-            // use whichever instance was assigned last.
-            _dataGridViewModel = new DataGridViewModel();
-            // BindingContext is taken from DependencyService, not from the _dataGridViewModel just
-            // created, so commands run on _dataGridViewModel act on a different instance than the
-            // one bound to the view.
-            BindingContext = DependencyService.Get<DataGridViewModel>();
-            // Assigning BindingContext here raises this override again, so each pass builds
-            // another DataGridViewModel.
+            // This replaces the instance made in the constructor with the one bound to the view,
+            // so ScanCode_Returned and SaveData run on the view's own model.
+            _dataGridViewModel = DependencyService.Get<DataGridViewModel>();
+            BindingContext = _dataGridViewModel;
+            // Assigning BindingContext here raises this override again, which assigns the same
+            // instance and so raises it no further.
             base.OnBindingContextChanged();
         }
 

@@ -719,10 +719,11 @@ namespace GalreNix
                 }
                 catch (Exception ex)
                 {
-
+                    // The user is told, and the saved contact copy is kept for another try.
+                    await this.DisplayAlert("Submit", ex.Message, "OK");
+                    return;
                 }
 
-                // The saved contact copy is cleared even when submission throws.
                 SaveContactInfoCopy = null;
         }
 

@@ -39,8 +39,8 @@ namespace GalreNix
 
 		private void WhiteBGNumberEntry_TextChanged(object sender, TextChangedEventArgs e)
 		{
-			// Each text change also opens the dialog. Setting Text from the dialog result fires
-			// this handler too and opens the dialog again.
+			// Each text change also opens the dialog, except the one that writes the dialog's
+			// result.
 			ActivateNumberEntryBox();
 		}
 
@@ -77,13 +77,13 @@ namespace GalreNix
             {
 				if (this.Parent.Parent != null)
                 {
-					// Each handler removes itself on the first message, so each subscription
-					// answers a single dialog close. The Cancel subscription stays active if Done
-					// arrives first.
+					// Each handler removes both subscriptions on the first message, so each pair
+					// answers a single dialog close.
 					MessagingCenter.Subscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerCancel.ToString(), (navigationMessage) => {
 						try
 						{
 							MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerCancel.ToString());
+							MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerDone.ToString());
 						}
 						catch (Exception e)
 						{
@@ -94,11 +94,14 @@ namespace GalreNix
 						try
 						{
 							MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerDone.ToString());
+							MessagingCenter.Unsubscribe<NavigationMessage>(this, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerCancel.ToString());
 							// The dialog result is read only after the Done message, and it
 							// replaces Text as a whole.
 							string sDateValue = await DependencyService.Get<IRadius360XDialogs>().GetIntegerValue();
 							Logger.LogInfo("WhiteBGNumberEntryRenderer", "ActivateNumberEntryBox dialog returned: {0}", sDateValue);
+							this.TextChanged -= WhiteBGNumberEntry_TextChanged;
 							Text = sDateValue;
+							this.TextChanged += WhiteBGNumberEntry_TextChanged;
 							// The signal goes out only after Text is set, so a listener sees the
 							// new value. It is skipped if the dialog read throws.
 							MessagingCenter.Send<NavigationMessage>(new NavigationMessage { Parameter = "" }, NavigationMessage.eNavigationMessage.Radius360XDialogIntegerSignalled.ToString());

@@ -139,6 +139,13 @@ namespace GalreNix.Tests
             CheckProduct("Price=11.4,", 0);
             m_program.Run("tap Add");
             Assert.Contains("40.20", Line(m_program.Run("show"), "lblTotal"));
+            // A line typed to zero, or emptied, leaves the total.
+            m_program.Run("type \"Price=28.8,/WhiteBGEntry\" 0");
+            Assert.Contains("11.40", Line(m_program.Run("show"), "lblTotal"));
+            m_program.Run("type \"Price=28.8,/WhiteBGEntry\" 2");
+            Assert.Contains("69.00", Line(m_program.Run("show"), "lblTotal"));
+            m_program.Run("type \"Price=28.8,/WhiteBGEntry\" \"\"");
+            Assert.Contains("11.40", Line(m_program.Run("show"), "lblTotal"));
             m_program.Run("select grdCreditMemo \"Price=28.8,\"");
             m_program.Run("tap CheckBox");
             m_program.Run("tap btnDelete");

@@ -65,6 +65,10 @@ namespace GalreNix.Tests
             string sLines = m_driver.Program.ShowUntil("Sparkling Water", 30);
             Assert.Contains("Sparkling Water 500ml | 3.00 | minus.png |  3.00 | plus.png", sLines);
             Assert.Contains("Iced Tea 330ml | 10.00", sLines);
+            // An emptied quantity leaves the total.
+            m_driver.Program.Run("type \"Sparkling Water 500ml/WhiteBGEntry\" \"\"");
+            Assert.Contains("¤9.50\"", m_driver.Program.Run("show").Split('\n').First(l => l.StartsWith("Label lblTotal")));
+            m_driver.Program.Run("type \"Sparkling Water 500ml/WhiteBGEntry\" 3");
             m_driver.Program.Run("tap plus.png");
             Assert.Contains("69.50", m_driver.Program.Run("show").Split('\n').First(l => l.StartsWith("Label lblTotal")));
             m_driver.Program.Run("tap btnDeliver");

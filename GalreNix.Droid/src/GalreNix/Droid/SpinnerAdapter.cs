@@ -51,8 +51,8 @@ namespace GalreNix.Droid
             _cellHeightRequest = cellHeightRequest;
         }
         /// <summary>
-        /// Colors keep their default value and cell height stays 0, so rows get a 6 px minimum
-        /// height and a 4 px text height.
+        /// The text is black on the default transparent back colour, and cell height stays 0, so
+        /// rows get a 6 px minimum height and a 4 px text height.
         /// </summary>
         public SpinnerAdapter(Context context, IList<string> items, string Title, float FSize, bool bLeftAlign) : base()
         {
@@ -62,6 +62,7 @@ namespace GalreNix.Droid
             _Title = Title;
             _FontSize = FSize;
             _LeftAlign = bLeftAlign;
+            _TextColor = Color.Black;
         }
 
         public SpinnerAdapter(Context context, IList<APriceList> items, string Title, float FSize, bool bLeftAlign, Color backcolor, Color textColor, double cellHeightRequest) : base()
